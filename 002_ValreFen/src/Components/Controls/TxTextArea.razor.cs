@@ -1,0 +1,306 @@
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Web;
+using Microsoft.JSInterop;
+
+namespace ValreFen.Components.Controls
+{
+    /// <summary>
+    /// Text field with two modes: a plain textarea bound to Value, or, when ShowToolbar is set, a
+    /// contenteditable div driven through TxUiHelper script calls that report edits back via
+    /// OnRichTextChanged.
+    /// </summary>
+    public class TxTextArea : ComponentBase, IAsyncDisposable
+    {
+        [Inject] private IJSRuntime JS { get; set; } = default!;
+
+        /// <summary>
+        /// The default is a fresh GUID per instance, so the label's "for" and the script calls keep
+        /// finding this element unless the caller passes an Id that is not unique.
+        /// </summary>
+        [Parameter] public string Id { get; set; } = Guid.NewGuid().ToString();
+        [Parameter] public string? Label { get; set; }
+        [Parameter] public string? LabelClass { get; set; }
+        [Parameter] public string? Class { get; set; }
+        [Parameter] public string? Style { get; set; }
+        [Parameter] public string? TextAreaClass { get; set; } = "grow";
+
+        [Parameter] public int Rows { get; set; } = 4;
+        [Parameter] public int? Cols { get; set; }
+        [Parameter] public bool Disabled { get; set; } = false;
+        [Parameter] public string? Placeholder { get; set; }
+
+        [Parameter] public int? MaxLength { get; set; }
+        [Parameter] public bool ShowCounter { get; set; } = false;
+
+        [Parameter] public bool ShowToolbar { get; set; } = false;
+
+        [Parameter] public string? Value { get; set; }
+        [Parameter] public EventCallback<string> ValueChanged { get; set; }
+
+        private string? currentValue;
+        private DotNetObjectReference<TxTextArea>? dotnetRef;
+        private bool richTextInitialized = false;
+        /// <summary>
+        /// Set when a new Value arrives after the editor is running; the push into the DOM is
+        /// delayed to the next OnAfterRenderAsync because script calls need the rendered element.
+        /// </summary>
+        private bool needsContentUpdate = false;
+
+        protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
+        {
+            __builder.OpenElement(0, "div");
+            __builder.AddAttribute(1, "class", "form-field " + (string.IsNullOrWhiteSpace(Class) ? "" : Class));
+            __builder.AddAttribute(2, "style", Style);
+            __builder.AddAttribute(3, "b-puftckueu8");
+            if (!string.IsNullOrEmpty(Label))
+            {
+                __builder.OpenElement(4, "label");
+                __builder.AddAttribute(5, "for", Id);
+                __builder.AddAttribute(6, "class", LabelClass);
+                __builder.AddAttribute(7, "b-puftckueu8");
+                __builder.AddContent(8, Label);
+                __builder.CloseElement();
+            }
+            if (ShowToolbar)
+            {
+                __builder.OpenElement(9, "div");
+                __builder.AddAttribute(10, "class", "tx-textarea-toolbar");
+                __builder.AddAttribute(11, "b-puftckueu8");
+                __builder.OpenElement(12, "button");
+                __builder.AddAttribute(13, "type", "button");
+                __builder.AddAttribute(14, "title", "Bold");
+                __builder.AddAttribute(15, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, () => ExecCommand("bold")));
+                __builder.AddAttribute(16, "b-puftckueu8");
+                __builder.AddMarkupContent(17, "<i class=\"mdi mdi-format-bold\" b-puftckueu8></i>");
+                __builder.CloseElement();
+                __builder.AddMarkupContent(18, "\r\n            ");
+                __builder.OpenElement(19, "button");
+                __builder.AddAttribute(20, "type", "button");
+                __builder.AddAttribute(21, "title", "Italic");
+                __builder.AddAttribute(22, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, () => ExecCommand("italic")));
+                __builder.AddAttribute(23, "b-puftckueu8");
+                __builder.AddMarkupContent(24, "<i class=\"mdi mdi-format-italic\" b-puftckueu8></i>");
+                __builder.CloseElement();
+                __builder.AddMarkupContent(25, "\r\n            ");
+                __builder.OpenElement(26, "button");
+                __builder.AddAttribute(27, "type", "button");
+                __builder.AddAttribute(28, "title", "Underline");
+                __builder.AddAttribute(29, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, () => ExecCommand("underline")));
+                __builder.AddAttribute(30, "b-puftckueu8");
+                __builder.AddMarkupContent(31, "<i class=\"mdi mdi-format-underline\" b-puftckueu8></i>");
+                __builder.CloseElement();
+                __builder.AddMarkupContent(32, "\r\n            <span class=\"toolbar-divider\" b-puftckueu8></span>\r\n            ");
+                __builder.OpenElement(33, "select");
+                __builder.AddAttribute(34, "class", "toolbar-select");
+                __builder.AddAttribute(35, "title", "Schriftgröße");
+                __builder.AddAttribute(36, "onchange", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, new System.Func<Microsoft.AspNetCore.Components.ChangeEventArgs, System.Threading.Tasks.Task>(OnFontSizeChanged)));
+                __builder.AddAttribute(37, "b-puftckueu8");
+                __builder.OpenElement(38, "option");
+                __builder.AddAttribute(39, "value");
+                __builder.AddAttribute(40, "b-puftckueu8");
+                __builder.AddMarkupContent(41, "Größe");
+                __builder.CloseElement();
+                __builder.AddMarkupContent(42, "\r\n                ");
+                __builder.OpenElement(43, "option");
+                __builder.AddAttribute(44, "value", "1");
+                __builder.AddAttribute(45, "b-puftckueu8");
+                __builder.AddContent(46, "Sehr klein");
+                __builder.CloseElement();
+                __builder.AddMarkupContent(47, "\r\n                ");
+                __builder.OpenElement(48, "option");
+                __builder.AddAttribute(49, "value", "2");
+                __builder.AddAttribute(50, "b-puftckueu8");
+                __builder.AddContent(51, "Klein");
+                __builder.CloseElement();
+                __builder.AddMarkupContent(52, "\r\n                ");
+                __builder.OpenElement(53, "option");
+                __builder.AddAttribute(54, "value", "3");
+                __builder.AddAttribute(55, "b-puftckueu8");
+                __builder.AddContent(56, "Normal");
+                __builder.CloseElement();
+                __builder.AddMarkupContent(57, "\r\n                ");
+                __builder.OpenElement(58, "option");
+                __builder.AddAttribute(59, "value", "4");
+                __builder.AddAttribute(60, "b-puftckueu8");
+                __builder.AddMarkupContent(61, "Groß");
+                __builder.CloseElement();
+                __builder.AddMarkupContent(62, "\r\n                ");
+                __builder.OpenElement(63, "option");
+                __builder.AddAttribute(64, "value", "5");
+                __builder.AddAttribute(65, "b-puftckueu8");
+                __builder.AddMarkupContent(66, "Sehr groß");
+                __builder.CloseElement();
+                __builder.CloseElement();
+                __builder.AddMarkupContent(67, "\r\n            ");
+                __builder.OpenElement(68, "label");
+                __builder.AddAttribute(69, "class", "toolbar-color");
+                __builder.AddAttribute(70, "title", "Textfarbe");
+                __builder.AddAttribute(71, "b-puftckueu8");
+                __builder.AddMarkupContent(72, "<i class=\"mdi mdi-format-color-text\" b-puftckueu8></i>\r\n                ");
+                __builder.OpenElement(73, "input");
+                __builder.AddAttribute(74, "type", "color");
+                __builder.AddAttribute(75, "value", "#000000");
+                __builder.AddAttribute(76, "onchange", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, new System.Func<Microsoft.AspNetCore.Components.ChangeEventArgs, System.Threading.Tasks.Task>(OnColorChanged)));
+                __builder.AddAttribute(77, "b-puftckueu8");
+                __builder.CloseElement();
+                __builder.CloseElement();
+                __builder.AddMarkupContent(78, "\r\n            <span class=\"toolbar-divider\" b-puftckueu8></span>\r\n            ");
+                __builder.OpenElement(79, "button");
+                __builder.AddAttribute(80, "type", "button");
+                __builder.AddAttribute(81, "title", "Zeilenumbruch");
+                __builder.AddAttribute(82, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, InsertLineBreak));
+                __builder.AddAttribute(83, "b-puftckueu8");
+                __builder.AddMarkupContent(84, "<i class=\"mdi mdi-keyboard-return\" b-puftckueu8></i>");
+                __builder.CloseElement();
+                __builder.CloseElement();
+                __builder.OpenElement(85, "div");
+                __builder.AddAttribute(86, "id", Id);
+                __builder.AddAttribute(87, "class", "tx-richtext-editor");
+                __builder.AddAttribute(88, "contenteditable", "true");
+                // Height follows Rows at 1.5em per row, so the default 4 rows gives "min-height:
+                // 6em;". Zero or negative Rows leaves the height free.
+                __builder.AddAttribute(89, "style", Rows > 0 ? $"min-height: {Rows * 1.5}em;" : "");
+                __builder.AddAttribute(90, "b-puftckueu8");
+                // The editor div gets no content from the render tree; its HTML is set only by
+                // script, so re-renders do not overwrite what the user typed.
+                __builder.CloseElement();
+            }
+            else
+            {
+                __builder.OpenElement(91, "textarea");
+                __builder.AddAttribute(92, "id", Id);
+                __builder.AddAttribute(93, "class", TextAreaClass);
+                __builder.AddAttribute(94, "rows", Rows);
+                __builder.AddAttribute(95, "cols", Cols);
+                __builder.AddAttribute(96, "maxlength", MaxLength);
+                __builder.AddAttribute(97, "placeholder", Placeholder);
+                __builder.AddAttribute(98, "disabled", Disabled);
+                __builder.AddAttribute(99, "value", Microsoft.AspNetCore.Components.BindConverter.FormatValue(currentValue));
+                // Binds on every keystroke, not on change, so the counter and ValueChanged follow
+                // each edit.
+                __builder.AddAttribute(100, "oninput", Microsoft.AspNetCore.Components.EventCallback.Factory.CreateBinder(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredBindSetter<string?>(__value => { currentValue = __value; return OnInput(); }, currentValue), currentValue));
+                __builder.SetUpdatesAttributeName("value");
+                __builder.AddAttribute(101, "b-puftckueu8");
+                __builder.CloseElement();
+            }
+            if (ShowCounter)
+            {
+                // The counter needs a limit to show against, so ShowCounter without MaxLength
+                // renders nothing.
+                if (MaxLength.HasValue)
+                {
+                    __builder.OpenElement(102, "small");
+                    __builder.AddAttribute(103, "class", "char-counter");
+                    __builder.AddAttribute(104, "b-puftckueu8");
+                    Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder o = __builder;
+                    int p = 105;
+                    // Counts characters of the current string. In rich-text mode that string is
+                    // HTML, so tags are counted too, for example "<b>Hi</b>" counts as 9.
+                    o.AddContent(p, $"{currentValue?.Length ?? 0}/{MaxLength}");
+                    __builder.CloseElement();
+                }
+            }
+            __builder.CloseElement();
+        }
+
+        protected override void OnParametersSet()
+        {
+            // Only an actual change is copied over, so a parent re-render passing back the same
+            // value does not trigger another script push.
+            if (currentValue != Value)
+            {
+                currentValue = Value;
+                // Before initialization nothing is flagged, because the first setup writes
+                // currentValue anyway.
+                if (ShowToolbar && richTextInitialized)
+                {
+                    needsContentUpdate = true;
+                }
+            }
+        }
+
+        protected override async Task OnAfterRenderAsync(bool firstRender)
+        {
+            if (ShowToolbar)
+            {
+                // Also retried on later renders while not initialized, for example when
+                // ShowToolbar is switched on after the first render.
+                if (firstRender || !richTextInitialized)
+                {
+                    // A new reference is created here, so after each successful init
+                    // richTextInitialized has to stay true. Otherwise references pile up, since
+                    // DisposeAsync releases only the last one.
+                    dotnetRef = DotNetObjectReference.Create(this);
+                    await JS.InvokeVoidAsync("TxUiHelper.initRichText", Id, dotnetRef);
+                    // Null is sent as "" so the editor always gets a string.
+                    await JS.InvokeVoidAsync("TxUiHelper.setRichTextContent", Id, currentValue ?? "");
+                    richTextInitialized = true;
+                    // The content was just written, so any pending update is already covered.
+                    needsContentUpdate = false;
+                }
+                else if (needsContentUpdate)
+                {
+                    await JS.InvokeVoidAsync("TxUiHelper.setRichTextContent", Id, currentValue ?? "");
+                    needsContentUpdate = false;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Called from script on each editor change. Value is set locally first so the next
+        /// OnParametersSet sees no difference and does not push the same HTML back.
+        /// </summary>
+        [JSInvokable]
+        public async Task OnRichTextChanged(string html)
+        {
+            currentValue = html;
+            Value = currentValue;
+            await ValueChanged.InvokeAsync(currentValue);
+        }
+
+        private async Task OnInput()
+        {
+            // The check skips ValueChanged when the typed text equals the last known Value.
+            if (currentValue != Value)
+            {
+                Value = currentValue;
+                await ValueChanged.InvokeAsync(currentValue);
+            }
+        }
+
+        private async Task ExecCommand(string command)
+        {
+            await JS.InvokeVoidAsync("TxUiHelper.richTextExec", Id, command);
+        }
+
+        private async Task OnFontSizeChanged(ChangeEventArgs e)
+        {
+            var val = e.Value?.ToString();
+            // The empty "Größe" placeholder option has value "", so choosing it does nothing.
+            // Sizes 1 to 5 are passed on as strings.
+            if (!string.IsNullOrEmpty(val))
+                await JS.InvokeVoidAsync("TxUiHelper.richTextExec", Id, "fontSize", val);
+        }
+
+        private async Task OnColorChanged(ChangeEventArgs e)
+        {
+            var val = e.Value?.ToString();
+            if (!string.IsNullOrEmpty(val))
+                await JS.InvokeVoidAsync("TxUiHelper.richTextExec", Id, "foreColor", val);
+        }
+
+        private async Task InsertLineBreak()
+        {
+            await JS.InvokeVoidAsync("TxUiHelper.richTextInsertHtml", Id, "<br>");
+        }
+
+        /// <summary>
+        /// Releases the reference handed to script, so the script side must not call
+        /// OnRichTextChanged after disposal.
+        /// </summary>
+        public async ValueTask DisposeAsync()
+        {
+            dotnetRef?.Dispose();
+        }
+    }
+}

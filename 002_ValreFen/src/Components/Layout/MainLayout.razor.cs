@@ -1,0 +1,222 @@
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
+using Microsoft.AspNetCore.Components.Routing;
+using Microsoft.AspNetCore.Components.Sections;
+using Microsoft.AspNetCore.Components.Web;
+using Microsoft.JSInterop;
+using System;
+using System.Threading.Tasks;
+using ValreFen.Components.Controls;
+using ValreFen.Components.Modals;
+using ValreFen.Components.Services;
+using ValreFen.Services;
+
+namespace ValreFen.Components.Layout;
+
+public class MainLayout : LayoutComponentBase, IDisposable {
+    [Inject] private NavigationManager NavigationManager { get; set; } = null!;
+    [Inject] private IFullscreenService FullscreenService { get; set; } = null!;
+    [Inject] private Microsoft.JSInterop.IJSRuntime JS { get; set; } = null!;
+    [Inject] private LocalizationService L { get; set; } = null!;
+    [Inject] private AppUtils AppUtils { get; set; } = null!;
+    
+    private IDisposable registration;
+    public bool HasFooter { get; set; } = false;
+    private WhatsNewModal whatsNewModal;
+
+    protected override void BuildRenderTree(RenderTreeBuilder __builder) {
+        __builder.OpenComponent<PageTitle>(0);
+        __builder.AddAttribute(1, "ChildContent", (RenderFragment)(titleBuilder => {
+            // The tab title shows "<name> - Selretor" when a gastronomy is selected, otherwise just
+            // "Selretor".
+            var gastronomyName = App.Current.SelectedGastronomy?.Name;
+            titleBuilder.AddContent(2, !string.IsNullOrEmpty(gastronomyName) ? gastronomyName + " - Selretor" : "Selretor");
+        }));
+        __builder.CloseComponent();
+        __builder.AddMarkupContent(3, "\r\n\r\n");
+        // The layout cascades itself, so pages can call ToggleMenu or CloseMenu and read
+        // HasFooter.
+        __builder.OpenComponent<CascadingValue<MainLayout>>(4);
+        __builder.AddComponentParameter(5, "Value", this);
+        __builder.AddComponentParameter(6, "ChildContent", (RenderFragment)(__builder2 => {
+            __builder2.OpenElement(7, "div");
+            // The CSS classes are derived from menuOpen and HasFooter, so every change to either
+            // needs a re-render.
+            __builder2.AddAttribute(8, "class", "page " + (menuOpen ? "menu-open" : "menu-closed") + " " + (HasFooter ? "footer-show" : "footer-hide"));
+            __builder2.AddAttribute(9, "b-4o0snugg8n");
+            // The overlay exists only while the menu is open. Clicking it closes the menu.
+            if (menuOpen) {
+                __builder2.OpenElement(10, "div");
+                __builder2.AddAttribute(11, "class", "overlay");
+                __builder2.AddAttribute(12, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, CloseMenu));
+                __builder2.AddAttribute(13, "b-4o0snugg8n");
+                __builder2.CloseElement();
+            }
+            __builder2.OpenElement(14, "div");
+            __builder2.AddAttribute(15, "class", "sidebar");
+            __builder2.AddAttribute(16, "b-4o0snugg8n");
+            __builder2.OpenComponent<NavMenu>(17);
+            __builder2.AddComponentParameter(18, "OnToggleMenu", EventCallback.Factory.Create(this, ToggleMenu));
+            __builder2.CloseComponent();
+            __builder2.CloseElement();
+            __builder2.AddMarkupContent(19, "\r\n\r\n        ");
+            __builder2.OpenElement(20, "main");
+            __builder2.AddAttribute(21, "b-4o0snugg8n");
+            __builder2.OpenElement(22, "div");
+            __builder2.AddAttribute(23, "class", "header-bar");
+            __builder2.AddAttribute(24, "b-4o0snugg8n");
+            __builder2.OpenElement(25, "div");
+            __builder2.AddAttribute(26, "class", "header-group");
+            __builder2.AddAttribute(27, "b-4o0snugg8n");
+            __builder2.OpenElement(28, "button");
+            __builder2.AddAttribute(29, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, ToggleMenu));
+            __builder2.AddAttribute(30, "class", "header-button");
+            __builder2.AddAttribute(31, "b-4o0snugg8n");
+            __builder2.AddMarkupContent(32, "<i class=\"fa-solid fa-bars\" b-4o0snugg8n></i>");
+            __builder2.CloseElement();
+            __builder2.AddMarkupContent(33, "\r\n                    ");
+            // Pages fill these named sections through SectionContent. The names must match
+            // exactly.
+            __builder2.OpenComponent<SectionOutlet>(34);
+            __builder2.AddComponentParameter(35, "SectionName", "top-bar-left");
+            __builder2.CloseComponent();
+            __builder2.CloseElement();
+            __builder2.AddMarkupContent(36, "\r\n                ");
+            __builder2.OpenElement(37, "div");
+            __builder2.AddAttribute(38, "class", "header-group");
+            __builder2.AddAttribute(39, "b-4o0snugg8n");
+            __builder2.OpenComponent<SectionOutlet>(40);
+            __builder2.AddComponentParameter(41, "SectionName", "top-bar-right");
+            __builder2.CloseComponent();
+            __builder2.CloseElement();
+            __builder2.CloseElement();
+            __builder2.AddMarkupContent(42, "\r\n\r\n            ");
+            __builder2.OpenElement(43, "div");
+            __builder2.AddAttribute(44, "class", "main-content");
+            __builder2.AddAttribute(45, "b-4o0snugg8n");
+            __builder2.AddContent(46, Body);
+            __builder2.CloseElement();
+            __builder2.AddMarkupContent(47, "\r\n\r\n            ");
+            __builder2.OpenElement(48, "div");
+            __builder2.AddAttribute(49, "class", "main-footer");
+            __builder2.AddAttribute(50, "b-4o0snugg8n");
+            __builder2.OpenComponent<SectionOutlet>(51);
+            __builder2.AddComponentParameter(52, "SectionName", "main-footer");
+            __builder2.CloseComponent();
+            __builder2.CloseElement();
+            __builder2.AddMarkupContent(53, "\r\n\r\n            ");
+            __builder2.OpenComponent<SectionOutlet>(54);
+            __builder2.AddComponentParameter(55, "SectionName", "modal-root");
+            __builder2.CloseComponent();
+            __builder2.CloseElement();
+            __builder2.AddMarkupContent(56, "\r\n        \r\n        ");
+            __builder2.OpenComponent<TxDialog>(57);
+            // MainLayout captures the same dialogs into AppUtils as LoginLayout does. Whichever
+            // layout is current owns them.
+            __builder2.AddComponentReferenceCapture(58, value => AppUtils.TxDialogInternal = (TxDialog)value);
+            __builder2.CloseComponent();
+            __builder2.AddMarkupContent(59, "\r\n        ");
+            __builder2.OpenComponent<TxLoginDialog>(60);
+            __builder2.AddComponentReferenceCapture(61, value => AppUtils.TxLoginDialogInternal = (TxLoginDialog)value);
+            __builder2.CloseComponent();
+            __builder2.AddMarkupContent(62, "\r\n        \r\n        ");
+            __builder2.OpenComponent<GuidedTour>(63);
+            __builder2.CloseComponent();
+            __builder2.AddMarkupContent(64, "\r\n        \r\n        ");
+            __builder2.OpenComponent<WhatsNewModal>(65);
+            // whatsNewModal is set only after this component renders, so it is first usable in
+            // OnAfterRenderAsync.
+            __builder2.AddComponentReferenceCapture(66, value => whatsNewModal = (WhatsNewModal)value);
+            __builder2.CloseComponent();
+            __builder2.CloseElement();
+        }));
+        __builder.CloseComponent();
+    }
+    
+    protected override void OnInitialized() {
+        // The registration is kept so that Dispose can remove the handler. Otherwise it would
+        // outlive the layout.
+        registration = NavigationManager.RegisterLocationChangingHandler(OnLocationChanging);
+
+        base.OnInitialized();
+    }
+
+    protected override async Task OnAfterRenderAsync(bool firstRender) {
+        if (firstRender) {
+            // Localization loads after the first render because it needs JS interop.
+            await L.InitializeAsync();
+
+            if (FullscreenService.IsSupported) {
+                // The stored mode may be the older values "true" or "false". These are mapped to
+                // "fullscreen" and "normal". A missing or unknown value falls back to Normal.
+                var mode = await JS.InvokeAsync<string>("localStorage.getItem", "fullscreenMode");
+                if (mode == "true") mode = "fullscreen";
+                else if (mode == "false") mode = "normal";
+
+                var windowMode = mode switch {
+                    "fullscreen" => WindowMode.Fullscreen,
+                    "maximized" => WindowMode.Maximized,
+                    _ => WindowMode.Normal,
+                };
+                
+                FullscreenService.SetWindowMode(windowMode);
+            }
+
+            // whatsNewModal was captured during the first render, so it is assigned by this point.
+            if (await whatsNewModal.ShouldShowAsync()) {
+                await whatsNewModal.Show();
+            }
+            
+            // Re-render so that the loaded texts and any window-mode change show up.
+            StateHasChanged();
+        }
+    }
+
+    protected override void OnParametersSet()
+    {
+        // Reset first so that a page without the flag never inherits the footer from the previous
+        // page.
+        HasFooter = false;
+        
+        if (Body?.Target is Microsoft.AspNetCore.Components.RouteView routeView) {
+            var routeData = routeView.RouteData;
+            var pageType = routeData.PageType;
+            // A page opts in through a public static field named HasFooter. GetValue(null) reads
+            // only static fields, and anything that is not a bool true counts as false.
+            var fieldInfo = pageType.GetField("HasFooter");
+            var value = fieldInfo?.GetValue(null);
+            HasFooter = value is bool b && b;
+        }
+    }
+
+    private bool menuOpen = false;
+
+    public void ToggleMenu() {
+        menuOpen = !menuOpen;
+        StateHasChanged();
+    }
+
+    public void CloseMenu() {
+        menuOpen = false;
+        StateHasChanged();
+    }    
+    
+    private ValueTask OnLocationChanging(LocationChangingContext context)
+    {
+        // TargetLocation is an absolute URI, so "/reservation" appears after the host name. The
+        // footer is set for any such path before navigation completes.
+        if (context.TargetLocation.IndexOf("/reservation") > 0) {
+            HasFooter = true;
+        }
+        else {
+            HasFooter = false;
+        }
+        
+        return ValueTask.CompletedTask;
+    }
+    
+    /// <summary>
+    /// Unregisters the location-changing handler when the layout goes away.
+    /// </summary>
+    void IDisposable.Dispose() => registration?.Dispose();
+}

@@ -1,0 +1,17 @@
+global using System.Net.Http;
+global using System.Net.Http.Json;
+global using Microsoft.AspNetCore.Components.Forms;
+global using Microsoft.AspNetCore.Components.Routing;
+global using Microsoft.AspNetCore.Components.Web;
+global using Microsoft.JSInterop;
+global using ValreFen.Components.Helper;
+global using ValreFen.Components.Interfaces;
+global using ValreFen.Components.Layout;
+global using ValreFen.Components.Pages;
+global using ValreFen.Components.Services;
+global using ValreFen.Interfaces;
+global using ValreFen.Services;
+global using ObveVik.Client;
+global using ObveVik.Client.Api;
+global using ObveVik.Client.Model;
+global using System.Runtime.CompilerServices;
