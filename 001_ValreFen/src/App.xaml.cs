@@ -1,3 +1,5 @@
+using Microsoft.Maui;
+using Microsoft.Maui.Controls;
 using System.Text.Json;
 using Microsoft.Maui.Storage;
 using ValreFen.Utils;
