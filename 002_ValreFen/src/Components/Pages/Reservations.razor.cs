@@ -2100,7 +2100,7 @@ public class Reservations : ComponentBase, IDisposable
 
         var label = isWalkin ? L["Res_GuestArrived"] : L["Res_GuestLeft"];
         await AppUtils.ShowToast(
-            result.Success ? L["Ok"] : L["Error"],
+            result.Success ? L["OK"] : L["Error"],
             result.Success ? label + "." : result.ErrorMessage ?? L["Error"]);
 
         // Unlike the swipe handler, this always reloads fully, whether the action worked or not.
