@@ -64,6 +64,7 @@ public class LocalizationTests
         Assert.Equal(1, raised);
         Assert.Equal("Yes", L["Yes"]);
         Assert.Equal("en", L.CurrentCulture.TwoLetterISOLanguageName);
+        Assert.Equal("Fri Mon Sat Sun Thu Tue Wed", string.Join(" ", L.GetValuesWithPrefix("Day_").Split(' ').Order()));
         ctx.JSInterop.VerifyInvoke("localStorage.setItem");
 
         // The next start reads the stored language.

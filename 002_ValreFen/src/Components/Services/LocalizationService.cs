@@ -64,9 +64,9 @@ public class LocalizationService : ILocalizationService
     {
         if (_initialized)
             return;
-        _initialized = true;
         var stored = await _localStorage.GetItemAsStringAsync(LocalStorageKeys.AppLanguage);
         Apply(stored);
+        _initialized = true;
     }
 
     public async Task SetLanguageAsync(string languageCode)
