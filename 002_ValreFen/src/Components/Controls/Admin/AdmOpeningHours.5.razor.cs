@@ -41,8 +41,8 @@ public partial class AdmOpeningHours : ComponentBase, IAsyncDisposable
             ResAdminSpecialReservationTimeChange? result = await AppUtils.ApiCall(() =>
                 api.AdminSpecialReservationTimeChangePutAsync(
                     new ReqAdminSpecialReservationTimeChanges(
-                        Date: date,
-                        Entries: validEntries)));
+                        date: date,
+                        entries: validEntries)));
 
             // On the first failed date the method stops. Dates sent before it stay saved on the
             // service, and the unsaved flag stays set.
@@ -59,12 +59,12 @@ public partial class AdmOpeningHours : ComponentBase, IAsyncDisposable
                 // The shown times are rebuilt from what was sent, not from the response. Each has
                 // no Id, and a missing Weekday becomes 0.
                 specialTime.Times = validEntries.Select(e => new ResAdminReservationTime(
-                        Id: null,
-                        StartTime: e.StartTime ?? "",
-                        EndTime: e.EndTime ?? "",
-                        CloseTime: e.CloseTime ?? "",
-                        MaxDuration: e.MaxDuration ?? "",
-                        Weekday: e.Weekday ?? 0))
+                        id: null,
+                        startTime: e.StartTime ?? "",
+                        endTime: e.EndTime ?? "",
+                        closeTime: e.CloseTime ?? "",
+                        maxDuration: e.MaxDuration ?? "",
+                        weekday: e.Weekday ?? 0))
                     .ToList();
             }
         }
@@ -99,20 +99,20 @@ public partial class AdmOpeningHours : ComponentBase, IAsyncDisposable
         ResAdminGeneralReservationTimeChange? result = await AppUtils.ApiCall(() =>
             api.AdminGeneralReservationTimePostAsync(
                 new ReqAdminGeneralReservationTimeChanges(
-                    StartDate: null,
-                    EndDate: null,
-                    Entries: validEntries)));
+                    startDate: null,
+                    endDate: null,
+                    entries: validEntries)));
 
         if (result != null && result.Success == true)
         {
             _hasUnsavedChanges = false;
             SelectedOpeningHours.Times = validEntries.Select(e => new ResAdminReservationTime(
-                    Id: null,
-                    StartTime: e.StartTime ?? "",
-                    EndTime: e.EndTime ?? "",
-                    CloseTime: e.CloseTime ?? "",
-                    MaxDuration: e.MaxDuration ?? "",
-                    Weekday: e.Weekday ?? 0))
+                    id: null,
+                    startTime: e.StartTime ?? "",
+                    endTime: e.EndTime ?? "",
+                    closeTime: e.CloseTime ?? "",
+                    maxDuration: e.MaxDuration ?? "",
+                    weekday: e.Weekday ?? 0))
                 .ToList();
             return true;
         }
@@ -143,8 +143,8 @@ public partial class AdmOpeningHours : ComponentBase, IAsyncDisposable
             ResAdminSpecialReservationTimeChange? result = await AppUtils.ApiCall(() =>
                 api.AdminSpecialReservationTimeChangeSpecialPostAsync(
                     new ReqAdminSpecialReservationTimeChanges(
-                        Date: date,
-                        Entries: validEntries)));
+                        date: date,
+                        entries: validEntries)));
 
             if (result != null && result.Success == true)
             {
