@@ -3,7 +3,7 @@ using System.Runtime.Serialization;
 namespace ObveVik.Model
 {
     /// <summary>
-    /// How the server sends e-mails and SMS. The SMS key is never returned.
+    /// How the server sends e-mails and SMS. The SMS key is not part of it.
     /// </summary>
     [DataContract]
     public class AdminCommunicationSettings

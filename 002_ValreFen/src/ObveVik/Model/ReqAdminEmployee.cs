@@ -21,7 +21,7 @@ namespace ObveVik.Model
         public int? Permission { get; set; }
 
         /// <summary>
-        /// Seconds the employee stays logged in.
+        /// Time credit in seconds.
         /// </summary>
         [DataMember(Name = "time_credit", EmitDefaultValue = false)]
         public int? TimeCredit { get; set; }

@@ -24,13 +24,13 @@ namespace ObveVik.Model
         public int? Permission { get; set; }
 
         /// <summary>
-        /// Login key of the employee's device.
+        /// Login key of the employee, shown as QR code.
         /// </summary>
         [DataMember(Name = "api_key", EmitDefaultValue = false)]
         public string ApiKey { get; set; }
 
         /// <summary>
-        /// Seconds the employee stays logged in.
+        /// Time credit in seconds.
         /// </summary>
         [DataMember(Name = "time_credit", EmitDefaultValue = false)]
         public int? TimeCredit { get; set; }

@@ -24,7 +24,7 @@ namespace ObveVik.Model
         public int? MaxCapacity { get; set; }
 
         /// <summary>
-        /// Assignment priority, 0 to 100 (50 = medium).
+        /// Assignment priority; 50 is medium.
         /// </summary>
         [DataMember(Name = "priority", EmitDefaultValue = false)]
         public int? Priority { get; set; }
