@@ -649,7 +649,7 @@ namespace ValreFen.Components.Modals
                     var preview = await AppUtils.ApiCall(() => resApi.GetTextPreviewAsync(new ReqTextPreview
                     {
                         ReservationId = Reservation.Id,
-                        MessageType = 1, // SMS
+                        MessageType = ReqTextPreview.MessageTypeEnum.Item1, // SMS
                         Email = false,
                         Language = languageId,
                         Message = templateText.SmsText

@@ -1,0 +1,23 @@
+using System.Runtime.Serialization;
+
+namespace ObveVik.Model
+{
+    /// <summary>
+    /// Event payload sent when a user is logged out; Token names the session that ends.
+    /// </summary>
+    [DataContract]
+    public class EvtUserLogout
+    {
+        /// <summary>
+        /// Gets or Sets ClientId
+        /// </summary>
+        [DataMember(Name = "client_id", EmitDefaultValue = false)]
+        public string ClientId { get; set; }
+
+        /// <summary>
+        /// Gets or Sets Token
+        /// </summary>
+        [DataMember(Name = "token", EmitDefaultValue = false)]
+        public string Token { get; set; }
+    }
+}

@@ -1,0 +1,50 @@
+using System.Runtime.Serialization;
+
+namespace ObveVik.Model
+{
+    /// <summary>
+    /// Mandatory setting of one contact field.
+    /// </summary>
+    [DataContract]
+    public class ReqMandatoryField
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ReqMandatoryField" /> class.
+        /// </summary>
+        /// <param name="id">Id.</param>
+        /// <param name="fieldName">FieldName.</param>
+        /// <param name="mandatory">Mandatory.</param>
+        /// <param name="mandatoryFromPax">MandatoryFromPax.</param>
+        public ReqMandatoryField(int? id = default, string fieldName = default, bool? mandatory = default, int? mandatoryFromPax = default)
+        {
+            this.Id = id;
+            this.FieldName = fieldName;
+            this.Mandatory = mandatory;
+            this.MandatoryFromPax = mandatoryFromPax;
+        }
+
+        /// <summary>
+        /// Gets or Sets Id
+        /// </summary>
+        [DataMember(Name = "id", EmitDefaultValue = false)]
+        public int? Id { get; set; }
+
+        /// <summary>
+        /// Gets or Sets FieldName
+        /// </summary>
+        [DataMember(Name = "field_name", EmitDefaultValue = false)]
+        public string FieldName { get; set; }
+
+        /// <summary>
+        /// Gets or Sets Mandatory
+        /// </summary>
+        [DataMember(Name = "mandatory", EmitDefaultValue = false)]
+        public bool? Mandatory { get; set; }
+
+        /// <summary>
+        /// Gets or Sets MandatoryFromPax
+        /// </summary>
+        [DataMember(Name = "mandatory_from_pax", EmitDefaultValue = false)]
+        public int? MandatoryFromPax { get; set; }
+    }
+}

@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+
+namespace ObveVik.Model
+{
+    /// <summary>
+    /// Several online locks created at once.
+    /// </summary>
+    [DataContract]
+    public class ReqOnlinelocks
+    {
+        /// <summary>
+        /// Gets or Sets Locks
+        /// </summary>
+        [DataMember(Name = "locks", EmitDefaultValue = false)]
+        public List<ReqOnlinelock> Locks { get; set; }
+    }
+}

@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+
+namespace ObveVik.Model
+{
+    /// <summary>
+    /// A hotel unit with its rooms.
+    /// </summary>
+    [DataContract]
+    public class ResHotelUnit
+    {
+        /// <summary>
+        /// Gets or Sets UnitName
+        /// </summary>
+        [DataMember(Name = "unit_name", EmitDefaultValue = false)]
+        public string UnitName { get; set; }
+
+        /// <summary>
+        /// Gets or Sets HotelRooms
+        /// </summary>
+        [DataMember(Name = "hotel_rooms", EmitDefaultValue = false)]
+        public List<ResHotelRoom> HotelRooms { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+using System.Runtime.Serialization;
+
+namespace ObveVik.Model
+{
+    /// <summary>
+    /// A phone area code offered for mobile numbers.
+    /// </summary>
+    [DataContract]
+    public class ResPhoneAreaCode
+    {
+        /// <summary>
+        /// Gets or Sets PhoneAreaCode
+        /// </summary>
+        [DataMember(Name = "phone_area_code", EmitDefaultValue = false)]
+        public string PhoneAreaCode { get; set; }
+    }
+}

@@ -1,0 +1,23 @@
+using System.Runtime.Serialization;
+
+namespace ObveVik.Model
+{
+    /// <summary>
+    /// A salutation and the language it belongs to.
+    /// </summary>
+    [DataContract]
+    public class ResSalutation
+    {
+        /// <summary>
+        /// Gets or Sets Salutation
+        /// </summary>
+        [DataMember(Name = "salutation", EmitDefaultValue = false)]
+        public string Salutation { get; set; }
+
+        /// <summary>
+        /// Gets or Sets LanguageCode
+        /// </summary>
+        [DataMember(Name = "language_code", EmitDefaultValue = false)]
+        public string LanguageCode { get; set; }
+    }
+}

@@ -1,0 +1,29 @@
+using System.Runtime.Serialization;
+
+namespace ObveVik.Model
+{
+    /// <summary>
+    /// Persons in one room at one time of day.
+    /// </summary>
+    [DataContract]
+    public class ResStatisticsRoomUtilizationRooms
+    {
+        /// <summary>
+        /// Gets or Sets RoomIdSelretor
+        /// </summary>
+        [DataMember(Name = "room_id_selretor", EmitDefaultValue = false)]
+        public int? RoomIdSelretor { get; set; }
+
+        /// <summary>
+        /// Gets or Sets RoomName
+        /// </summary>
+        [DataMember(Name = "room_name", EmitDefaultValue = false)]
+        public string RoomName { get; set; }
+
+        /// <summary>
+        /// Gets or Sets NumPeople
+        /// </summary>
+        [DataMember(Name = "num_people", EmitDefaultValue = false)]
+        public int? NumPeople { get; set; }
+    }
+}

@@ -1,0 +1,69 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace ObveVik.Model
+{
+    /// <summary>
+    /// A table.
+    /// </summary>
+    [DataContract]
+    public class ResTable : IEquatable<ResTable>
+    {
+        /// <summary>
+        /// Gets or Sets Id
+        /// </summary>
+        [DataMember(Name = "id", EmitDefaultValue = false)]
+        public string Id { get; set; }
+
+        /// <summary>
+        /// Gets or Sets Name
+        /// </summary>
+        [DataMember(Name = "name", EmitDefaultValue = false)]
+        public string Name { get; set; }
+
+        /// <summary>
+        /// Gets or Sets MaxCapacity
+        /// </summary>
+        [DataMember(Name = "max_capacity", EmitDefaultValue = false)]
+        public int? MaxCapacity { get; set; }
+
+        /// <summary>
+        /// Returns true if objects are equal
+        /// </summary>
+        /// <param name="input">Object to be compared</param>
+        /// <returns>Boolean</returns>
+        public override bool Equals(object input)
+        {
+            return this.Equals(input as ResTable);
+        }
+
+        /// <summary>
+        /// Returns true if ResTable instances are equal
+        /// </summary>
+        /// <param name="input">Instance of ResTable to be compared</param>
+        /// <returns>Boolean</returns>
+        public bool Equals(ResTable input)
+        {
+            if (input == null)
+                return false;
+
+            return
+                Id == input.Id &&
+                Name == input.Name &&
+                MaxCapacity == input.MaxCapacity;
+        }
+
+        /// <summary>
+        /// Gets the hash code
+        /// </summary>
+        /// <returns>Hash code</returns>
+        public override int GetHashCode()
+        {
+            var hash = new HashCode();
+            hash.Add(Id);
+            hash.Add(Name);
+            hash.Add(MaxCapacity);
+            return hash.ToHashCode();
+        }
+    }
+}
