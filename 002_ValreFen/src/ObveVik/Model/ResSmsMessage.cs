@@ -21,6 +21,12 @@ namespace ObveVik.Model
         public int? ReservationId { get; set; }
 
         /// <summary>
+        /// Gets or Sets ContactId
+        /// </summary>
+        [DataMember(Name = "contact_id", EmitDefaultValue = false)]
+        public string ContactId { get; set; }
+
+        /// <summary>
         /// Gets or Sets ContactName
         /// </summary>
         [DataMember(Name = "contact_name", EmitDefaultValue = false)]
@@ -31,6 +37,12 @@ namespace ObveVik.Model
         /// </summary>
         [DataMember(Name = "to_number", EmitDefaultValue = false)]
         public string ToNumber { get; set; }
+
+        /// <summary>
+        /// Gets or Sets MessageText
+        /// </summary>
+        [DataMember(Name = "message_text", EmitDefaultValue = false)]
+        public string MessageText { get; set; }
 
         /// <summary>
         /// Gets or Sets SentTime

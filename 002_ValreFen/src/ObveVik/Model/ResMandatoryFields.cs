@@ -1,0 +1,30 @@
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+
+namespace ObveVik.Model
+{
+    /// <summary>
+    /// Result of storing the mandatory fields, with the fields as stored.
+    /// </summary>
+    [DataContract]
+    public class ResMandatoryFields
+    {
+        /// <summary>
+        /// Gets or Sets Success
+        /// </summary>
+        [DataMember(Name = "success", EmitDefaultValue = false)]
+        public bool? Success { get; set; }
+
+        /// <summary>
+        /// Gets or Sets ErrorMessage
+        /// </summary>
+        [DataMember(Name = "error_message", EmitDefaultValue = false)]
+        public string ErrorMessage { get; set; }
+
+        /// <summary>
+        /// Gets or Sets MandatoryFields
+        /// </summary>
+        [DataMember(Name = "mandatory_fields", EmitDefaultValue = false)]
+        public List<ResMandatoryField> MandatoryFields { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+using System.Runtime.Serialization;
+
+namespace ObveVik.Model
+{
+    /// <summary>
+    /// Version of the server API ("major.minor.build.revision").
+    /// </summary>
+    [DataContract]
+    public class ResVersion
+    {
+        /// <summary>
+        /// Gets or Sets Version
+        /// </summary>
+        [DataMember(Name = "version", EmitDefaultValue = false)]
+        public string Version { get; set; }
+    }
+}
