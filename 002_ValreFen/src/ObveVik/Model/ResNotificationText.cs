@@ -21,6 +21,12 @@ namespace ObveVik.Model
         public int? Language { get; set; }
 
         /// <summary>
+        /// Gets or Sets EmailSubject
+        /// </summary>
+        [DataMember(Name = "email_subject", EmitDefaultValue = false)]
+        public string EmailSubject { get; set; }
+
+        /// <summary>
         /// Gets or Sets EmailText
         /// </summary>
         [DataMember(Name = "email_text", EmitDefaultValue = false)]

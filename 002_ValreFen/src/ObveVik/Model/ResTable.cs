@@ -4,7 +4,7 @@ using System.Runtime.Serialization;
 namespace ObveVik.Model
 {
     /// <summary>
-    /// A table.
+    /// A table. IdSelretor is its number in the table-sign (Aufsteller) system.
     /// </summary>
     [DataContract]
     public class ResTable : IEquatable<ResTable>
@@ -14,6 +14,12 @@ namespace ObveVik.Model
         /// </summary>
         [DataMember(Name = "id", EmitDefaultValue = false)]
         public string Id { get; set; }
+
+        /// <summary>
+        /// Gets or Sets IdSelretor
+        /// </summary>
+        [DataMember(Name = "id_selretor", EmitDefaultValue = false)]
+        public int? IdSelretor { get; set; }
 
         /// <summary>
         /// Gets or Sets Name
@@ -49,6 +55,7 @@ namespace ObveVik.Model
 
             return
                 Id == input.Id &&
+                IdSelretor == input.IdSelretor &&
                 Name == input.Name &&
                 MaxCapacity == input.MaxCapacity;
         }
@@ -61,6 +68,7 @@ namespace ObveVik.Model
         {
             var hash = new HashCode();
             hash.Add(Id);
+            hash.Add(IdSelretor);
             hash.Add(Name);
             hash.Add(MaxCapacity);
             return hash.ToHashCode();
