@@ -28,6 +28,18 @@ namespace ObveVik.Model
         }
 
         /// <summary>
+        /// Sends an SMS through the confirmation call; the names are those of the SMS notification.
+        /// </summary>
+        /// <param name="sendSmsNotification">SendSms.</param>
+        /// <param name="confirmReservation">Confirm.</param>
+        /// <param name="overrideExistingText">OverrideExistingText.</param>
+        /// <param name="textSms">SmsText.</param>
+        public ReqConfirmation(bool sendSmsNotification, bool confirmReservation, bool overrideExistingText, string textSms)
+            : this(confirmReservation, sendSmsNotification, null, textSms, null, overrideExistingText)
+        {
+        }
+
+        /// <summary>
         /// Gets or Sets Confirm
         /// </summary>
         [DataMember(Name = "confirm", EmitDefaultValue = false)]
@@ -62,17 +74,5 @@ namespace ObveVik.Model
         /// </summary>
         [DataMember(Name = "override_existing_text", EmitDefaultValue = false)]
         public bool? OverrideExistingText { get; set; }
-
-        /// <summary>
-        /// Sends an SMS through the confirmation call; the names are those of the SMS notification.
-        /// </summary>
-        /// <param name="sendSmsNotification">SendSms.</param>
-        /// <param name="confirmReservation">Confirm.</param>
-        /// <param name="overrideExistingText">OverrideExistingText.</param>
-        /// <param name="textSms">SmsText.</param>
-        public ReqConfirmation(bool sendSmsNotification, bool confirmReservation, bool overrideExistingText, string textSms)
-            : this(confirmReservation, sendSmsNotification, null, textSms, null, overrideExistingText)
-        {
-        }
     }
 }

@@ -9,6 +9,19 @@ namespace ObveVik.Model
     public class ReqSendMail
     {
         /// <summary>
+        /// Initializes a new instance of the <see cref="ReqSendMail" /> class.
+        /// </summary>
+        /// <param name="subject">Subject.</param>
+        /// <param name="message">Text.</param>
+        /// <param name="to">RecipientEmail.</param>
+        public ReqSendMail(string subject = default, string message = default, string to = default)
+        {
+            this.Subject = subject;
+            this.Text = message;
+            this.RecipientEmail = to;
+        }
+
+        /// <summary>
         /// Gets or Sets Subject
         /// </summary>
         [DataMember(Name = "subject", EmitDefaultValue = false)]
@@ -25,18 +38,5 @@ namespace ObveVik.Model
         /// </summary>
         [DataMember(Name = "recipient_email", EmitDefaultValue = false)]
         public string RecipientEmail { get; set; }
-
-        /// <summary>
-        /// Initializes a new instance of the <see cref="ReqSendMail" /> class.
-        /// </summary>
-        /// <param name="subject">Subject.</param>
-        /// <param name="message">Text.</param>
-        /// <param name="to">RecipientEmail.</param>
-        public ReqSendMail(string subject = default, string message = default, string to = default)
-        {
-            this.Subject = subject;
-            this.Text = message;
-            this.RecipientEmail = to;
-        }
     }
 }

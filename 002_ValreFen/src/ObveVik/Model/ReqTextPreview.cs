@@ -26,6 +26,23 @@ namespace ObveVik.Model
         }
 
         /// <summary>
+        /// Initializes a new instance of the <see cref="ReqTextPreview" /> class.
+        /// </summary>
+        /// <param name="idReservation">ReservationId.</param>
+        /// <param name="contentType">MessageType: 0 e-mail, 1 SMS.</param>
+        /// <param name="idLanguage">Language.</param>
+        /// <param name="message">Message.</param>
+        /// <param name="isHtml">Email.</param>
+        public ReqTextPreview(int? idReservation = default, int? contentType = default, int? idLanguage = default, string message = default, bool? isHtml = default)
+        {
+            this.ReservationId = idReservation;
+            this.MessageType = (MessageTypeEnum?)contentType;
+            this.Language = idLanguage;
+            this.Message = message;
+            this.Email = isHtml;
+        }
+
+        /// <summary>
         /// Gets or Sets ReservationId
         /// </summary>
         [DataMember(Name = "reservation_id", EmitDefaultValue = false)]
@@ -54,22 +71,5 @@ namespace ObveVik.Model
         /// </summary>
         [DataMember(Name = "message", EmitDefaultValue = false)]
         public string Message { get; set; }
-
-        /// <summary>
-        /// Initializes a new instance of the <see cref="ReqTextPreview" /> class.
-        /// </summary>
-        /// <param name="idReservation">ReservationId.</param>
-        /// <param name="contentType">MessageType: 0 e-mail, 1 SMS.</param>
-        /// <param name="idLanguage">Language.</param>
-        /// <param name="message">Message.</param>
-        /// <param name="isHtml">Email.</param>
-        public ReqTextPreview(int? idReservation = default, int? contentType = default, int? idLanguage = default, string message = default, bool? isHtml = default)
-        {
-            this.ReservationId = idReservation;
-            this.MessageType = (MessageTypeEnum?)contentType;
-            this.Language = idLanguage;
-            this.Message = message;
-            this.Email = isHtml;
-        }
     }
 }
