@@ -8,15 +8,9 @@ namespace ObveVik.Model
     [DataContract]
     public class EvtNote
     {
-        /// <summary>
-        /// Gets or Sets ClientId
-        /// </summary>
         [DataMember(Name = "client_id", EmitDefaultValue = false)]
         public string ClientId { get; set; }
 
-        /// <summary>
-        /// Gets or Sets Date
-        /// </summary>
         [DataMember(Name = "date", EmitDefaultValue = false)]
         public string Date { get; set; }
     }

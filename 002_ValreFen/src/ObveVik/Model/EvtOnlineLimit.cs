@@ -8,9 +8,6 @@ namespace ObveVik.Model
     [DataContract]
     public class EvtOnlineLimit
     {
-        /// <summary>
-        /// Gets or Sets ClientId
-        /// </summary>
         [DataMember(Name = "client_id", EmitDefaultValue = false)]
         public string ClientId { get; set; }
     }

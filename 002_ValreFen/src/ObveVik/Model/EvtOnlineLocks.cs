@@ -8,21 +8,12 @@ namespace ObveVik.Model
     [DataContract]
     public class EvtOnlineLocks
     {
-        /// <summary>
-        /// Gets or Sets ClientId
-        /// </summary>
         [DataMember(Name = "client_id", EmitDefaultValue = false)]
         public string ClientId { get; set; }
 
-        /// <summary>
-        /// Gets or Sets DateFrom
-        /// </summary>
         [DataMember(Name = "date_from", EmitDefaultValue = false)]
         public string DateFrom { get; set; }
 
-        /// <summary>
-        /// Gets or Sets DateTo
-        /// </summary>
         [DataMember(Name = "date_to", EmitDefaultValue = false)]
         public string DateTo { get; set; }
     }

@@ -9,21 +9,12 @@ namespace ObveVik.Model
     [DataContract]
     public class EvtReservation
     {
-        /// <summary>
-        /// Gets or Sets ClientId
-        /// </summary>
         [DataMember(Name = "client_id", EmitDefaultValue = false)]
         public string ClientId { get; set; }
 
-        /// <summary>
-        /// Gets or Sets OldDate
-        /// </summary>
         [DataMember(Name = "old_date", EmitDefaultValue = false)]
         public string OldDate { get; set; }
 
-        /// <summary>
-        /// Gets or Sets NewDate
-        /// </summary>
         [DataMember(Name = "new_date", EmitDefaultValue = false)]
         public string NewDate { get; set; }
     }

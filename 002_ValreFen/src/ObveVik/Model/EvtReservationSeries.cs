@@ -9,15 +9,9 @@ namespace ObveVik.Model
     [DataContract]
     public class EvtReservationSeries
     {
-        /// <summary>
-        /// Gets or Sets ClientId
-        /// </summary>
         [DataMember(Name = "client_id", EmitDefaultValue = false)]
         public string ClientId { get; set; }
 
-        /// <summary>
-        /// Gets or Sets Dates
-        /// </summary>
         [DataMember(Name = "dates", EmitDefaultValue = false)]
         public List<string> Dates { get; set; }
     }

@@ -8,15 +8,9 @@ namespace ObveVik.Model
     [DataContract]
     public class EvtUserLogout
     {
-        /// <summary>
-        /// Gets or Sets ClientId
-        /// </summary>
         [DataMember(Name = "client_id", EmitDefaultValue = false)]
         public string ClientId { get; set; }
 
-        /// <summary>
-        /// Gets or Sets Token
-        /// </summary>
         [DataMember(Name = "token", EmitDefaultValue = false)]
         public string Token { get; set; }
     }

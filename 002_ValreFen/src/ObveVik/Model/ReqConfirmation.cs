@@ -39,39 +39,21 @@ namespace ObveVik.Model
         {
         }
 
-        /// <summary>
-        /// Gets or Sets Confirm
-        /// </summary>
         [DataMember(Name = "confirm", EmitDefaultValue = false)]
         public bool? Confirm { get; set; }
 
-        /// <summary>
-        /// Gets or Sets SendSms
-        /// </summary>
         [DataMember(Name = "send_sms", EmitDefaultValue = false)]
         public bool? SendSms { get; set; }
 
-        /// <summary>
-        /// Gets or Sets SendEmail
-        /// </summary>
         [DataMember(Name = "send_email", EmitDefaultValue = false)]
         public bool? SendEmail { get; set; }
 
-        /// <summary>
-        /// Gets or Sets SmsText
-        /// </summary>
         [DataMember(Name = "sms_text", EmitDefaultValue = false)]
         public string SmsText { get; set; }
 
-        /// <summary>
-        /// Gets or Sets EmailText
-        /// </summary>
         [DataMember(Name = "email_text", EmitDefaultValue = false)]
         public string EmailText { get; set; }
 
-        /// <summary>
-        /// Gets or Sets OverrideExistingText
-        /// </summary>
         [DataMember(Name = "override_existing_text", EmitDefaultValue = false)]
         public bool? OverrideExistingText { get; set; }
     }

@@ -33,57 +33,30 @@ namespace ObveVik.Model
             this.DoNotCreateSeries = doNotCreateSeries;
         }
 
-        /// <summary>
-        /// Gets or Sets SendSms
-        /// </summary>
         [DataMember(Name = "send_sms", EmitDefaultValue = false)]
         public bool? SendSms { get; set; }
 
-        /// <summary>
-        /// Gets or Sets SendEmail
-        /// </summary>
         [DataMember(Name = "send_email", EmitDefaultValue = false)]
         public bool? SendEmail { get; set; }
 
-        /// <summary>
-        /// Gets or Sets SmsText
-        /// </summary>
         [DataMember(Name = "sms_text", EmitDefaultValue = false)]
         public string SmsText { get; set; }
 
-        /// <summary>
-        /// Gets or Sets EmailText
-        /// </summary>
         [DataMember(Name = "email_text", EmitDefaultValue = false)]
         public string EmailText { get; set; }
 
-        /// <summary>
-        /// Gets or Sets Reason
-        /// </summary>
         [DataMember(Name = "reason", EmitDefaultValue = false)]
         public string Reason { get; set; }
 
-        /// <summary>
-        /// Gets or Sets Note
-        /// </summary>
         [DataMember(Name = "note", EmitDefaultValue = false)]
         public string Note { get; set; }
 
-        /// <summary>
-        /// Gets or Sets SendNotification
-        /// </summary>
         [DataMember(Name = "send_notification", EmitDefaultValue = false)]
         public bool? SendNotification { get; set; }
 
-        /// <summary>
-        /// Gets or Sets CancelSeries
-        /// </summary>
         [DataMember(Name = "cancel_series", EmitDefaultValue = false)]
         public bool? CancelSeries { get; set; }
 
-        /// <summary>
-        /// Gets or Sets DoNotCreateSeries
-        /// </summary>
         [DataMember(Name = "do_not_create_series", EmitDefaultValue = false)]
         public bool? DoNotCreateSeries { get; set; }
     }

@@ -8,9 +8,6 @@ namespace ObveVik.Model
     [DataContract]
     public class ReqLogin
     {
-        /// <summary>
-        /// Gets or Sets Login
-        /// </summary>
         [DataMember(Name = "login", EmitDefaultValue = false)]
         public string Login { get; set; }
     }

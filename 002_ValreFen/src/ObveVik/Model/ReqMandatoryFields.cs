@@ -18,9 +18,6 @@ namespace ObveVik.Model
             this.MandatoryFields = mandatoryFields;
         }
 
-        /// <summary>
-        /// Gets or Sets MandatoryFields
-        /// </summary>
         [DataMember(Name = "mandatory_fields", EmitDefaultValue = false)]
         public List<ReqMandatoryField> MandatoryFields { get; set; }
     }

@@ -19,15 +19,9 @@ namespace ObveVik.Model
             this.Splash = splash;
         }
 
-        /// <summary>
-        /// Gets or Sets Text
-        /// </summary>
         [DataMember(Name = "text", EmitDefaultValue = false)]
         public string Text { get; set; }
 
-        /// <summary>
-        /// Gets or Sets Splash
-        /// </summary>
         [DataMember(Name = "splash", EmitDefaultValue = false)]
         public bool? Splash { get; set; }
     }

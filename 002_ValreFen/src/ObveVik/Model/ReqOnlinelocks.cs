@@ -9,9 +9,6 @@ namespace ObveVik.Model
     [DataContract]
     public class ReqOnlinelocks
     {
-        /// <summary>
-        /// Gets or Sets Locks
-        /// </summary>
         [DataMember(Name = "locks", EmitDefaultValue = false)]
         public List<ReqOnlinelock> Locks { get; set; }
     }

@@ -23,27 +23,15 @@ namespace ObveVik.Model
             this.EmailText = emailText;
         }
 
-        /// <summary>
-        /// Gets or Sets SendSms
-        /// </summary>
         [DataMember(Name = "send_sms", EmitDefaultValue = false)]
         public bool? SendSms { get; set; }
 
-        /// <summary>
-        /// Gets or Sets SendEmail
-        /// </summary>
         [DataMember(Name = "send_email", EmitDefaultValue = false)]
         public bool? SendEmail { get; set; }
 
-        /// <summary>
-        /// Gets or Sets SmsText
-        /// </summary>
         [DataMember(Name = "sms_text", EmitDefaultValue = false)]
         public string SmsText { get; set; }
 
-        /// <summary>
-        /// Gets or Sets EmailText
-        /// </summary>
         [DataMember(Name = "email_text", EmitDefaultValue = false)]
         public string EmailText { get; set; }
     }

@@ -9,15 +9,9 @@ namespace ObveVik.Model
     [DataContract]
     public class ReqReservationSeries
     {
-        /// <summary>
-        /// Gets or Sets ReservationId
-        /// </summary>
         [DataMember(Name = "reservation_id", EmitDefaultValue = false)]
         public int? ReservationId { get; set; }
 
-        /// <summary>
-        /// Gets or Sets SeriesDates
-        /// </summary>
         [DataMember(Name = "series_dates", EmitDefaultValue = false)]
         public List<string> SeriesDates { get; set; }
     }

@@ -21,21 +21,12 @@ namespace ObveVik.Model
             this.RecipientEmail = to;
         }
 
-        /// <summary>
-        /// Gets or Sets Subject
-        /// </summary>
         [DataMember(Name = "subject", EmitDefaultValue = false)]
         public string Subject { get; set; }
 
-        /// <summary>
-        /// Gets or Sets Text
-        /// </summary>
         [DataMember(Name = "text", EmitDefaultValue = false)]
         public string Text { get; set; }
 
-        /// <summary>
-        /// Gets or Sets RecipientEmail
-        /// </summary>
         [DataMember(Name = "recipient_email", EmitDefaultValue = false)]
         public string RecipientEmail { get; set; }
     }

@@ -42,33 +42,18 @@ namespace ObveVik.Model
             this.Email = isHtml;
         }
 
-        /// <summary>
-        /// Gets or Sets ReservationId
-        /// </summary>
         [DataMember(Name = "reservation_id", EmitDefaultValue = false)]
         public int? ReservationId { get; set; }
 
-        /// <summary>
-        /// Gets or Sets MessageType
-        /// </summary>
         [DataMember(Name = "message_type", EmitDefaultValue = false)]
         public MessageTypeEnum? MessageType { get; set; }
 
-        /// <summary>
-        /// Gets or Sets Email
-        /// </summary>
         [DataMember(Name = "email", EmitDefaultValue = false)]
         public bool? Email { get; set; }
 
-        /// <summary>
-        /// Gets or Sets Language
-        /// </summary>
         [DataMember(Name = "language", EmitDefaultValue = false)]
         public int? Language { get; set; }
 
-        /// <summary>
-        /// Gets or Sets Message
-        /// </summary>
         [DataMember(Name = "message", EmitDefaultValue = false)]
         public string Message { get; set; }
     }

@@ -8,15 +8,9 @@ namespace ObveVik.Model
     [DataContract]
     public class Res
     {
-        /// <summary>
-        /// Gets or Sets Success
-        /// </summary>
         [DataMember(Name = "success", EmitDefaultValue = false)]
         public bool? Success { get; set; }
 
-        /// <summary>
-        /// Gets or Sets ErrorMessage
-        /// </summary>
         [DataMember(Name = "error_message", EmitDefaultValue = false)]
         public string ErrorMessage { get; set; }
     }

@@ -9,69 +9,36 @@ namespace ObveVik.Model
     [DataContract]
     public class ResEmailMessage
     {
-        /// <summary>
-        /// Gets or Sets MessageId
-        /// </summary>
         [DataMember(Name = "message_id", EmitDefaultValue = false)]
         public int? MessageId { get; set; }
 
-        /// <summary>
-        /// Gets or Sets ReservationId
-        /// </summary>
         [DataMember(Name = "reservation_id", EmitDefaultValue = false)]
         public int? ReservationId { get; set; }
 
-        /// <summary>
-        /// Gets or Sets ContactId
-        /// </summary>
         [DataMember(Name = "contact_id", EmitDefaultValue = false)]
         public string ContactId { get; set; }
 
-        /// <summary>
-        /// Gets or Sets ContactName
-        /// </summary>
         [DataMember(Name = "contact_name", EmitDefaultValue = false)]
         public string ContactName { get; set; }
 
-        /// <summary>
-        /// Gets or Sets RecipientEmail
-        /// </summary>
         [DataMember(Name = "recipient_email", EmitDefaultValue = false)]
         public string RecipientEmail { get; set; }
 
-        /// <summary>
-        /// Gets or Sets Subject
-        /// </summary>
         [DataMember(Name = "subject", EmitDefaultValue = false)]
         public string Subject { get; set; }
 
-        /// <summary>
-        /// Gets or Sets MessageText
-        /// </summary>
         [DataMember(Name = "message_text", EmitDefaultValue = false)]
         public string MessageText { get; set; }
 
-        /// <summary>
-        /// Gets or Sets SentTime
-        /// </summary>
         [DataMember(Name = "sent_time", EmitDefaultValue = false)]
         public string SentTime { get; set; }
 
-        /// <summary>
-        /// Gets or Sets DeliveredTime
-        /// </summary>
         [DataMember(Name = "delivered_time", EmitDefaultValue = false)]
         public string DeliveredTime { get; set; }
 
-        /// <summary>
-        /// Gets or Sets DeliverStatus
-        /// </summary>
         [DataMember(Name = "deliver_status", EmitDefaultValue = false)]
         public string DeliverStatus { get; set; }
 
-        /// <summary>
-        /// Gets or Sets ErrorMessage
-        /// </summary>
         [DataMember(Name = "error_message", EmitDefaultValue = false)]
         public string ErrorMessage { get; set; }
     }

@@ -9,15 +9,9 @@ namespace ObveVik.Model
     [DataContract]
     public class ResEmailMessageList
     {
-        /// <summary>
-        /// Gets or Sets Messages
-        /// </summary>
         [DataMember(Name = "messages", EmitDefaultValue = false)]
         public List<ResEmailMessage> Messages { get; set; }
 
-        /// <summary>
-        /// Gets or Sets PageCount
-        /// </summary>
         [DataMember(Name = "page_count", EmitDefaultValue = false)]
         public int? PageCount { get; set; }
     }

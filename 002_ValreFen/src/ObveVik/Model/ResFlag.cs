@@ -9,21 +9,12 @@ namespace ObveVik.Model
     [DataContract]
     public class ResFlag : IEquatable<ResFlag>
     {
-        /// <summary>
-        /// Gets or Sets Id
-        /// </summary>
         [DataMember(Name = "id", EmitDefaultValue = false)]
         public int? Id { get; set; }
 
-        /// <summary>
-        /// Gets or Sets Label
-        /// </summary>
         [DataMember(Name = "label", EmitDefaultValue = false)]
         public string Label { get; set; }
 
-        /// <summary>
-        /// Gets or Sets Color
-        /// </summary>
         [DataMember(Name = "color", EmitDefaultValue = false)]
         public string Color { get; set; }
 

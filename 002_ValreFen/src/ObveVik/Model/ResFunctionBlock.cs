@@ -12,57 +12,30 @@ namespace ObveVik.Model
     [DataContract]
     public class ResFunctionBlock : IEquatable<ResFunctionBlock>
     {
-        /// <summary>
-        /// Gets or Sets Type
-        /// </summary>
         [DataMember(Name = "type", EmitDefaultValue = false)]
         public string Type { get; set; }
 
-        /// <summary>
-        /// Gets or Sets Title
-        /// </summary>
         [DataMember(Name = "title", EmitDefaultValue = false)]
         public string Title { get; set; }
 
-        /// <summary>
-        /// Gets or Sets EventType
-        /// </summary>
         [DataMember(Name = "event_type", EmitDefaultValue = false)]
         public string EventType { get; set; }
 
-        /// <summary>
-        /// Gets or Sets SortOrder
-        /// </summary>
         [DataMember(Name = "sort_order", EmitDefaultValue = false)]
         public int? SortOrder { get; set; }
 
-        /// <summary>
-        /// Gets or Sets ExpectedGuests
-        /// </summary>
         [DataMember(Name = "expected_guests", EmitDefaultValue = false)]
         public int? ExpectedGuests { get; set; }
 
-        /// <summary>
-        /// Gets or Sets Data
-        /// </summary>
         [DataMember(Name = "data", EmitDefaultValue = false)]
         public string Data { get; set; }
 
-        /// <summary>
-        /// Gets or Sets Items
-        /// </summary>
         [DataMember(Name = "items", EmitDefaultValue = false)]
         public List<ResFunctionBlockItem> Items { get; set; }
 
-        /// <summary>
-        /// Gets or Sets TotalAmount
-        /// </summary>
         [DataMember(Name = "total_amount", EmitDefaultValue = false)]
         public double? TotalAmount { get; set; }
 
-        /// <summary>
-        /// Gets or Sets IsPaid
-        /// </summary>
         [DataMember(Name = "is_paid", EmitDefaultValue = false)]
         public bool? IsPaid { get; set; }
 

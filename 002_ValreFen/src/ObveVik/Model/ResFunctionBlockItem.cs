@@ -9,33 +9,18 @@ namespace ObveVik.Model
     [DataContract]
     public class ResFunctionBlockItem : IEquatable<ResFunctionBlockItem>
     {
-        /// <summary>
-        /// Gets or Sets ItemKey
-        /// </summary>
         [DataMember(Name = "item_key", EmitDefaultValue = false)]
         public string ItemKey { get; set; }
 
-        /// <summary>
-        /// Gets or Sets Value
-        /// </summary>
         [DataMember(Name = "value", EmitDefaultValue = false)]
         public string Value { get; set; }
 
-        /// <summary>
-        /// Gets or Sets Text
-        /// </summary>
         [DataMember(Name = "text", EmitDefaultValue = false)]
         public string Text { get; set; }
 
-        /// <summary>
-        /// Gets or Sets ItemPrice
-        /// </summary>
         [DataMember(Name = "item_price", EmitDefaultValue = false)]
         public double? ItemPrice { get; set; }
 
-        /// <summary>
-        /// Gets or Sets IsChecked
-        /// </summary>
         [DataMember(Name = "is_checked", EmitDefaultValue = false)]
         public bool? IsChecked { get; set; }
 

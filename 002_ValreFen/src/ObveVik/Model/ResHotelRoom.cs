@@ -8,15 +8,9 @@ namespace ObveVik.Model
     [DataContract]
     public class ResHotelRoom
     {
-        /// <summary>
-        /// Gets or Sets Id
-        /// </summary>
         [DataMember(Name = "id", EmitDefaultValue = false)]
         public int? Id { get; set; }
 
-        /// <summary>
-        /// Gets or Sets HotelRoomName
-        /// </summary>
         [DataMember(Name = "hotel_room_name", EmitDefaultValue = false)]
         public string HotelRoomName { get; set; }
     }

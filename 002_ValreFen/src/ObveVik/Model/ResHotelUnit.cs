@@ -9,15 +9,9 @@ namespace ObveVik.Model
     [DataContract]
     public class ResHotelUnit
     {
-        /// <summary>
-        /// Gets or Sets UnitName
-        /// </summary>
         [DataMember(Name = "unit_name", EmitDefaultValue = false)]
         public string UnitName { get; set; }
 
-        /// <summary>
-        /// Gets or Sets HotelRooms
-        /// </summary>
         [DataMember(Name = "hotel_rooms", EmitDefaultValue = false)]
         public List<ResHotelRoom> HotelRooms { get; set; }
     }

@@ -8,15 +8,9 @@ namespace ObveVik.Model
     [DataContract]
     public class ResLanguage
     {
-        /// <summary>
-        /// Gets or Sets Id
-        /// </summary>
         [DataMember(Name = "id", EmitDefaultValue = false)]
         public int? Id { get; set; }
 
-        /// <summary>
-        /// Gets or Sets Language
-        /// </summary>
         [DataMember(Name = "language", EmitDefaultValue = false)]
         public string Language { get; set; }
     }

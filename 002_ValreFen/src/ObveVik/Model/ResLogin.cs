@@ -9,33 +9,18 @@ namespace ObveVik.Model
     [DataContract]
     public class ResLogin
     {
-        /// <summary>
-        /// Gets or Sets Success
-        /// </summary>
         [DataMember(Name = "success", EmitDefaultValue = false)]
         public bool? Success { get; set; }
 
-        /// <summary>
-        /// Gets or Sets ErrorMessage
-        /// </summary>
         [DataMember(Name = "error_message", EmitDefaultValue = false)]
         public string ErrorMessage { get; set; }
 
-        /// <summary>
-        /// Gets or Sets Token
-        /// </summary>
         [DataMember(Name = "token", EmitDefaultValue = false)]
         public string Token { get; set; }
 
-        /// <summary>
-        /// Gets or Sets UserId
-        /// </summary>
         [DataMember(Name = "user_id", EmitDefaultValue = false)]
         public int? UserId { get; set; }
 
-        /// <summary>
-        /// Gets or Sets RequestLogin
-        /// </summary>
         [DataMember(Name = "request_login", EmitDefaultValue = false)]
         public bool? RequestLogin { get; set; }
     }

@@ -9,21 +9,12 @@ namespace ObveVik.Model
     [DataContract]
     public class ResMandatoryFields
     {
-        /// <summary>
-        /// Gets or Sets Success
-        /// </summary>
         [DataMember(Name = "success", EmitDefaultValue = false)]
         public bool? Success { get; set; }
 
-        /// <summary>
-        /// Gets or Sets ErrorMessage
-        /// </summary>
         [DataMember(Name = "error_message", EmitDefaultValue = false)]
         public string ErrorMessage { get; set; }
 
-        /// <summary>
-        /// Gets or Sets MandatoryFields
-        /// </summary>
         [DataMember(Name = "mandatory_fields", EmitDefaultValue = false)]
         public List<ResMandatoryField> MandatoryFields { get; set; }
     }

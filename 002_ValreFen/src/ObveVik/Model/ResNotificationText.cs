@@ -8,33 +8,18 @@ namespace ObveVik.Model
     [DataContract]
     public class ResNotificationText
     {
-        /// <summary>
-        /// Gets or Sets Type
-        /// </summary>
         [DataMember(Name = "type", EmitDefaultValue = false)]
         public int? Type { get; set; }
 
-        /// <summary>
-        /// Gets or Sets Language
-        /// </summary>
         [DataMember(Name = "language", EmitDefaultValue = false)]
         public int? Language { get; set; }
 
-        /// <summary>
-        /// Gets or Sets EmailSubject
-        /// </summary>
         [DataMember(Name = "email_subject", EmitDefaultValue = false)]
         public string EmailSubject { get; set; }
 
-        /// <summary>
-        /// Gets or Sets EmailText
-        /// </summary>
         [DataMember(Name = "email_text", EmitDefaultValue = false)]
         public string EmailText { get; set; }
 
-        /// <summary>
-        /// Gets or Sets SmsText
-        /// </summary>
         [DataMember(Name = "sms_text", EmitDefaultValue = false)]
         public string SmsText { get; set; }
     }

@@ -8,9 +8,6 @@ namespace ObveVik.Model
     [DataContract]
     public class ResPhoneAreaCode
     {
-        /// <summary>
-        /// Gets or Sets PhoneAreaCode
-        /// </summary>
         [DataMember(Name = "phone_area_code", EmitDefaultValue = false)]
         public string PhoneAreaCode { get; set; }
     }

@@ -9,15 +9,9 @@ namespace ObveVik.Model
     [DataContract]
     public class ResPhoneAreaCodes
     {
-        /// <summary>
-        /// Gets or Sets AreaCodes
-        /// </summary>
         [DataMember(Name = "area_codes", EmitDefaultValue = false)]
         public List<ResPhoneAreaCode> AreaCodes { get; set; }
 
-        /// <summary>
-        /// Gets or Sets DefaultAreaCode
-        /// </summary>
         [DataMember(Name = "default_area_code", EmitDefaultValue = false)]
         public ResPhoneAreaCode DefaultAreaCode { get; set; }
     }

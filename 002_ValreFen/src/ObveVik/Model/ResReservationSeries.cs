@@ -9,9 +9,6 @@ namespace ObveVik.Model
     [DataContract]
     public class ResReservationSeries
     {
-        /// <summary>
-        /// Gets or Sets SeriesDates
-        /// </summary>
         [DataMember(Name = "series_dates", EmitDefaultValue = false)]
         public List<ResSeriesDate> SeriesDates { get; set; }
     }

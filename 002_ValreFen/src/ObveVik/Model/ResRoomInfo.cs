@@ -9,15 +9,9 @@ namespace ObveVik.Model
     [DataContract]
     public class ResRoomInfo : IEquatable<ResRoomInfo>
     {
-        /// <summary>
-        /// Gets or Sets Id
-        /// </summary>
         [DataMember(Name = "id", EmitDefaultValue = false)]
         public string Id { get; set; }
 
-        /// <summary>
-        /// Gets or Sets Name
-        /// </summary>
         [DataMember(Name = "name", EmitDefaultValue = false)]
         public string Name { get; set; }
 

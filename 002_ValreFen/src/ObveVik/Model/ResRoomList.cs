@@ -9,9 +9,6 @@ namespace ObveVik.Model
     [DataContract]
     public class ResRoomList
     {
-        /// <summary>
-        /// Gets or Sets Rooms
-        /// </summary>
         [DataMember(Name = "rooms", EmitDefaultValue = false)]
         public List<ResRoom> Rooms { get; set; }
     }

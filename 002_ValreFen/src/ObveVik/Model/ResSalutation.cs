@@ -8,15 +8,9 @@ namespace ObveVik.Model
     [DataContract]
     public class ResSalutation
     {
-        /// <summary>
-        /// Gets or Sets Salutation
-        /// </summary>
         [DataMember(Name = "salutation", EmitDefaultValue = false)]
         public string Salutation { get; set; }
 
-        /// <summary>
-        /// Gets or Sets LanguageCode
-        /// </summary>
         [DataMember(Name = "language_code", EmitDefaultValue = false)]
         public string LanguageCode { get; set; }
     }

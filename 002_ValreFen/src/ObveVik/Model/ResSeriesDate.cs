@@ -8,15 +8,9 @@ namespace ObveVik.Model
     [DataContract]
     public class ResSeriesDate
     {
-        /// <summary>
-        /// Gets or Sets Date
-        /// </summary>
         [DataMember(Name = "date", EmitDefaultValue = false)]
         public string Date { get; set; }
 
-        /// <summary>
-        /// Gets or Sets AssignSuccess
-        /// </summary>
         [DataMember(Name = "assign_success", EmitDefaultValue = false)]
         public bool? AssignSuccess { get; set; }
     }

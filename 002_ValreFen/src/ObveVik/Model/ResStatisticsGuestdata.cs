@@ -9,9 +9,6 @@ namespace ObveVik.Model
     [DataContract]
     public class ResStatisticsGuestdata
     {
-        /// <summary>
-        /// Gets or Sets Items
-        /// </summary>
         [DataMember(Name = "items", EmitDefaultValue = false)]
         public List<ResStatisticsGuestdataItem> Items { get; set; }
     }

@@ -9,9 +9,6 @@ namespace ObveVik.Model
     [DataContract]
     public class ResStatisticsRoomUtilization
     {
-        /// <summary>
-        /// Gets or Sets Items
-        /// </summary>
         [DataMember(Name = "items", EmitDefaultValue = false)]
         public List<ResStatisticsRoomUtilizationItem> Items { get; set; }
     }

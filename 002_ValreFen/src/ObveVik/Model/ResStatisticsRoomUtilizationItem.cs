@@ -9,21 +9,12 @@ namespace ObveVik.Model
     [DataContract]
     public class ResStatisticsRoomUtilizationItem
     {
-        /// <summary>
-        /// Gets or Sets TimeOfDay
-        /// </summary>
         [DataMember(Name = "time_of_day", EmitDefaultValue = false)]
         public string TimeOfDay { get; set; }
 
-        /// <summary>
-        /// Gets or Sets NumPeople
-        /// </summary>
         [DataMember(Name = "num_people", EmitDefaultValue = false)]
         public int? NumPeople { get; set; }
 
-        /// <summary>
-        /// Gets or Sets Rooms
-        /// </summary>
         [DataMember(Name = "rooms", EmitDefaultValue = false)]
         public List<ResStatisticsRoomUtilizationRooms> Rooms { get; set; }
     }

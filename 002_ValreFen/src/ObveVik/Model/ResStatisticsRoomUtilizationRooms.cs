@@ -8,21 +8,12 @@ namespace ObveVik.Model
     [DataContract]
     public class ResStatisticsRoomUtilizationRooms
     {
-        /// <summary>
-        /// Gets or Sets RoomIdSelretor
-        /// </summary>
         [DataMember(Name = "room_id_selretor", EmitDefaultValue = false)]
         public int? RoomIdSelretor { get; set; }
 
-        /// <summary>
-        /// Gets or Sets RoomName
-        /// </summary>
         [DataMember(Name = "room_name", EmitDefaultValue = false)]
         public string RoomName { get; set; }
 
-        /// <summary>
-        /// Gets or Sets NumPeople
-        /// </summary>
         [DataMember(Name = "num_people", EmitDefaultValue = false)]
         public int? NumPeople { get; set; }
     }

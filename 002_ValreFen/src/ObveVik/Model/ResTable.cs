@@ -9,27 +9,15 @@ namespace ObveVik.Model
     [DataContract]
     public class ResTable : IEquatable<ResTable>
     {
-        /// <summary>
-        /// Gets or Sets Id
-        /// </summary>
         [DataMember(Name = "id", EmitDefaultValue = false)]
         public string Id { get; set; }
 
-        /// <summary>
-        /// Gets or Sets IdSelretor
-        /// </summary>
         [DataMember(Name = "id_selretor", EmitDefaultValue = false)]
         public int? IdSelretor { get; set; }
 
-        /// <summary>
-        /// Gets or Sets Name
-        /// </summary>
         [DataMember(Name = "name", EmitDefaultValue = false)]
         public string Name { get; set; }
 
-        /// <summary>
-        /// Gets or Sets MaxCapacity
-        /// </summary>
         [DataMember(Name = "max_capacity", EmitDefaultValue = false)]
         public int? MaxCapacity { get; set; }
 

@@ -9,9 +9,6 @@ namespace ObveVik.Model
     [DataContract]
     public class ResTableAvailibility
     {
-        /// <summary>
-        /// Gets or Sets TableIdsOccupied
-        /// </summary>
         [DataMember(Name = "table_ids_occupied", EmitDefaultValue = false)]
         public List<string> TableIdsOccupied { get; set; }
     }

@@ -9,15 +9,9 @@ namespace ObveVik.Model
     [DataContract]
     public class ResTimeAvailibility
     {
-        /// <summary>
-        /// Gets or Sets ReservationId
-        /// </summary>
         [DataMember(Name = "reservation_id", EmitDefaultValue = false)]
         public int? ReservationId { get; set; }
 
-        /// <summary>
-        /// Gets or Sets AvailibleTimes
-        /// </summary>
         [DataMember(Name = "availible_times", EmitDefaultValue = false)]
         public List<string> AvailibleTimes { get; set; }
     }

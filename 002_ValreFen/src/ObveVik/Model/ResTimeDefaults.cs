@@ -9,21 +9,12 @@ namespace ObveVik.Model
     [DataContract]
     public class ResTimeDefaults
     {
-        /// <summary>
-        /// Gets or Sets ShowFrom
-        /// </summary>
         [DataMember(Name = "show_from", EmitDefaultValue = false)]
         public string ShowFrom { get; set; }
 
-        /// <summary>
-        /// Gets or Sets ShowTo
-        /// </summary>
         [DataMember(Name = "show_to", EmitDefaultValue = false)]
         public string ShowTo { get; set; }
 
-        /// <summary>
-        /// Gets or Sets StandardDuration
-        /// </summary>
         [DataMember(Name = "standard_duration", EmitDefaultValue = false)]
         public string StandardDuration { get; set; }
     }

@@ -8,9 +8,6 @@ namespace ObveVik.Model
     [DataContract]
     public class ResVersion
     {
-        /// <summary>
-        /// Gets or Sets Version
-        /// </summary>
         [DataMember(Name = "version", EmitDefaultValue = false)]
         public string Version { get; set; }
     }
