@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+
+namespace ObveVik.Model
+{
+    /// <summary>
+    /// A notification template with its texts per language.
+    /// </summary>
+    [DataContract]
+    public class ResNotificationTemplate
+    {
+        [DataMember(Name = "id", EmitDefaultValue = false)]
+        public int? Id { get; set; }
+
+        [DataMember(Name = "template_name", EmitDefaultValue = false)]
+        public string TemplateName { get; set; }
+
+        [DataMember(Name = "active", EmitDefaultValue = false)]
+        public bool? Active { get; set; }
+
+        [DataMember(Name = "order", EmitDefaultValue = false)]
+        public int? Order { get; set; }
+
+        [DataMember(Name = "template_texts", EmitDefaultValue = false)]
+        public List<ResNotificationText> TemplateTexts { get; set; }
+    }
+}

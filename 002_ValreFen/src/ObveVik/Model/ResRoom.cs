@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+
+namespace ObveVik.Model
+{
+    /// <summary>
+    /// A room with its tables.
+    /// </summary>
+    [DataContract]
+    public class ResRoom
+    {
+        [DataMember(Name = "id", EmitDefaultValue = false)]
+        public string Id { get; set; }
+
+        [DataMember(Name = "id_selretor", EmitDefaultValue = false)]
+        public int? IdSelretor { get; set; }
+
+        [DataMember(Name = "name", EmitDefaultValue = false)]
+        public string Name { get; set; }
+
+        [DataMember(Name = "tables", EmitDefaultValue = false)]
+        public List<ResTable> Tables { get; set; }
+
+        /// <summary>
+        /// The room as a room preference of a reservation.
+        /// </summary>
+        /// <returns>ResRoomInfo</returns>
+        public ResRoomInfo ToResRoomInfo()
+        {
+            return new ResRoomInfo { Id = Id, Name = Name };
+        }
+    }
+}
