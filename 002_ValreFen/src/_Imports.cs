@@ -12,6 +12,4 @@ global using ValreFen.Components.Services;
 global using ValreFen.Interfaces;
 global using ValreFen.Services;
 global using ObveVik.Client;
-global using ObveVik.Client.Api;
-global using ObveVik.Client.Model;
 global using System.Runtime.CompilerServices;

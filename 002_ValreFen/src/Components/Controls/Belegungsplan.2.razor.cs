@@ -11,8 +11,6 @@ using ValreFen.Components.Helper;
 using ValreFen.Components.Pages;
 using ValreFen.Components.Modals;
 using ValreFen.Components.Services;
-using ObveVik.Client.Api;
-using ObveVik.Client.Client;
 using ObveVik.Model;
 
 namespace ValreFen.Components.Controls

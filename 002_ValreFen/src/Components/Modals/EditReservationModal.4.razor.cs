@@ -321,8 +321,8 @@ namespace ValreFen.Components.Modals
                 if (result != null)
                 {
                     // Send confirmation email
-                    var confirmResult = await AppUtils.ApiCall(async () => await new ReservationApi()
-                        .SendConfirmationAsync(result));
+                    var confirmResult = await AppUtils.ApiCall(async () => await new ReservationsApi()
+                        .ConfirmReservationAsync(result, ReservationId));
 
                     // A null response shows the error without a detail message. Either way the
                     // method returns false, even though the reservation and contact have already

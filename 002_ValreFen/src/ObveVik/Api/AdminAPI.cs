@@ -9,11 +9,43 @@ using ObveVik.Model;
 namespace ObveVik.Api
 {
     /// <summary>
+    /// Represents a collection of functions to interact with the admin API endpoints
+    /// </summary>
+    public interface IAdminApi : IApiAccessor
+    {
+    }
+
+    /// <summary>
     /// Represents a collection of functions to interact with the API endpoints
     /// </summary>
     /// <inheritdoc cref="IAdminApi" />
     public partial class AdminApi : IAdminApi, IApiAccessor
     {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="AdminApi"/> class using the given
+        /// Configuration, or <see cref="Configuration.Default"/> when none is given.
+        /// </summary>
+        public AdminApi(Configuration? configuration = null)
+        {
+            this.Configuration = configuration ?? Configuration.Default;
+            ExceptionFactory = Configuration.DefaultExceptionFactory;
+        }
+
+        /// <summary>
+        /// Gets or sets the configuration object
+        /// </summary>
+        public Configuration Configuration { get; set; }
+
+        /// <summary>
+        /// Provides a factory method hook for the creation of exceptions.
+        /// </summary>
+        public ExceptionFactory ExceptionFactory { get; set; }
+
+        /// <summary>
+        /// Gets the base path of the API client.
+        /// </summary>
+        public string GetBasePath() => this.Configuration.BasePath;
+
         /// <summary>
         /// Deletes a table
         /// </summary>
@@ -849,6 +881,1035 @@ namespace ObveVik.Api
             // Only Data is returned, so the status code and headers are discarded, and Data may be
             // null rather than an empty list.
             ApiResponse<System.Collections.Generic.List<ResAdminEmployee>?> localVarResponse = GetAdminEmployeesWithHttpInfo();
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Deletes a table
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="tableId"></param>
+        /// <param name="dry"> (optional, default to true)</param>
+        /// <returns>Task of ResAdminTableDeleteChange</returns>
+        public async System.Threading.Tasks.Task<ResAdminTableDeleteChange?> DeleteAdminTableAsync(int? tableId, bool? dry = default)
+        {
+            ObveVik.Client.ApiResponse<ResAdminTableDeleteChange?> localVarResponse = await DeleteAdminTableAsyncWithHttpInfo(tableId, dry);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Get all employees
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <returns>ApiResponse of <see cref="ResAdminEmployee"/></returns>
+        public ObveVik.Client.ApiResponse<System.Collections.Generic.List<ResAdminEmployee>?> GetAdminEmployeesWithHttpInfo()
+        {
+            return this.Configuration.ApiClient.CallOperation<System.Collections.Generic.List<ResAdminEmployee>?>(ExceptionFactory, "GetAdminEmployees",
+                RestSharp.Method.GET, "/admin/employees");
+        }
+
+        /// <summary>
+        /// Change an employee
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="body"></param>
+        /// <param name="employeeId">Id of user</param>
+        /// <returns>ApiResponse of ResAdminEmployeeChange</returns>
+        public ObveVik.Client.ApiResponse<ResAdminEmployeeChange> UpdateAdminEmployeeWithHttpInfo(ReqAdminEmployee body, int? employeeId)
+        {
+            // verify the required parameters 'body' and 'employeeId' are set
+            if (body == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'body' when calling AdminApi->UpdateAdminEmployee");
+            if (employeeId == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'employeeId' when calling AdminApi->UpdateAdminEmployee");
+            var pathParams = new Dictionary<string, string>();
+            pathParams["employee_id"] = this.Configuration.ApiClient.ParameterToString(employeeId); // path parameter
+            return this.Configuration.ApiClient.CallOperation<ResAdminEmployeeChange>(ExceptionFactory, "UpdateAdminEmployee",
+                RestSharp.Method.POST, "/admin/employee/{employee_id}/update", pathParams, null, body);
+        }
+
+        /// <summary>
+        /// Save changed regular opening hours
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="body">body</param>
+        /// <returns>Task of ResAdminGeneralReservationTimeChange</returns>
+        public async System.Threading.Tasks.Task<ResAdminGeneralReservationTimeChange> AdminGeneralReservationTimePostAsync(ReqAdminGeneralReservationTimeChanges body)
+        {
+            // verify the required parameter 'body' is set
+            if (body == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'body' when calling AdminApi->AdminGeneralReservationTimePost");
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<ResAdminGeneralReservationTimeChange>(ExceptionFactory, "AdminGeneralReservationTimePost",
+                RestSharp.Method.POST, "/admin/general_reservation_time", null, null, body);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Replace the special opening hours of one date
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="body">body</param>
+        /// <returns>Task of ResAdminSpecialReservationTimeChange</returns>
+        public async System.Threading.Tasks.Task<ResAdminSpecialReservationTimeChange> AdminSpecialReservationTimeChangePutAsync(ReqAdminSpecialReservationTimeChanges body)
+        {
+            // verify the required parameter 'body' is set
+            if (body == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'body' when calling AdminApi->AdminSpecialReservationTimeChangePut");
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<ResAdminSpecialReservationTimeChange>(ExceptionFactory, "AdminSpecialReservationTimeChangePut",
+                RestSharp.Method.PUT, "/admin/special_reservation_time_change", null, null, body);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Save the special opening hours of one date
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="body">body</param>
+        /// <returns>Task of ResAdminSpecialReservationTimeChange</returns>
+        public async System.Threading.Tasks.Task<ResAdminSpecialReservationTimeChange> AdminSpecialReservationTimeChangeSpecialPostAsync(ReqAdminSpecialReservationTimeChanges body)
+        {
+            // verify the required parameter 'body' is set
+            if (body == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'body' when calling AdminApi->AdminSpecialReservationTimeChangeSpecialPost");
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<ResAdminSpecialReservationTimeChange>(ExceptionFactory, "AdminSpecialReservationTimeChangeSpecialPost",
+                RestSharp.Method.POST, "/admin/special_reservation_time_change/special", null, null, body);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Create a flag
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="body">body</param>
+        /// <returns>Task of ResAdminFlagChange</returns>
+        public async System.Threading.Tasks.Task<ResAdminFlagChange> CreateAdminFlagAsync(ReqAdminFlag body)
+        {
+            // verify the required parameter 'body' is set
+            if (body == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'body' when calling AdminApi->CreateAdminFlag");
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<ResAdminFlagChange>(ExceptionFactory, "CreateAdminFlag",
+                RestSharp.Method.POST, "/admin/flag/create", null, null, body);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Create a hotel room
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="body">body</param>
+        /// <returns>Task of ResAdminHotelRoomChange</returns>
+        public async System.Threading.Tasks.Task<ResAdminHotelRoomChange> CreateAdminHotelRoomAsync(ReqAdminHotelRoom body)
+        {
+            // verify the required parameter 'body' is set
+            if (body == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'body' when calling AdminApi->CreateAdminHotelRoom");
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<ResAdminHotelRoomChange>(ExceptionFactory, "CreateAdminHotelRoom",
+                RestSharp.Method.POST, "/admin/hotel_room/create", null, null, body);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Create a hotel unit
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="body">body</param>
+        /// <returns>Task of ResAdminHotelUnitChange</returns>
+        public async System.Threading.Tasks.Task<ResAdminHotelUnitChange> CreateAdminHotelUnitAsync(ReqAdminHotelUnit body)
+        {
+            // verify the required parameter 'body' is set
+            if (body == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'body' when calling AdminApi->CreateAdminHotelUnit");
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<ResAdminHotelUnitChange>(ExceptionFactory, "CreateAdminHotelUnit",
+                RestSharp.Method.POST, "/admin/hotel_unit/create", null, null, body);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Create a list print profile
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="body">body</param>
+        /// <returns>Task of ResAdminListPrintProfileChange</returns>
+        public async System.Threading.Tasks.Task<ResAdminListPrintProfileChange> CreateAdminListPrintProfileAsync(ReqAdminListPrintProfile body)
+        {
+            // verify the required parameter 'body' is set
+            if (body == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'body' when calling AdminApi->CreateAdminListPrintProfile");
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<ResAdminListPrintProfileChange>(ExceptionFactory, "CreateAdminListPrintProfile",
+                RestSharp.Method.POST, "/admin/list_print_profile/create", null, null, body);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Create a notification template
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="body">body</param>
+        /// <returns>Task of ResAdminNotificationTemplateChange</returns>
+        public async System.Threading.Tasks.Task<ResAdminNotificationTemplateChange> CreateAdminNotificationTemplateAsync(ReqAdminNotificationTemplate body)
+        {
+            // verify the required parameter 'body' is set
+            if (body == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'body' when calling AdminApi->CreateAdminNotificationTemplate");
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<ResAdminNotificationTemplateChange>(ExceptionFactory, "CreateAdminNotificationTemplate",
+                RestSharp.Method.POST, "/admin/notification_template/create", null, null, body);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Create a phone area code
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="body">body</param>
+        /// <returns>Task of Res</returns>
+        public async System.Threading.Tasks.Task<Res> CreateAdminPhoneAreaCodeAsync(ReqAdminPhoneAreaCode body)
+        {
+            // verify the required parameter 'body' is set
+            if (body == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'body' when calling AdminApi->CreateAdminPhoneAreaCode");
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<Res>(ExceptionFactory, "CreateAdminPhoneAreaCode",
+                RestSharp.Method.POST, "/admin/phone_area_code/create", null, null, body);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Create a room
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="body">body</param>
+        /// <returns>Task of ResAdminRoomChange</returns>
+        public async System.Threading.Tasks.Task<ResAdminRoomChange> CreateAdminRoomAsync(ReqAdminRoom body)
+        {
+            // verify the required parameter 'body' is set
+            if (body == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'body' when calling AdminApi->CreateAdminRoom");
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<ResAdminRoomChange>(ExceptionFactory, "CreateAdminRoom",
+                RestSharp.Method.POST, "/admin/room/create", null, null, body);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Create a table
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="body">body</param>
+        /// <returns>Task of Res</returns>
+        public async System.Threading.Tasks.Task<Res> CreateAdminTableAsync(ReqAdminTable body)
+        {
+            // verify the required parameter 'body' is set
+            if (body == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'body' when calling AdminApi->CreateAdminTable");
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<Res>(ExceptionFactory, "CreateAdminTable",
+                RestSharp.Method.POST, "/admin/table/create", null, null, body);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Create a table combination
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="body">body</param>
+        /// <returns>Task of Res</returns>
+        public async System.Threading.Tasks.Task<Res> CreateAdminTableCombinationAsync(ReqAdminTableCombination body)
+        {
+            // verify the required parameter 'body' is set
+            if (body == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'body' when calling AdminApi->CreateAdminTableCombination");
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<Res>(ExceptionFactory, "CreateAdminTableCombination",
+                RestSharp.Method.POST, "/admin/table_combination/create", null, null, body);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Delete a flag (dry: only count the reservations that carry it)
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="flagId">path</param>
+        /// <param name="dry">(optional) query</param>
+        /// <returns>Task of ResAdminFlagDeleteChange</returns>
+        public async System.Threading.Tasks.Task<ResAdminFlagDeleteChange> DeleteAdminFlagAsync(int? flagId, bool? dry = default)
+        {
+            // verify the required parameter 'flagId' is set
+            if (flagId == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'flagId' when calling AdminApi->DeleteAdminFlag");
+            var pathParams = new Dictionary<string, string>();
+            pathParams["flag_id"] = this.Configuration.ApiClient.ParameterToString(flagId); // path parameter
+            var queryParams = new List<KeyValuePair<string, string>>();
+            if (dry != null) queryParams.AddRange(this.Configuration.ApiClient.ParameterToKeyValuePairs("", "dry", dry)); // query parameter
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<ResAdminFlagDeleteChange>(ExceptionFactory, "DeleteAdminFlag",
+                RestSharp.Method.POST, "/admin/flag/{flag_id}/delete", pathParams, queryParams, null);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Delete the regular opening hours valid from a date
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="fromDate">path</param>
+        /// <returns>Task of Res</returns>
+        public async System.Threading.Tasks.Task<Res> DeleteAdminGeneralReservationTimesAsync(string fromDate)
+        {
+            // verify the required parameter 'fromDate' is set
+            if (fromDate == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'fromDate' when calling AdminApi->DeleteAdminGeneralReservationTimes");
+            var pathParams = new Dictionary<string, string>();
+            pathParams["from_date"] = this.Configuration.ApiClient.ParameterToString(fromDate); // path parameter
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<Res>(ExceptionFactory, "DeleteAdminGeneralReservationTimes",
+                RestSharp.Method.POST, "/admin/general_reservation_times/{from_date}/delete", pathParams, null, null);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Delete a hotel room
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="hotelRoomId">path</param>
+        /// <returns>Task of Res</returns>
+        public async System.Threading.Tasks.Task<Res> DeleteAdminHotelRoomAsync(int? hotelRoomId)
+        {
+            // verify the required parameter 'hotelRoomId' is set
+            if (hotelRoomId == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'hotelRoomId' when calling AdminApi->DeleteAdminHotelRoom");
+            var pathParams = new Dictionary<string, string>();
+            pathParams["hotel_room_id"] = this.Configuration.ApiClient.ParameterToString(hotelRoomId); // path parameter
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<Res>(ExceptionFactory, "DeleteAdminHotelRoom",
+                RestSharp.Method.POST, "/admin/hotel_room/{hotel_room_id}/delete", pathParams, null, null);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Delete a hotel unit
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="hotelUnitId">path</param>
+        /// <returns>Task of Res</returns>
+        public async System.Threading.Tasks.Task<Res> DeleteAdminHotelUnitAsync(int? hotelUnitId)
+        {
+            // verify the required parameter 'hotelUnitId' is set
+            if (hotelUnitId == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'hotelUnitId' when calling AdminApi->DeleteAdminHotelUnit");
+            var pathParams = new Dictionary<string, string>();
+            pathParams["hotel_unit_id"] = this.Configuration.ApiClient.ParameterToString(hotelUnitId); // path parameter
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<Res>(ExceptionFactory, "DeleteAdminHotelUnit",
+                RestSharp.Method.POST, "/admin/hotel_unit/{hotel_unit_id}/delete", pathParams, null, null);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Delete a list print profile
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="profileId">path</param>
+        /// <returns>Task of Res</returns>
+        public async System.Threading.Tasks.Task<Res> DeleteAdminListPrintProfileAsync(int? profileId)
+        {
+            // verify the required parameter 'profileId' is set
+            if (profileId == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'profileId' when calling AdminApi->DeleteAdminListPrintProfile");
+            var pathParams = new Dictionary<string, string>();
+            pathParams["profile_id"] = this.Configuration.ApiClient.ParameterToString(profileId); // path parameter
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<Res>(ExceptionFactory, "DeleteAdminListPrintProfile",
+                RestSharp.Method.POST, "/admin/list_print_profile/{profile_id}/delete", pathParams, null, null);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Delete a notification template
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="templateId">path</param>
+        /// <returns>Task of Res</returns>
+        public async System.Threading.Tasks.Task<Res> DeleteAdminNotificationTemplateAsync(int? templateId)
+        {
+            // verify the required parameter 'templateId' is set
+            if (templateId == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'templateId' when calling AdminApi->DeleteAdminNotificationTemplate");
+            var pathParams = new Dictionary<string, string>();
+            pathParams["template_id"] = this.Configuration.ApiClient.ParameterToString(templateId); // path parameter
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<Res>(ExceptionFactory, "DeleteAdminNotificationTemplate",
+                RestSharp.Method.POST, "/admin/notification_template/{template_id}/delete", pathParams, null, null);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Delete the online locks of one date
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="date">path</param>
+        /// <returns>Task of Res</returns>
+        public async System.Threading.Tasks.Task<Res> DeleteAdminOnlineLockDayAsync(string date)
+        {
+            // verify the required parameter 'date' is set
+            if (date == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'date' when calling AdminApi->DeleteAdminOnlineLockDay");
+            var pathParams = new Dictionary<string, string>();
+            pathParams["date"] = this.Configuration.ApiClient.ParameterToString(date); // path parameter
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<Res>(ExceptionFactory, "DeleteAdminOnlineLockDay",
+                RestSharp.Method.POST, "/admin/online_lock_day/{date}/delete", pathParams, null, null);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Delete a phone area code
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="areaCodeId">path</param>
+        /// <returns>Task of Res</returns>
+        public async System.Threading.Tasks.Task<Res> DeleteAdminPhoneAreaCodeAsync(string areaCodeId)
+        {
+            // verify the required parameter 'areaCodeId' is set
+            if (areaCodeId == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'areaCodeId' when calling AdminApi->DeleteAdminPhoneAreaCode");
+            var pathParams = new Dictionary<string, string>();
+            pathParams["area_code_id"] = this.Configuration.ApiClient.ParameterToString(areaCodeId); // path parameter
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<Res>(ExceptionFactory, "DeleteAdminPhoneAreaCode",
+                RestSharp.Method.POST, "/admin/phone_area_code/{area_code_id}/delete", pathParams, null, null);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Delete a room (onlyCheck: only count what it affects)
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="roomId">path</param>
+        /// <param name="onlyCheck">(optional) query</param>
+        /// <returns>Task of ResAdminRoomDeleteChange</returns>
+        public async System.Threading.Tasks.Task<ResAdminRoomDeleteChange> DeleteAdminRoomAsync(int? roomId, bool? onlyCheck = default)
+        {
+            // verify the required parameter 'roomId' is set
+            if (roomId == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'roomId' when calling AdminApi->DeleteAdminRoom");
+            var pathParams = new Dictionary<string, string>();
+            pathParams["room_id"] = this.Configuration.ApiClient.ParameterToString(roomId); // path parameter
+            var queryParams = new List<KeyValuePair<string, string>>();
+            if (onlyCheck != null) queryParams.AddRange(this.Configuration.ApiClient.ParameterToKeyValuePairs("", "only_check", onlyCheck)); // query parameter
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<ResAdminRoomDeleteChange>(ExceptionFactory, "DeleteAdminRoom",
+                RestSharp.Method.POST, "/admin/room/{room_id}/delete", pathParams, queryParams, null);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Delete the special opening hours of a date
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="date">path</param>
+        /// <returns>Task of Res</returns>
+        public async System.Threading.Tasks.Task<Res> DeleteAdminSpecialReservationTimesAsync(string date)
+        {
+            // verify the required parameter 'date' is set
+            if (date == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'date' when calling AdminApi->DeleteAdminSpecialReservationTimes");
+            var pathParams = new Dictionary<string, string>();
+            pathParams["date"] = this.Configuration.ApiClient.ParameterToString(date); // path parameter
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<Res>(ExceptionFactory, "DeleteAdminSpecialReservationTimes",
+                RestSharp.Method.POST, "/admin/special_reservation_times/{date}/delete", pathParams, null, null);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Get all employees
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <returns>Task of List<ResAdminEmployee></returns>
+        public async System.Threading.Tasks.Task<List<ResAdminEmployee>> GetAdminEmployeesAsync()
+        {
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<List<ResAdminEmployee>>(ExceptionFactory, "GetAdminEmployees",
+                RestSharp.Method.GET, "/admin/employees", null, null, null);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Get the tables of the cash register system
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <returns>Task of List<ResAdminExtTable></returns>
+        public async System.Threading.Tasks.Task<List<ResAdminExtTable>> GetAdminExternalTablesAsync()
+        {
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<List<ResAdminExtTable>>(ExceptionFactory, "GetAdminExternalTables",
+                RestSharp.Method.GET, "/admin/external_tables", null, null, null);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Get all flags
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <returns>Task of List<ResAdminFlag></returns>
+        public async System.Threading.Tasks.Task<List<ResAdminFlag>> GetAdminFlagsAsync()
+        {
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<List<ResAdminFlag>>(ExceptionFactory, "GetAdminFlags",
+                RestSharp.Method.GET, "/admin/flags", null, null, null);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Get the restaurant's details
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <returns>Task of ResAdminGastronomy</returns>
+        public async System.Threading.Tasks.Task<ResAdminGastronomy> GetAdminGastronomyAsync()
+        {
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<ResAdminGastronomy>(ExceptionFactory, "GetAdminGastronomy",
+                RestSharp.Method.GET, "/admin/gastronomy", null, null, null);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Get the regular opening hours
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="includePast">(optional) query</param>
+        /// <returns>Task of List<ResAdminGeneralReservationTime></returns>
+        public async System.Threading.Tasks.Task<List<ResAdminGeneralReservationTime>> GetAdminGeneralReservationTimesAsync(bool? includePast = default)
+        {
+            var queryParams = new List<KeyValuePair<string, string>>();
+            if (includePast != null) queryParams.AddRange(this.Configuration.ApiClient.ParameterToKeyValuePairs("", "include_past", includePast)); // query parameter
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<List<ResAdminGeneralReservationTime>>(ExceptionFactory, "GetAdminGeneralReservationTimes",
+                RestSharp.Method.GET, "/admin/general_reservation_times", null, queryParams, null);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Get the hotel units with their rooms
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <returns>Task of List<ResAdminHotelUnit></returns>
+        public async System.Threading.Tasks.Task<List<ResAdminHotelUnit>> GetAdminHotelUnitsAsync()
+        {
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<List<ResAdminHotelUnit>>(ExceptionFactory, "GetAdminHotelUnits",
+                RestSharp.Method.GET, "/admin/hotel_units", null, null, null);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Get the columns a list print profile can hold
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <returns>Task of List<ResAdminListPrintColumn></returns>
+        public async System.Threading.Tasks.Task<List<ResAdminListPrintColumn>> GetAdminListPrintColumnsAsync()
+        {
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<List<ResAdminListPrintColumn>>(ExceptionFactory, "GetAdminListPrintColumns",
+                RestSharp.Method.GET, "/admin/list_print_columns", null, null, null);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Get the list print profiles
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <returns>Task of List<ResAdminListPrintProfile></returns>
+        public async System.Threading.Tasks.Task<List<ResAdminListPrintProfile>> GetAdminListPrintProfilesAsync()
+        {
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<List<ResAdminListPrintProfile>>(ExceptionFactory, "GetAdminListPrintProfiles",
+                RestSharp.Method.GET, "/admin/list_print_profiles", null, null, null);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Get the notification templates
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <returns>Task of List<ResAdminNotificationTemplate></returns>
+        public async System.Threading.Tasks.Task<List<ResAdminNotificationTemplate>> GetAdminNotificationTemplatesAsync()
+        {
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<List<ResAdminNotificationTemplate>>(ExceptionFactory, "GetAdminNotificationTemplates",
+                RestSharp.Method.GET, "/admin/notification_templates", null, null, null);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Get the notification texts (all languages when language is null)
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="language">(optional) query</param>
+        /// <returns>Task of List<ResAdminNotificationText></returns>
+        public async System.Threading.Tasks.Task<List<ResAdminNotificationText>> GetAdminNotificationTextsAsync(int? language)
+        {
+            var queryParams = new List<KeyValuePair<string, string>>();
+            if (language != null) queryParams.AddRange(this.Configuration.ApiClient.ParameterToKeyValuePairs("", "language", language)); // query parameter
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<List<ResAdminNotificationText>>(ExceptionFactory, "GetAdminNotificationTexts",
+                RestSharp.Method.GET, "/admin/notification_texts", null, queryParams, null);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Get the online lock defaults, weekdays and specific days
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <returns>Task of ResAdminOnlineLock</returns>
+        public async System.Threading.Tasks.Task<ResAdminOnlineLock> GetAdminOnlineLockAsync()
+        {
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<ResAdminOnlineLock>(ExceptionFactory, "GetAdminOnlineLock",
+                RestSharp.Method.GET, "/admin/online_lock", null, null, null);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Get the phone area codes
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <returns>Task of List<ResAdminPhoneAreaCode></returns>
+        public async System.Threading.Tasks.Task<List<ResAdminPhoneAreaCode>> GetAdminPhoneAreaCodesAsync()
+        {
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<List<ResAdminPhoneAreaCode>>(ExceptionFactory, "GetAdminPhoneAreaCodes",
+                RestSharp.Method.GET, "/admin/phone_area_codes", null, null, null);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Get the place card print settings
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <returns>Task of ResPlaceCardPrintSettings</returns>
+        public async System.Threading.Tasks.Task<ResPlaceCardPrintSettings> GetAdminPlaceCardSettingsAsync()
+        {
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<ResPlaceCardPrintSettings>(ExceptionFactory, "GetAdminPlaceCardSettings",
+                RestSharp.Method.GET, "/admin/place_card_print_settings", null, null, null);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Get the rooms with their tables and combinations
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <returns>Task of List<ResAdminRoom></returns>
+        public async System.Threading.Tasks.Task<List<ResAdminRoom>> GetAdminRoomsAsync()
+        {
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<List<ResAdminRoom>>(ExceptionFactory, "GetAdminRooms",
+                RestSharp.Method.GET, "/admin/rooms", null, null, null);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Get the admin settings
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <returns>Task of AdminSettings</returns>
+        public async System.Threading.Tasks.Task<AdminSettings> GetAdminSettingsAsync()
+        {
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<AdminSettings>(ExceptionFactory, "GetAdminSettings",
+                RestSharp.Method.GET, "/admin/settings", null, null, null);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Get the special opening hours
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="includePast">(optional) query</param>
+        /// <returns>Task of List<ResAdminSpecialReservationTime></returns>
+        public async System.Threading.Tasks.Task<List<ResAdminSpecialReservationTime>> GetAdminSpecialReservationTimesAsync(bool? includePast = default)
+        {
+            var queryParams = new List<KeyValuePair<string, string>>();
+            if (includePast != null) queryParams.AddRange(this.Configuration.ApiClient.ParameterToKeyValuePairs("", "include_past", includePast)); // query parameter
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<List<ResAdminSpecialReservationTime>>(ExceptionFactory, "GetAdminSpecialReservationTimes",
+                RestSharp.Method.GET, "/admin/special_reservation_times", null, queryParams, null);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Fill a text template with sample values
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="body">body</param>
+        /// <returns>Task of ResTextPreview</returns>
+        public async System.Threading.Tasks.Task<ResTextPreview> GetAdminTextPreviewAsync(ReqAdminTextPreview body)
+        {
+            // verify the required parameter 'body' is set
+            if (body == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'body' when calling AdminApi->GetAdminTextPreview");
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<ResTextPreview>(ExceptionFactory, "GetAdminTextPreview",
+                RestSharp.Method.POST, "/admin/text_preview", null, null, body);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Get the text variables of a language
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="language">(optional) query</param>
+        /// <returns>Task of List<ResAdminTextVariable></returns>
+        public async System.Threading.Tasks.Task<List<ResAdminTextVariable>> GetAdminTextVariablesAsync(int? language)
+        {
+            var queryParams = new List<KeyValuePair<string, string>>();
+            if (language != null) queryParams.AddRange(this.Configuration.ApiClient.ParameterToKeyValuePairs("", "language", language)); // query parameter
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<List<ResAdminTextVariable>>(ExceptionFactory, "GetAdminTextVariables",
+                RestSharp.Method.GET, "/admin/text_variables", null, queryParams, null);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Get the times of day
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <returns>Task of List<ResAdminTimeOfDay></returns>
+        public async System.Threading.Tasks.Task<List<ResAdminTimeOfDay>> GetAdminTimesOfDayAsync()
+        {
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<List<ResAdminTimeOfDay>>(ExceptionFactory, "GetAdminTimesOfDay",
+                RestSharp.Method.GET, "/admin/times_of_day", null, null, null);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Change a flag
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="body">body</param>
+        /// <param name="flagId">path</param>
+        /// <returns>Task of ResAdminFlagChange</returns>
+        public async System.Threading.Tasks.Task<ResAdminFlagChange> UpdateAdminFlagAsync(ReqAdminFlag body, int? flagId)
+        {
+            // verify the required parameter 'body' is set
+            if (body == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'body' when calling AdminApi->UpdateAdminFlag");
+            // verify the required parameter 'flagId' is set
+            if (flagId == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'flagId' when calling AdminApi->UpdateAdminFlag");
+            var pathParams = new Dictionary<string, string>();
+            pathParams["flag_id"] = this.Configuration.ApiClient.ParameterToString(flagId); // path parameter
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<ResAdminFlagChange>(ExceptionFactory, "UpdateAdminFlag",
+                RestSharp.Method.POST, "/admin/flag/{flag_id}/update", pathParams, null, body);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Change the restaurant's details
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="body">body</param>
+        /// <returns>Task of ResAdminGastronomyChange</returns>
+        public async System.Threading.Tasks.Task<ResAdminGastronomyChange> UpdateAdminGastronomyAsync(ResAdminGastronomy body)
+        {
+            // verify the required parameter 'body' is set
+            if (body == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'body' when calling AdminApi->UpdateAdminGastronomy");
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<ResAdminGastronomyChange>(ExceptionFactory, "UpdateAdminGastronomy",
+                RestSharp.Method.POST, "/admin/gastronomy/update", null, null, body);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Save the regular opening hours valid from a date
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="body">body</param>
+        /// <param name="fromDate">path</param>
+        /// <returns>Task of Res</returns>
+        public async System.Threading.Tasks.Task<Res> UpdateAdminGeneralReservationTimesAsync(ReqAdminGeneralReservationTime body, string fromDate)
+        {
+            // verify the required parameter 'body' is set
+            if (body == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'body' when calling AdminApi->UpdateAdminGeneralReservationTimes");
+            // verify the required parameter 'fromDate' is set
+            if (fromDate == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'fromDate' when calling AdminApi->UpdateAdminGeneralReservationTimes");
+            var pathParams = new Dictionary<string, string>();
+            pathParams["from_date"] = this.Configuration.ApiClient.ParameterToString(fromDate); // path parameter
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<Res>(ExceptionFactory, "UpdateAdminGeneralReservationTimes",
+                RestSharp.Method.POST, "/admin/general_reservation_times/{from_date}/update", pathParams, null, body);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Change a hotel room
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="body">body</param>
+        /// <param name="hotelRoomId">path</param>
+        /// <returns>Task of ResAdminHotelRoomChange</returns>
+        public async System.Threading.Tasks.Task<ResAdminHotelRoomChange> UpdateAdminHotelRoomAsync(ReqAdminHotelRoom body, string hotelRoomId)
+        {
+            // verify the required parameter 'body' is set
+            if (body == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'body' when calling AdminApi->UpdateAdminHotelRoom");
+            // verify the required parameter 'hotelRoomId' is set
+            if (hotelRoomId == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'hotelRoomId' when calling AdminApi->UpdateAdminHotelRoom");
+            var pathParams = new Dictionary<string, string>();
+            pathParams["hotel_room_id"] = this.Configuration.ApiClient.ParameterToString(hotelRoomId); // path parameter
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<ResAdminHotelRoomChange>(ExceptionFactory, "UpdateAdminHotelRoom",
+                RestSharp.Method.POST, "/admin/hotel_room/{hotel_room_id}/update", pathParams, null, body);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Change a hotel unit
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="body">body</param>
+        /// <param name="hotelUnitId">path</param>
+        /// <returns>Task of ResAdminHotelUnitChange</returns>
+        public async System.Threading.Tasks.Task<ResAdminHotelUnitChange> UpdateAdminHotelUnitAsync(ReqAdminHotelUnit body, string hotelUnitId)
+        {
+            // verify the required parameter 'body' is set
+            if (body == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'body' when calling AdminApi->UpdateAdminHotelUnit");
+            // verify the required parameter 'hotelUnitId' is set
+            if (hotelUnitId == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'hotelUnitId' when calling AdminApi->UpdateAdminHotelUnit");
+            var pathParams = new Dictionary<string, string>();
+            pathParams["hotel_unit_id"] = this.Configuration.ApiClient.ParameterToString(hotelUnitId); // path parameter
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<ResAdminHotelUnitChange>(ExceptionFactory, "UpdateAdminHotelUnit",
+                RestSharp.Method.POST, "/admin/hotel_unit/{hotel_unit_id}/update", pathParams, null, body);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Change a list print profile
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="body">body</param>
+        /// <param name="profileId">path</param>
+        /// <returns>Task of ResAdminListPrintProfileChange</returns>
+        public async System.Threading.Tasks.Task<ResAdminListPrintProfileChange> UpdateAdminListPrintProfileAsync(ReqAdminListPrintProfile body, string profileId)
+        {
+            // verify the required parameter 'body' is set
+            if (body == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'body' when calling AdminApi->UpdateAdminListPrintProfile");
+            // verify the required parameter 'profileId' is set
+            if (profileId == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'profileId' when calling AdminApi->UpdateAdminListPrintProfile");
+            var pathParams = new Dictionary<string, string>();
+            pathParams["profile_id"] = this.Configuration.ApiClient.ParameterToString(profileId); // path parameter
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<ResAdminListPrintProfileChange>(ExceptionFactory, "UpdateAdminListPrintProfile",
+                RestSharp.Method.POST, "/admin/list_print_profile/{profile_id}/update", pathParams, null, body);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Change a notification template
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="body">body</param>
+        /// <param name="templateId">path</param>
+        /// <returns>Task of ResAdminNotificationTemplateChange</returns>
+        public async System.Threading.Tasks.Task<ResAdminNotificationTemplateChange> UpdateAdminNotificationTemplateAsync(ReqAdminNotificationTemplate body, int? templateId)
+        {
+            // verify the required parameter 'body' is set
+            if (body == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'body' when calling AdminApi->UpdateAdminNotificationTemplate");
+            // verify the required parameter 'templateId' is set
+            if (templateId == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'templateId' when calling AdminApi->UpdateAdminNotificationTemplate");
+            var pathParams = new Dictionary<string, string>();
+            pathParams["template_id"] = this.Configuration.ApiClient.ParameterToString(templateId); // path parameter
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<ResAdminNotificationTemplateChange>(ExceptionFactory, "UpdateAdminNotificationTemplate",
+                RestSharp.Method.POST, "/admin/notification_template/{template_id}/update", pathParams, null, body);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Save a notification text
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="body">body</param>
+        /// <returns>Task of Res</returns>
+        public async System.Threading.Tasks.Task<Res> UpdateAdminNotificationTextAsync(ReqAdminNotificationText body)
+        {
+            // verify the required parameter 'body' is set
+            if (body == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'body' when calling AdminApi->UpdateAdminNotificationText");
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<Res>(ExceptionFactory, "UpdateAdminNotificationText",
+                RestSharp.Method.POST, "/admin/notification_text/update", null, null, body);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Save the online locks of one date
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="body">body</param>
+        /// <returns>Task of Res</returns>
+        public async System.Threading.Tasks.Task<Res> UpdateAdminOnlineLockDayAsync(ReqAdminOnlineLockDay body)
+        {
+            // verify the required parameter 'body' is set
+            if (body == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'body' when calling AdminApi->UpdateAdminOnlineLockDay");
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<Res>(ExceptionFactory, "UpdateAdminOnlineLockDay",
+                RestSharp.Method.POST, "/admin/online_lock_day/update", null, null, body);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Save the weekday online locks and their defaults
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="body">body</param>
+        /// <returns>Task of Res</returns>
+        public async System.Threading.Tasks.Task<Res> UpdateAdminOnlineLockDaysAsync(ReqAdminOnlineLockDays body)
+        {
+            // verify the required parameter 'body' is set
+            if (body == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'body' when calling AdminApi->UpdateAdminOnlineLockDays");
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<Res>(ExceptionFactory, "UpdateAdminOnlineLockDays",
+                RestSharp.Method.POST, "/admin/online_lock_days/update", null, null, body);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Change a phone area code
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="body">body</param>
+        /// <param name="areaCodeId">path</param>
+        /// <returns>Task of Res</returns>
+        public async System.Threading.Tasks.Task<Res> UpdateAdminPhoneAreaCodeAsync(ReqAdminPhoneAreaCode body, string areaCodeId)
+        {
+            // verify the required parameter 'body' is set
+            if (body == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'body' when calling AdminApi->UpdateAdminPhoneAreaCode");
+            // verify the required parameter 'areaCodeId' is set
+            if (areaCodeId == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'areaCodeId' when calling AdminApi->UpdateAdminPhoneAreaCode");
+            var pathParams = new Dictionary<string, string>();
+            pathParams["area_code_id"] = this.Configuration.ApiClient.ParameterToString(areaCodeId); // path parameter
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<Res>(ExceptionFactory, "UpdateAdminPhoneAreaCode",
+                RestSharp.Method.POST, "/admin/phone_area_code/{area_code_id}/update", pathParams, null, body);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Change a room
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="body">body</param>
+        /// <param name="roomId">path</param>
+        /// <returns>Task of ResAdminRoomChange</returns>
+        public async System.Threading.Tasks.Task<ResAdminRoomChange> UpdateAdminRoomAsync(ReqAdminRoom body, int? roomId)
+        {
+            // verify the required parameter 'body' is set
+            if (body == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'body' when calling AdminApi->UpdateAdminRoom");
+            // verify the required parameter 'roomId' is set
+            if (roomId == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'roomId' when calling AdminApi->UpdateAdminRoom");
+            var pathParams = new Dictionary<string, string>();
+            pathParams["room_id"] = this.Configuration.ApiClient.ParameterToString(roomId); // path parameter
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<ResAdminRoomChange>(ExceptionFactory, "UpdateAdminRoom",
+                RestSharp.Method.POST, "/admin/room/{room_id}/update", pathParams, null, body);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Change the admin settings (fields left null stay)
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="body">body</param>
+        /// <returns>Task of AdminSettings</returns>
+        public async System.Threading.Tasks.Task<AdminSettings> UpdateAdminSettingsAsync(ReqAdminSettings body)
+        {
+            // verify the required parameter 'body' is set
+            if (body == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'body' when calling AdminApi->UpdateAdminSettings");
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<AdminSettings>(ExceptionFactory, "UpdateAdminSettings",
+                RestSharp.Method.POST, "/admin/settings/update", null, null, body);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Save the special opening hours of a date
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="body">body</param>
+        /// <param name="date">path</param>
+        /// <returns>Task of Res</returns>
+        public async System.Threading.Tasks.Task<Res> UpdateAdminSpecialReservationTimesAsync(ReqAdminSpecialReservationTimes body, string date)
+        {
+            // verify the required parameter 'body' is set
+            if (body == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'body' when calling AdminApi->UpdateAdminSpecialReservationTimes");
+            // verify the required parameter 'date' is set
+            if (date == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'date' when calling AdminApi->UpdateAdminSpecialReservationTimes");
+            var pathParams = new Dictionary<string, string>();
+            pathParams["date"] = this.Configuration.ApiClient.ParameterToString(date); // path parameter
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<Res>(ExceptionFactory, "UpdateAdminSpecialReservationTimes",
+                RestSharp.Method.POST, "/admin/special_reservation_times/{date}/update", pathParams, null, body);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Change a table
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="body">body</param>
+        /// <param name="tableId">path</param>
+        /// <returns>Task of Res</returns>
+        public async System.Threading.Tasks.Task<Res> UpdateAdminTableAsync(ReqAdminTable body, int? tableId)
+        {
+            // verify the required parameter 'body' is set
+            if (body == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'body' when calling AdminApi->UpdateAdminTable");
+            // verify the required parameter 'tableId' is set
+            if (tableId == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'tableId' when calling AdminApi->UpdateAdminTable");
+            var pathParams = new Dictionary<string, string>();
+            pathParams["table_id"] = this.Configuration.ApiClient.ParameterToString(tableId); // path parameter
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<Res>(ExceptionFactory, "UpdateAdminTable",
+                RestSharp.Method.POST, "/admin/table/{table_id}/update", pathParams, null, body);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Change a table combination
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="body">body</param>
+        /// <param name="combinationId">path</param>
+        /// <returns>Task of Res</returns>
+        public async System.Threading.Tasks.Task<Res> UpdateAdminTableCombinationAsync(ReqAdminTableCombination body, int? combinationId)
+        {
+            // verify the required parameter 'body' is set
+            if (body == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'body' when calling AdminApi->UpdateAdminTableCombination");
+            // verify the required parameter 'combinationId' is set
+            if (combinationId == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'combinationId' when calling AdminApi->UpdateAdminTableCombination");
+            var pathParams = new Dictionary<string, string>();
+            pathParams["combination_id"] = this.Configuration.ApiClient.ParameterToString(combinationId); // path parameter
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<Res>(ExceptionFactory, "UpdateAdminTableCombination",
+                RestSharp.Method.POST, "/admin/table_combination/{combination_id}/update", pathParams, null, body);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Change a time of day
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="body">body</param>
+        /// <param name="timeOfDayId">path</param>
+        /// <returns>Task of Res</returns>
+        public async System.Threading.Tasks.Task<Res> UpdateAdminTimeOfDayAsync(ReqAdminTimeOfDay body, string timeOfDayId)
+        {
+            // verify the required parameter 'body' is set
+            if (body == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'body' when calling AdminApi->UpdateAdminTimeOfDay");
+            // verify the required parameter 'timeOfDayId' is set
+            if (timeOfDayId == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'timeOfDayId' when calling AdminApi->UpdateAdminTimeOfDay");
+            var pathParams = new Dictionary<string, string>();
+            pathParams["time_of_day_id"] = this.Configuration.ApiClient.ParameterToString(timeOfDayId); // path parameter
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<Res>(ExceptionFactory, "UpdateAdminTimeOfDay",
+                RestSharp.Method.POST, "/admin/time_of_day/{time_of_day_id}/update", pathParams, null, body);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Change the widget settings of a language
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="body">body</param>
+        /// <param name="language">(optional) query</param>
+        /// <returns>Task of ResAdminWidgetSettings</returns>
+        public async System.Threading.Tasks.Task<ResAdminWidgetSettings> UpdateAdminWidgetSettingsAsync(ReqAdminWidgetSettings body, int? language)
+        {
+            // verify the required parameter 'body' is set
+            if (body == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'body' when calling AdminApi->UpdateAdminWidgetSettings");
+            var queryParams = new List<KeyValuePair<string, string>>();
+            if (language != null) queryParams.AddRange(this.Configuration.ApiClient.ParameterToKeyValuePairs("", "language", language)); // query parameter
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<ResAdminWidgetSettings>(ExceptionFactory, "UpdateAdminWidgetSettings",
+                RestSharp.Method.POST, "/admin/widget_settings/update", null, queryParams, body);
             return localVarResponse.Data;
         }
     }

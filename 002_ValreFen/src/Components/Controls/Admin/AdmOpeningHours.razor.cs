@@ -5,7 +5,6 @@ using ValreFen.Models;
 using ValreFen.Resources.Languages;
 using ValreFen.Services;
 using ValreFen.Utils;
-using ObveVik.ApiClient;
 using ObveVik.Model;
 
 namespace ValreFen.Components.Controls.Admin;

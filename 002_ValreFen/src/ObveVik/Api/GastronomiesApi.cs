@@ -1,0 +1,51 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using RestSharp;
+using ObveVik.Client;
+using ObveVik.Model;
+
+namespace ObveVik.Api
+{
+    /// <summary>
+    /// Represents a collection of functions to interact with the API endpoints
+    /// </summary>
+    public partial class GastronomiesApi : IApiAccessor
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="GastronomiesApi"/> class using the given
+        /// Configuration, or <see cref="Configuration.Default"/> when none is given.
+        /// </summary>
+        public GastronomiesApi(Configuration configuration = null)
+        {
+            this.Configuration = configuration ?? Configuration.Default;
+            ExceptionFactory = Configuration.DefaultExceptionFactory;
+        }
+
+        /// <summary>
+        /// Gets or sets the configuration object
+        /// </summary>
+        public Configuration Configuration { get; set; }
+
+        /// <summary>
+        /// Provides a factory method hook for the creation of exceptions.
+        /// </summary>
+        public ExceptionFactory ExceptionFactory { get; set; }
+
+        /// <summary>
+        /// Gets the base path of the API client.
+        /// </summary>
+        public string GetBasePath() => this.Configuration.BasePath;
+
+        /// <summary>
+        /// Get the gastronomies of the api key
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <returns>Task of ApiResponse (List<ResGastronomy>)</returns>
+        public async System.Threading.Tasks.Task<ObveVik.Client.ApiResponse<List<ResGastronomy>>> GetGastronomiesAsyncWithHttpInfo()
+        {
+            return await this.Configuration.ApiClient.CallOperationAsync<List<ResGastronomy>>(ExceptionFactory, "GetGastronomies",
+                RestSharp.Method.GET, "/gastronomies", null, null, null);
+        }
+    }
+}
