@@ -16,7 +16,7 @@ namespace ObveVik.Api
         /// Initializes a new instance of the <see cref="ContactsApi"/> class using the given
         /// Configuration, or <see cref="Configuration.Default"/> when none is given.
         /// </summary>
-        public ContactsApi(Configuration configuration = null)
+        public ContactsApi(Configuration? configuration = null)
         {
             this.Configuration = configuration ?? Configuration.Default;
             ExceptionFactory = Configuration.DefaultExceptionFactory;
@@ -132,7 +132,7 @@ namespace ObveVik.Api
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
         /// <param name="search">(optional) query</param>
         /// <returns>Task of List<ResContact></returns>
-        public async System.Threading.Tasks.Task<List<ResContact>> SearchContactsAsync(string search)
+        public async System.Threading.Tasks.Task<List<ResContact>> SearchContactsAsync(string? search)
         {
             var queryParams = new List<KeyValuePair<string, string>>();
             if (search != null) queryParams.AddRange(this.Configuration.ApiClient.ParameterToKeyValuePairs("", "search", search)); // query parameter

@@ -16,7 +16,7 @@ namespace ObveVik.Api
         /// Initializes a new instance of the <see cref="MessagesApi"/> class using the given
         /// Configuration, or <see cref="Configuration.Default"/> when none is given.
         /// </summary>
-        public MessagesApi(Configuration configuration = null)
+        public MessagesApi(Configuration? configuration = null)
         {
             this.Configuration = configuration ?? Configuration.Default;
             ExceptionFactory = Configuration.DefaultExceptionFactory;
@@ -118,7 +118,7 @@ namespace ObveVik.Api
         /// <param name="reservationId">(optional) query</param>
         /// <param name="contact">(optional) query</param>
         /// <returns>Task of List<ResEmailMessage></returns>
-        public async System.Threading.Tasks.Task<List<ResEmailMessage>> SearchEmailMessagesAsync(int? reservationId, string contact)
+        public async System.Threading.Tasks.Task<List<ResEmailMessage>> SearchEmailMessagesAsync(int? reservationId, string? contact)
         {
             var queryParams = new List<KeyValuePair<string, string>>();
             if (reservationId != null) queryParams.AddRange(this.Configuration.ApiClient.ParameterToKeyValuePairs("", "reservation_id", reservationId)); // query parameter
@@ -135,7 +135,7 @@ namespace ObveVik.Api
         /// <param name="reservationId">(optional) query</param>
         /// <param name="contact">(optional) query</param>
         /// <returns>Task of List<ResSmsMessage></returns>
-        public async System.Threading.Tasks.Task<List<ResSmsMessage>> SearchSmsMessagesAsync(int? reservationId, string contact)
+        public async System.Threading.Tasks.Task<List<ResSmsMessage>> SearchSmsMessagesAsync(int? reservationId, string? contact)
         {
             var queryParams = new List<KeyValuePair<string, string>>();
             if (reservationId != null) queryParams.AddRange(this.Configuration.ApiClient.ParameterToKeyValuePairs("", "reservation_id", reservationId)); // query parameter

@@ -16,7 +16,7 @@ namespace ObveVik.Api
         /// Initializes a new instance of the <see cref="NotesApi"/> class using the given
         /// Configuration, or <see cref="Configuration.Default"/> when none is given.
         /// </summary>
-        public NotesApi(Configuration configuration = null)
+        public NotesApi(Configuration? configuration = null)
         {
             this.Configuration = configuration ?? Configuration.Default;
             ExceptionFactory = Configuration.DefaultExceptionFactory;
@@ -79,7 +79,7 @@ namespace ObveVik.Api
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
         /// <param name="filter">(optional) query</param>
         /// <returns>Task of List<ResNote></returns>
-        public async System.Threading.Tasks.Task<List<ResNote>> GetNotesAsync(string filter)
+        public async System.Threading.Tasks.Task<List<ResNote>> GetNotesAsync(string? filter)
         {
             var queryParams = new List<KeyValuePair<string, string>>();
             if (filter != null) queryParams.AddRange(this.Configuration.ApiClient.ParameterToKeyValuePairs("", "filter", filter)); // query parameter

@@ -16,7 +16,7 @@ namespace ObveVik.Api
         /// Initializes a new instance of the <see cref="OnlineLocksApi"/> class using the given
         /// Configuration, or <see cref="Configuration.Default"/> when none is given.
         /// </summary>
-        public OnlineLocksApi(Configuration configuration = null)
+        public OnlineLocksApi(Configuration? configuration = null)
         {
             this.Configuration = configuration ?? Configuration.Default;
             ExceptionFactory = Configuration.DefaultExceptionFactory;
@@ -78,7 +78,7 @@ namespace ObveVik.Api
         /// <param name="fromDate">(optional) query</param>
         /// <param name="toDate">(optional) query</param>
         /// <returns>Task of List<ResOnlinelock></returns>
-        public async System.Threading.Tasks.Task<List<ResOnlinelock>> GetOnlineLocksAsync(string fromDate, string toDate)
+        public async System.Threading.Tasks.Task<List<ResOnlinelock>> GetOnlineLocksAsync(string? fromDate, string? toDate)
         {
             var queryParams = new List<KeyValuePair<string, string>>();
             if (fromDate != null) queryParams.AddRange(this.Configuration.ApiClient.ParameterToKeyValuePairs("", "from_date", fromDate)); // query parameter

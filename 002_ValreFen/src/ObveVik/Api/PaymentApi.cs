@@ -16,7 +16,7 @@ namespace ObveVik.Api
         /// Initializes a new instance of the <see cref="PaymentApi"/> class using the given
         /// Configuration, or <see cref="Configuration.Default"/> when none is given.
         /// </summary>
-        public PaymentApi(Configuration configuration = null)
+        public PaymentApi(Configuration? configuration = null)
         {
             this.Configuration = configuration ?? Configuration.Default;
             ExceptionFactory = Configuration.DefaultExceptionFactory;
@@ -62,7 +62,7 @@ namespace ObveVik.Api
         /// <param name="fromDate">(optional) query</param>
         /// <param name="toDate">(optional) query</param>
         /// <returns>Task of List<ResPayment></returns>
-        public async System.Threading.Tasks.Task<List<ResPayment>> GetPaymentsAsync(string fromDate, string toDate)
+        public async System.Threading.Tasks.Task<List<ResPayment>> GetPaymentsAsync(string? fromDate, string? toDate)
         {
             var queryParams = new List<KeyValuePair<string, string>>();
             if (fromDate != null) queryParams.AddRange(this.Configuration.ApiClient.ParameterToKeyValuePairs("", "from_date", fromDate)); // query parameter

@@ -16,7 +16,7 @@ namespace ObveVik.Api
         /// Initializes a new instance of the <see cref="ReservationsApi"/> class using the given
         /// Configuration, or <see cref="Configuration.Default"/> when none is given.
         /// </summary>
-        public ReservationsApi(Configuration configuration = null)
+        public ReservationsApi(Configuration? configuration = null)
         {
             this.Configuration = configuration ?? Configuration.Default;
             ExceptionFactory = Configuration.DefaultExceptionFactory;
@@ -63,7 +63,7 @@ namespace ObveVik.Api
         /// <param name="sendNotification">(optional) query</param>
         /// <param name="cancelSeries">(optional) query</param>
         /// <returns>Task of ResReservationChange</returns>
-        public async System.Threading.Tasks.Task<ResReservationChange> CancelReservationAsync(int? reservationId, string reason, string note, bool? sendNotification, bool? cancelSeries)
+        public async System.Threading.Tasks.Task<ResReservationChange> CancelReservationAsync(int? reservationId, string? reason, string? note, bool? sendNotification, bool? cancelSeries)
         {
             // verify the required parameter 'reservationId' is set
             if (reservationId == null)
@@ -147,7 +147,7 @@ namespace ObveVik.Api
         /// <param name="fromDate">(optional) query</param>
         /// <param name="toDate">(optional) query</param>
         /// <returns>Task of List<ResFunction></returns>
-        public async System.Threading.Tasks.Task<List<ResFunction>> GetFunctionsAsync(string fromDate, string toDate)
+        public async System.Threading.Tasks.Task<List<ResFunction>> GetFunctionsAsync(string? fromDate, string? toDate)
         {
             var queryParams = new List<KeyValuePair<string, string>>();
             if (fromDate != null) queryParams.AddRange(this.Configuration.ApiClient.ParameterToKeyValuePairs("", "from_date", fromDate)); // query parameter
@@ -199,7 +199,7 @@ namespace ObveVik.Api
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
         /// <param name="date">(optional) query</param>
         /// <returns>Task of List<OnlineLimit></returns>
-        public async System.Threading.Tasks.Task<List<OnlineLimit>> GetOnlineLimitsAsync(string date)
+        public async System.Threading.Tasks.Task<List<OnlineLimit>> GetOnlineLimitsAsync(string? date)
         {
             var queryParams = new List<KeyValuePair<string, string>>();
             if (date != null) queryParams.AddRange(this.Configuration.ApiClient.ParameterToKeyValuePairs("", "date", date)); // query parameter
@@ -238,7 +238,7 @@ namespace ObveVik.Api
         /// <param name="request">(optional) query</param>
         /// <param name="includeWalkins">(optional) query</param>
         /// <returns>Task of List<ResReservation></returns>
-        public async System.Threading.Tasks.Task<List<ResReservation>> GetReservationsAsync(string date, string dateTo, string timeFrom = default, string timeTo = default, string type = default, bool? request = default, bool? includeWalkins = default)
+        public async System.Threading.Tasks.Task<List<ResReservation>> GetReservationsAsync(string? date, string? dateTo, string? timeFrom = default, string? timeTo = default, string? type = default, bool? request = default, bool? includeWalkins = default)
         {
             var queryParams = new List<KeyValuePair<string, string>>();
             if (date != null) queryParams.AddRange(this.Configuration.ApiClient.ParameterToKeyValuePairs("", "date", date)); // query parameter
@@ -337,7 +337,7 @@ namespace ObveVik.Api
         /// <param name="search">(optional) query</param>
         /// <param name="includePast">(optional) query</param>
         /// <returns>Task of List<ResReservation></returns>
-        public async System.Threading.Tasks.Task<List<ResReservation>> SearchReservationsAsync(string search, bool? includePast)
+        public async System.Threading.Tasks.Task<List<ResReservation>> SearchReservationsAsync(string? search, bool? includePast)
         {
             var queryParams = new List<KeyValuePair<string, string>>();
             if (search != null) queryParams.AddRange(this.Configuration.ApiClient.ParameterToKeyValuePairs("", "search", search)); // query parameter
@@ -378,7 +378,7 @@ namespace ObveVik.Api
         /// <param name="date">(optional) query</param>
         /// <param name="excludeReservationId">(optional) query</param>
         /// <returns>Task of ResTableAvailibility</returns>
-        public async System.Threading.Tasks.Task<ResTableAvailibility> TableAvailibilityAsync(string startTime, string endTime, string date, int? excludeReservationId)
+        public async System.Threading.Tasks.Task<ResTableAvailibility> TableAvailibilityAsync(string? startTime, string? endTime, string? date, int? excludeReservationId)
         {
             var queryParams = new List<KeyValuePair<string, string>>();
             if (startTime != null) queryParams.AddRange(this.Configuration.ApiClient.ParameterToKeyValuePairs("", "start_time", startTime)); // query parameter
@@ -397,7 +397,7 @@ namespace ObveVik.Api
         /// <param name="reservationIds">(optional) query</param>
         /// <param name="date">(optional) query</param>
         /// <returns>Task of List<ResTimeAvailibility></returns>
-        public async System.Threading.Tasks.Task<List<ResTimeAvailibility>> TimeAvailibilityAsync(List<int?> reservationIds, string date)
+        public async System.Threading.Tasks.Task<List<ResTimeAvailibility>> TimeAvailibilityAsync(List<int?> reservationIds, string? date)
         {
             var queryParams = new List<KeyValuePair<string, string>>();
             if (reservationIds != null) queryParams.AddRange(this.Configuration.ApiClient.ParameterToKeyValuePairs("multi", "reservation_ids", reservationIds)); // query parameter
@@ -455,7 +455,7 @@ namespace ObveVik.Api
         /// <param name="reservationId">path</param>
         /// <param name="undo">(optional) query</param>
         /// <returns>Task of ResReservationChange</returns>
-        public async System.Threading.Tasks.Task<ResReservationChange> WalkinReservationAsync(int? reservationId, string undo)
+        public async System.Threading.Tasks.Task<ResReservationChange> WalkinReservationAsync(int? reservationId, string? undo)
         {
             // verify the required parameter 'reservationId' is set
             if (reservationId == null)

@@ -16,7 +16,7 @@ namespace ObveVik.Api
         /// Initializes a new instance of the <see cref="RoomsAndTablesApi"/> class using the given
         /// Configuration, or <see cref="Configuration.Default"/> when none is given.
         /// </summary>
-        public RoomsAndTablesApi(Configuration configuration = null)
+        public RoomsAndTablesApi(Configuration? configuration = null)
         {
             this.Configuration = configuration ?? Configuration.Default;
             ExceptionFactory = Configuration.DefaultExceptionFactory;

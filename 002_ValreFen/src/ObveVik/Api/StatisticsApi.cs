@@ -16,7 +16,7 @@ namespace ObveVik.Api
         /// Initializes a new instance of the <see cref="StatisticsApi"/> class using the given
         /// Configuration, or <see cref="Configuration.Default"/> when none is given.
         /// </summary>
-        public StatisticsApi(Configuration configuration = null)
+        public StatisticsApi(Configuration? configuration = null)
         {
             this.Configuration = configuration ?? Configuration.Default;
             ExceptionFactory = Configuration.DefaultExceptionFactory;
@@ -44,7 +44,7 @@ namespace ObveVik.Api
         /// <param name="fromDate">(optional) query</param>
         /// <param name="toDate">(optional) query</param>
         /// <returns>Task of ResStatisticsGuestdata</returns>
-        public async System.Threading.Tasks.Task<ResStatisticsGuestdata> GuestdataAsync(string fromDate, string toDate)
+        public async System.Threading.Tasks.Task<ResStatisticsGuestdata> GuestdataAsync(string? fromDate, string? toDate)
         {
             var queryParams = new List<KeyValuePair<string, string>>();
             if (fromDate != null) queryParams.AddRange(this.Configuration.ApiClient.ParameterToKeyValuePairs("", "from_date", fromDate)); // query parameter
@@ -72,7 +72,7 @@ namespace ObveVik.Api
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
         /// <param name="date">(optional) query</param>
         /// <returns>Task of ResStatisticsRoomUtilization</returns>
-        public async System.Threading.Tasks.Task<ResStatisticsRoomUtilization> RoomUtilizationAsync(string date)
+        public async System.Threading.Tasks.Task<ResStatisticsRoomUtilization> RoomUtilizationAsync(string? date)
         {
             var queryParams = new List<KeyValuePair<string, string>>();
             if (date != null) queryParams.AddRange(this.Configuration.ApiClient.ParameterToKeyValuePairs("", "date", date)); // query parameter
