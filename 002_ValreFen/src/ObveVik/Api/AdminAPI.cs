@@ -1310,7 +1310,7 @@ namespace ObveVik.Api
         /// Get all employees
         /// </summary>
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <returns>Task of List<ResAdminEmployee></returns>
+        /// <returns>Task of List&lt;ResAdminEmployee&gt;</returns>
         public async System.Threading.Tasks.Task<List<ResAdminEmployee>> GetAdminEmployeesAsync()
         {
             var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<List<ResAdminEmployee>>(ExceptionFactory, "GetAdminEmployees",
@@ -1322,7 +1322,7 @@ namespace ObveVik.Api
         /// Get the tables of the cash register system
         /// </summary>
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <returns>Task of List<ResAdminExtTable></returns>
+        /// <returns>Task of List&lt;ResAdminExtTable&gt;</returns>
         public async System.Threading.Tasks.Task<List<ResAdminExtTable>> GetAdminExternalTablesAsync()
         {
             var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<List<ResAdminExtTable>>(ExceptionFactory, "GetAdminExternalTables",
@@ -1334,7 +1334,7 @@ namespace ObveVik.Api
         /// Get all flags
         /// </summary>
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <returns>Task of List<ResAdminFlag></returns>
+        /// <returns>Task of List&lt;ResAdminFlag&gt;</returns>
         public async System.Threading.Tasks.Task<List<ResAdminFlag>> GetAdminFlagsAsync()
         {
             var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<List<ResAdminFlag>>(ExceptionFactory, "GetAdminFlags",
@@ -1359,7 +1359,7 @@ namespace ObveVik.Api
         /// </summary>
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
         /// <param name="includePast">(optional) query</param>
-        /// <returns>Task of List<ResAdminGeneralReservationTime></returns>
+        /// <returns>Task of List&lt;ResAdminGeneralReservationTime&gt;</returns>
         public async System.Threading.Tasks.Task<List<ResAdminGeneralReservationTime>> GetAdminGeneralReservationTimesAsync(bool? includePast = default)
         {
             var queryParams = new List<KeyValuePair<string, string>>();
@@ -1373,7 +1373,7 @@ namespace ObveVik.Api
         /// Get the hotel units with their rooms
         /// </summary>
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <returns>Task of List<ResAdminHotelUnit></returns>
+        /// <returns>Task of List&lt;ResAdminHotelUnit&gt;</returns>
         public async System.Threading.Tasks.Task<List<ResAdminHotelUnit>> GetAdminHotelUnitsAsync()
         {
             var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<List<ResAdminHotelUnit>>(ExceptionFactory, "GetAdminHotelUnits",
@@ -1385,7 +1385,7 @@ namespace ObveVik.Api
         /// Get the columns a list print profile can hold
         /// </summary>
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <returns>Task of List<ResAdminListPrintColumn></returns>
+        /// <returns>Task of List&lt;ResAdminListPrintColumn&gt;</returns>
         public async System.Threading.Tasks.Task<List<ResAdminListPrintColumn>> GetAdminListPrintColumnsAsync()
         {
             var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<List<ResAdminListPrintColumn>>(ExceptionFactory, "GetAdminListPrintColumns",
@@ -1397,7 +1397,7 @@ namespace ObveVik.Api
         /// Get the list print profiles
         /// </summary>
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <returns>Task of List<ResAdminListPrintProfile></returns>
+        /// <returns>Task of List&lt;ResAdminListPrintProfile&gt;</returns>
         public async System.Threading.Tasks.Task<List<ResAdminListPrintProfile>> GetAdminListPrintProfilesAsync()
         {
             var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<List<ResAdminListPrintProfile>>(ExceptionFactory, "GetAdminListPrintProfiles",
@@ -1409,7 +1409,7 @@ namespace ObveVik.Api
         /// Get the notification templates
         /// </summary>
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <returns>Task of List<ResAdminNotificationTemplate></returns>
+        /// <returns>Task of List&lt;ResAdminNotificationTemplate&gt;</returns>
         public async System.Threading.Tasks.Task<List<ResAdminNotificationTemplate>> GetAdminNotificationTemplatesAsync()
         {
             var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<List<ResAdminNotificationTemplate>>(ExceptionFactory, "GetAdminNotificationTemplates",
@@ -1422,7 +1422,7 @@ namespace ObveVik.Api
         /// </summary>
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
         /// <param name="language">(optional) query</param>
-        /// <returns>Task of List<ResAdminNotificationText></returns>
+        /// <returns>Task of List&lt;ResAdminNotificationText&gt;</returns>
         public async System.Threading.Tasks.Task<List<ResAdminNotificationText>> GetAdminNotificationTextsAsync(int? language)
         {
             var queryParams = new List<KeyValuePair<string, string>>();
@@ -1448,7 +1448,7 @@ namespace ObveVik.Api
         /// Get the phone area codes
         /// </summary>
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <returns>Task of List<ResAdminPhoneAreaCode></returns>
+        /// <returns>Task of List&lt;ResAdminPhoneAreaCode&gt;</returns>
         public async System.Threading.Tasks.Task<List<ResAdminPhoneAreaCode>> GetAdminPhoneAreaCodesAsync()
         {
             var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<List<ResAdminPhoneAreaCode>>(ExceptionFactory, "GetAdminPhoneAreaCodes",
@@ -1472,7 +1472,7 @@ namespace ObveVik.Api
         /// Get the rooms with their tables and combinations
         /// </summary>
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <returns>Task of List<ResAdminRoom></returns>
+        /// <returns>Task of List&lt;ResAdminRoom&gt;</returns>
         public async System.Threading.Tasks.Task<List<ResAdminRoom>> GetAdminRoomsAsync()
         {
             var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<List<ResAdminRoom>>(ExceptionFactory, "GetAdminRooms",
@@ -1497,7 +1497,7 @@ namespace ObveVik.Api
         /// </summary>
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
         /// <param name="includePast">(optional) query</param>
-        /// <returns>Task of List<ResAdminSpecialReservationTime></returns>
+        /// <returns>Task of List&lt;ResAdminSpecialReservationTime&gt;</returns>
         public async System.Threading.Tasks.Task<List<ResAdminSpecialReservationTime>> GetAdminSpecialReservationTimesAsync(bool? includePast = default)
         {
             var queryParams = new List<KeyValuePair<string, string>>();
@@ -1528,7 +1528,7 @@ namespace ObveVik.Api
         /// </summary>
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
         /// <param name="language">(optional) query</param>
-        /// <returns>Task of List<ResAdminTextVariable></returns>
+        /// <returns>Task of List&lt;ResAdminTextVariable&gt;</returns>
         public async System.Threading.Tasks.Task<List<ResAdminTextVariable>> GetAdminTextVariablesAsync(int? language)
         {
             var queryParams = new List<KeyValuePair<string, string>>();
@@ -1542,7 +1542,7 @@ namespace ObveVik.Api
         /// Get the times of day
         /// </summary>
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <returns>Task of List<ResAdminTimeOfDay></returns>
+        /// <returns>Task of List&lt;ResAdminTimeOfDay&gt;</returns>
         public async System.Threading.Tasks.Task<List<ResAdminTimeOfDay>> GetAdminTimesOfDayAsync()
         {
             var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<List<ResAdminTimeOfDay>>(ExceptionFactory, "GetAdminTimesOfDay",

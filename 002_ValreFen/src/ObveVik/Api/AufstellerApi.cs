@@ -57,7 +57,7 @@ namespace ObveVik.Api
         /// Get the table signs
         /// </summary>
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <returns>Task of List<TableReservatonSign></returns>
+        /// <returns>Task of List&lt;TableReservatonSign&gt;</returns>
         public async System.Threading.Tasks.Task<List<TableReservatonSign>> GetTableReservationSignsAsync()
         {
             var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<List<TableReservatonSign>>(ExceptionFactory, "GetTableReservationSigns",

@@ -41,7 +41,7 @@ namespace ObveVik.Api
         /// Get the employees
         /// </summary>
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <returns>Task of List<ResEmployee></returns>
+        /// <returns>Task of List&lt;ResEmployee&gt;</returns>
         public async System.Threading.Tasks.Task<List<ResEmployee>> GetEmployeesAsync()
         {
             var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<List<ResEmployee>>(ExceptionFactory, "GetEmployees",
@@ -53,7 +53,7 @@ namespace ObveVik.Api
         /// Get the flags
         /// </summary>
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <returns>Task of List<ResFlag></returns>
+        /// <returns>Task of List&lt;ResFlag&gt;</returns>
         public async System.Threading.Tasks.Task<List<ResFlag>> GetFlagsAsync()
         {
             var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<List<ResFlag>>(ExceptionFactory, "GetFlags",
@@ -77,7 +77,7 @@ namespace ObveVik.Api
         /// Get the languages
         /// </summary>
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <returns>Task of List<ResLanguage></returns>
+        /// <returns>Task of List&lt;ResLanguage&gt;</returns>
         public async System.Threading.Tasks.Task<List<ResLanguage>> GetLanguagesAsync()
         {
             var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<List<ResLanguage>>(ExceptionFactory, "GetLanguages",
@@ -89,7 +89,7 @@ namespace ObveVik.Api
         /// Get the mandatory fields
         /// </summary>
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <returns>Task of List<ResMandatoryField></returns>
+        /// <returns>Task of List&lt;ResMandatoryField&gt;</returns>
         public async System.Threading.Tasks.Task<List<ResMandatoryField>> GetMandatoryFieldsAsync()
         {
             var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<List<ResMandatoryField>>(ExceptionFactory, "GetMandatoryFields",
@@ -113,7 +113,7 @@ namespace ObveVik.Api
         /// Get the salutations
         /// </summary>
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <returns>Task of List<ResSalutation></returns>
+        /// <returns>Task of List&lt;ResSalutation&gt;</returns>
         public async System.Threading.Tasks.Task<List<ResSalutation>> GetSalutationsAsync()
         {
             var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<List<ResSalutation>>(ExceptionFactory, "GetSalutations",

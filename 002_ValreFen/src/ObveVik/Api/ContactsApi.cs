@@ -94,7 +94,7 @@ namespace ObveVik.Api
         /// </summary>
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
         /// <param name="contactId">path</param>
-        /// <returns>Task of List<int?></returns>
+        /// <returns>Task of List&lt;int?&gt;</returns>
         public async System.Threading.Tasks.Task<List<int?>> GetReservationIdsAsync(string contactId)
         {
             // verify the required parameter 'contactId' is set
@@ -131,7 +131,7 @@ namespace ObveVik.Api
         /// </summary>
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
         /// <param name="search">(optional) query</param>
-        /// <returns>Task of List<ResContact></returns>
+        /// <returns>Task of List&lt;ResContact&gt;</returns>
         public async System.Threading.Tasks.Task<List<ResContact>> SearchContactsAsync(string? search)
         {
             var queryParams = new List<KeyValuePair<string, string>>();

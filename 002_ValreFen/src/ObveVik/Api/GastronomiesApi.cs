@@ -41,7 +41,7 @@ namespace ObveVik.Api
         /// Get the gastronomies of the api key
         /// </summary>
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <returns>Task of ApiResponse (List<ResGastronomy>)</returns>
+        /// <returns>Task of ApiResponse (List&lt;ResGastronomy&gt;)</returns>
         public async System.Threading.Tasks.Task<ObveVik.Client.ApiResponse<List<ResGastronomy>>> GetGastronomiesAsyncWithHttpInfo()
         {
             return await this.Configuration.ApiClient.CallOperationAsync<List<ResGastronomy>>(ExceptionFactory, "GetGastronomies",

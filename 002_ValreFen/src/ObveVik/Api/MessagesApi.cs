@@ -117,7 +117,7 @@ namespace ObveVik.Api
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
         /// <param name="reservationId">(optional) query</param>
         /// <param name="contact">(optional) query</param>
-        /// <returns>Task of List<ResEmailMessage></returns>
+        /// <returns>Task of List&lt;ResEmailMessage&gt;</returns>
         public async System.Threading.Tasks.Task<List<ResEmailMessage>> SearchEmailMessagesAsync(int? reservationId, string? contact)
         {
             var queryParams = new List<KeyValuePair<string, string>>();
@@ -134,7 +134,7 @@ namespace ObveVik.Api
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
         /// <param name="reservationId">(optional) query</param>
         /// <param name="contact">(optional) query</param>
-        /// <returns>Task of List<ResSmsMessage></returns>
+        /// <returns>Task of List&lt;ResSmsMessage&gt;</returns>
         public async System.Threading.Tasks.Task<List<ResSmsMessage>> SearchSmsMessagesAsync(int? reservationId, string? contact)
         {
             var queryParams = new List<KeyValuePair<string, string>>();

@@ -78,7 +78,7 @@ namespace ObveVik.Api
         /// </summary>
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
         /// <param name="filter">(optional) query</param>
-        /// <returns>Task of List<ResNote></returns>
+        /// <returns>Task of List&lt;ResNote&gt;</returns>
         public async System.Threading.Tasks.Task<List<ResNote>> GetNotesAsync(string? filter)
         {
             var queryParams = new List<KeyValuePair<string, string>>();

@@ -42,7 +42,7 @@ namespace ObveVik.Api
         /// </summary>
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
         /// <param name="body">body</param>
-        /// <returns>Task of List<Res></returns>
+        /// <returns>Task of List&lt;Res&gt;</returns>
         public async System.Threading.Tasks.Task<List<Res>> CreateOnlineLockAsync(ReqOnlinelocks body)
         {
             // verify the required parameter 'body' is set
@@ -77,7 +77,7 @@ namespace ObveVik.Api
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
         /// <param name="fromDate">(optional) query</param>
         /// <param name="toDate">(optional) query</param>
-        /// <returns>Task of List<ResOnlinelock></returns>
+        /// <returns>Task of List&lt;ResOnlinelock&gt;</returns>
         public async System.Threading.Tasks.Task<List<ResOnlinelock>> GetOnlineLocksAsync(string? fromDate, string? toDate)
         {
             var queryParams = new List<KeyValuePair<string, string>>();

@@ -61,7 +61,7 @@ namespace ObveVik.Api
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
         /// <param name="fromDate">(optional) query</param>
         /// <param name="toDate">(optional) query</param>
-        /// <returns>Task of List<ResPayment></returns>
+        /// <returns>Task of List&lt;ResPayment&gt;</returns>
         public async System.Threading.Tasks.Task<List<ResPayment>> GetPaymentsAsync(string? fromDate, string? toDate)
         {
             var queryParams = new List<KeyValuePair<string, string>>();

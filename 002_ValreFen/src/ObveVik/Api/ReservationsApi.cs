@@ -146,7 +146,7 @@ namespace ObveVik.Api
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
         /// <param name="fromDate">(optional) query</param>
         /// <param name="toDate">(optional) query</param>
-        /// <returns>Task of List<ResFunction></returns>
+        /// <returns>Task of List&lt;ResFunction&gt;</returns>
         public async System.Threading.Tasks.Task<List<ResFunction>> GetFunctionsAsync(string? fromDate, string? toDate)
         {
             var queryParams = new List<KeyValuePair<string, string>>();
@@ -161,7 +161,7 @@ namespace ObveVik.Api
         /// Get the hotel units with their rooms
         /// </summary>
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <returns>Task of List<ResHotelUnit></returns>
+        /// <returns>Task of List&lt;ResHotelUnit&gt;</returns>
         public async System.Threading.Tasks.Task<List<ResHotelUnit>> GetHotelUnitsAsync()
         {
             var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<List<ResHotelUnit>>(ExceptionFactory, "GetHotelUnits",
@@ -173,7 +173,7 @@ namespace ObveVik.Api
         /// Get the notification templates
         /// </summary>
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <returns>Task of List<ResNotificationTemplate></returns>
+        /// <returns>Task of List&lt;ResNotificationTemplate&gt;</returns>
         public async System.Threading.Tasks.Task<List<ResNotificationTemplate>> GetNotificationTemplatesAsync()
         {
             var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<List<ResNotificationTemplate>>(ExceptionFactory, "GetNotificationTemplates",
@@ -185,7 +185,7 @@ namespace ObveVik.Api
         /// Get the notification texts
         /// </summary>
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <returns>Task of List<ResNotificationText></returns>
+        /// <returns>Task of List&lt;ResNotificationText&gt;</returns>
         public async System.Threading.Tasks.Task<List<ResNotificationText>> GetNotificationTextsAsync()
         {
             var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<List<ResNotificationText>>(ExceptionFactory, "GetNotificationTexts",
@@ -198,7 +198,7 @@ namespace ObveVik.Api
         /// </summary>
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
         /// <param name="date">(optional) query</param>
-        /// <returns>Task of List<OnlineLimit></returns>
+        /// <returns>Task of List&lt;OnlineLimit&gt;</returns>
         public async System.Threading.Tasks.Task<List<OnlineLimit>> GetOnlineLimitsAsync(string? date)
         {
             var queryParams = new List<KeyValuePair<string, string>>();
@@ -213,7 +213,7 @@ namespace ObveVik.Api
         /// </summary>
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
         /// <param name="reservationId">path</param>
-        /// <returns>Task of List<ResLogMessage></returns>
+        /// <returns>Task of List&lt;ResLogMessage&gt;</returns>
         public async System.Threading.Tasks.Task<List<ResLogMessage>> GetReservationLogAsync(int? reservationId)
         {
             // verify the required parameter 'reservationId' is set
@@ -237,7 +237,7 @@ namespace ObveVik.Api
         /// <param name="type">(optional) query</param>
         /// <param name="request">(optional) query</param>
         /// <param name="includeWalkins">(optional) query</param>
-        /// <returns>Task of List<ResReservation></returns>
+        /// <returns>Task of List&lt;ResReservation&gt;</returns>
         public async System.Threading.Tasks.Task<List<ResReservation>> GetReservationsAsync(string? date, string? dateTo, string? timeFrom = default, string? timeTo = default, string? type = default, bool? request = default, bool? includeWalkins = default)
         {
             var queryParams = new List<KeyValuePair<string, string>>();
@@ -259,7 +259,7 @@ namespace ObveVik.Api
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
         /// <param name="reservationId">path</param>
         /// <param name="includePast">(optional) query</param>
-        /// <returns>Task of List<ResReservation></returns>
+        /// <returns>Task of List&lt;ResReservation&gt;</returns>
         public async System.Threading.Tasks.Task<List<ResReservation>> GetSeriesReservationsAsync(int? reservationId, bool? includePast)
         {
             // verify the required parameter 'reservationId' is set
@@ -336,7 +336,7 @@ namespace ObveVik.Api
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
         /// <param name="search">(optional) query</param>
         /// <param name="includePast">(optional) query</param>
-        /// <returns>Task of List<ResReservation></returns>
+        /// <returns>Task of List&lt;ResReservation&gt;</returns>
         public async System.Threading.Tasks.Task<List<ResReservation>> SearchReservationsAsync(string? search, bool? includePast)
         {
             var queryParams = new List<KeyValuePair<string, string>>();
@@ -396,7 +396,7 @@ namespace ObveVik.Api
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
         /// <param name="reservationIds">(optional) query</param>
         /// <param name="date">(optional) query</param>
-        /// <returns>Task of List<ResTimeAvailibility></returns>
+        /// <returns>Task of List&lt;ResTimeAvailibility&gt;</returns>
         public async System.Threading.Tasks.Task<List<ResTimeAvailibility>> TimeAvailibilityAsync(List<int?> reservationIds, string? date)
         {
             var queryParams = new List<KeyValuePair<string, string>>();
