@@ -1,3 +1,5 @@
+using Configuration = ObveVik.Client.Configuration;
+
 namespace ValreFen.Components.Services;
 
 /// <summary>
