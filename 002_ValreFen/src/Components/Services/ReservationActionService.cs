@@ -252,10 +252,10 @@ public class ReservationActionService
     {
         try
         {
-            // With tables the reservation becomes a normal booking, without tables a walk-in. The
-            // passed object is changed before the save, so it stays changed even if the save
-            // fails.
-            r.Type = ((r.Tables?.Count ?? 0) > 0 ? ReservationType.Reservation : ReservationType.Walkin).ToApiString();
+            // With tables the reservation becomes a normal booking, without tables it goes to the
+            // waiting list. The passed object is changed before the save, so it stays changed even
+            // if the save fails.
+            r.Type = ((r.Tables?.Count ?? 0) > 0 ? ReservationType.Reservation : ReservationType.WaitingList).ToApiString();
             var updated = await _reservationService.SaveReservationAsync(r, false, false);
             _reservationService.InvalidateReservationsCache(currentDate);
             return new ActionResult(true, null, updated, null);
