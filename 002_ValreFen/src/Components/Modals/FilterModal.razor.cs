@@ -560,7 +560,7 @@ public class FilterModal : ComponentBase
         else if (filterData.Canceled)
         {
             ReservationService service = new ReservationService(AppUtils);
-            r = await service.GetReservationsForDateAsync(date, includeCanceled: true, includeRequests: true, includeWithoutTables: false);
+            r = await service.GetReservationsForDateAsync(date, includeCancelled: true);
         }
         else
         {

@@ -209,7 +209,7 @@ namespace ValreFen.Components.Services
         /// <summary>
         /// Initiale Count-Synchronisation: holt beide Werte parallel (2 unabhängige Requests).
         /// </summary>
-        public async Task<(int unconfirmed, int cancellation)> GetUnconfirmedCountsAsync()
+        public async Task<(int unconfirmed, int cancellations)> GetUnconfirmedCountsAsync()
         {
             var statsApi = new StatisticsApi();
 

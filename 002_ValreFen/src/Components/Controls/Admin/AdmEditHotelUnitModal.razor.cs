@@ -132,7 +132,7 @@ namespace ValreFen.Components.Controls.Admin
             {
                 // Runs on success and on failure, so the cached unit list always reflects the
                 // server after an attempt.
-                await AppUtils.GetHotelUnitsAsync(force: true);
+                await AppUtils.GetHotelUnitsAsync(forceReload: true);
             }
         }
 

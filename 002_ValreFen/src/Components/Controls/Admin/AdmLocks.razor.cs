@@ -77,10 +77,10 @@ public class AdmLocks : ComponentBase
     protected override async Task OnInitializedAsync()
     {
         // 1) Get the available times
-        AvailableTimes = await AppUtils.ApiCall(async () => await AppUtils.GetTimeSlotsAsync(skipCache: true)) ?? [];
+        AvailableTimes = await AppUtils.ApiCall(async () => await AppUtils.GetTimeSlotsAsync(forceReload: true)) ?? [];
 
         // 2) Get the end of the day
-        var defaults = await AppUtils.GetTimeDefaultsAsync(skipCache: false);
+        var defaults = await AppUtils.GetTimeDefaultsAsync(forceReload: false);
         // The end of day comes from the ShowTo default, or "21:00" if no default is returned. It
         // caps the last grid row and serves as the end time of the final slot.
         EndOfDay = defaults?.ShowTo ?? "21:00";
@@ -93,7 +93,7 @@ public class AdmLocks : ComponentBase
 
     private async Task LoadAdminSettingsIntoPageAsync()
     {
-        var settings = await AppUtils.GetAdminSettingsAsync(skipCache: false);
+        var settings = await AppUtils.GetAdminSettingsAsync(forceReload: false);
         if (settings == null)
             return;
 
@@ -374,7 +374,7 @@ public class AdmLocks : ComponentBase
     {
         // A missing or unparsable date is shown as today.
         DateTime date = AppUtils.ParseTxDate(isoDate) ?? DateTime.Today;
-        return AppUtils.FormatDateWithWeekday(date, showToday: true);
+        return AppUtils.FormatDateWithWeekday(date);
     }
 
 

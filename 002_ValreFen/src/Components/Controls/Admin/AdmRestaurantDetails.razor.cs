@@ -185,7 +185,7 @@ namespace ValreFen.Components.Controls.Admin
                 _hasPendingChanges = false;
 
                 // Sync changes back into the shared gastronomy state
-                await AppUtils.GetGastronomyAsync(refresh: true);
+                await AppUtils.GetGastronomyAsync(forceReload: true);
 
                 await ShowSaveIndicatorAsync();
             }
