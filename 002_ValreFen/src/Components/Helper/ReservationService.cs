@@ -103,6 +103,14 @@ namespace ValreFen.Components.Helper
             return _reservationsCache.TryGetValue(date.Date, out var cached) ? cached : null;
         }
 
+        /// <summary>
+        /// Ob für den Tag bereits Reservierungen geladen sind (nur aus dem Cache, ohne Abfrage).
+        /// </summary>
+        public bool HasReservationsForDate(DateTime? date)
+        {
+            return date.HasValue && _reservationsCache.TryGetValue(date.Value.Date, out var cached) && cached.Count > 0;
+        }
+
         // ============ NOTES CACHE ============
 
         public void InvalidateNotesCache(DateTime? date = null)
