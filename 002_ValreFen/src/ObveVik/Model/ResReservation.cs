@@ -60,8 +60,7 @@ namespace ObveVik.Model
         /// <param name="functionBlocks">functionBlocks.</param>
         /// <param name="appProviderId">appProviderId.</param>
         /// <param name="tablePreferenceIds">tablePreferenceIds.</param>
-        /// <param name="cobType">cobType.</param>
-        public ResReservation(int? id = default(int?), string type = default(string), string contactId = default(string), int? numPeople = default(int?), int? numChildren = default(int?), string date = default(string), string startTime = default(string), string endTime = default(string), string note = default(string), string statusGuest = default(string), List<ResFlag> flags = default(List<ResFlag>), int? refMainReservationId = default(int?), int? refAlternativeReservationId = default(int?), string preference = default(string), bool? isWalkin = default(bool?), bool? isPartOfSeries = default(bool?), bool? isLastOfSeries = default(bool?), bool? isStartOfSeries = default(bool?), bool? isRequest = default(bool?), bool? isOnlineReservation = default(bool?), string reservationSource = default(string), bool? notificationSent = default(bool?), string notificationSentDate = default(string), string notificationDescription = default(string), string notificationPreference = default(string), List<ResTable> tables = default(List<ResTable>), List<ResTable> tablesAlternative = default(List<ResTable>), List<ResRoomInfo> roomPreference = default(List<ResRoomInfo>), ResContact contact = default(ResContact), List<string> hotelRoomIds = default(List<string>), bool? paymentRequired = default(bool?), bool? paymentDeposited = default(bool?), bool? reservationReconfirmed = default(bool?), bool? hasFunction = default(bool?), string createdAt = default(string), List<ResFunctionBlock> functionBlocks = default(List<ResFunctionBlock>), int? appProviderId = default(int?), List<string> tablePreferenceIds = default(List<string>), string cobType = default(string))
+        public ResReservation(int? id = default(int?), string type = default(string), string contactId = default(string), int? numPeople = default(int?), int? numChildren = default(int?), string date = default(string), string startTime = default(string), string endTime = default(string), string note = default(string), string statusGuest = default(string), List<ResFlag> flags = default(List<ResFlag>), int? refMainReservationId = default(int?), int? refAlternativeReservationId = default(int?), string preference = default(string), bool? isWalkin = default(bool?), bool? isPartOfSeries = default(bool?), bool? isLastOfSeries = default(bool?), bool? isStartOfSeries = default(bool?), bool? isRequest = default(bool?), bool? isOnlineReservation = default(bool?), string reservationSource = default(string), bool? notificationSent = default(bool?), string notificationSentDate = default(string), string notificationDescription = default(string), string notificationPreference = default(string), List<ResTable> tables = default(List<ResTable>), List<ResTable> tablesAlternative = default(List<ResTable>), List<ResRoomInfo> roomPreference = default(List<ResRoomInfo>), ResContact contact = default(ResContact), List<string> hotelRoomIds = default(List<string>), bool? paymentRequired = default(bool?), bool? paymentDeposited = default(bool?), bool? reservationReconfirmed = default(bool?), bool? hasFunction = default(bool?), string createdAt = default(string), List<ResFunctionBlock> functionBlocks = default(List<ResFunctionBlock>), int? appProviderId = default(int?), List<string> tablePreferenceIds = default(List<string>))
         {
             // Every parameter is optional and defaults to null, so new ResReservation() gives a
             // record with nothing set, and serializing it emits no members at all. The lists and
@@ -106,7 +105,6 @@ namespace ObveVik.Model
             this.FunctionBlocks = functionBlocks;
             this.AppProviderId = appProviderId;
             this.TablePreferenceIds = tablePreferenceIds;
-            this.CobType = cobType;
         }
         
         /// <summary>
@@ -338,12 +336,6 @@ namespace ObveVik.Model
         public List<string> TablePreferenceIds { get; set; }
 
         /// <summary>
-        /// Gets or Sets CobType
-        /// </summary>
-        [DataMember(Name="cob_type", EmitDefaultValue=false)]
-        public string CobType { get; set; }
-
-        /// <summary>
         /// Returns the string presentation of the object
         /// </summary>
         /// <returns>String presentation of the object</returns>
@@ -394,7 +386,6 @@ namespace ObveVik.Model
             sb.Append("  FunctionBlocks: ").Append(FunctionBlocks).Append("\n");
             sb.Append("  AppProviderId: ").Append(AppProviderId).Append("\n");
             sb.Append("  TablePreferenceIds: ").Append(TablePreferenceIds).Append("\n");
-            sb.Append("  CobType: ").Append(CobType).Append("\n");
             sb.Append("}\n");
             return sb.ToString();
         }
@@ -645,11 +636,6 @@ namespace ObveVik.Model
                     this.TablePreferenceIds != null &&
                     input.TablePreferenceIds != null &&
                     this.TablePreferenceIds.SequenceEqual(input.TablePreferenceIds)
-                ) && 
-                (
-                    this.CobType == input.CobType ||
-                    (this.CobType != null &&
-                    this.CobType.Equals(input.CobType))
                 );
         }
 
@@ -749,8 +735,6 @@ namespace ObveVik.Model
                     hashCode = hashCode * 59 + this.AppProviderId.GetHashCode();
                 if (this.TablePreferenceIds != null)
                     hashCode = hashCode * 59 + this.TablePreferenceIds.GetHashCode();
-                if (this.CobType != null)
-                    hashCode = hashCode * 59 + this.CobType.GetHashCode();
                 return hashCode;
             }
         }

@@ -6,7 +6,7 @@ namespace ObveVik.Model
     /// How many reservations a contact has, in total and by past, future and canceled.
     /// </summary>
     [DataContract]
-    public class ResContactReservationCount
+    public class ResReservationCount
     {
         [DataMember(Name = "reservations_total", EmitDefaultValue = false)]
         public int? ReservationsTotal { get; set; }

@@ -4,13 +4,13 @@ using System.Runtime.Serialization;
 namespace ObveVik.Model
 {
     /// <summary>
-    /// One page of e-mails and the number of pages.
+    /// One page of SMS and the number of pages.
     /// </summary>
     [DataContract]
-    public class ResEmailMessageList
+    public class ResSmsMessages
     {
         [DataMember(Name = "messages", EmitDefaultValue = false)]
-        public List<ResEmailMessage> Messages { get; set; }
+        public List<ResSmsMessage> Messages { get; set; }
 
         [DataMember(Name = "page_count", EmitDefaultValue = false)]
         public int? PageCount { get; set; }
