@@ -32,6 +32,21 @@ namespace ObveVik.Model
         [DataMember(Name = "mobile_national_number", EmitDefaultValue = false)]
         public string MobileNationalNumber { get; set; }
 
+        [DataMember(Name = "phone", EmitDefaultValue = false)]
+        public string Phone { get; set; }
+
+        [DataMember(Name = "address_street", EmitDefaultValue = false)]
+        public string AddressStreet { get; set; }
+
+        [DataMember(Name = "address_zip", EmitDefaultValue = false)]
+        public string AddressZip { get; set; }
+
+        [DataMember(Name = "address_city", EmitDefaultValue = false)]
+        public string AddressCity { get; set; }
+
+        [DataMember(Name = "address_country", EmitDefaultValue = false)]
+        public string AddressCountry { get; set; }
+
         [DataMember(Name = "birthday", EmitDefaultValue = false)]
         public string Birthday { get; set; }
 

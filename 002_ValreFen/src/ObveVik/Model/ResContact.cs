@@ -36,6 +36,21 @@ namespace ObveVik.Model
         [DataMember(Name = "mobile_national_number", EmitDefaultValue = false)]
         public string MobileNationalNumber { get; set; }
 
+        [DataMember(Name = "phone", EmitDefaultValue = false)]
+        public string Phone { get; set; }
+
+        [DataMember(Name = "address_street", EmitDefaultValue = false)]
+        public string AddressStreet { get; set; }
+
+        [DataMember(Name = "address_zip", EmitDefaultValue = false)]
+        public string AddressZip { get; set; }
+
+        [DataMember(Name = "address_city", EmitDefaultValue = false)]
+        public string AddressCity { get; set; }
+
+        [DataMember(Name = "address_country", EmitDefaultValue = false)]
+        public string AddressCountry { get; set; }
+
         [DataMember(Name = "birthday", EmitDefaultValue = false)]
         public string Birthday { get; set; }
 
@@ -78,6 +93,11 @@ namespace ObveVik.Model
                 Email == input.Email &&
                 MobileAreaCode == input.MobileAreaCode &&
                 MobileNationalNumber == input.MobileNationalNumber &&
+                Phone == input.Phone &&
+                AddressStreet == input.AddressStreet &&
+                AddressZip == input.AddressZip &&
+                AddressCity == input.AddressCity &&
+                AddressCountry == input.AddressCountry &&
                 Birthday == input.Birthday &&
                 LanguageCode == input.LanguageCode &&
                 Note == input.Note &&
@@ -100,33 +120,16 @@ namespace ObveVik.Model
             hash.Add(Email);
             hash.Add(MobileAreaCode);
             hash.Add(MobileNationalNumber);
+            hash.Add(Phone);
+            hash.Add(AddressStreet);
+            hash.Add(AddressZip);
+            hash.Add(AddressCity);
+            hash.Add(AddressCountry);
             hash.Add(Birthday);
             hash.Add(LanguageCode);
             hash.Add(Note);
             hash.Add(Editable);
             return hash.ToHashCode();
-        }
-
-        /// <summary>
-        /// The fields the server takes when the contact is stored.
-        /// </summary>
-        /// <returns>ReqContact</returns>
-        public ReqContact ToReqContact()
-        {
-            return new ReqContact
-            {
-                Salutation = Salutation,
-                Title = Title,
-                FirstName = FirstName,
-                LastName = LastName,
-                CompanyName = CompanyName,
-                Email = Email,
-                MobileAreaCode = MobileAreaCode,
-                MobileNationalNumber = MobileNationalNumber,
-                Birthday = Birthday,
-                LanguageCode = LanguageCode,
-                Note = Note
-            };
         }
     }
 }

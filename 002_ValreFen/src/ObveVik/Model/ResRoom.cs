@@ -20,14 +20,5 @@ namespace ObveVik.Model
 
         [DataMember(Name = "tables", EmitDefaultValue = false)]
         public List<ResTable> Tables { get; set; }
-
-        /// <summary>
-        /// The room as a room preference of a reservation.
-        /// </summary>
-        /// <returns>ResRoomInfo</returns>
-        public ResRoomInfo ToResRoomInfo()
-        {
-            return new ResRoomInfo { Id = Id, Name = Name };
-        }
     }
 }
