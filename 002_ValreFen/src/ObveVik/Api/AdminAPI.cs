@@ -1126,8 +1126,8 @@ namespace ObveVik.Api
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
         /// <param name="flagId">path</param>
         /// <param name="dry">(optional) query</param>
-        /// <returns>Task of ResAdminFlagDeleteChange</returns>
-        public async System.Threading.Tasks.Task<ResAdminFlagDeleteChange> DeleteAdminFlagAsync(int? flagId, bool? dry = default)
+        /// <returns>Task of ResAdminFlagChange</returns>
+        public async System.Threading.Tasks.Task<ResAdminFlagChange> DeleteAdminFlagAsync(int? flagId, bool? dry = default)
         {
             // verify the required parameter 'flagId' is set
             if (flagId == null)
@@ -1136,7 +1136,7 @@ namespace ObveVik.Api
             pathParams["flag_id"] = this.Configuration.ApiClient.ParameterToString(flagId); // path parameter
             var queryParams = new List<KeyValuePair<string, string>>();
             if (dry != null) queryParams.AddRange(this.Configuration.ApiClient.ParameterToKeyValuePairs("", "dry", dry)); // query parameter
-            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<ResAdminFlagDeleteChange>(ExceptionFactory, "DeleteAdminFlag",
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<ResAdminFlagChange>(ExceptionFactory, "DeleteAdminFlag",
                 RestSharp.Method.POST, "/admin/flag/{flag_id}/delete", pathParams, queryParams, null);
             return localVarResponse.Data;
         }

@@ -139,12 +139,12 @@ namespace ObveVik.Api
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
         /// <param name="body">body</param>
         /// <returns>Task of Res</returns>
-        public async System.Threading.Tasks.Task<Res> UpdateMandatoryFieldsAsync(ReqMandatoryFields body)
+        public async System.Threading.Tasks.Task<ResMandatoryFields> UpdateMandatoryFieldsAsync(ReqMandatoryFields body)
         {
             // verify the required parameter 'body' is set
             if (body == null)
                 throw new ObveVik.Client.ApiException(400, "Missing required parameter 'body' when calling ConfigApi->UpdateMandatoryFields");
-            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<Res>(ExceptionFactory, "UpdateMandatoryFields",
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<ResMandatoryFields>(ExceptionFactory, "UpdateMandatoryFields",
                 RestSharp.Method.POST, "/config/mandatory_fields/update", null, null, body);
             return localVarResponse.Data;
         }

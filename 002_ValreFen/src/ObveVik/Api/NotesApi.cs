@@ -95,7 +95,7 @@ namespace ObveVik.Api
         /// <param name="body">body</param>
         /// <param name="date">path</param>
         /// <returns>Task of Res</returns>
-        public async System.Threading.Tasks.Task<Res> UpdateNoteAsync(ReqNote body, string date)
+        public async System.Threading.Tasks.Task<ResNoteChange> UpdateNoteAsync(ReqNote body, string date)
         {
             // verify the required parameter 'body' is set
             if (body == null)
@@ -105,7 +105,7 @@ namespace ObveVik.Api
                 throw new ObveVik.Client.ApiException(400, "Missing required parameter 'date' when calling NotesApi->UpdateNote");
             var pathParams = new Dictionary<string, string>();
             pathParams["date"] = this.Configuration.ApiClient.ParameterToString(date); // path parameter
-            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<Res>(ExceptionFactory, "UpdateNote",
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<ResNoteChange>(ExceptionFactory, "UpdateNote",
                 RestSharp.Method.POST, "/notes/{date}/update", pathParams, null, body);
             return localVarResponse.Data;
         }

@@ -18,6 +18,11 @@ public static class ModelExtensions
         Email = contact.Email,
         MobileAreaCode = contact.MobileAreaCode,
         MobileNationalNumber = contact.MobileNationalNumber,
+        Phone = contact.Phone,
+        AddressStreet = contact.AddressStreet,
+        AddressZip = contact.AddressZip,
+        AddressCity = contact.AddressCity,
+        AddressCountry = contact.AddressCountry,
         Birthday = contact.Birthday,
         LanguageCode = contact.LanguageCode,
         Note = contact.Note
