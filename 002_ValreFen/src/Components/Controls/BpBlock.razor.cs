@@ -3,7 +3,6 @@ using System.Globalization;
 using System.Linq;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
-using ValreFen.Components.Pages.Bookplan;
 using ValreFen.Components.Services;
 using ObveVik.Model;
 

@@ -6,7 +6,6 @@ using Microsoft.JSInterop;
 using Newtonsoft.Json;
 using QRCoder;
 using ValreFen.Components.Services;
-using SelretorOs.Localization.Data;
 using ObveVik.Api;
 using ObveVik.Model;
 

@@ -3,7 +3,6 @@ using ObveVik.Api;
 using ObveVik.Model;
 using ValreFen.Components.Helper;
 using ValreFen.Utils;
-using TxDialog = ValreFen.TxDialog;
 
 namespace ValreFen.Components.Modals
 {

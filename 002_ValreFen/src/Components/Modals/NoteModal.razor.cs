@@ -3,7 +3,6 @@ using Microsoft.JSInterop;
 using Newtonsoft.Json;
 using ValreFen.Components.Modals;
 using ValreFen.Components.Services;
-using ValreFen.Components.Shared;
 using ObveVik.Api;
 using ObveVik.Model;
 

@@ -16,8 +16,9 @@ namespace ValreFen.Components.Modals
     {
         /// <summary>
         /// CANCEL is never set by the footer buttons here; only YES and NO come from clicks.
+        /// NONE is the name some callers use for the same "no choice" result.
         /// </summary>
-        public enum Option { CANCEL, YES, NO };
+        public enum Option { CANCEL, YES, NO, NONE = CANCEL };
         [Inject] LocalizationService L { get; set; }
         [Inject] AppUtils AppUtils { get; set; }
         private string Title { get; set; } = "Dialog";

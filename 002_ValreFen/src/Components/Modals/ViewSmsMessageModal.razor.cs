@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using Microsoft.AspNetCore.Components;
 using ValreFen.Components.Services;
 using ValreFen.Utils;
-using TxDialog;
 
 namespace ValreFen.Components.Modals
 {

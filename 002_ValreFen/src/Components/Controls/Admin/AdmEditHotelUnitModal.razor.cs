@@ -5,8 +5,6 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using ObveVik.Api;
 using ObveVik.Model;
-using ValreFen.Components.Utils;
-using ValreFen.Selretor;
 using ObveVik.Client;
 
 namespace ValreFen.Components.Controls.Admin

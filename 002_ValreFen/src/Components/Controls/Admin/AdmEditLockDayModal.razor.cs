@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
-using ValreFen.Components.Extensions;
 using ValreFen.Components.Helper;
 using ValreFen.Components.Modals;
 using ValreFen.Components.Services;

@@ -3,7 +3,6 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.JSInterop;
 using ValreFen.Components.Modals;
-using ValreFen.Components.Modals.Base;
 using ValreFen.Components.Services;
 using ObveVik.Api;
 using ObveVik.Model;

@@ -4,7 +4,6 @@ using Microsoft.AspNetCore.Components.Sections;
 using Microsoft.AspNetCore.Components.Web;
 
 using ValreFen.Components.Helper;
-using ValreFen.Components.Models;
 using ValreFen.Components.Services;
 using ValreFen.Utils;
 

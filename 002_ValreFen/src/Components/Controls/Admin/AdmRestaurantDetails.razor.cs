@@ -1,7 +1,6 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Sections;
-using ValreFen.Components.Controls.Dialogs;
 using ValreFen.Components.Services;
 using ValreFen.Utils;
 using ObveVik.Api;
