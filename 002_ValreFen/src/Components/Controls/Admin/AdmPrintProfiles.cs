@@ -27,7 +27,8 @@ namespace ValreFen.Components.Controls.Admin {
 
         // ── Övers. kolumnnamn ────────────────────────────────────────────────────
 
-        private string TranslateColumnName(string name) => name.ToLowerInvariant().Trim() switch {
+        /// <summary>Column title of a print column name; the printed reservation list uses it too.</summary>
+        internal static string TranslateColumnName(LocalizationService L, string name) => name.ToLowerInvariant().Trim() switch {
             "duration" => L["Print_Col_Duration"],
             "start_time" => L["Print_Col_Start"],
             "end_time" => L["Print_Col_End"],
@@ -162,7 +163,7 @@ namespace ValreFen.Components.Controls.Admin {
             // translation and stays "". ToDictionary throws if two columns share an Id.
             ColumnsSelect = (allColumns ?? new())
                 .Where(c => c.Id.HasValue)
-                .ToDictionary(c => c.Id!.Value, c => TranslateColumnName(c.PrintColumnName ?? ""));
+                .ToDictionary(c => c.Id!.Value, c => TranslateColumnName(L, c.PrintColumnName ?? ""));
 
             List<ResAdminListPrintProfile> profiles = await AppUtils.ApiCall(async () =>
                 await adminApi.GetAdminListPrintProfilesAsync());
