@@ -324,10 +324,10 @@ namespace ValreFen.Components.Modals
         /// smsText and emailText are null unless texts were edited or the function sheet was
         /// appended, so null means the default template is sent.
         /// </summary>
-        public async Task<ReqConfirmation> Show(ResReservation res, bool confirm, string functionSheetHtml = null, bool isReminder = false)
+        public async Task<ReqConfirmation> Show(ResReservation res, bool confirm, string functionSheetHtml = null, bool reminderOnly = false)
         {
             Confirm = confirm;
-            IsReminder = isReminder;
+            IsReminder = reminderOnly;
             Reservation = res;
             CanSendEmail = !String.IsNullOrEmpty(res.Contact?.Email);
 

@@ -139,7 +139,7 @@ namespace ValreFen.Components.Modals
             var columns = (profile.Columns ?? new())
                 .Where(c => c.PrintColumnId.HasValue)
                 .OrderBy(c => c.Order ?? int.MaxValue)
-                .Select(c => ColumnNames.TryGetValue(c.PrintColumnId!.Value, out var n) ? n : c.PrintColumnName ?? "")
+                .Select(c => ColumnNames.TryGetValue(c.PrintColumnId!.Value, out var n) ? n : "")
                 .ToList();
 
             var sb = new StringBuilder();

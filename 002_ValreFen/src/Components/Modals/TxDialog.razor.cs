@@ -16,9 +16,10 @@ namespace ValreFen.Components.Modals
     {
         /// <summary>
         /// CANCEL is never set by the footer buttons here; only YES and NO come from clicks.
-        /// NONE is the name some callers use for the same "no choice" result.
+        /// NONE is the name some callers use for the same "no choice" result, Option1 for the
+        /// first (primary) button.
         /// </summary>
-        public enum Option { CANCEL, YES, NO, NONE = CANCEL };
+        public enum Option { CANCEL, YES, NO, NONE = CANCEL, Option1 = YES };
         [Inject] LocalizationService L { get; set; }
         [Inject] AppUtils AppUtils { get; set; }
         private string Title { get; set; } = "Dialog";
@@ -105,20 +106,20 @@ namespace ValreFen.Components.Modals
         /// Empty yes or no texts fall back to localized "Yes" and "No", so both buttons always
         /// show.
         /// </summary>
-        public async Task<Option> ShowYesNo(string title, string message,string yesText="",string noText="", string yesButtonClass="")
+        public async Task<Option> ShowYesNo(string title, string message,string yesText="",string noText="", string btnYesClass="")
         {
             var txt = string.IsNullOrEmpty(yesText) ? L["Yes"] : yesText;
             var nx = string.IsNullOrEmpty(noText) ? L["No"] : noText;
 
-            return await Show(title, message, txt, nx, "",yesButtonClass);
+            return await Show(title, message, txt, nx, "",btnYesClass);
         }
-        public async Task<Option> ShowYesNoCancel(string title, string message, string yesText = "", string noText = "", string cancelText = "", string yesButtonClass = "")
+        public async Task<Option> ShowYesNoCancel(string title, string message, string yesText = "", string noText = "", string cancelText = "", string btnYesClass = "")
         {
             var txt = string.IsNullOrEmpty(yesText) ? L["Yes"] : yesText;
             var nx = string.IsNullOrEmpty(noText) ? L["No"] : noText;
             var cc = string.IsNullOrEmpty(cancelText) ? L["Cancel"] : cancelText;
 
-            return await Show(title, message, txt, nx, cc, yesButtonClass);
+            return await Show(title, message, txt, nx, cc, btnYesClass);
         }
         public async Task ShowMessage(string title, string message)
         {

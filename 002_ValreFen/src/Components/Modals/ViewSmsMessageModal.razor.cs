@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using Microsoft.AspNetCore.Components;
 using ValreFen.Components.Services;
 using ValreFen.Utils;
+using static ValreFen.Components.Modals.TxDialog;
 
 namespace ValreFen.Components.Modals
 {
