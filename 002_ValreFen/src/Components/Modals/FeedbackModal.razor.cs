@@ -1,6 +1,8 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
+using Microsoft.Maui.ApplicationModel;
+using Microsoft.Maui.Devices;
 using ValreFen.Components.Controls;
 using ValreFen.Components.Services;
 using ObveVik;

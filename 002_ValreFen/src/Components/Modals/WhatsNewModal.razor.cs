@@ -6,6 +6,7 @@ using Blazored.LocalStorage;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
+using Microsoft.Maui.ApplicationModel;
 using ValreFen.Components.Services;
 
 namespace ValreFen.Components.Modals {
