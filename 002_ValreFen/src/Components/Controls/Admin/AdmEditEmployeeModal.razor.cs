@@ -10,7 +10,7 @@ using ObveVik.Client;
 namespace ValreFen.Components.Controls.Admin
 {
     /// <summary>
-    /// Modal dialog that creates, edits or deletes one employee (name, role, time credit). Show
+    /// Modal dialog that creates, edits or deletes one employee (name and role). Show
     /// returns the saved employee, or null when the dialog was closed without a change.
     /// </summary>
     public class AdmEditEmployeeModal : ComponentBase
@@ -24,7 +24,6 @@ namespace ValreFen.Components.Controls.Admin
         private ModalBase<ResAdminEmployee> MBase;
         private ReqAdminEmployee Model = new();
         private int? currentId;
-        private string? apiKey;
         private bool isNew => currentId == null;
 
         private List<SelectOption<int?>> RoleOptions => EmployeeRoles.Roles
@@ -36,7 +35,7 @@ namespace ValreFen.Components.Controls.Admin
             builder.AddComponentParameter(1, "Class", "modal--sm");
             builder.AddAttribute(2, "Header", (RenderFragment)(header =>
             {
-                header.AddContent(3, isNew ? L["Employees_Add"] : L["Employees_Edit"]);
+                header.AddContent(3, isNew ? L["Employees_Add"] : L["Edit"]);
             }));
             builder.AddAttribute(4, "Body", (RenderFragment)(body =>
             {
@@ -61,25 +60,6 @@ namespace ValreFen.Components.Controls.Admin
                 body.AddComponentParameter(21, "Value", Model.Permission);
                 body.AddComponentParameter(22, "ValueChanged", EventCallback.Factory.Create<int?>(this, v => Model.Permission = v));
                 body.CloseComponent();
-                body.OpenComponent<TxInput<int?>>(23);
-                body.AddComponentParameter(24, "Label", (string)L["Employees_TimeCredit"]);
-                body.AddComponentParameter(25, "Type", "number");
-                body.AddComponentParameter(26, "Step", "1");
-                body.AddComponentParameter(27, "Hint", "s");
-                body.AddComponentParameter(28, "Class", "s2");
-                body.AddComponentParameter(29, "Value", Model.TimeCredit);
-                body.AddComponentParameter(30, "ValueChanged", EventCallback.Factory.Create<int?>(this, v => Model.TimeCredit = v));
-                body.CloseComponent();
-                // The login key is only known for employees whose key the server handed out.
-                if (!string.IsNullOrEmpty(apiKey))
-                {
-                    body.OpenComponent<TxInput<string>>(31);
-                    body.AddComponentParameter(32, "Label", (string)L["Employees_LoginKey"]);
-                    body.AddComponentParameter(33, "Class", "s4");
-                    body.AddComponentParameter(34, "Value", apiKey);
-                    body.AddComponentParameter(35, "Disabled", true);
-                    body.CloseComponent();
-                }
                 body.CloseElement();
             }));
             builder.AddAttribute(36, "Footer", (RenderFragment)(footer =>
@@ -109,8 +89,8 @@ namespace ValreFen.Components.Controls.Admin
         public async Task<ResAdminEmployee?> Show(ResAdminEmployee? existing)
         {
             currentId = existing?.Id;
-            apiKey = existing?.ApiKey;
-            // A new model on every Show, so edits from an earlier opening do not carry over.
+            // A new model on every Show, so edits from an earlier opening do not carry over; the
+            // time credit is kept as the server has it.
             Model = new ReqAdminEmployee
             {
                 Firstname = existing?.Firstname,
@@ -150,7 +130,7 @@ namespace ValreFen.Components.Controls.Admin
         {
             if (currentId == null) return;
 
-            string message = L["Employees_DeleteConfirm"] + " <strong>" + Model.Firstname + " " + Model.Lastname + "</strong>?";
+            string message = "<strong>" + Model.Firstname + " " + Model.Lastname + "</strong>?";
             if (await AppUtils.TxDialogInternal.ShowYesNo(L["Delete"], message, L["Delete"], L["Cancel"], "btn-danger") != TxDialog.Option.YES)
                 return;
             try
