@@ -30,6 +30,12 @@ public class TxInput<TItem> : ComponentBase
     [Parameter] public TItem? Value { get; set; }
     [Parameter] public EventCallback<TItem> ValueChanged { get; set; }
 
+    /// <summary>
+    /// A number field always carries invariant text ("12.5"); a text field shows and reads numbers
+    /// in the app's German form ("12,5"), as TxBirthdayInput does with dates.
+    /// </summary>
+    private CultureInfo Culture => Type == "number" ? CultureInfo.InvariantCulture : CultureInfo.GetCultureInfo("de-DE");
+
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
         builder.OpenElement(0, "div");
@@ -65,7 +71,7 @@ public class TxInput<TItem> : ComponentBase
         builder.AddAttribute(17, "step", Step);
         builder.AddAttribute(18, "placeholder", Placeholder);
         builder.AddAttribute(19, "disabled", Disabled);
-        builder.AddAttribute(20, "value", BindConverter.FormatValue(Value, CultureInfo.InvariantCulture));
+        builder.AddAttribute(20, "value", BindConverter.FormatValue(Value, Culture));
         builder.AddAttribute(21, "onchange", EventCallback.Factory.Create<ChangeEventArgs>(this, OnChange));
         builder.SetUpdatesAttributeName("value");
         builder.CloseElement();
@@ -91,7 +97,7 @@ public class TxInput<TItem> : ComponentBase
             await ValueChanged.InvokeAsync(Value);
             return;
         }
-        if (BindConverter.TryConvertTo<TItem>(text, CultureInfo.InvariantCulture, out var v))
+        if (BindConverter.TryConvertTo<TItem>(text, Culture, out var v))
         {
             Value = v;
             await ValueChanged.InvokeAsync(v);
