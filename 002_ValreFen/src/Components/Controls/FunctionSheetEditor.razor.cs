@@ -276,7 +276,7 @@ public class FunctionSheetEditor : ComponentBase
             sb.Append("<div class='total'>").Append(Enc(L["Function_GrandTotal"])).Append(": ").Append(Money(FunctionBlockHelper.GetGrandTotal(blocks))).Append("</div>");
 
         sb.Append("<p class='muted'>").Append(Enc(L["Function_CreatedWithSelretor"])).Append(" · ")
-          .Append(Enc(L["Function_PrintedAt"])).Append(' ').Append(DateTime.Now.ToString("dd.MM.yyyy HH:mm")).Append("</p>");
+          .Append(Enc(string.Format(L["Function_PrintedAt"], DateTime.Now.ToString("dd.MM.yyyy HH:mm")))).Append("</p>");
         sb.Append("</body></html>");
         return sb.ToString();
     }

@@ -151,7 +151,7 @@ namespace ValreFen.Components.Modals
               .Append("</style></head><body>");
             sb.Append("<div class='header'><h1>")
               .Append(Enc(App.Current?.SelectedGastronomy?.Name)).Append(" — ")
-              .Append(Enc(string.Format(L["Print_ReservationsFor"], AppUtils.FormatUserDate(Date))))
+              .Append(Enc(L["Print_ReservationsFor"] + " " + AppUtils.FormatUserDate(Date)))
               .Append("</h1><div>").Append(DateTime.Now.ToString("dd.MM.yyyy HH:mm")).Append("</div></div>");
             if (IncludeNote == true && !string.IsNullOrWhiteSpace(NoteText))
                 sb.Append("<div class='note'><b>").Append(Enc(L["Note"])).Append(":</b> ").Append(Enc(NoteText)).Append("</div>");
