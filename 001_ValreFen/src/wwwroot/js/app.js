@@ -238,7 +238,7 @@
                 };
                 if (drag.start === null || drag.end === null) drag = null;
             };
-            const compute = (e) => {
+            const compute = (e, drag) => {
                 const r = drag.bar.getBoundingClientRect();
                 const px = drag.vertical ? e.clientY - drag.y : e.clientX - drag.x;
                 const size = drag.vertical ? r.height : r.width;
@@ -254,7 +254,7 @@
                 if (!drag.moved && Math.abs(e.clientX - drag.x) + Math.abs(e.clientY - drag.y) < 4) return;
                 drag.moved = true;
                 e.preventDefault();
-                const { s, en } = compute(e);
+                const { s, en } = compute(e, drag);
                 const a = ((s - base) / span * 100).toFixed(2) + '%', b = ((en - s) / span * 100).toFixed(2) + '%';
                 drag.block.classList.add('dragging');
                 if (drag.vertical) { drag.block.style.top = a; drag.block.style.height = b; } else { drag.block.style.left = a; drag.block.style.width = b; }
@@ -282,7 +282,7 @@
                 setTimeout(() => window.removeEventListener('click', stop, true), 50);
                 const key = d.block.dataset.entryKey;
                 if (overDelete(e)) { call(ref, 'OnEntryDeleted', key); return; }
-                const { s, en } = compute(e);
+                const { s, en } = compute(e, d);
                 const close = d.close !== null ? toTime(clamp(d.close + (d.mode === 'move' ? s - d.start : 0), en, 1439)) : '';
                 // Dropped over another day: copy the entry there.
                 const target = document.elementFromPoint(e.clientX, e.clientY);
