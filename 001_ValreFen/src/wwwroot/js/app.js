@@ -379,7 +379,8 @@
                         [{ list: 'ordered' }, { list: 'bullet' }], [{ align: [] }], ['link'], ['clean']] : false
                 }
             });
-            const state = { q, el, ref, full, timer: 0 };
+            const tb = q.getModule('toolbar');
+            const state = { q, el, ref, full, timer: 0, toolbar: tb && tb.container };
             editors.set(editorId, state);
             if (html) { if (full) q.clipboard.dangerouslyPasteHTML(html, 'silent'); else q.setText(html, 'silent'); }
             q.on('text-change', () => {
@@ -391,8 +392,7 @@
             const s = editors.get(editorId);
             if (!s) return;
             clearTimeout(s.timer);
-            const tb = s.el.previousElementSibling;
-            if (tb && tb.classList.contains('ql-toolbar')) tb.remove();
+            if (s.toolbar) s.toolbar.remove();
             editors.delete(editorId);
         },
         setHtml(editorId, html) {
