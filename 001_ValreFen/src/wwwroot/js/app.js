@@ -68,8 +68,10 @@
     };
 
     window.focusElementById = function (id) {
-        const el = byId(id);
+        let el = byId(id);
         if (!el) return;
+        // The id may sit on a field's wrapper rather than on the input itself.
+        if (!el.matches('input, textarea, select, button, [tabindex], [contenteditable]')) el = el.querySelector('input, textarea, select') || el;
         el.focus();
         if (typeof el.select === 'function') el.select();
     };
