@@ -74,9 +74,10 @@ public class QuillEditorComponent : ComponentBase, IAsyncDisposable
         // is called later.
         if (ContextMenuTemplates?.Any() is true && !_isContextMenuInitialized)
         {
-            // Mapea como tupla con estructura de input nuestro array de plantillas hacia el ubicado en el archivo .js
-            (int id, string name)[] templatesArray = ContextMenuTemplates
-                .Select(t => (t.Id, t.Name))
+            // Mapea nuestro array de plantillas a objetos { id, name } para el archivo .js (una tupla
+            // llegaría vacía: el serializador de JS interop no escribe campos).
+            var templatesArray = ContextMenuTemplates
+                .Select(t => new { id = t.Id, name = t.Name })
                 .ToArray();
 
             await JS.InvokeVoidAsync("QuillInterop.initContextMenu", EditorId, dotNetRef, templatesArray);
@@ -122,7 +123,7 @@ public class QuillEditorComponent : ComponentBase, IAsyncDisposable
         {
             return;
         }
-        (int id, string name)[] templatesArray = templates.Select(t => (t.Id, t.Name)).ToArray();
+        var templatesArray = templates.Select(t => new { id = t.Id, name = t.Name }).ToArray();
         await JS.InvokeVoidAsync("QuillInterop.initContextMenu", EditorId, dotNetRef, templatesArray);
         _isContextMenuInitialized = true;
         
