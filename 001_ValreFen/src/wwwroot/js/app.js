@@ -348,7 +348,7 @@
     const editors = new Map();
     const templateList = (templates) => (templates || []).map((t) => Array.isArray(t)
         ? { id: t[0], name: t[1] }
-        : { id: t.id ?? t.Id ?? t.item1 ?? t.Item1, name: t.name ?? t.Name ?? t.item2 ?? t.Item2 ?? '' });
+        : { id: t.id ?? t.Id, name: t.name ?? t.Name ?? '' }).filter((t) => t.id !== undefined && t.id !== null);
     // A small menu at the pointer, listing templates; choose(id) runs on a click.
     function templateMenu(e, templates, choose) {
         e.preventDefault();
