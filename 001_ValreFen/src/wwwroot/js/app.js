@@ -188,25 +188,27 @@
     };
 
     // ------------------------------------------------------------------ SortableList
-    const sortables = new WeakMap();
-    window.SortableInterop = {
-        init(element, ref, options) {
+    const sortables = new Map();
+    window.SortableListInterop = {
+        init(id, handle, ref) {
+            const element = byId(id);
             if (!element || typeof Sortable === 'undefined') return;
-            window.SortableInterop.destroy(element);
-            const opts = Object.assign({ animation: 150 }, options || {});
+            window.SortableListInterop.destroy(id);
+            const opts = { animation: 150 };
+            if (handle) opts.handle = handle;
             opts.onEnd = (evt) => {
                 if (evt.oldIndex === evt.newIndex) return;
                 // Put the element back: Blazor owns the DOM and re-renders the new order itself.
                 const item = evt.item, parent = evt.from;
                 parent.removeChild(item);
                 parent.insertBefore(item, parent.children[evt.oldIndex] || null);
-                call(ref, 'OnDrop', evt.oldIndex, evt.newIndex);
+                call(ref, 'OnUpdateJS', evt.oldIndex, evt.newIndex);
             };
-            sortables.set(element, Sortable.create(element, opts));
+            sortables.set(id, Sortable.create(element, opts));
         },
-        destroy(element) {
-            const s = element && sortables.get(element);
-            if (s) { s.destroy(); sortables.delete(element); }
+        destroy(id) {
+            const s = sortables.get(id);
+            if (s) { s.destroy(); sortables.delete(id); }
         }
     };
 
@@ -492,6 +494,15 @@
     }
 
     const TxUiHelper = window.TxUiHelper = {
+        // Prints a whole HTML document through a hidden frame.
+        printHtml(html) {
+            const frame = document.createElement('iframe');
+            frame.style.cssText = 'position:fixed;top:-10000px;left:-10000px;width:210mm;height:297mm;';
+            document.body.appendChild(frame);
+            const doc = frame.contentDocument || frame.contentWindow.document;
+            doc.open(); doc.write(html); doc.close();
+            setTimeout(() => { frame.contentWindow.focus(); frame.contentWindow.print(); setTimeout(() => frame.remove(), 1000); }, 250);
+        },
         scrollToIdInstant(id, block) {
             const el = byId(id);
             if (el) el.scrollIntoView({ block: block || 'nearest', inline: 'nearest', behavior: 'instant' });
