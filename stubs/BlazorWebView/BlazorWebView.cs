@@ -101,7 +101,7 @@ namespace Microsoft.Extensions.DependencyInjection
         /// </summary>
         public static IServiceCollection AddMauiBlazorWebView(this IServiceCollection services)
         {
-            services.AddRazorComponents().AddInteractiveServerComponents();
+            services.AddRazorComponents();
             services.AddSingleton(new RegisteredServices(services));
             return services;
         }
