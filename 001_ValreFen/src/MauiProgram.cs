@@ -27,6 +27,7 @@ public static class MauiProgram
         // These use the page's JS runtime or navigation, which live in the BlazorWebView's scope;
         // a BlazorWebView keeps one scope for its whole life, so each is still one per app.
         builder.Services.AddScoped<LocalizationService>();
+        builder.Services.AddScoped<ILocalizationService>(sp => sp.GetRequiredService<LocalizationService>());
         builder.Services.AddScoped<AppUtils>();
         builder.Services.AddScoped<GastronomyStorage>();
         builder.Services.AddScoped<ReservationService>();
