@@ -9,6 +9,7 @@ using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Logging;
 using Microsoft.Maui.Controls;
 
 [assembly: XmlnsDefinition("http://schemas.microsoft.com/dotnet/2021/maui", "Microsoft.AspNetCore.Components.WebView.Maui")]
@@ -37,6 +38,7 @@ namespace Microsoft.AspNetCore.Components.WebView.Maui
             });
             // _framework/blazor.web.js comes from the host program's static web assets.
             builder.WebHost.UseStaticWebAssets();
+            builder.Logging.AddFilter("Microsoft.AspNetCore", LogLevel.Warning);
             builder.Services.AddRazorComponents().AddInteractiveServerComponents();
             AddAppServices(builder.Services, appServices);
             builder.Services.AddSingleton(new HostPageContent(hostPage, RootComponents.ToList()));
