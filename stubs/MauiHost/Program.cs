@@ -22,6 +22,7 @@ public static class Program
     {
         // MAUI dispatches changes of bound values through the platform's dispatcher.
         DispatcherProvider.SetCurrent(new HostDispatcherProvider());
+        PlatformInfo.Install(typeof(App).Assembly);
 
         var mauiApp = MauiProgram.CreateMauiApp();
         var app = mauiApp.Services.GetRequiredService<IApplication>();
