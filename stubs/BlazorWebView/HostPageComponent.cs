@@ -31,7 +31,7 @@ namespace Microsoft.AspNetCore.Components.WebView.Maui
                     throw new InvalidOperationException($"The host page has no element for the selector '{component.Selector}'.");
                 }
                 var contentStart = position + open.Index + open.Length;
-                var contentEnd = html.IndexOf($"</{open.Groups[1].Value}>", contentStart, StringComparison.OrdinalIgnoreCase);
+                var contentEnd = ClosingTagAt(html, open.Groups[1].Value, contentStart);
 
                 builder.AddMarkupContent(0, html[position..contentStart]);
                 builder.OpenComponent(1, component.ComponentType!);
@@ -40,6 +40,18 @@ namespace Microsoft.AspNetCore.Components.WebView.Maui
                 position = contentEnd;
             }
             builder.AddMarkupContent(2, html[position..]);
+        }
+
+        // Where the element whose content starts at start closes, past any nested element of its tag.
+        private static int ClosingTagAt(string html, string tag, int start)
+        {
+            var depth = 1;
+            foreach (Match tagMatch in Regex.Matches(html[start..], $"<(/?){tag}\\b", RegexOptions.IgnoreCase))
+            {
+                depth += tagMatch.Groups[1].Length == 0 ? 1 : -1;
+                if (depth == 0) return start + tagMatch.Index;
+            }
+            throw new InvalidOperationException($"The host page does not close its <{tag}> element.");
         }
     }
 }
