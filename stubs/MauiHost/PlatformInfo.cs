@@ -42,7 +42,7 @@ internal static class PlatformInfo
         public string VersionString => Version.ToString();
         public Version Version => Environment.OSVersion.Version;
         public DevicePlatform Platform => DevicePlatform.Create(OperatingSystem.IsLinux() ? "Linux" : Environment.OSVersion.Platform.ToString());
-        public DeviceIdiom Idiom => DeviceIdiom.Desktop;
+        public Microsoft.Maui.Devices.DeviceIdiom Idiom => Microsoft.Maui.Devices.DeviceIdiom.Desktop;
         public DeviceType DeviceType => DeviceType.Physical;
     }
 }
