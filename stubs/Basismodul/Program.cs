@@ -1,0 +1,750 @@
+// Stand-in for the restaurant's server, the "Basismodul", that the app's REST client ObveVik
+// calls (normally reached through the relay at https://{relay_user}.{relay_host}). It serves
+// every endpoint of the table in 002_ValreFen/src/ObveVik/README.md and the event stream
+// GET /events on its own in-memory data, with the app's own ObveVik.Model classes, and starts
+// with one gastronomy and nothing else. Card payments go to a payment provider stand-in that
+// reports every payment unpaid (Store.MarkPaid is for tests); SMS and e-mails are only kept
+// in the outbox, no gateway sends them.
+//
+//   dotnet run --project stubs/Basismodul -- --urls https://127.0.0.1:5443 [--name basismodul]
+//       [--api-key KEY] [--employee PIN:Firstname:Lastname]
+using System.Globalization;
+using System.Security.Cryptography;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using ObveVik.Model;
+
+namespace Basismodul;
+
+public static partial class Server
+{
+    public static async Task Main(string[] args)
+    {
+        var app = Create(args, out var store);
+        await app.StartAsync();
+        var port = new Uri(app.Urls.First().Replace("*", "localhost").Replace("+", "localhost")).Port;
+        Console.WriteLine("Connection data for \"add restaurant\":");
+        Console.WriteLine($"selretor://basismodul?relay_host=dev.localhost:{port}&relay_user={app.Configuration["name"] ?? "basismodul"}&api_key={store.ApiKey}");
+        await app.WaitForShutdownAsync();
+    }
+
+    static IResult J(object o) => Results.Content(JsonConvert.SerializeObject(o), "application/json");
+    static IResult Error(int status, string message, bool requestLogin = false) =>
+        Results.Content(JsonConvert.SerializeObject(new { request_login = requestLogin, error_message = message }), "application/json", null, status);
+    static async Task<T> Body<T>(HttpContext c) =>
+        JsonConvert.DeserializeObject<T>(await new StreamReader(c.Request.Body).ReadToEndAsync() is { Length: > 0 } json ? json : "{}");
+    // Req and Res models share their snake_case names, so one maps onto the other through JSON.
+    static T Map<T>(object src) => src == null ? default : JsonConvert.DeserializeObject<T>(JsonConvert.SerializeObject(src));
+    static void Merge(object target, object src) => JsonConvert.PopulateObject(JsonConvert.SerializeObject(src), target);
+    static Res Ok() => new() { Success = true };
+    static Res Fail(string message) => new() { Success = false, ErrorMessage = message };
+    static string Today => DateTime.Today.ToString("yyyy-MM-dd");
+    static string AddMinutes(string time, int minutes) =>
+        TimeSpan.ParseExact(time, @"hh\:mm", CultureInfo.InvariantCulture).Add(TimeSpan.FromMinutes(minutes)) is var t && t.TotalMinutes < 1440 ? t.ToString(@"hh\:mm") : "23:59";
+    static int Minutes(string time) => (int)TimeSpan.ParseExact(time, @"hh\:mm", CultureInfo.InvariantCulture).TotalMinutes;
+
+    public static WebApplication Create(string[] args, out Store store)
+    {
+        var builder = WebApplication.CreateBuilder(args);
+        builder.Logging.SetMinimumLevel(LogLevel.Warning);
+        var app = builder.Build();
+        var s = store = new Store(app.Configuration["api-key"] ?? Convert.ToHexString(RandomNumberGenerator.GetBytes(16)).ToLowerInvariant(),
+            app.Configuration["gastro-name"] ?? "Restaurant Basismodul");
+        if (app.Configuration["employee"] is { } employee && employee.Split(':') is { Length: 3 } e)
+            s.AddEmployee(e[0], e[1], e[2]);
+
+        Gastro G(HttpContext c) => (Gastro)c.Items["gastro"];
+        int? User(HttpContext c) => G(c).Tokens.TryGetValue(c.Request.Headers["x-auth-token"].ToString(), out var id) ? id : null;
+        string UserName(HttpContext c) => G(c).Employees.FirstOrDefault(x => x.Id == User(c)) is { } u ? $"{u.Firstname} {u.Lastname}" : "App";
+        void Raise(HttpContext c, object evt) => s.Raise(G(c).Info.Id, c.Request.Headers["x-client-id"], evt);
+
+        // Headers: x-api-key always, x-gastro-id after the gastronomy is chosen, x-auth-token for
+        // changes once the gastronomy has employees (the app then asks for the employee login).
+        app.Use(async (c, next) =>
+        {
+            var path = c.Request.Path.Value;
+            if (c.Request.Headers["x-api-key"] != s.ApiKey)
+            {
+                await Error(401, "invalid_api_key").ExecuteAsync(c);
+                return;
+            }
+            if (path != "/gastronomies" && path != "/version")
+            {
+                if (!s.Gastros.TryGetValue(c.Request.Headers["x-gastro-id"].ToString(), out var g))
+                {
+                    await Error(404, "unknown_gastronomy").ExecuteAsync(c);
+                    return;
+                }
+                c.Items["gastro"] = g;
+                if (c.Request.Method == "POST" && path != "/login" && g.Employees.Count > 0 && User(c) == null)
+                {
+                    await Error(401, "login_required", true).ExecuteAsync(c);
+                    return;
+                }
+            }
+            if (path == "/events")
+            {
+                await next();
+                return;
+            }
+            await s.Gate.WaitAsync();
+            try { await next(); }
+            finally { s.Gate.Release(); }
+        });
+
+        // ---- Event stream ----
+        app.MapGet("/events", async (HttpContext c) =>
+        {
+            c.Response.ContentType = "text/event-stream";
+            var reader = s.Listen(G(c).Info.Id, out var close);
+            try
+            {
+                await c.Response.WriteAsync("retry: 3000\n\n");
+                await c.Response.Body.FlushAsync();
+                while (!c.RequestAborted.IsCancellationRequested)
+                {
+                    using var wait = CancellationTokenSource.CreateLinkedTokenSource(c.RequestAborted);
+                    wait.CancelAfter(TimeSpan.FromSeconds(15));
+                    string frame;
+                    try { frame = await reader.ReadAsync(wait.Token); }
+                    catch (OperationCanceledException) { frame = "event: EvtKeepAlive\ndata: {}\n\n"; }
+                    await c.Response.WriteAsync(frame);
+                    await c.Response.Body.FlushAsync();
+                }
+            }
+            catch (OperationCanceledException) { }
+            finally { close(); }
+        });
+
+        // ---- Gastronomies, version, login ----
+        app.MapGet("/gastronomies", () => J(s.Gastros.Values.Select(g => g.Info)));
+        app.MapGet("/version", () => J(new ResVersion { Version = "1.1.3.5" }));
+        app.MapGet("/apipermissions", (HttpContext c) => J(new ResApiPermission { MustLogin = G(c).Employees.Count > 0, ForceUser = false, UserId = User(c) }));
+        app.MapPost("/login", async (HttpContext c) =>
+        {
+            var g = G(c);
+            var q = await Body<ReqLogin>(c);
+            if (g.Employees.Count == 0)
+                return J(new ResLogin { Success = false, ErrorMessage = "Für diese Gastronomie ist keine Anmeldung eingerichtet." });
+            if (q.Login == null || !g.Logins.TryGetValue(q.Login, out var id))
+                return J(new ResLogin { Success = false, RequestLogin = true, ErrorMessage = "Anmeldung ungültig." });
+            var token = Convert.ToHexString(RandomNumberGenerator.GetBytes(16));
+            g.Tokens[token] = id;
+            return J(new ResLogin { Success = true, Token = token, UserId = id });
+        });
+
+        // ---- Config ----
+        app.MapGet("/config/employees", (HttpContext c) => J(G(c).Employees));
+        app.MapGet("/config/flags", (HttpContext c) => J(G(c).Flags.Where(f => f.Active != false).OrderBy(f => f.Order).Select(ToFlag)));
+        app.MapGet("/config/gastronomy", (HttpContext c) => J(G(c).Info));
+        app.MapGet("/config/languages", () => J(new[] { "de", "en", "fr", "it" }.Select((l, i) => new ResLanguage { Id = i + 1, Language = l })));
+        app.MapGet("/config/mandatory_fields", (HttpContext c) => J(G(c).MandatoryFields));
+        app.MapPost("/config/mandatory_fields/update", async (HttpContext c) =>
+        {
+            foreach (var f in (await Body<ReqMandatoryFields>(c)).MandatoryFields ?? new())
+                if (G(c).MandatoryFields.FirstOrDefault(x => x.Id == f.Id) is { } m)
+                    Merge(m, f);
+            Raise(c, new EvtSettings());
+            return J(Ok());
+        });
+        app.MapGet("/config/phone_area_codes", (HttpContext c) => J(new ResPhoneAreaCodes
+        {
+            AreaCodes = G(c).AreaCodes.OrderBy(a => a.Order).Select(a => new ResPhoneAreaCode { PhoneAreaCode = a.PhoneAreaCode }).ToList(),
+            DefaultAreaCode = G(c).AreaCodes.Where(a => a.IsDefault == true).Select(a => new ResPhoneAreaCode { PhoneAreaCode = a.PhoneAreaCode }).FirstOrDefault(),
+        }));
+        app.MapGet("/config/salutations", () => J(new[] { ("Herr", "de"), ("Frau", "de"), ("Mr.", "en"), ("Mrs.", "en") }
+            .Select(x => new ResSalutation { Salutation = x.Item1, LanguageCode = x.Item2 })));
+        app.MapGet("/config/time_defaults", (HttpContext c) =>
+        {
+            var times = G(c).GeneralTimes.SelectMany(t => t.Times).ToList();
+            var duration = TimeSpan.FromMinutes(G(c).Settings.DefaultDuration ?? 120);
+            return J(new ResTimeDefaults
+            {
+                ShowFrom = times.Count > 0 ? times.Min(t => t.StartTime) : "10:00",
+                ShowTo = times.Count > 0 ? times.Max(t => t.EndTime) : "23:00",
+                StandardDuration = duration.ToString(@"hh\:mm"),
+            });
+        });
+
+        // ---- Reservations ----
+        ResReservation Find(HttpContext c, int id) => G(c).Reservations.FirstOrDefault(r => r.Id == id);
+        ResReservation Apply(Gastro g, ReqReservation q, ResReservation r, bool keepDate = false)
+        {
+            if (!keepDate) r.Date = q.Date ?? r.Date ?? Today;
+            r.NumPeople = q.NumPeople ?? r.NumPeople;
+            r.NumChildren = q.NumChildren ?? r.NumChildren;
+            r.StartTime = q.StartTime ?? r.StartTime ?? "12:00";
+            r.EndTime = q.EndTime ?? AddMinutes(r.StartTime, g.Settings.DefaultDuration ?? 120);
+            r.Note = q.Note;
+            r.Flags = (q.Flags ?? new()).Select(id => g.Flags.FirstOrDefault(f => f.Id.ToString() == id)).Where(f => f != null).Select(ToFlag).ToList();
+            r.Tables = (q.TableIds ?? new()).Select(g.Table).Where(t => t != null).ToList();
+            r.TablesAlternative = (q.TableIdsAlternative ?? new()).Select(g.Table).Where(t => t != null).ToList();
+            r.RoomPreference = (q.RoomPreferenceIds ?? new()).Select(id => g.Rooms.FirstOrDefault(x => x.Id.ToString() == id))
+                .Where(x => x != null).Select(x => new ResRoomInfo { Id = x.Id.ToString(), Name = x.Name }).ToList();
+            if (q.AutoAssign == true && r.Tables.Count == 0)
+                r.Tables = g.Suggest(r.NumPeople ?? 1, r.Date, r.StartTime, r.EndTime, q.RoomPreferenceIds, r.Id);
+            r.ContactId = q.ContactId ?? r.ContactId;
+            r.Contact = g.Contacts.FirstOrDefault(x => x.Id == r.ContactId);
+            r.HotelRoomIds = q.HotelRoomIds ?? new();
+            r.IsRequest = q.IsRequest ?? r.IsRequest ?? false;
+            r.PaymentRequired = q.PaymentRequired ?? r.PaymentRequired ?? false;
+            r.FunctionBlocks = q.FunctionBlocks ?? new();
+            r.HasFunction = r.FunctionBlocks.Count > 0;
+            if (r.Type != "canceled")
+                r.Type = r.Tables.Count + r.TablesAlternative.Count > 0 ? "reservation" : "waiting_list";
+            if (r.PaymentRequired == true && !g.Payments.ContainsKey(r.Id.Value))
+                g.Payments[r.Id.Value] = new ResPayment
+                {
+                    PaymentId = "pay-" + r.Id, ReservationId = r.Id, PaymentStatus = "requested", Currency = g.Settings.PaymentCurrency,
+                    Amount = (g.Settings.PaymentAmount ?? 0) * (r.NumPeople ?? 1), LastActionTime = Store.Now(), Logs = new(),
+                };
+            return r;
+        }
+        // Messages have no gateway here: they are kept in the outbox as "pending".
+        void Send(HttpContext c, ResReservation r, bool? sms, bool? email, string smsText, string emailText, string subject)
+        {
+            var g = G(c);
+            var name = $"{r.Contact?.FirstName} {r.Contact?.LastName}".Trim();
+            var log = new ResLogMessage { LogDatetime = Store.Now(), UserName = UserName(c) };
+            if (email == true && !string.IsNullOrEmpty(r.Contact?.Email))
+                g.Emails.Add(log.EmailMessage = new ResEmailMessage { MessageId = g.NextId(), ReservationId = r.Id, ContactId = r.ContactId, ContactName = name,
+                    RecipientEmail = r.Contact.Email, Subject = subject, MessageText = Preview(g, r, emailText), SentTime = log.LogDatetime, DeliverStatus = "pending" });
+            if (sms == true && !string.IsNullOrEmpty(r.Contact?.MobileNationalNumber))
+                g.Sms.Add(log.SmsMessage = new ResSmsMessage { MessageId = g.NextId(), ReservationId = r.Id, ContactId = r.ContactId, ContactName = name,
+                    ToNumber = r.Contact.MobileAreaCode + r.Contact.MobileNationalNumber, MessageText = Preview(g, r, smsText), SentTime = log.LogDatetime, DeliverStatus = "pending" });
+            if (log.EmailMessage == null && log.SmsMessage == null)
+                return;
+            log.LogMessage = subject + (log.EmailMessage != null ? " (E-Mail)" : "") + (log.SmsMessage != null ? " (SMS)" : "");
+            (g.Log.TryGetValue(r.Id.Value, out var l) ? l : g.Log[r.Id.Value] = new()).Add(log);
+            r.NotificationSent = true;
+            r.NotificationSentDate = log.LogDatetime;
+        }
+        List<ResReservation> Series(Gastro g, ResReservation r) =>
+            r.RefMainReservationId == null ? new() { r } : g.Reservations.Where(x => x.RefMainReservationId == r.RefMainReservationId).OrderBy(x => x.Date).ToList();
+        void MarkSeries(List<ResReservation> series)
+        {
+            var live = series.Where(x => x.Type != "canceled").OrderBy(x => x.Date).ToList();
+            foreach (var x in live)
+            {
+                x.IsPartOfSeries = true;
+                x.IsStartOfSeries = x == live[0];
+                x.IsLastOfSeries = x == live[^1];
+            }
+        }
+        // Copies a reservation onto another day; its tables go with it where they are free there.
+        ResReservation CopyTo(Gastro g, ResReservation r, string date)
+        {
+            var x = r.Copy();
+            x.Id = g.NextId();
+            x.Date = date;
+            x.StatusGuest = "not_started";
+            x.CreatedAt = Store.Now();
+            var busy = g.Occupied(date, x.StartTime, x.EndTime, null);
+            if (x.Tables.Concat(x.TablesAlternative).Any(t => busy.Contains(t.Id)))
+            {
+                x.Tables = new();
+                x.TablesAlternative = new();
+                x.Type = "waiting_list";
+            }
+            g.Reservations.Add(x);
+            return x;
+        }
+        IResult Changed(HttpContext c, ResReservation r, string oldDate, string log)
+        {
+            G(c).AddLog(r.Id.Value, UserName(c), log);
+            Raise(c, new EvtReservation { OldDate = oldDate, NewDate = r.Date });
+            return J(new ResReservationChange { Success = true, Id = r.Id, Reservation = r });
+        }
+        IResult Cancel(HttpContext c, ResReservation r, string reason, string note, bool cancelSeries)
+        {
+            foreach (var x in cancelSeries ? Series(G(c), r).Where(x => string.CompareOrdinal(x.Date, r.Date) >= 0) : new[] { r })
+            {
+                x.Type = "canceled";
+                x.IsRequest = false;
+                if (!string.IsNullOrEmpty(note)) x.Note = string.IsNullOrEmpty(x.Note) ? note : x.Note + "\n" + note;
+                if (x != r) Changed(c, x, x.Date, "Storniert (Serie)");
+            }
+            MarkSeries(Series(G(c), r));
+            return Changed(c, r, r.Date, "Storniert" + (string.IsNullOrEmpty(reason) ? "" : ": " + reason));
+        }
+
+        app.MapGet("/reservations", (HttpContext c, string date, string date_to, string time_from, string time_to, string type, bool? request, bool? include_walkins) =>
+        {
+            date ??= Today;
+            var list = G(c).Reservations.Where(r => string.CompareOrdinal(r.Date, date) >= 0 && string.CompareOrdinal(r.Date, date_to ?? date) <= 0
+                && (time_from == null || string.CompareOrdinal(r.EndTime, time_from) > 0) && (time_to == null || string.CompareOrdinal(r.StartTime, time_to) < 0)
+                && (type == "canceled" ? r.Type == "canceled" : r.Type != "canceled" && (type == null || type == "everything" || r.Type == type))
+                && (request != false || r.IsRequest != true) && (include_walkins == true || r.IsWalkin != true));
+            return J(list.OrderBy(r => r.Date).ThenBy(r => r.StartTime));
+        });
+        app.MapGet("/reservations/search", (HttpContext c, string search, bool? include_past) =>
+        {
+            var words = (search ?? "").ToLowerInvariant().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            return J(G(c).Reservations.Where(r => (include_past == true || string.CompareOrdinal(r.Date, Today) >= 0) && words.All(w =>
+                    $"{r.Id} {r.Contact?.FirstName} {r.Contact?.LastName} {r.Contact?.CompanyName} {r.Contact?.Email} {r.Contact?.MobileNationalNumber} {r.Note}".ToLowerInvariant().Contains(w)))
+                .OrderBy(r => r.Date).ThenBy(r => r.StartTime));
+        });
+        app.MapGet("/reservations/functions", (HttpContext c, string from_date, string to_date) =>
+            J(G(c).Reservations.Where(r => r.Type != "canceled" && r.HasFunction == true && string.CompareOrdinal(r.Date, from_date ?? Today) >= 0
+                    && string.CompareOrdinal(r.Date, to_date ?? from_date ?? Today) <= 0)
+                .Select(r => new ResFunction { ReservationId = r.Id, FunctionBlocks = r.FunctionBlocks })));
+        app.MapGet("/reservations/{reservation_id:int}", (HttpContext c, int reservation_id) =>
+            Find(c, reservation_id) is { } r ? J(r) : Error(404, "not_found"));
+        app.MapGet("/reservations/{reservation_id:int}/log", (HttpContext c, int reservation_id) =>
+            J(G(c).Log.TryGetValue(reservation_id, out var l) ? l : new()));
+        app.MapGet("/reservations/{reservation_id:int}/series", (HttpContext c, int reservation_id, bool? include_past) =>
+            Find(c, reservation_id) is { } r ? J(Series(G(c), r).Where(x => include_past == true || string.CompareOrdinal(x.Date, Today) >= 0)) : Error(404, "not_found"));
+        app.MapPost("/reservations/create", async (HttpContext c) =>
+        {
+            var r = Apply(G(c), await Body<ReqReservation>(c), new ResReservation
+            {
+                Id = G(c).NextId(), StatusGuest = "not_started", IsWalkin = false, IsOnlineReservation = false, ReservationSource = "app", CreatedAt = Store.Now(),
+            });
+            G(c).Reservations.Add(r);
+            return Changed(c, r, null, "Angelegt");
+        });
+        app.MapPost("/reservations/{reservation_id:int}/update", async (HttpContext c, int reservation_id, bool? update_series) =>
+        {
+            if (Find(c, reservation_id) is not { } r) return Error(404, "not_found");
+            var q = await Body<ReqReservation>(c);
+            var oldDate = r.Date;
+            Apply(G(c), q, r);
+            if (update_series == true)
+                foreach (var x in Series(G(c), r).Where(x => x != r && x.Type != "canceled" && string.CompareOrdinal(x.Date, r.Date) > 0))
+                {
+                    Apply(G(c), q, x, keepDate: true);
+                    Changed(c, x, x.Date, "Geändert (Serie)");
+                }
+            return Changed(c, r, oldDate, "Geändert");
+        });
+        app.MapPost("/reservations/{reservation_id:int}/cancel", (HttpContext c, int reservation_id, string reason, string note, bool? send_notification, bool? cancel_series) =>
+        {
+            if (Find(c, reservation_id) is not { } r) return Error(404, "not_found");
+            if (send_notification == true)
+                Send(c, r, true, true, "Ihre Reservierung wurde storniert.", "Ihre Reservierung wurde storniert.", "Stornierung");
+            return Cancel(c, r, reason, note, cancel_series == true);
+        });
+        app.MapPost("/reservations/{reservation_id:int}/confirm", async (HttpContext c, int reservation_id) =>
+        {
+            if (Find(c, reservation_id) is not { } r) return Error(404, "not_found");
+            var q = await Body<ReqConfirmation>(c);
+            if (q.Confirm != false) r.IsRequest = false;
+            Send(c, r, q.SendSms, q.SendEmail, q.SmsText, q.EmailText, "Reservierungsbestätigung");
+            return Changed(c, r, r.Date, "Bestätigt");
+        });
+        app.MapPost("/reservations/{reservation_id:int}/decline", async (HttpContext c, int reservation_id) =>
+        {
+            if (Find(c, reservation_id) is not { } r) return Error(404, "not_found");
+            var q = await Body<ReqDecline>(c);
+            Send(c, r, q.SendSms, q.SendEmail, q.SmsText, q.EmailText, "Absage");
+            return Cancel(c, r, q.Reason ?? "Abgelehnt", q.Note, q.CancelSeries == true);
+        });
+        app.MapPost("/reservations/{reservation_id:int}/remind", async (HttpContext c, int reservation_id) =>
+        {
+            if (Find(c, reservation_id) is not { } r) return Error(404, "not_found");
+            var q = await Body<ReqRemind>(c);
+            Send(c, r, q.SendSms, q.SendEmail, q.SmsText, q.EmailText, "Erinnerung");
+            return Changed(c, r, r.Date, "Erinnerung gesendet");
+        });
+        app.MapPost("/reservations/{reservation_id:int}/walkin", (HttpContext c, int reservation_id, bool? undo) =>
+        {
+            if (Find(c, reservation_id) is not { } r) return Error(404, "not_found");
+            r.StatusGuest = undo == true ? "not_started" : "arrived";
+            return Changed(c, r, r.Date, undo == true ? "Check-in zurückgenommen" : "Eingecheckt");
+        });
+        app.MapPost("/reservations/{reservation_id:int}/walkout", (HttpContext c, int reservation_id) =>
+        {
+            if (Find(c, reservation_id) is not { } r) return Error(404, "not_found");
+            r.StatusGuest = "done";
+            return Changed(c, r, r.Date, "Ausgecheckt");
+        });
+        app.MapPost("/reservations/{reservation_id:int}/suggest_tables", async (HttpContext c, int reservation_id) =>
+        {
+            var q = await Body<ReqSuggestTables>(c);
+            var tables = G(c).Suggest(q.NumPeople ?? 1, q.Date ?? Today, q.StartTime, q.EndTime ?? AddMinutes(q.StartTime, G(c).Settings.DefaultDuration ?? 120), q.RoomPreferenceIds, reservation_id);
+            return J(tables.Count == 0
+                ? new ResReservationChange { Success = false, ErrorMessage = "Kein freier Tisch für diese Personenzahl." }
+                : new ResReservationChange { Success = true, Id = reservation_id, Reservation = new ResReservation { Id = reservation_id, Tables = tables, TablesAlternative = new() } });
+        });
+        app.MapPost("/reservations/series/create", async (HttpContext c) =>
+        {
+            var g = G(c);
+            var q = await Body<ReqReservationSeries>(c);
+            if (g.Reservations.FirstOrDefault(r => r.Id == q.ReservationId) is not { } main) return Error(404, "not_found");
+            main.RefMainReservationId ??= main.Id;
+            var result = new ResReservationSeries { SeriesDates = new() };
+            foreach (var date in (q.SeriesDates ?? new()).Where(d => Series(g, main).All(x => x.Date != d)))
+            {
+                var x = CopyTo(g, main, date);
+                result.SeriesDates.Add(new ResSeriesDate { Date = date, AssignSuccess = x.Tables.Count > 0 || main.Tables.Count == 0 });
+            }
+            MarkSeries(Series(g, main));
+            Raise(c, new EvtReservationSeries { Dates = result.SeriesDates.Select(d => d.Date).Append(main.Date).ToList() });
+            return J(result);
+        });
+        app.MapPost("/reservations/series/update", async (HttpContext c) =>
+        {
+            var g = G(c);
+            var q = await Body<ReqReservationSeries>(c);
+            if (g.Reservations.FirstOrDefault(r => r.Id == q.ReservationId) is not { } r) return Error(404, "not_found");
+            r.RefMainReservationId ??= r.Id;
+            var dates = q.SeriesDates ?? new();
+            var changed = new List<string>();
+            foreach (var x in Series(g, r).Where(x => x.Type != "canceled" && !dates.Contains(x.Date)))
+            {
+                x.Type = "canceled";
+                changed.Add(x.Date);
+            }
+            foreach (var date in dates.Where(d => Series(g, r).All(x => x.Date != d || x.Type == "canceled")))
+                changed.Add(CopyTo(g, r, date).Date);
+            MarkSeries(Series(g, r));
+            Raise(c, new EvtReservationSeries { Dates = changed });
+            return J(Ok());
+        });
+        app.MapPost("/text_preview", async (HttpContext c) =>
+        {
+            var q = await Body<ReqTextPreview>(c);
+            return J(new ResTextPreview { Message = Preview(G(c), G(c).Reservations.FirstOrDefault(r => r.Id == q.ReservationId), q.Message) });
+        });
+        app.MapGet("/table_availibility", (HttpContext c, string start_time, string end_time, string date, int? exclude_reservation_id) =>
+            J(new ResTableAvailibility { TableIdsOccupied = G(c).Occupied(date ?? Today, start_time, end_time, exclude_reservation_id).ToList() }));
+        app.MapGet("/time_availibility", (HttpContext c, int[] reservation_ids, string date) =>
+        {
+            var g = G(c);
+            date ??= Today;
+            var opening = g.OpeningTimes(date);
+            var blocks = opening.Count > 0 ? opening.Select(t => (Minutes(t.StartTime), Minutes(t.CloseTime ?? t.EndTime))).ToList() : new() { (0, 24 * 60 - 15) };
+            return J(reservation_ids.Select(id => g.Reservations.FirstOrDefault(r => r.Id == id)).Where(r => r != null).Select(r =>
+            {
+                var length = Math.Max(15, Minutes(r.EndTime) - Minutes(r.StartTime));
+                var tables = r.Tables.Concat(r.TablesAlternative).Select(t => t.Id).ToList();
+                var times = blocks.SelectMany(b => Enumerable.Range(0, Math.Max(0, (b.Item2 - b.Item1) / 15 + 1)).Select(i => b.Item1 + i * 15))
+                    .Select(m => TimeSpan.FromMinutes(m).ToString(@"hh\:mm"))
+                    .Where(t => !g.Occupied(date, t, AddMinutes(t, length), r.Id).Overlaps(tables)).Distinct().ToList();
+                return new ResTimeAvailibility { ReservationId = r.Id, AvailibleTimes = times };
+            }));
+        });
+        app.MapGet("/online_limits", (HttpContext c, string date) =>
+        {
+            var g = G(c);
+            date ??= Today;
+            var weekday = ((int)DateTime.ParseExact(date, "yyyy-MM-dd", CultureInfo.InvariantCulture).DayOfWeek + 6) % 7 + 1;
+            var times = g.OnlineLock.SpecificDays.FirstOrDefault(d => d.Date == date)?.Times ?? g.OnlineLock.Days.FirstOrDefault(d => d.Weekday == weekday)?.Times ?? new();
+            return J(times.Select(t => new OnlineLimit { StartTime = t.StartTime, EndTime = t.EndTime, MaxPersons = t.ConcurrentValue ?? g.OnlineLock.DefaultConcurrentValue }));
+        });
+        app.MapGet("/hotel_units", (HttpContext c) => J(G(c).HotelUnits.OrderBy(u => u.Order).Select(u => new ResHotelUnit
+        {
+            UnitName = u.UnitName, HotelRooms = u.HotelRooms.OrderBy(h => h.Order).Select(h => new ResHotelRoom { Id = h.Id, HotelRoomName = h.HotelRoomName }).ToList(),
+        })));
+        app.MapGet("/notification_templates", (HttpContext c) => J(G(c).Templates.Select((t, i) => new ResNotificationTemplate
+        {
+            Id = t.Id, TemplateName = t.TemplateName, Active = t.Active, Order = i,
+            TemplateTexts = t.TemplateTexts.Select(x => new ResNotificationText { Language = x.Language, EmailText = x.EmailText, SmsText = x.SmsText }).ToList(),
+        })));
+        app.MapGet("/notification_texts", (HttpContext c) => J(G(c).Texts.Select(Map<ResNotificationText>)));
+
+        // ---- Rooms and tables ----
+        app.MapGet("/rooms_and_tables", (HttpContext c) => J(new ResRoomList
+        {
+            Rooms = G(c).Rooms.Where(r => r.Active != false).OrderBy(r => r.Order).Select(r => new ResRoom
+            {
+                Id = r.Id.ToString(), IdSelretor = r.Id, Name = r.Name,
+                Tables = r.Tables.Where(t => t.Active != false).OrderBy(t => t.Order).Select(t => G(c).Table(t.Id.ToString())).ToList(),
+            }).ToList(),
+        }));
+
+        // ---- Notes ----
+        app.MapGet("/notes", (HttpContext c, string filter) =>
+            J(G(c).Notes.Values.Where(n => filter != "future" || string.CompareOrdinal(n.Date, Today) >= 0).OrderBy(n => n.Date)));
+        app.MapGet("/notes/{date}", (HttpContext c, string date) => G(c).Notes.TryGetValue(date, out var n) ? J(n) : Error(404, "not_found"));
+        app.MapPost("/notes/{date}/update", async (HttpContext c, string date) =>
+        {
+            var q = await Body<ReqNote>(c);
+            G(c).Notes[date] = new ResNote { Date = date, Text = q.Text, Splash = q.Splash };
+            Raise(c, new EvtNote { Date = date });
+            return J(Ok());
+        });
+        app.MapPost("/notes/{date}/delete", (HttpContext c, string date) =>
+        {
+            if (!G(c).Notes.Remove(date)) return J(Fail("not_found"));
+            Raise(c, new EvtNote { Date = date });
+            return J(Ok());
+        });
+
+        // ---- Online locks ----
+        bool InRange(string start, string from, string to) =>
+            DateTime.TryParse(start, CultureInfo.InvariantCulture, out var d) && (from == null || d.ToString("yyyy-MM-dd").CompareTo(from) >= 0) && (to == null || d.ToString("yyyy-MM-dd").CompareTo(to) <= 0);
+        void LocksChanged(HttpContext c, IEnumerable<ResOnlinelock> locks)
+        {
+            var days = locks.SelectMany(l => new[] { l.Start, l.End }).Where(x => x != null).Select(x => x[..Math.Min(10, x.Length)]).OrderBy(x => x).ToList();
+            Raise(c, new EvtOnlineLocks { DateFrom = days.FirstOrDefault(), DateTo = days.LastOrDefault() });
+        }
+        app.MapGet("/online_locks", (HttpContext c, string from_date, string to_date) => J(G(c).Locks.Where(l => InRange(l.Start, from_date, to_date)).OrderBy(l => l.Start)));
+        app.MapPost("/online_locks/create", async (HttpContext c) =>
+        {
+            var added = (await Body<ReqOnlinelocks>(c)).Locks?.Select(q => Map<ResOnlinelock>(q)).ToList() ?? new();
+            foreach (var l in added)
+            {
+                l.Id = G(c).NextId();
+                l.Transferedtoonline = false;
+                l.UpdateDate = Store.Now();
+                l.UpdateFrom = User(c);
+                G(c).Locks.Add(l);
+            }
+            LocksChanged(c, added);
+            return J(added.Select(_ => Ok()));
+        });
+        app.MapPost("/online_locks/{lock_id:int}/update", async (HttpContext c, int lock_id) =>
+        {
+            if (G(c).Locks.FirstOrDefault(l => l.Id == lock_id) is not { } l) return J(Fail("not_found"));
+            var before = l.Copy();
+            Merge(l, await Body<ReqOnlinelock>(c));
+            l.UpdateDate = Store.Now();
+            l.UpdateFrom = User(c);
+            LocksChanged(c, new[] { before, l });
+            return J(Ok());
+        });
+        app.MapPost("/online_locks/{lock_id:int}/delete", (HttpContext c, int lock_id) =>
+        {
+            if (G(c).Locks.FirstOrDefault(l => l.Id == lock_id) is not { } l) return J(Fail("not_found"));
+            G(c).Locks.Remove(l);
+            LocksChanged(c, new[] { l });
+            return J(Ok());
+        });
+
+        // ---- Contacts ----
+        ResContact NewContact(HttpContext c, ReqContact q)
+        {
+            var contact = Map<ResContact>(q);
+            contact.Id = G(c).NextId().ToString();
+            contact.Editable = true;
+            G(c).Contacts.Add(contact);
+            return contact;
+        }
+        IResult ContactSaved(HttpContext c, ResContact contact)
+        {
+            foreach (var r in G(c).Reservations.Where(r => r.ContactId == contact.Id))
+                r.Contact = contact;
+            return J(new ResContactChange { Success = true, Contact = contact });
+        }
+        app.MapGet("/contacts/search", (HttpContext c, string search) =>
+        {
+            var words = (search ?? "").ToLowerInvariant().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            return J(G(c).Contacts.Where(x => words.All(w => $"{x.FirstName} {x.LastName} {x.CompanyName} {x.Email} {x.MobileAreaCode}{x.MobileNationalNumber}".ToLowerInvariant().Contains(w)))
+                .OrderBy(x => x.LastName).ThenBy(x => x.FirstName));
+        });
+        app.MapGet("/contacts/{contact_id}", (HttpContext c, string contact_id) => G(c).Contacts.FirstOrDefault(x => x.Id == contact_id) is { } x ? J(x) : Error(404, "not_found"));
+        app.MapGet("/contacts/{contact_id}/reservation_ids", (HttpContext c, string contact_id) =>
+            J(G(c).Reservations.Where(r => r.ContactId == contact_id).OrderBy(r => r.Date).Select(r => r.Id)));
+        app.MapGet("/contacts/{contact_id}/reservation_count", (HttpContext c, string contact_id) =>
+        {
+            var list = G(c).Reservations.Where(r => r.ContactId == contact_id).ToList();
+            var live = list.Where(r => r.Type != "canceled").ToList();
+            return J(new ResReservationCount
+            {
+                ReservationsTotal = live.Count, ReservationsPast = live.Count(r => string.CompareOrdinal(r.Date, Today) < 0),
+                ReservationsFuture = live.Count(r => string.CompareOrdinal(r.Date, Today) >= 0), ReservationsCanceled = list.Count - live.Count,
+            });
+        });
+        app.MapPost("/contacts/create", async (HttpContext c) => ContactSaved(c, NewContact(c, await Body<ReqContact>(c))));
+        app.MapPost("/contacts/{contact_id}/update", async (HttpContext c, string contact_id) =>
+        {
+            if (G(c).Contacts.FirstOrDefault(x => x.Id == contact_id) is not { } contact) return J(new ResContactChange { Success = false, ErrorMessage = "not_found" });
+            Merge(contact, await Body<ReqContact>(c));
+            return ContactSaved(c, contact);
+        });
+        // From the reservation dialog: a new contact, or (save_to_new_contact=false) the stored
+        // contact with the same e-mail or mobile number, or else the same name, brought up to date.
+        app.MapPost("/contacts/new", async (HttpContext c, bool? save_to_new_contact) =>
+        {
+            var q = await Body<ReqContact>(c);
+            var same = save_to_new_contact == true ? null : G(c).Contacts.FirstOrDefault(x =>
+                (!string.IsNullOrEmpty(q.Email) && x.Email == q.Email) || (!string.IsNullOrEmpty(q.MobileNationalNumber) && x.MobileNationalNumber == q.MobileNationalNumber)
+                || (x.FirstName == q.FirstName && x.LastName == q.LastName));
+            if (same == null) return ContactSaved(c, NewContact(c, q));
+            Merge(same, q);
+            return ContactSaved(c, same);
+        });
+        // A guest record from an outside booking source (ResContactStore); read by its names.
+        app.MapPost("/contacts/store", async (HttpContext c) =>
+        {
+            var o = JObject.Parse(await new StreamReader(c.Request.Body).ReadToEndAsync());
+            var contact = NewContact(c, new ReqContact
+            {
+                Salutation = (string)o["salutation_type"], FirstName = (string)o["given_name"], LastName = (string)o["family_name"],
+                Email = (string)o["email"], MobileNationalNumber = (string)o["mobile"] ?? (string)o["phone"], LanguageCode = (string)o["language"], Note = (string)o["note"],
+            });
+            return ContactSaved(c, contact);
+        });
+
+        // ---- Messages ----
+        app.MapGet("/messages/emails", (HttpContext c, int? page_size, int? page_index, bool? is_outbox) =>
+        {
+            var list = is_outbox == false ? new List<ResEmailMessage>() : G(c).Emails.OrderByDescending(m => m.SentTime).ToList();
+            var size = Math.Max(1, page_size ?? 50);
+            return J(new ResEmailMessages { Messages = list.Skip((page_index ?? 0) * size).Take(size).ToList(), PageCount = (list.Count + size - 1) / size });
+        });
+        app.MapGet("/messages/sms", (HttpContext c, int? page_size, int? page_index, bool? is_outbox) =>
+        {
+            var list = is_outbox == false ? new List<ResSmsMessage>() : G(c).Sms.OrderByDescending(m => m.SentTime).ToList();
+            var size = Math.Max(1, page_size ?? 50);
+            return J(new ResSmsMessages { Messages = list.Skip((page_index ?? 0) * size).Take(size).ToList(), PageCount = (list.Count + size - 1) / size });
+        });
+        app.MapGet("/messages/emails/search", (HttpContext c, int? reservation_id, string contact) =>
+            J(G(c).Emails.Where(m => (reservation_id == null || m.ReservationId == reservation_id) && (contact == null || m.ContactId == contact))));
+        app.MapGet("/messages/sms/search", (HttpContext c, int? reservation_id, string contact) =>
+            J(G(c).Sms.Where(m => (reservation_id == null || m.ReservationId == reservation_id) && (contact == null || m.ContactId == contact))));
+        app.MapGet("/messages/sms/{message_id:int}/deliver_status", (HttpContext c, int message_id) =>
+            G(c).Sms.FirstOrDefault(m => m.MessageId == message_id) is { } m
+                ? J(new ResSmsDeliverStatus { DeliverStatus = m.DeliverStatus, DeliveredTime = m.DeliveredTime, ErrorMessage = m.ErrorMessage }) : Error(404, "not_found"));
+        app.MapPost("/messages/{message_id:int}/delete", (HttpContext c, int message_id) =>
+            J(G(c).Emails.RemoveAll(m => m.MessageId == message_id) + G(c).Sms.RemoveAll(m => m.MessageId == message_id) > 0 ? Ok() : Fail("not_found")));
+        app.MapPost("/messages/send_mail", async (HttpContext c) =>
+        {
+            var q = await Body<ReqSendMail>(c);
+            if (string.IsNullOrEmpty(q.RecipientEmail)) return J(Fail("recipient_missing"));
+            G(c).Emails.Add(new ResEmailMessage { MessageId = G(c).NextId(), RecipientEmail = q.RecipientEmail, Subject = q.Subject, MessageText = q.Text, SentTime = Store.Now(), DeliverStatus = "pending" });
+            return J(Ok());
+        });
+
+        // ---- Payments (the card provider is a stand-in that answers unpaid) ----
+        ResPayment Payment(HttpContext c, int id, bool withLog)
+        {
+            if (!G(c).Payments.TryGetValue(id, out var p)) return null;
+            if (p.PaymentStatus == "requested" && s.ProviderPaid(id))
+                p.PaymentStatus = "authorised";
+            var result = p.Copy();
+            result.Reservation = G(c).Reservations.FirstOrDefault(r => r.Id == id);
+            if (!withLog) result.Logs = null;
+            return result;
+        }
+        void PaymentAction(HttpContext c, ResPayment p, string status, string message)
+        {
+            p.PaymentStatus = status;
+            p.LastActionTime = Store.Now();
+            p.LastActionUserId = User(c);
+            p.Logs.Add(new ResPaymentLog { Time = p.LastActionTime, UserId = User(c), Message = message });
+            G(c).AddLog(p.ReservationId.Value, UserName(c), message);
+            Raise(c, new EvtReservation { OldDate = G(c).Reservations.FirstOrDefault(r => r.Id == p.ReservationId)?.Date, NewDate = G(c).Reservations.FirstOrDefault(r => r.Id == p.ReservationId)?.Date });
+        }
+        app.MapGet("/payments", (HttpContext c, string from_date, string to_date) =>
+            J(G(c).Payments.Keys.Select(id => Payment(c, id, false)).Where(p => p.Reservation != null
+                && (from_date == null || string.CompareOrdinal(p.Reservation.Date, from_date) >= 0) && (to_date == null || string.CompareOrdinal(p.Reservation.Date, to_date) <= 0))));
+        app.MapGet("/payments/{reservation_id:int}", (HttpContext c, int reservation_id, bool? include_log, bool? refresh) =>
+            Payment(c, reservation_id, include_log == true) is { } p ? J(p) : Error(404, "not_found"));
+        app.MapPost("/payments/{reservation_id:int}/capture", (HttpContext c, int reservation_id) =>
+        {
+            if (Payment(c, reservation_id, false) == null) return Error(404, "not_found");
+            var p = G(c).Payments[reservation_id];
+            if (p.PaymentStatus != "authorised")
+                return J(new ResPaymentCapture { Success = false, ErrorMessage = "Der Zahlungsanbieter meldet keine Zahlung." });
+            PaymentAction(c, p, "captured", $"Eingezogen: {p.Amount} {p.Currency}");
+            return J(new ResPaymentCapture { Success = true, CapturedAmount = p.Amount, Message = "Eingezogen" });
+        });
+        app.MapPost("/payments/{reservation_id:int}/refund", (HttpContext c, int reservation_id) =>
+        {
+            if (Payment(c, reservation_id, false) == null) return Error(404, "not_found");
+            var p = G(c).Payments[reservation_id];
+            if (p.PaymentStatus is not ("captured" or "authorised")) return J(Fail("Der Zahlungsanbieter meldet keine Zahlung."));
+            PaymentAction(c, p, p.PaymentStatus == "captured" ? "refunded" : "released", "Erstattet");
+            return J(Ok());
+        });
+        app.MapPost("/payments/{reservation_id:int}/send_invoice", (HttpContext c, int reservation_id) =>
+        {
+            if (Payment(c, reservation_id, false) == null) return Error(404, "not_found");
+            var p = G(c).Payments[reservation_id];
+            if (p.PaymentStatus != "requested") return J(Fail("Die Anzahlung ist bereits geleistet."));
+            var r = G(c).Reservations.First(x => x.Id == reservation_id);
+            Send(c, r, false, true, null, $"Bitte leisten Sie die Anzahlung von {p.Amount} {p.Currency} für Ihre Reservierung am {r.Date}.", "Anzahlung");
+            PaymentAction(c, p, "requested", "Zahlungsaufforderung gesendet");
+            return J(Ok());
+        });
+
+        // ---- Statistics (computed from the stored reservations) ----
+        List<ResReservation> Live(HttpContext c, string date) => G(c).Reservations.Where(r => r.Date == date && r.Type != "canceled").ToList();
+        app.MapGet("/statistics/guestdata", (HttpContext c, string from_date, string to_date) =>
+        {
+            var from = DateTime.ParseExact(from_date ?? Today, "yyyy-MM-dd", CultureInfo.InvariantCulture);
+            var to = DateTime.ParseExact(to_date ?? from_date ?? Today, "yyyy-MM-dd", CultureInfo.InvariantCulture);
+            return J(new ResStatisticsGuestdata
+            {
+                Items = Enumerable.Range(0, Math.Max(0, (to - from).Days + 1)).Select(i => from.AddDays(i).ToString("yyyy-MM-dd")).Select(d =>
+                {
+                    var day = Live(c, d);
+                    int People(Func<ResReservation, bool> f) => day.Where(f).Sum(r => r.NumPeople ?? 0);
+                    return new ResStatisticsGuestdataItem
+                    {
+                        Date = d, PeopleWalkin = People(r => r.IsWalkin == true), PeopleOnline = People(r => r.IsOnlineReservation == true && r.IsWalkin != true),
+                        PeopleLocal = People(r => r.IsOnlineReservation != true && r.IsWalkin != true), PeopleTotal = People(_ => true),
+                    };
+                }).ToList(),
+            });
+        });
+        app.MapGet("/statistics/online_cancellation_count", (HttpContext c) =>
+            J(G(c).Reservations.Count(r => r.Type == "canceled" && r.IsOnlineReservation == true && string.CompareOrdinal(r.Date, Today) >= 0)));
+        app.MapGet("/statistics/unconfirmed_online_count", (HttpContext c) =>
+            J(G(c).Reservations.Count(r => r.Type != "canceled" && r.IsOnlineReservation == true && r.IsRequest == true && string.CompareOrdinal(r.Date, Today) >= 0)));
+        app.MapGet("/statistics/room_utilization", (HttpContext c, string date) =>
+        {
+            var day = Live(c, date ?? Today);
+            return J(new ResStatisticsRoomUtilization
+            {
+                Items = G(c).TimesOfDay.Select(t =>
+                {
+                    var during = day.Where(r => string.CompareOrdinal(r.StartTime, t.EndTime) < 0 && string.CompareOrdinal(t.StartTime, r.EndTime) < 0).ToList();
+                    return new ResStatisticsRoomUtilizationItem
+                    {
+                        TimeOfDay = t.Name, NumPeople = during.Sum(r => r.NumPeople ?? 0),
+                        Rooms = G(c).Rooms.Select(room => new ResStatisticsRoomUtilizationRooms
+                        {
+                            RoomIdSelretor = room.Id, RoomName = room.Name,
+                            NumPeople = during.Where(r => r.Tables.Any(x => room.Tables.Any(rt => rt.Id == x.IdSelretor))).Sum(r => r.NumPeople ?? 0),
+                        }).ToList(),
+                    };
+                }).ToList(),
+            });
+        });
+        app.MapGet("/statistics/summary", (HttpContext c) =>
+        {
+            var now = DateTime.Now.ToString("HH:mm");
+            var seated = Live(c, Today).Where(r => r.StatusGuest == "arrived" || (r.StatusGuest != "done" && string.CompareOrdinal(r.StartTime, now) <= 0 && string.CompareOrdinal(now, r.EndTime) < 0)).ToList();
+            var tables = G(c).Tables.Where(t => t.Active != false).ToList();
+            return J(new ResStatisticsSummary
+            {
+                SeatsOccupied = seated.Sum(r => r.NumPeople ?? 0), SeatsTotal = tables.Sum(t => t.MaxCapacity ?? 0),
+                TablesOccupied = seated.SelectMany(r => r.Tables).Select(t => t.Id).Distinct().Count(), TablesTotal = tables.Count,
+            });
+        });
+
+        // ---- Table signs (devices the server knows; none are paired here) ----
+        app.MapGet("/table_reservation_signs", (HttpContext c) => J(G(c).Signs));
+        app.MapPost("/table_reservation_signs/assign", async (HttpContext c) =>
+        {
+            var q = await Body<ReqAssignTableReservatonSign>(c);
+            if (G(c).Signs.FirstOrDefault(x => x.AufstellerId == q.AufstellerUuid) is not { } sign) return J(Fail("not_found"));
+            var table = G(c).Table(q.TableId);
+            sign.TableIdSelretor = table?.IdSelretor;
+            sign.TableName = table?.Name;
+            return J(Ok());
+        });
+
+        MapAdmin(app, s, G, User, Raise);
+        return app;
+    }
+
+    static ResFlag ToFlag(ResAdminFlag f) => new() { Id = f.Id, Label = f.Label, Color = f.Color };
+
+    /// <summary>The text variables the templates and previews know, filled from a reservation.</summary>
+    static readonly (string name, string description, Func<Gastro, ResReservation, string> value)[] Variables =
+    {
+        ("{vorname}", "Vorname des Gastes", (g, r) => r?.Contact?.FirstName),
+        ("{nachname}", "Nachname des Gastes", (g, r) => r?.Contact?.LastName),
+        ("{datum}", "Datum der Reservierung", (g, r) => r?.Date),
+        ("{uhrzeit}", "Beginn der Reservierung", (g, r) => r?.StartTime),
+        ("{personen}", "Anzahl Personen", (g, r) => r?.NumPeople?.ToString()),
+        ("{restaurant}", "Name des Restaurants", (g, r) => g.Info.Name),
+    };
+
+    static string Preview(Gastro g, ResReservation r, string text) =>
+        Variables.Aggregate(text ?? "", (t, v) => t.Replace(v.name, v.value(g, r) ?? ""));
+}
