@@ -546,7 +546,11 @@ public static partial class Server
                 ReservationsFuture = live.Count(r => string.CompareOrdinal(r.Date, Today) >= 0), ReservationsCanceled = list.Count - live.Count,
             });
         });
-        app.MapPost("/contacts/create", async (HttpContext c) => ContactSaved(c, NewContact(c, await Body<ReqContact>(c))));
+        app.MapPost("/contacts/create", async (HttpContext c) =>
+        {
+            var contact = NewContact(c, await Body<ReqContact>(c));
+            return ContactSaved(c, contact);
+        });
         app.MapPost("/contacts/{contact_id}/update", async (HttpContext c, string contact_id) =>
         {
             if (G(c).Contacts.FirstOrDefault(x => x.Id == contact_id) is not { } contact) return J(new ResContactChange { Success = false, ErrorMessage = "not_found" });
