@@ -129,7 +129,7 @@ public static partial class Server
                 Refresh(g);
                 Raise(c, new EvtFlags());
             }
-            return J(new { success = true, affected_reservations = affected });
+            return J(new ResAdminFlagChange { Success = true, Flags = g.Flags.OrderBy(f => f.Order).ToList(), AffectedReservations = affected });
         });
 
         // ---- Rooms, tables, combinations ----

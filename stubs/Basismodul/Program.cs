@@ -145,7 +145,7 @@ public static partial class Server
                 if (G(c).MandatoryFields.FirstOrDefault(x => x.Id == f.Id) is { } m)
                     Merge(m, f);
             Raise(c, new EvtSettings());
-            return J(Ok());
+            return J(new ResMandatoryFields { Success = true, MandatoryFields = G(c).MandatoryFields });
         });
         app.MapGet("/config/phone_area_codes", (HttpContext c) => J(new ResPhoneAreaCodes
         {
@@ -460,9 +460,9 @@ public static partial class Server
         app.MapPost("/notes/{date}/update", async (HttpContext c, string date) =>
         {
             var q = await Body<ReqNote>(c);
-            G(c).Notes[date] = new ResNote { Date = date, Text = q.Text, Splash = q.Splash };
+            var note = G(c).Notes[date] = new ResNote { Date = date, Text = q.Text, Splash = q.Splash };
             Raise(c, new EvtNote { Date = date });
-            return J(Ok());
+            return J(new ResNoteChange { Success = true, Note = note });
         });
         app.MapPost("/notes/{date}/delete", (HttpContext c, string date) =>
         {
@@ -573,11 +573,11 @@ public static partial class Server
         app.MapPost("/contacts/store", async (HttpContext c) =>
         {
             var o = JObject.Parse(await new StreamReader(c.Request.Body).ReadToEndAsync());
-            var contact = NewContact(c, new ReqContact
+            var contact = NewContact(c, new JObject
             {
-                Salutation = (string)o["salutation_type"], FirstName = (string)o["given_name"], LastName = (string)o["family_name"],
-                Email = (string)o["email"], MobileNationalNumber = (string)o["mobile"] ?? (string)o["phone"], LanguageCode = (string)o["language"], Note = (string)o["note"],
-            });
+                ["salutation"] = o["salutation_type"], ["first_name"] = o["given_name"], ["last_name"] = o["family_name"], ["email"] = o["email"],
+                ["mobile_national_number"] = o["mobile"], ["phone"] = o["phone"], ["language_code"] = o["language"], ["note"] = o["note"],
+            }.ToObject<ReqContact>());
             return ContactSaved(c, contact);
         });
 
