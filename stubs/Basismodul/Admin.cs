@@ -318,12 +318,13 @@ public static partial class Server
             var current = G(c).GeneralTimes.Where(p => string.CompareOrdinal(p.FromDate, Today) <= 0).MaxBy(p => p.FromDate);
             return J(G(c).GeneralTimes.Where(p => include_past == true || p == current || string.CompareOrdinal(p.FromDate, Today) > 0).OrderBy(p => p.FromDate));
         });
-        // From start_date on; with an end date the hours in force before come back the day after.
+        // From start_date on (without one: the hours in force today); with an end date the hours
+        // in force before come back the day after.
         app.MapPost("/admin/general_reservation_time", async (HttpContext c) =>
         {
             var g = G(c);
             var q = await Body<ReqAdminGeneralReservationTimeChanges>(c);
-            if (q.StartDate == null) return J(new ResAdminGeneralReservationTimeChange { Success = false, ErrorMessage = "start_date_missing" });
+            q.StartDate ??= g.GeneralTimes.Where(p => string.CompareOrdinal(p.FromDate, Today) <= 0).MaxBy(p => p.FromDate)?.FromDate ?? Today;
             if (q.EndDate != null)
             {
                 var after = DateTime.Parse(q.EndDate).AddDays(1).ToString("yyyy-MM-dd");

@@ -39,9 +39,10 @@ public static partial class Server
     static Res Ok() => new() { Success = true };
     static Res Fail(string message) => new() { Success = false, ErrorMessage = message };
     static string Today => DateTime.Today.ToString("yyyy-MM-dd");
-    static string AddMinutes(string time, int minutes) =>
-        TimeSpan.ParseExact(time, @"hh\:mm", CultureInfo.InvariantCulture).Add(TimeSpan.FromMinutes(minutes)) is var t && t.TotalMinutes < 1440 ? t.ToString(@"hh\:mm") : "23:59";
-    static int Minutes(string time) => (int)TimeSpan.ParseExact(time, @"hh\:mm", CultureInfo.InvariantCulture).TotalMinutes;
+    static int Minutes(string time) =>
+        time?.Split(':') is [var h, var m, ..] && int.TryParse(h, out var hours) && int.TryParse(m, out var minutes) ? hours * 60 + minutes : 0;
+    static string Time(int minutes) => $"{Math.Clamp(minutes, 0, 1439) / 60:00}:{Math.Clamp(minutes, 0, 1439) % 60:00}";
+    static string AddMinutes(string time, int minutes) => Time(Minutes(time) + minutes);
 
     public static WebApplication Create(string[] args, out Store store)
     {
@@ -76,7 +77,7 @@ public static partial class Server
                     return;
                 }
                 c.Items["gastro"] = g;
-                if (c.Request.Method == "POST" && path != "/login" && g.Employees.Count > 0 && User(c) == null)
+                if (c.Request.Method != "GET" && path != "/login" && g.Employees.Count > 0 && User(c) == null)
                 {
                     await Error(401, "login_required", true).ExecuteAsync(c);
                     return;
@@ -157,12 +158,11 @@ public static partial class Server
         app.MapGet("/config/time_defaults", (HttpContext c) =>
         {
             var times = G(c).GeneralTimes.SelectMany(t => t.Times).ToList();
-            var duration = TimeSpan.FromMinutes(G(c).Settings.DefaultDuration ?? 120);
             return J(new ResTimeDefaults
             {
                 ShowFrom = times.Count > 0 ? times.Min(t => t.StartTime) : "10:00",
                 ShowTo = times.Count > 0 ? times.Max(t => t.EndTime) : "23:00",
-                StandardDuration = duration.ToString(@"hh\:mm"),
+                StandardDuration = Time(G(c).Settings.DefaultDuration ?? 120),
             });
         });
 
@@ -176,22 +176,25 @@ public static partial class Server
             r.StartTime = q.StartTime ?? r.StartTime ?? "12:00";
             r.EndTime = q.EndTime ?? AddMinutes(r.StartTime, g.Settings.DefaultDuration ?? 120);
             r.Note = q.Note;
-            r.Flags = (q.Flags ?? new()).Select(id => g.Flags.FirstOrDefault(f => f.Id.ToString() == id)).Where(f => f != null).Select(ToFlag).ToList();
+            // The app names flags by their label.
+            r.Flags = (q.Flags ?? new()).Select(x => g.Flags.FirstOrDefault(f => f.Label == x || f.Id.ToString() == x)).Where(f => f != null).Select(ToFlag).ToList();
             r.Tables = (q.TableIds ?? new()).Select(g.Table).Where(t => t != null).ToList();
             r.TablesAlternative = (q.TableIdsAlternative ?? new()).Select(g.Table).Where(t => t != null).ToList();
             r.RoomPreference = (q.RoomPreferenceIds ?? new()).Select(id => g.Rooms.FirstOrDefault(x => x.Id.ToString() == id))
                 .Where(x => x != null).Select(x => new ResRoomInfo { Id = x.Id.ToString(), Name = x.Name }).ToList();
             if (q.AutoAssign == true && r.Tables.Count == 0)
                 r.Tables = g.Suggest(r.NumPeople ?? 1, r.Date, r.StartTime, r.EndTime, q.RoomPreferenceIds, r.Id);
-            r.ContactId = q.ContactId ?? r.ContactId;
+            r.ContactId = q.ContactId;
             r.Contact = g.Contacts.FirstOrDefault(x => x.Id == r.ContactId);
+            // A booking without a contact is a walk-in.
+            r.IsWalkin = string.IsNullOrEmpty(r.ContactId);
             r.HotelRoomIds = q.HotelRoomIds ?? new();
             r.IsRequest = q.IsRequest ?? r.IsRequest ?? false;
             r.PaymentRequired = q.PaymentRequired ?? r.PaymentRequired ?? false;
             r.FunctionBlocks = q.FunctionBlocks ?? new();
             r.HasFunction = r.FunctionBlocks.Count > 0;
-            if (r.Type != "canceled")
-                r.Type = r.Tables.Count + r.TablesAlternative.Count > 0 ? "reservation" : "waiting_list";
+            // Saving a canceled booking again takes the cancellation back.
+            r.Type = r.Tables.Count + r.TablesAlternative.Count > 0 ? "reservation" : "waiting_list";
             if (r.PaymentRequired == true && !g.Payments.ContainsKey(r.Id.Value))
                 g.Payments[r.Id.Value] = new ResPayment
                 {
@@ -298,8 +301,9 @@ public static partial class Server
         {
             var r = Apply(G(c), await Body<ReqReservation>(c), new ResReservation
             {
-                Id = G(c).NextId(), StatusGuest = "not_started", IsWalkin = false, IsOnlineReservation = false, ReservationSource = "app", CreatedAt = Store.Now(),
+                Id = G(c).NextId(), IsOnlineReservation = false, ReservationSource = "app", CreatedAt = Store.Now(),
             });
+            r.StatusGuest = r.IsWalkin == true ? "arrived" : "not_started";
             G(c).Reservations.Add(r);
             return Changed(c, r, null, "Angelegt");
         });
@@ -349,7 +353,8 @@ public static partial class Server
         app.MapPost("/reservations/{reservation_id:int}/walkin", (HttpContext c, int reservation_id, bool? undo) =>
         {
             if (Find(c, reservation_id) is not { } r) return Error(404, "not_found");
-            r.StatusGuest = undo == true ? "not_started" : "arrived";
+            // Undo goes one step back: checked out -> arrived -> not started.
+            r.StatusGuest = undo != true ? "arrived" : r.StatusGuest == "done" ? "arrived" : "not_started";
             return Changed(c, r, r.Date, undo == true ? "Check-in zurückgenommen" : "Eingecheckt");
         });
         app.MapPost("/reservations/{reservation_id:int}/walkout", (HttpContext c, int reservation_id) =>
@@ -413,13 +418,13 @@ public static partial class Server
             var g = G(c);
             date ??= Today;
             var opening = g.OpeningTimes(date);
-            var blocks = opening.Count > 0 ? opening.Select(t => (Minutes(t.StartTime), Minutes(t.CloseTime ?? t.EndTime))).ToList() : new() { (0, 24 * 60 - 15) };
+            var blocks = opening.Count > 0 ? opening.Select(t => (Minutes(t.StartTime), Minutes(string.IsNullOrEmpty(t.CloseTime) ? t.EndTime : t.CloseTime))).ToList() : new() { (0, 24 * 60 - 15) };
             return J(reservation_ids.Select(id => g.Reservations.FirstOrDefault(r => r.Id == id)).Where(r => r != null).Select(r =>
             {
                 var length = Math.Max(15, Minutes(r.EndTime) - Minutes(r.StartTime));
                 var tables = r.Tables.Concat(r.TablesAlternative).Select(t => t.Id).ToList();
                 var times = blocks.SelectMany(b => Enumerable.Range(0, Math.Max(0, (b.Item2 - b.Item1) / 15 + 1)).Select(i => b.Item1 + i * 15))
-                    .Select(m => TimeSpan.FromMinutes(m).ToString(@"hh\:mm"))
+                    .Select(Time)
                     .Where(t => !g.Occupied(date, t, AddMinutes(t, length), r.Id).Overlaps(tables)).Distinct().ToList();
                 return new ResTimeAvailibility { ReservationId = r.Id, AvailibleTimes = times };
             }));
@@ -581,18 +586,18 @@ public static partial class Server
             return ContactSaved(c, contact);
         });
 
-        // ---- Messages ----
+        // ---- Messages (outbox: not yet sent, which here is every message; pages count from 1) ----
         app.MapGet("/messages/emails", (HttpContext c, int? page_size, int? page_index, bool? is_outbox) =>
         {
-            var list = is_outbox == false ? new List<ResEmailMessage>() : G(c).Emails.OrderByDescending(m => m.SentTime).ToList();
+            var list = G(c).Emails.Where(m => (m.DeliverStatus == "pending") == (is_outbox != false)).OrderByDescending(m => m.SentTime).ToList();
             var size = Math.Max(1, page_size ?? 50);
-            return J(new ResEmailMessages { Messages = list.Skip((page_index ?? 0) * size).Take(size).ToList(), PageCount = (list.Count + size - 1) / size });
+            return J(new ResEmailMessages { Messages = list.Skip((Math.Max(1, page_index ?? 1) - 1) * size).Take(size).ToList(), PageCount = (list.Count + size - 1) / size });
         });
         app.MapGet("/messages/sms", (HttpContext c, int? page_size, int? page_index, bool? is_outbox) =>
         {
-            var list = is_outbox == false ? new List<ResSmsMessage>() : G(c).Sms.OrderByDescending(m => m.SentTime).ToList();
+            var list = G(c).Sms.Where(m => (m.DeliverStatus == "pending") == (is_outbox != false)).OrderByDescending(m => m.SentTime).ToList();
             var size = Math.Max(1, page_size ?? 50);
-            return J(new ResSmsMessages { Messages = list.Skip((page_index ?? 0) * size).Take(size).ToList(), PageCount = (list.Count + size - 1) / size });
+            return J(new ResSmsMessages { Messages = list.Skip((Math.Max(1, page_index ?? 1) - 1) * size).Take(size).ToList(), PageCount = (list.Count + size - 1) / size });
         });
         app.MapGet("/messages/emails/search", (HttpContext c, int? reservation_id, string contact) =>
             J(G(c).Emails.Where(m => (reservation_id == null || m.ReservationId == reservation_id) && (contact == null || m.ContactId == contact))));
@@ -619,6 +624,8 @@ public static partial class Server
                 p.PaymentStatus = "authorised";
             var result = p.Copy();
             result.Reservation = G(c).Reservations.FirstOrDefault(r => r.Id == id);
+            if (result.Reservation != null)
+                result.Reservation.PaymentDeposited = p.PaymentStatus is "authorised" or "captured";
             if (!withLog) result.Logs = null;
             return result;
         }
