@@ -330,7 +330,7 @@ public static partial class Server
                 var after = DateTime.Parse(q.EndDate).AddDays(1).ToString("yyyy-MM-dd");
                 var before = g.GeneralTimes.Where(p => string.CompareOrdinal(p.FromDate, after) <= 0).MaxBy(p => p.FromDate);
                 if (g.GeneralTimes.All(p => p.FromDate != after))
-                    SetPeriod(g, after, before?.Times.Select(t => t.Copy()).ToList() ?? new());
+                    SetPeriod(g, after, Map<List<ResAdminReservationTime>>(before?.Times) ?? new());
             }
             SetPeriod(g, q.StartDate, Times(g, q.Entries));
             Raise(c, new EvtSettings());

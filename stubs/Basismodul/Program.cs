@@ -237,7 +237,7 @@ public static partial class Server
         // Copies a reservation onto another day; its tables go with it where they are free there.
         ResReservation CopyTo(Gastro g, ResReservation r, string date)
         {
-            var x = r.Copy();
+            var x = Map<ResReservation>(r);
             x.Id = g.NextId();
             x.Date = date;
             x.StatusGuest = "not_started";
@@ -502,7 +502,7 @@ public static partial class Server
         app.MapPost("/online_locks/{lock_id:int}/update", async (HttpContext c, int lock_id) =>
         {
             if (G(c).Locks.FirstOrDefault(l => l.Id == lock_id) is not { } l) return J(Fail("not_found"));
-            var before = l.Copy();
+            var before = Map<ResOnlinelock>(l);
             Merge(l, await Body<ReqOnlinelock>(c));
             l.UpdateDate = Store.Now();
             l.UpdateFrom = User(c);
@@ -622,7 +622,7 @@ public static partial class Server
             if (!G(c).Payments.TryGetValue(id, out var p)) return null;
             if (p.PaymentStatus == "requested" && s.ProviderPaid(id))
                 p.PaymentStatus = "authorised";
-            var result = p.Copy();
+            var result = Map<ResPayment>(p);
             result.Reservation = G(c).Reservations.FirstOrDefault(r => r.Id == id);
             if (result.Reservation != null)
                 result.Reservation.PaymentDeposited = p.PaymentStatus is "authorised" or "captured";
