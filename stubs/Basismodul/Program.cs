@@ -296,7 +296,8 @@ public static class Server
         app.MapGet("/reservations/{reservation_id:int}/log", (HttpContext c, int reservation_id) =>
             J(G(c).Log.TryGetValue(reservation_id, out var l) ? l : new()));
         app.MapGet("/reservations/{reservation_id:int}/series", (HttpContext c, int reservation_id, bool? include_past) =>
-            Find(c, reservation_id) is { } r ? J(Series(G(c), r).Where(x => include_past == true || string.CompareOrdinal(x.Date, Today) >= 0)) : Error(404, "not_found"));
+            Find(c, reservation_id) is { } r
+                ? J(Series(G(c), r).Where(x => x.Type != "canceled" && (include_past == true || string.CompareOrdinal(x.Date, Today) >= 0))) : Error(404, "not_found"));
         app.MapPost("/reservations/create", async (HttpContext c) =>
         {
             var r = Apply(G(c), await Body<ReqReservation>(c), new ResReservation
