@@ -575,17 +575,6 @@ public static class Server
             Merge(same, q);
             return ContactSaved(c, same);
         });
-        // A guest record from an outside booking source (ResContactStore); read by its names.
-        app.MapPost("/contacts/store", async (HttpContext c) =>
-        {
-            var o = JObject.Parse(await new StreamReader(c.Request.Body).ReadToEndAsync());
-            var contact = NewContact(c, new JObject
-            {
-                ["salutation"] = o["salutation_type"], ["first_name"] = o["given_name"], ["last_name"] = o["family_name"], ["email"] = o["email"],
-                ["mobile_national_number"] = o["mobile"], ["phone"] = o["phone"], ["language_code"] = o["language"], ["note"] = o["note"],
-            }.ToObject<ReqContact>());
-            return ContactSaved(c, contact);
-        });
 
         // ---- Messages (outbox: not yet sent, which here is every message; pages count from 1) ----
         app.MapGet("/messages/emails", (HttpContext c, int? page_size, int? page_index, bool? is_outbox) =>

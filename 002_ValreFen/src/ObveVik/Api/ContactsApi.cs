@@ -142,22 +142,6 @@ namespace ObveVik.Api
         }
 
         /// <summary>
-        /// Store the guest of an online reservation as a contact
-        /// </summary>
-        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <param name="body">body</param>
-        /// <returns>Task of ResContactChange</returns>
-        public async System.Threading.Tasks.Task<ResContactChange> StoreContactAsync(ResContactStore body)
-        {
-            // verify the required parameter 'body' is set
-            if (body == null)
-                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'body' when calling ContactsApi->StoreContact");
-            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<ResContactChange>(ExceptionFactory, "StoreContact",
-                RestSharp.Method.POST, "/contacts/store", null, null, body);
-            return localVarResponse.Data;
-        }
-
-        /// <summary>
         /// Change a contact
         /// </summary>
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
