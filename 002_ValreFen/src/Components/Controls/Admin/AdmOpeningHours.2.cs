@@ -271,7 +271,7 @@ namespace ValreFen.Components.Controls.Admin
 
             // Letzte Änderungen on it speichern
             foreach (var date in _pendingSpecialDates)
-                SaveSpecialAsync(date);
+                SaveSpecialDateAsync(date);
         }
         private List<SelectOption<int>> PreviewMonthOptions => [
     new(1, string.Format(L["Preview_MonthCount"], 1), null, null),

@@ -10,7 +10,7 @@ namespace ValreFen.Components.Controls.Admin
 {
     public partial class AdmOpeningHours : IAsyncDisposable
     {
-        private async Task OnSaveRegular() { if (!await SaveRegularAsync()) throw new Exception("Save failed"); }
+        private async Task OnSaveRegular() { if (!await SaveSelectedOpeningHoursAsyncInternal()) throw new Exception("Save failed"); }
 
         private void AddSpecialEntryInline(ResAdminSpecialReservationTime special)
         {
@@ -150,7 +150,7 @@ namespace ValreFen.Components.Controls.Admin
 
         /// <summary>
         /// Per-date debounce: every call cancels the pending save for that date, so only the last
-        /// change within 600 ms triggers SaveSpecialAsync. The date stays in _pendingSpecialDates
+        /// change within 600 ms triggers SaveSpecialDateAsync. The date stays in _pendingSpecialDates
         /// either way.
         /// </summary>
         private void TriggerSpecialAutoSave(string date)
@@ -163,8 +163,8 @@ namespace ValreFen.Components.Controls.Admin
 
             var cts = new CancellationTokenSource();
             _specialDebounceTokens[date] = cts;
-            // Runs outside the render context, so SaveSpecialAsync is called from a thread-pool
-            // thread here.
+            // Runs outside the render context, so the save is handed back to the renderer's
+            // dispatcher (it renders the saving state).
             _ = Task.Run(async () =>
             {
                 try
@@ -172,14 +172,14 @@ namespace ValreFen.Components.Controls.Admin
                     await Task.Delay(600, cts.Token);
                     if (!cts.Token.IsCancellationRequested)
                     {
-                        await SaveSpecialAsync(date);
+                        await InvokeAsync(() => SaveSpecialDateAsync(date));
                     }
                 }
                 catch (TaskCanceledException) { }
             });
         }
 
-        private async Task OnSaveSpecial() { if (!await SaveAllSpecialAsync()) throw new Exception("Save failed"); }
+        private async Task OnSaveSpecial() { if (!await SaveAllSpecialEntriesAsyncInternal()) throw new Exception("Save failed"); }
 
         private (string top, string height) GetBlockPosition(ReqAdminReservationTime entry)
         {

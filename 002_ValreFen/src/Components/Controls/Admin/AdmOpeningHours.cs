@@ -47,8 +47,8 @@ public partial class AdmOpeningHours : ComponentBase, IAsyncDisposable
             L["SaveChanges"], L["UnsavedChangesConfirm"], L["Save"], L["Discard"], L["Cancel"], "");
         if (result == TxDialog.Option.YES)
         {
-            if (_hasUnsavedChanges) await SaveRegularAsync();
-            if (_hasUnsavedSpecialChanges) await SaveAllSpecialAsync();
+            if (_hasUnsavedChanges) await SaveSelectedOpeningHoursAsyncInternal();
+            if (_hasUnsavedSpecialChanges) await SaveAllSpecialEntriesAsyncInternal();
             return true;
         }
         // Save returns true, Discard (NO) returns true without saving, and Cancel returns false so
@@ -169,8 +169,8 @@ public partial class AdmOpeningHours : ComponentBase, IAsyncDisposable
                 L["SaveChanges"], L["UnsavedChangesConfirm"], L["Save"], L["Discard"], L["Cancel"], "");
             if (result == TxDialog.Option.YES)
             {
-                if (activeTab == "regular") await SaveRegularAsync();
-                else if (activeTab == "special") await SaveAllSpecialAsync();
+                if (activeTab == "regular") await SaveSelectedOpeningHoursAsyncInternal();
+                else if (activeTab == "special") await SaveAllSpecialEntriesAsyncInternal();
             }
             else if (result == TxDialog.Option.CANCEL)
             {
@@ -401,7 +401,7 @@ public partial class AdmOpeningHours : ComponentBase, IAsyncDisposable
             var result = await AppUtils.TxDialogInternal.ShowYesNoCancel(
                 L["SaveChanges"], L["UnsavedChangesConfirm"], L["Save"], L["Discard"], L["Cancel"], "");
             if (result == TxDialog.Option.YES)
-                await SaveRegularAsync();
+                await SaveSelectedOpeningHoursAsyncInternal();
             else if (result == TxDialog.Option.CANCEL)
                 return;
         }

@@ -1,11 +1,7 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.JSInterop;
-using ValreFen.Components.Controls.Client;
-using ValreFen.Models;
-using ValreFen.Resources.Languages;
 using ValreFen.Services;
 using ValreFen.Utils;
-using ObveVik.ApiClient;
 using ObveVik.Model;
 
 namespace ValreFen.Components.Controls.Admin;
