@@ -3,7 +3,6 @@ using ObveVik.Api;
 using ObveVik.Model;
 using ValreFen.Components.Helper;
 using ValreFen.Utils;
-using TxDialog = ValreFen.TxDialog;
 
 namespace ValreFen.Components.Modals
 {
@@ -14,7 +13,7 @@ namespace ValreFen.Components.Modals
         /// cancelled or an error was shown. Every early return resets isSaving first so the dialog
         /// does not stay locked in the saving state.
         /// </summary>
-        private async Task<bool> SaveReservation()
+        private async Task<bool> SaveReservation(bool confirm_after_save)
         {
             isSaving = true;
 

@@ -4,11 +4,9 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.JSInterop;
 using ValreFen.Components.Controls;
 using ValreFen.Components.Services;
-using ValreFen.Shared;
 using ObveVik;
 using ObveVik.Api;
 using ObveVik.Model;
-using static ValreFen.Components.Modals.ReservationModal;
 
 namespace ValreFen.Components.Modals;
 
@@ -71,6 +69,6 @@ public partial class EditReservationModal : ComponentBase
         StateHasChanged();
 
         if (tab == "log")
-            await LoadReservationLogAsync();
+            await LoadReservationLog();
     }
 }

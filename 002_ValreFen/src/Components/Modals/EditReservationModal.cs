@@ -413,7 +413,7 @@ public partial class EditReservationModal : ComponentBase
 
 	private async Task OnSaveButtonClicked()
 	{
-		await Save(confirm_after_save: false);
+		await SaveReservation(confirm_after_save: false);
 	}
 
 	private async Task OnAutoAssignClicked()

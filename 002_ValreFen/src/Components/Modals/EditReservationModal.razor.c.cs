@@ -391,10 +391,10 @@ namespace ValreFen.Components.Modals
             return Task.CompletedTask;
         }
 
-        private async Task SwitchToSeries() => await SwitchTabAsync("series");
-        private async Task SwitchToMain() => await SwitchTabAsync("main");
-        private async Task SwitchToLog() => await SwitchTabAsync("log");
-        private async Task SwitchToContact() => await SwitchTabAsync("contact");
+        private async Task SwitchToSeries() => await SwitchTab("series");
+        private async Task SwitchToMain() => await SwitchTab("main");
+        private async Task SwitchToLog() => await SwitchTab("log");
+        private async Task SwitchToContact() => await SwitchTab("contact");
 
         /// <summary>
         /// Tab keys are "contact", "series", "log" and "main", as used by the SwitchTo methods.

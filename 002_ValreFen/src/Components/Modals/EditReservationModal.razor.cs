@@ -116,7 +116,7 @@ public partial class EditReservationModal : ComponentBase
         }
     }
 
-    private async Task SaveAndConfirm() => await Save(confirm: true);
+    private async Task SaveAndConfirm() => await SaveReservation(confirm_after_save: true);
 
     private async Task OnSearchInput(ChangeEventArgs e)
     {
