@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
@@ -12,6 +13,79 @@ namespace ValreFen.Components.Modals
 {
     public partial class FunctionBlockEditorModal
     {
+        protected override void BuildRenderTree(RenderTreeBuilder builder)
+        {
+            builder.OpenComponent<ModalBase<bool>>(0);
+            builder.AddComponentParameter(1, "Class", "modal--lg");
+            builder.AddComponentParameter(2, "id", "function-block-editor");
+            builder.AddComponentParameter(3, "OnBeforeCancel", (Func<Task<bool>>)HandleBeforeCancel);
+            builder.AddComponentParameter(4, "Header", (RenderFragment)(header =>
+            {
+                header.AddMarkupContent(5, "<i class=\"mdi mdi-clipboard-text-outline\"></i> ");
+                header.AddContent(6, EditingBlock != null && !TabsMode ? FunctionConfig.GetBlockLabel(EditingBlock.Type, L) : L["Function"]);
+            }));
+            builder.AddComponentParameter(7, "Body", (RenderFragment)RenderEditorBody);
+            builder.AddComponentParameter(8, "Footer", (RenderFragment)RenderFooter);
+            builder.AddComponentReferenceCapture(9, value => _modal = (ModalBase<bool>)value);
+            builder.CloseComponent();
+        }
+
+        /// <summary>
+        /// Left: going back or deleting, as the current mode allows. Right: the copy step's cancel
+        /// and apply, or the summary's print and e-mail, then close.
+        /// </summary>
+        private void RenderFooter(RenderTreeBuilder builder)
+        {
+            builder.OpenElement(0, "div");
+            builder.AddAttribute(1, "class", "modal-footer-left");
+            if (_copyMode && _copyStep == 2)
+                AddFooterButton(builder, 2, "btn btn-secondary", "mdi-arrow-left", L["Back"], CopyStepBack);
+            else if (!_copyMode && !ShowBlockSelector)
+            {
+                if (TabsMode && !ShowSummary && EditingBlock != null)
+                    AddFooterButton(builder, 3, "btn btn-danger", "mdi-delete-outline", L["Delete"], DeleteCurrentBlock);
+                else if (!TabsMode && !ShowSummary && EditingBlock != null && OnDelete.HasDelegate)
+                    AddFooterButton(builder, 4, "btn btn-danger", "mdi-delete-outline", L["Delete"], DeleteBlock);
+                else if (ShowSummary && AllBlocks?.Count > 0)
+                    AddFooterButton(builder, 5, "btn btn-danger", "mdi-delete-outline", L["Delete"], DeleteAllBlocks);
+            }
+            builder.CloseElement();
+
+            builder.OpenElement(6, "div");
+            builder.AddAttribute(7, "class", "modal-footer-right");
+            if (_copyMode)
+            {
+                AddFooterButton(builder, 8, "btn btn-secondary", "mdi-close", L["Cancel"], CancelCopyMode);
+                if (_copyStep == 2 && _copySelectedTypes.Any())
+                    AddFooterButton(builder, 9, "btn btn-primary", "mdi-check", L["Apply"], ConfirmCopy);
+            }
+            else
+            {
+                if (ShowSummary && OnPrint.HasDelegate)
+                    AddFooterButton(builder, 10, "btn btn-secondary", "mdi-printer", L["Print"], PrintSummary);
+                if (ShowSummary && CanSendEmail && OnSendEmail.HasDelegate)
+                    AddFooterButton(builder, 11, "btn btn-secondary", "mdi-email-outline", L["Email"], SendEmail);
+                AddFooterButton(builder, 12, "btn btn-primary", "mdi-check", L["Close"], Close);
+            }
+            builder.CloseElement();
+        }
+
+        private void AddFooterButton(RenderTreeBuilder builder, int sequence, string cssClass, string icon, string label, Func<Task> onClick)
+        {
+            builder.OpenRegion(sequence);
+            builder.OpenElement(0, "button");
+            builder.AddAttribute(1, "type", "button");
+            builder.AddAttribute(2, "class", cssClass);
+            builder.AddAttribute(3, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, onClick));
+            builder.AddMarkupContent(4, "<i class=\"mdi " + icon + "\"></i> ");
+            builder.AddContent(5, label);
+            builder.CloseElement();
+            builder.CloseRegion();
+        }
+
+        private void AddFooterButton(RenderTreeBuilder builder, int sequence, string cssClass, string icon, string label, Action onClick)
+            => AddFooterButton(builder, sequence, cssClass, icon, label, () => { onClick(); return Task.CompletedTask; });
+
         private void RenderEditorBody(RenderTreeBuilder builder)
         {
             // The copy steps take the place of the tab menu. Step 1 searches for a reservation,
@@ -156,7 +230,7 @@ namespace ValreFen.Components.Modals
                     bool selected = _copySelectedTypes.Contains(type);
                     builder.OpenElement(216, "div");
                     builder.AddAttribute(217, "class", "copy-block-item " + (selected ? "selected" : ""));
-                    builder.AddAttribute(218, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => ToggleCopyBlock(type)));
+                    builder.AddAttribute(218, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => ToggleCopyBlockType(type)));
 
                     builder.OpenElement(219, "div");
                     builder.AddAttribute(220, "class", "summary-block-header");
@@ -385,7 +459,7 @@ namespace ValreFen.Components.Modals
                 builder.OpenElement(304, "button");
                 builder.AddAttribute(305, "type", "button");
                 builder.AddAttribute(306, "class", "tab-menu-button " + (isActive ? "active" : "") + " " + (hasContent ? "has-content" : "") + " " + (isMarkedForDelete ? "marked-delete" : "") + " " + (isMarkedForSort ? "marked-sort" : ""));
-                builder.AddAttribute(307, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => SwitchToTab(capturedIdx)));
+                builder.AddAttribute(307, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => HandleTabClick(capturedIdx)));
                 builder.AddAttribute(308, "title", FunctionConfig.GetBlockLabel(b.Type, L));
                 string icon;
                 if (_deleteMode)
@@ -539,7 +613,7 @@ namespace ValreFen.Components.Modals
                 var type = blockType.Key;
                 builder.OpenElement(407, "div");
                 builder.AddAttribute(408, "class", "block-selector-item");
-                builder.AddAttribute(409, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => AddBlockOfType(type)));
+                builder.AddAttribute(409, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => SelectBlockType(type)));
                 builder.OpenElement(410, "i");
                 builder.AddAttribute(411, "class", "mdi " + blockType.Value.Icon);
                 builder.CloseElement();
@@ -690,9 +764,9 @@ namespace ValreFen.Components.Modals
                         builder.AddComponentParameter(630, "Options", TimelineTimeOptions);
                         builder.AddComponentParameter(631, "ShowEmptyOption", true);
                         builder.AddComponentParameter(632, "Value", currentItem.Value);
-                        // Changing the time can reorder the rows, so a re-render is requested
-                        // explicitly to place the row in its new position at once.
-                        builder.AddComponentParameter(633, "ValueChanged", EventCallback.Factory.Create<string>(this, async val => { currentItem.Value = val; MarkChanged(); await InvokeAsync(StateHasChanged); }));
+                        // Changing the time can reorder the rows; OnTimelineTimeChanged re-renders
+                        // at once and highlights a row that moved.
+                        builder.AddComponentParameter(633, "ValueChanged", EventCallback.Factory.Create<string>(this, async val => { MarkChanged(); await OnTimelineTimeChanged(currentItem, val); }));
                         builder.CloseComponent();
                         builder.AddMarkupContent(634, " ");
                         builder.OpenComponent<TxInput<string>>(635);

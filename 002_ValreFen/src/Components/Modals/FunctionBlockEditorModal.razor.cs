@@ -456,6 +456,11 @@ namespace ValreFen.Components.Modals
                 : null;
         }
 
+        /// <summary>
+        /// An edit in the form turns the change check back on, so closing asks about it.
+        /// </summary>
+        private void MarkChanged() => _skipChangeCheck = false;
+
         private bool HasChanges()
         {
             // In simple mode only the single block is compared. In tabs mode and on the summary
