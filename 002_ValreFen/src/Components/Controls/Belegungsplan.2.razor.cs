@@ -145,7 +145,7 @@ namespace ValreFen.Components.Controls
                                     // post-processing, which carries the change across the series.
                                     // The aliases fetched before this save are used only for their
                                     // dates and types.
-                                    var saved = await ReservationService.SaveReservationAsync(result, postProcessClient: true);
+                                    var saved = await ReservationService.SaveReservationAsync(result, updateSeries: true);
                                     UpdateReservationInSource(saved);
 
                                     foreach (var a in aliases)

@@ -230,7 +230,7 @@ public partial class Belegungsplan : ComponentBase, IAsyncDisposable
 					if (seriesOption == ValreFen.Components.Modals.TxDialog.Option.YES)
 					{
 						// Apply the same move to all other dates in the series
-						var seriesReservations = await ReservationService.GetSeriesReservations(saved.Id.Value, forceRefresh: false);
+						var seriesReservations = await ReservationService.GetSeriesReservations(saved.Id.Value);
 
 						// Check if we're moving to WaitingList
 						if (cmd.ToTableId == WAITING_KEY)

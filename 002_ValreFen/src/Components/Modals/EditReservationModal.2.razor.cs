@@ -12,6 +12,81 @@ namespace ValreFen.Components.Modals
     public partial class EditReservationModal : ComponentBase
     {
         /// <summary>
+        /// The dialog: title and help button on top, the reservation form as body, tabs and save
+        /// buttons (__Render2) as footer, then the dialogs the editor opens.
+        /// </summary>
+        protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
+        {
+            __builder.OpenComponent<ModalBase<ResReservation>>(0);
+            __builder.AddComponentParameter(1, "Class", "modal--lg");
+            __builder.AddComponentParameter(2, "id", "edit-reservation");
+            __builder.AddComponentParameter(3, "OnBeforeCancel", (Func<Task<bool>>)OnBeforeCancel);
+            __builder.AddComponentParameter(4, "Header", (RenderFragment)(__builder2 =>
+            {
+                __builder2.AddContent(5, Reservation?.Id > 0 ? L["Reservation"] : L["Res_NewReservation"]);
+                __builder2.OpenElement(6, "button");
+                __builder2.AddAttribute(7, "type", "button");
+                __builder2.AddAttribute(8, "class", "header-button help-button");
+                __builder2.AddAttribute(9, "title", L["Help"]);
+                __builder2.AddAttribute(10, "onclick", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, OpenHelpModal));
+                __builder2.AddMarkupContent(11, "<i class=\"mdi mdi-help-circle-outline\"></i>");
+                __builder2.CloseElement();
+            }));
+            __builder.AddComponentParameter(12, "Body", (RenderFragment)BuildReservationForm);
+            __builder.AddComponentParameter(13, "Footer", (RenderFragment)__Render2);
+            __builder.AddComponentReferenceCapture(14, __value => MBase = (ModalBase<ResReservation>)__value);
+            __builder.CloseComponent();
+
+            __builder.OpenComponent<ConfirmReservationModal>(582);
+            __builder.AddComponentReferenceCapture(583, __value => confirmReservationModal = (ConfirmReservationModal)__value);
+            __builder.CloseComponent();
+            __builder.OpenComponent<TableSelectionModal>(584);
+            __builder.AddComponentReferenceCapture(585, __value => tableSelectionModal = (TableSelectionModal)__value);
+            __builder.CloseComponent();
+            __builder.OpenComponent<HotelRoomSelectionModal>(586);
+            __builder.AddComponentReferenceCapture(587, __value => hotelRoomSelectionModal = (HotelRoomSelectionModal)__value);
+            __builder.CloseComponent();
+            __builder.OpenComponent<FunctionBlockEditorModal>(588);
+            __builder.AddComponentParameter(589, "AvailableTimes", availableTimes);
+            __builder.AddComponentParameter(590, "StartTime", Reservation?.StartTime);
+            __builder.AddComponentParameter(591, "EndTime", Reservation?.EndTime);
+            __builder.AddComponentParameter(592, "ContactEmail", Reservation?.Contact?.Email);
+            __builder.AddComponentParameter(593, "OnDelete", EventCallback.Factory.Create<ResFunctionBlock>(this, HandleFunctionBlockDelete));
+            __builder.AddComponentParameter(594, "OnPrint", EventCallback.Factory.Create(this, HandlePrintFunctionSheet));
+            __builder.AddComponentParameter(595, "OnSendEmail", EventCallback.Factory.Create(this, HandleSendFunctionSheetEmail));
+            __builder.AddComponentParameter(596, "OnAddBlockType", EventCallback.Factory.Create<string>(this, HandleAddBlockType));
+            __builder.AddComponentReferenceCapture(597, __value => functionBlockEditorModal = (FunctionBlockEditorModal)__value);
+            __builder.CloseComponent();
+            __builder.OpenComponent<PaymentModal>(598);
+            __builder.AddComponentReferenceCapture(599, __value => paymentModal = (PaymentModal)__value);
+            __builder.CloseComponent();
+            __builder.OpenComponent<ViewSmsMessageModal>(600);
+            __builder.AddComponentReferenceCapture(601, __value => smsModal = (ViewSmsMessageModal)__value);
+            __builder.CloseComponent();
+            __builder.OpenComponent<ViewEmailMessageModal>(602);
+            __builder.AddComponentReferenceCapture(603, __value => emailModal = (ViewEmailMessageModal)__value);
+            __builder.CloseComponent();
+
+            __builder.OpenComponent<ModalBase<bool>>(604);
+            __builder.AddComponentParameter(605, "Class", "modal--md");
+            __builder.AddComponentParameter(606, "Header", (RenderFragment)(__builder2 => __builder2.AddContent(607, L["Help"])));
+            __builder.AddComponentParameter(608, "Body", (RenderFragment)(__builder2 =>
+            {
+                if (isLoadingHelpContent)
+                    __builder2.AddMarkupContent(609, "<div class=\"spinner\"></div>");
+                else if (!string.IsNullOrEmpty(helpContent))
+                {
+                    __builder2.OpenElement(610, "div");
+                    __builder2.AddAttribute(611, "class", "article-text");
+                    __builder2.AddContent(612, (MarkupString)helpContent);
+                    __builder2.CloseElement();
+                }
+            }));
+            __builder.AddComponentReferenceCapture(613, __value => helpModal = (ModalBase<bool>)__value);
+            __builder.CloseComponent();
+        }
+
+        /// <summary>
         /// Builds the reservation dialog's form: a stacked set of tab panels (main, contact,
         /// series, log) plus a hidden submit button. Every panel is always rendered, and IsActive
         /// only toggles the "active" class, so switching tabs keeps each panel's component state
@@ -331,7 +406,7 @@ namespace ValreFen.Components.Modals
                     __builder2.AddAttribute(192, "class", "btn btn-link");
                     __builder2.AddAttribute(193, "title", this.L["Res_PaymentDepositedTooltip"]);
                     __builder2.AddAttribute(194, "style", "color:var(--success-color); padding:0; text-decoration:none; align-self:start;");
-                    __builder2.AddAttribute<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(195, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>((object)this, new System.Func<System.Threading.Tasks.Task>(this.OpenPaymentModal)));
+                    __builder2.AddAttribute<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(195, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>((object)this, new System.Func<System.Threading.Tasks.Task>(this.OpenPayment)));
                     __builder2.AddAttribute(196, "b-vebe4uw0tl");
                     __builder2.AddMarkupContent(197, "<i class=\"mdi mdi-credit-card-check-outline\" style=\"color:var(--primary)\" b-vebe4uw0tl></i> ");
                     __builder2.AddContent(198, this.L["Res_PaymentDeposited"]);
@@ -915,6 +990,24 @@ namespace ValreFen.Components.Modals
             // screen-reader navigation.
             __builder2.AddMarkupContent(499, "\r\n\r\n            <button type=\"submit\" style=\"display:none\" tabindex=\"-1\" aria-hidden=\"true\" b-vebe4uw0tl></button>");
             __builder2.CloseElement();
+        }
+    }
+}
+
+namespace __Blazor.ValreFen.Components.Modals.EditReservationModal
+{
+    internal static class TypeInference
+    {
+        /// <summary>
+        /// Places a TxInput whose value type comes from the value passed in.
+        /// </summary>
+        public static void CreateTxInput_0<TValue>(global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder, int seq, int __seq0, string __arg0, int __seq1, TValue __arg1, int __seq2, global::Microsoft.AspNetCore.Components.EventCallback<TValue> __arg2)
+        {
+            __builder.OpenComponent<global::ValreFen.Components.Controls.TxInput<TValue>>(seq);
+            __builder.AddComponentParameter(__seq0, "Label", __arg0);
+            __builder.AddComponentParameter(__seq1, "Value", __arg1);
+            __builder.AddComponentParameter(__seq2, "ValueChanged", __arg2);
+            __builder.CloseComponent();
         }
     }
 }

@@ -151,7 +151,6 @@ namespace ValreFen.Components.Modals
 
                 await ReservationService.SaveReservationAsync(
                     Reservation,
-                    sendNotification: false,
                     updateSeries: updateSeries);
 
                 // Only reload series when existing updateSeries = true
@@ -162,7 +161,7 @@ namespace ValreFen.Components.Modals
                     // returned date, then seriesDates and the start and end range are rebuilt from
                     // the same list.
                     var reservationService = ReservationService;
-                    var seriesReservations = await reservationService.GetSeriesReservations(Reservation.Id!.Value, includeWaitingList: false);
+                    var seriesReservations = await reservationService.GetSeriesReservations(Reservation.Id!.Value);
                     foreach (var r in seriesReservations)
                     {
                         var date = AppUtils.ParseTxDate(r.Date);
@@ -316,7 +315,7 @@ namespace ValreFen.Components.Modals
             {
                 // The function sheet HTML is passed only when the editor exists and has blocks.
                 // Otherwise null is passed.
-                var result = await confirmReservationModal.Show(Reservation, openpdf: true, htmlmsg: functionSheetEditor?.HasBlocks == true ? functionSheetEditor.GetAsHtml() : null, allow_send_options: false);
+                var result = await confirmReservationModal.Show(Reservation, confirm: true, functionSheetHtml: functionSheetEditor?.HasBlocks == true ? functionSheetEditor.GetAsHtml() : null);
                 if (result != null)
                 {
                     // Send confirmation email

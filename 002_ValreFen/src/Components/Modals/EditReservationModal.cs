@@ -321,14 +321,14 @@ public partial class EditReservationModal : ComponentBase
 		var proposed = startTime + delta;              
 		var clampedEnd = ReservationService.ClampTime(proposed, availableEndTimes);
 		Reservation.EndTime = clampedEnd.ToString("HH:mm"); 
-		ReservationService.EnsureEndAfterStart(Reservation, availableTimes,forceMinDurationIfEmpty: true);
+		ReservationService.EnsureEndAfterStart(Reservation, availableTimes);
 		await UpdateReservationStateAsync();
 	}
 
 	private async Task HandleEndTimeChange(ChangeEventArgs e)
 	{
 		Reservation.EndTime = e.Value?.ToString() ?? "";
-		ReservationService.EnsureEndAfterStart(Reservation, availableTimes, forceMinDurationIfEmpty: true);
+		ReservationService.EnsureEndAfterStart(Reservation, availableTimes);
 		await UpdateReservationStateAsync();
 	}
 	private async Task AdjustTime(int minutes)
@@ -338,7 +338,7 @@ public partial class EditReservationModal : ComponentBase
 			await ReservationService.AdjustTime(Reservation, availableTimes, minutes);
 			// This checks against the end-time list, while the start and end handlers check
 			// against the start-time list.
-			ReservationService.EnsureEndAfterStart(Reservation, availableEndTimes, forceMinDurationIfEmpty: true);
+			ReservationService.EnsureEndAfterStart(Reservation, availableEndTimes);
 			await UpdateReservationStateAsync();
 		}
 		catch (Exception ex)
@@ -349,7 +349,7 @@ public partial class EditReservationModal : ComponentBase
 	private async Task HandleDateChanged(DateTime newDate)
 	{
 		ParsedDate = newDate;
-		ReservationService.EnsureEndAfterStart(Reservation, availableTimes, forceMinDurationIfEmpty: true);
+		ReservationService.EnsureEndAfterStart(Reservation, availableTimes);
 		await Task.CompletedTask;
 	}
 

@@ -148,8 +148,8 @@ namespace ValreFen.Components.Modals
         private async Task OnStartTimeChanged(string? v)
         {
             ReservationService.SetStartKeepDuration(
-                reservation: Reservation,
-                availableTimes: availableTimes,
+                res: Reservation,
+                slots: availableTimes,
                 newStart: v
             );
             await UpdateReservationStateAsync();

@@ -83,14 +83,6 @@ public partial class EditReservationModal : ComponentBase
     private FunctionBlockEditorModal functionBlockEditorModal = null!;
     private Controls.FunctionSheetEditor? functionSheetEditor;
 
-    private async Task OpenPaymentModal()
-    {
-        if (Reservation == null) return;
-
-        // Unsaved reservations pass ID 0 and missing party sizes pass 0.
-        await paymentModal.ShowPaymentAsync(Reservation.Id ?? 0, Reservation.Date, Reservation.ContactId, Reservation.NumPeople ?? 0, Reservation.CobType == "E", false, false);
-    }
-
     private bool CanConfirmReservation
     {
         get
@@ -302,7 +294,7 @@ public partial class EditReservationModal : ComponentBase
             Reservation.EndTime = AppUtils.FormatTxTime(new TimeOnly(slotEnd / 60, slotEnd % 60));
 
             // Lets the service move the end time onto a valid end slot after the computed start.
-            ReservationService.EnsureEndAfterStart(Reservation, availableEndTimes, default_to_next_slot: true);
+            ReservationService.EnsureEndAfterStart(Reservation, availableEndTimes);
         }
         else if (string.IsNullOrWhiteSpace(Reservation.StartTime) || string.IsNullOrWhiteSpace(Reservation.EndTime))
         {
