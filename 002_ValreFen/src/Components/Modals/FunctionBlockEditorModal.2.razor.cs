@@ -834,7 +834,7 @@ namespace ValreFen.Components.Modals
                     builder.OpenComponent<TxCheckbox>(693);
                     builder.AddComponentParameter(694, "Label", (string)L["Function_Flowers"]);
                     builder.AddComponentParameter(695, "Value", GetBlockBoolLocal("flowers"));
-                    builder.AddComponentParameter(696, "ValueChanged", EventCallback.Factory.Create<bool?>(this, val => { SetBlockDataLocal("flowers", val); MarkChanged(); }));
+                    builder.AddComponentParameter(696, "ValueChanged", EventCallback.Factory.Create<bool?>(this, val => { SetBlockBoolLocal("flowers", val); MarkChanged(); }));
                     builder.CloseComponent();
                     AddDataTextArea(builder, 697, L["Function_DecorationDetails"], 3, "decorationNotes");
                     builder.CloseElement();
