@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Dynamic;
 using System.Linq;
 using System.Threading.Tasks;
+using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.JSInterop;
@@ -11,7 +12,6 @@ using ValreFen.Components.Helper;
 using ValreFen.Components.Pages;
 using ValreFen.Components.Modals;
 using ValreFen.Components.Services;
-using Microsoft.AspNetCore.Components.Rendering;
 using ObveVik.Model;
 
 namespace ValreFen.Components.Controls
