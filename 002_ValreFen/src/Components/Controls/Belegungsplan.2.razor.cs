@@ -56,6 +56,7 @@ namespace ValreFen.Components.Controls
             builder.AddAttribute(17, "style", "display:flex;");
             builder.OpenElement(18, "div");
             builder.AddAttribute(19, "class", "bp-label");
+            builder.AddAttribute(62, "style", LabelStyle);
             builder.OpenElement(20, "button");
             builder.AddAttribute(21, "type", "button");
             builder.AddAttribute(22, "class", "icon-btn");
@@ -117,6 +118,7 @@ namespace ValreFen.Components.Controls
                     builder.AddAttribute(46, "style", "display:flex;");
                     builder.OpenElement(47, "div");
                     builder.AddAttribute(48, "class", "bp-label");
+                    builder.AddAttribute(63, "style", LabelStyle);
                     builder.AddContent(49, row.Table.Name);
                     if (!isLeftColumnCollapsed && row.Table.MaxCapacity > 0)
                     {
@@ -138,13 +140,19 @@ namespace ValreFen.Components.Controls
             builder.OpenElement(57, "div");
             builder.AddAttribute(58, "class", "bp-row bp-waiting");
             builder.AddAttribute(59, "style", "display:flex;");
-            builder.AddMarkupContent(60, "<div class=\"bp-label\"></div>");
+            builder.OpenElement(60, "div");
+            builder.AddAttribute(64, "class", "bp-label");
+            builder.AddAttribute(65, "style", LabelStyle);
+            builder.CloseElement();
             RenderTrack(builder, 61, WAITING_KEY, vm.WaitingBlocks, vm.WaitingTracks * RowHeightPx, true, idsPlaced);
             builder.CloseElement();
 
             builder.CloseElement();
             builder.CloseElement();
         }
+
+        /// <summary>The table names keep one width, so every row's time line starts at the same x.</summary>
+        private string LabelStyle => $"flex:0 0 {(isLeftColumnCollapsed ? 40 : 140)}px; overflow:hidden; white-space:nowrap;";
 
         /// <summary>
         /// One row's time line: a cell per slot (click selects / books, drop moves) and the bars.
