@@ -106,7 +106,7 @@ public class ReservationEditorTests : BunitContext
         // A new reservation starts as a walk-in; "New" opens the contact form.
         editor.Find($"button[title='{L["Res_CreateNewContact"]}']").Click();
         void Type<T>(string label, string text) =>
-            editor.Find("#" + editor.FindComponents<TxInput<T>>().Single(c => c.Instance.Label == label).Instance.Id).Change(text);
+            editor.Find("#" + editor.FindComponents<TxInput<T>>().First(c => c.Instance.Label == label).Instance.Id).Change(text);
         Type<int?>(L["Guests"], "4");
         Type<string>(L["FirstName"], "Max");
 
