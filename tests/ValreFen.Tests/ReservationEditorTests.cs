@@ -9,6 +9,7 @@ using ValreFen.Components.Controls;
 using ValreFen.Components.Helper;
 using ValreFen.Components.Modals;
 using ValreFen.Components.Services;
+using ValreFen.Services;
 using Xunit;
 
 namespace ValreFen.Tests;
@@ -83,14 +84,15 @@ public class ReservationEditorTests : BunitContext
 
         JSInterop.Mode = JSRuntimeMode.Loose;
         Services.AddBlazoredLocalStorage();
-        Services.AddSingleton<LocalizationService>();
-        Services.AddSingleton<ILocalizationService>(sp => sp.GetRequiredService<LocalizationService>());
+        // Registered as the app registers them (MauiProgram).
         Services.AddSingleton<IAppPackageFileProvider, NoFiles>();
-        Services.AddSingleton<HelpService>();
         Services.AddSingleton<SseEventService>();
-        Services.AddSingleton<AppUtils>();
-        Services.AddSingleton<ReservationService>();
-        Services.AddSingleton<ModalStackService>();
+        Services.AddScoped<LocalizationService>();
+        Services.AddScoped<ILocalizationService>(sp => sp.GetRequiredService<LocalizationService>());
+        Services.AddScoped<AppUtils>();
+        Services.AddScoped<ReservationService>();
+        Services.AddScoped<HelpService>();
+        Services.AddScoped<ModalStackService>();
         var L = Services.GetRequiredService<LocalizationService>();
         await L.InitializeAsync();
 
