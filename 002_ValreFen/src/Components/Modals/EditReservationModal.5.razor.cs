@@ -69,6 +69,6 @@ public partial class EditReservationModal : ComponentBase
         StateHasChanged();
 
         if (tab == "log")
-            await LoadReservationLogAsync();
+            await LoadReservationLog();
     }
 }
