@@ -686,10 +686,19 @@ public static class Server
                 }).ToList(),
             });
         });
-        app.MapGet("/statistics/online_cancellation_count", (HttpContext c) =>
-            J(G(c).Reservations.Count(r => r.Type == "canceled" && r.IsOnlineReservation == true && string.CompareOrdinal(r.Date, Today) >= 0)));
-        app.MapGet("/statistics/unconfirmed_online_count", (HttpContext c) =>
-            J(G(c).Reservations.Count(r => r.Type != "canceled" && r.IsOnlineReservation == true && r.IsRequest == true && string.CompareOrdinal(r.Date, Today) >= 0)));
+        IEnumerable<ResReservation> OnlineCanceled(HttpContext c) => G(c).Reservations.Where(r => r.Type == "canceled" && r.IsOnlineReservation == true
+            && !G(c).SeenCancellations.Contains(r.Id ?? 0) && string.CompareOrdinal(r.Date, Today) >= 0);
+        IEnumerable<ResReservation> OnlineUnconfirmed(HttpContext c) => G(c).Reservations.Where(r => r.Type != "canceled" && r.IsOnlineReservation == true
+            && r.IsRequest == true && string.CompareOrdinal(r.Date, Today) >= 0);
+        app.MapGet("/statistics/online_cancellation_count", (HttpContext c) => J(OnlineCanceled(c).Count()));
+        app.MapGet("/statistics/unconfirmed_online_count", (HttpContext c) => J(OnlineUnconfirmed(c).Count()));
+        app.MapGet("/reservations/online/canceled", (HttpContext c) => J(OnlineCanceled(c)));
+        app.MapGet("/reservations/online/unconfirmed", (HttpContext c) => J(OnlineUnconfirmed(c)));
+        app.MapPost("/reservations/{id:int}/online_cancellation_seen", (HttpContext c, int id) =>
+        {
+            G(c).SeenCancellations.Add(id);
+            return J(Ok());
+        });
         app.MapGet("/statistics/room_utilization", (HttpContext c, string date) =>
         {
             var day = Live(c, date ?? Today);
@@ -861,8 +870,17 @@ public static class Server
             return J(G(c).PlaceCard);
         });
 
-        // ---- Employees (listed; the app has no screen that creates them) ----
-        app.MapGet("/admin/employees", (HttpContext c) => J(G(c).Employees.Select(e => new ResAdminEmployee { Id = e.Id, Firstname = e.Firstname, Lastname = e.Lastname, Permission = 0 })));
+        // ---- Employees (a new one gets a sign-in key, shown to the admin) ----
+        Crud<ReqAdminEmployee, ResAdminEmployee>("employee", g => g.AdminEmployees, (c, x) => new ResAdminEmployeeChange { Success = true, Employee = x }, () => new EvtEmployees(),
+            (g, x) => { x.ApiKey ??= Convert.ToHexString(RandomNumberGenerator.GetBytes(4)); g.SyncEmployees(); }, delete: false);
+        app.MapPost("/admin/employee/{id:int}/delete", (HttpContext c, int id) =>
+        {
+            if (G(c).AdminEmployees.RemoveAll(e => e.Id == id) == 0) return J(Fail("not_found"));
+            G(c).SyncEmployees();
+            Raise(c, new EvtEmployees());
+            return J(Ok());
+        });
+        app.MapGet("/admin/employees", (HttpContext c) => J(G(c).AdminEmployees));
 
         // ---- Flags ----
         Crud<ReqAdminFlag, ResAdminFlag>("flag", g => g.Flags, (c, _) => new ResAdminFlagChange { Success = true, Flags = G(c).Flags.OrderBy(f => f.Order).ToList() },

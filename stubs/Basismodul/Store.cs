@@ -39,17 +39,26 @@ public class Gastro
     public Dictionary<string, ResNote> Notes = new();
     public List<ResContact> Contacts = new();
     public List<ResReservation> Reservations = new();
+    public HashSet<int> SeenCancellations = new();
     public Dictionary<int, List<ResLogMessage>> Log = new();
     public List<ResEmailMessage> Emails = new();
     public List<ResSmsMessage> Sms = new();
     public Dictionary<int, ResPayment> Payments = new();
     public List<TableReservatonSign> Signs = new();
     public List<ResEmployee> Employees = new();
+    public List<ResAdminEmployee> AdminEmployees = new();
     public Dictionary<string, int> Logins = new();
     public Dictionary<string, int> Tokens = new();
     int lastId;
 
     public int NextId() => ++lastId;
+
+    /// <summary>The sign-in list follows the employees of the settings; each signs in with its key.</summary>
+    public void SyncEmployees()
+    {
+        Employees = AdminEmployees.Select(e => new ResEmployee { Id = e.Id, Login = e.Firstname, Firstname = e.Firstname, Lastname = e.Lastname }).ToList();
+        Logins = AdminEmployees.ToDictionary(e => e.ApiKey, e => e.Id.Value);
+    }
 
     public IEnumerable<ResAdminTable> Tables => Rooms.SelectMany(r => r.Tables);
 
@@ -116,14 +125,12 @@ public class Store
         };
     }
 
-    /// <summary>An employee of the first gastronomy, signing in with the code <paramref name="login"/>.
-    /// The app lists employees but has no screen that creates them.</summary>
+    /// <summary>An employee of the first gastronomy, signing in with the code <paramref name="login"/>.</summary>
     public void AddEmployee(string login, string firstname, string lastname)
     {
         var g = Gastros.Values.First();
-        var id = g.NextId();
-        g.Employees.Add(new ResEmployee { Id = id, Login = firstname, Firstname = firstname, Lastname = lastname });
-        g.Logins[login] = id;
+        g.AdminEmployees.Add(new ResAdminEmployee { Id = g.NextId(), Firstname = firstname, Lastname = lastname, Permission = 0, ApiKey = login });
+        g.SyncEmployees();
     }
 
     public static string Now() => DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");

@@ -693,9 +693,9 @@ namespace ValreFen.Components.Services
             {
                 var resLogin = await TxLoginDialogInternal.Show(message);
 
-                // Choosing NO in the login dialog is treated as an explicit logout, which clears
-                // the user even if one was logged in.
-                if (resLogin.Option == TxDialog.Option.NO)
+                // Choosing logout in the login dialog is an explicit logout, which clears the user
+                // even if one was logged in.
+                if (resLogin.Option == TxLoginDialog.Option.LOGOUT)
                 {
                     // Abmelden
                     App.Current.CurrentUserId = null;

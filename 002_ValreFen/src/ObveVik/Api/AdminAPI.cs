@@ -1121,6 +1121,61 @@ namespace ObveVik.Api
         }
 
         /// <summary>
+        /// Add an employee
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="body">body</param>
+        /// <returns>Task of ResAdminEmployeeChange</returns>
+        public async System.Threading.Tasks.Task<ResAdminEmployeeChange> CreateAdminEmployeeAsync(ReqAdminEmployee body)
+        {
+            // verify the required parameter 'body' is set
+            if (body == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'body' when calling AdminApi->CreateAdminEmployee");
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<ResAdminEmployeeChange>(ExceptionFactory, "CreateAdminEmployee",
+                RestSharp.Method.POST, "/admin/employee/create", null, null, body);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Change an employee
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="body">body</param>
+        /// <param name="employeeId">Id of user</param>
+        /// <returns>Task of ResAdminEmployeeChange</returns>
+        public async System.Threading.Tasks.Task<ResAdminEmployeeChange> UpdateAdminEmployeeAsync(ReqAdminEmployee body, int? employeeId)
+        {
+            // verify the required parameters 'body' and 'employeeId' are set
+            if (body == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'body' when calling AdminApi->UpdateAdminEmployee");
+            if (employeeId == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'employeeId' when calling AdminApi->UpdateAdminEmployee");
+            var pathParams = new Dictionary<string, string>();
+            pathParams["employee_id"] = this.Configuration.ApiClient.ParameterToString(employeeId); // path parameter
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<ResAdminEmployeeChange>(ExceptionFactory, "UpdateAdminEmployee",
+                RestSharp.Method.POST, "/admin/employee/{employee_id}/update", pathParams, null, body);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Delete an employee
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="employeeId">Id of user</param>
+        /// <returns>Task of Res</returns>
+        public async System.Threading.Tasks.Task<Res> DeleteAdminEmployeeAsync(int? employeeId)
+        {
+            // verify the required parameter 'employeeId' is set
+            if (employeeId == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'employeeId' when calling AdminApi->DeleteAdminEmployee");
+            var pathParams = new Dictionary<string, string>();
+            pathParams["employee_id"] = this.Configuration.ApiClient.ParameterToString(employeeId); // path parameter
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<Res>(ExceptionFactory, "DeleteAdminEmployee",
+                RestSharp.Method.POST, "/admin/employee/{employee_id}/delete", pathParams, null, null);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
         /// Delete a flag (dry: only count the reservations that carry it)
         /// </summary>
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>

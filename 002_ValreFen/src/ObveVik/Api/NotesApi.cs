@@ -42,15 +42,15 @@ namespace ObveVik.Api
         /// </summary>
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
         /// <param name="date">path</param>
-        /// <returns>Task of Res</returns>
-        public async System.Threading.Tasks.Task<Res> DeleteNoteAsync(string date)
+        /// <returns>Task of ResNoteChange</returns>
+        public async System.Threading.Tasks.Task<ResNoteChange> DeleteNoteAsync(string date)
         {
             // verify the required parameter 'date' is set
             if (date == null)
                 throw new ObveVik.Client.ApiException(400, "Missing required parameter 'date' when calling NotesApi->DeleteNote");
             var pathParams = new Dictionary<string, string>();
             pathParams["date"] = this.Configuration.ApiClient.ParameterToString(date); // path parameter
-            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<Res>(ExceptionFactory, "DeleteNote",
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<ResNoteChange>(ExceptionFactory, "DeleteNote",
                 RestSharp.Method.POST, "/notes/{date}/delete", pathParams, null, null);
             return localVarResponse.Data;
         }

@@ -194,6 +194,48 @@ namespace ObveVik.Api
         }
 
         /// <summary>
+        /// Get the online reservations that wait for a confirmation
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <returns>Task of List&lt;ResReservation&gt;</returns>
+        public async System.Threading.Tasks.Task<List<ResReservation>> GetUnconfirmedOnlineReservationsAsync()
+        {
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<List<ResReservation>>(ExceptionFactory, "GetUnconfirmedOnlineReservations",
+                RestSharp.Method.GET, "/reservations/online/unconfirmed", null, null, null);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Get the online cancellations not marked as seen
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <returns>Task of List&lt;ResReservation&gt;</returns>
+        public async System.Threading.Tasks.Task<List<ResReservation>> GetOnlineCancellationsAsync()
+        {
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<List<ResReservation>>(ExceptionFactory, "GetOnlineCancellations",
+                RestSharp.Method.GET, "/reservations/online/canceled", null, null, null);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// Mark an online cancellation as seen
+        /// </summary>
+        /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="reservationId">path</param>
+        /// <returns>Task of Res</returns>
+        public async System.Threading.Tasks.Task<Res> MarkOnlineCancellationSeenAsync(int? reservationId)
+        {
+            // verify the required parameter 'reservationId' is set
+            if (reservationId == null)
+                throw new ObveVik.Client.ApiException(400, "Missing required parameter 'reservationId' when calling ReservationsApi->MarkOnlineCancellationSeen");
+            var pathParams = new Dictionary<string, string>();
+            pathParams["reservation_id"] = this.Configuration.ApiClient.ParameterToString(reservationId); // path parameter
+            var localVarResponse = await this.Configuration.ApiClient.CallOperationAsync<Res>(ExceptionFactory, "MarkOnlineCancellationSeen",
+                RestSharp.Method.POST, "/reservations/{reservation_id}/online_cancellation_seen", pathParams, null, null);
+            return localVarResponse.Data;
+        }
+
+        /// <summary>
         /// Get the online limits of a day
         /// </summary>
         /// <exception cref="ObveVik.Client.ApiException">Thrown when fails to make API call</exception>

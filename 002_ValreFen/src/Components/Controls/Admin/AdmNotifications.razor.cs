@@ -295,12 +295,12 @@ namespace ValreFen.Components.Controls.Admin
 
             switch (type)
             {
-                case (int)TypeEnum.Confirmation:
+                case (int)NotificationTypeHelper.Type.Confirmation:
                     RenderCheckbox(() => adminSettings.AppendIcsFileOnConfirmation, v => adminSettings.AppendIcsFileOnConfirmation = v, L["Notifications_AttachIcs"], ref builder, ref seq);
                     RenderCheckbox(() => adminSettings.SendAdditionalNotificationToGoogle, v => adminSettings.SendAdditionalNotificationToGoogle = v, L["Notifications_SendToGoogle"], ref builder, ref seq);
                     break;
 
-                case (int)TypeEnum.ConfirmationOfReceipt:
+                case (int)NotificationTypeHelper.Type.Request:
                     RenderCheckbox(() => adminSettings.EnableConfirmationOfReceipt, v => adminSettings.EnableConfirmationOfReceipt = v, L["Notifications_SendConfirmation"], ref builder, ref seq);
                     // Dependent options render only when their parent option is true. A null
                     // parent is treated as off, so its children stay hidden.
@@ -310,7 +310,7 @@ namespace ValreFen.Components.Controls.Admin
                     }
                     break;
 
-                case (int)TypeEnum.Reminder:
+                case (int)NotificationTypeHelper.Type.Reminder:
                     RenderCheckbox(() => adminSettings.EnableReminder, v => adminSettings.EnableReminder = v, L["Notifications_EnableReminder"], ref builder, ref seq);
                     if (adminSettings.EnableReminder == true)
                     {
@@ -319,11 +319,11 @@ namespace ValreFen.Components.Controls.Admin
                     }
                     break;
 
-                case (int)TypeEnum.Cancellation:
+                case (int)NotificationTypeHelper.Type.Cancellation:
                     RenderCheckbox(() => adminSettings.SendCancellationByDefault, v => adminSettings.SendCancellationByDefault = v, L["Notifications_DefaultCancellation"], ref builder, ref seq);
                     break;
 
-                case (int)TypeEnum.Feedback:
+                case (int)NotificationTypeHelper.Type.Feedback:
                     RenderCheckbox(() => adminSettings.EnableFeedback, v => adminSettings.EnableFeedback = v, L["Notifications_EnableFeedback"], ref builder, ref seq);
                     if (adminSettings.EnableFeedback == true)
                     {
