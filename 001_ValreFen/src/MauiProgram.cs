@@ -16,26 +16,33 @@ public static class MauiProgram
         builder.UseMauiApp<App>();
 
         builder.Services.AddMauiBlazorWebView();
-        builder.Services.AddBlazoredLocalStorage();
+        builder.Services.AddAppServices();
+
+        return builder.Build();
+    }
+
+    /// <summary>The services the components inject.</summary>
+    public static IServiceCollection AddAppServices(this IServiceCollection services)
+    {
+        services.AddBlazoredLocalStorage();
 
         // One instance per app: the window, the scanner, the package files and the one event stream.
-        builder.Services.AddSingleton<IFullscreenService, FullscreenService>();
-        builder.Services.AddSingleton<IQrScannerService, QrScannerService>();
-        builder.Services.AddSingleton<IAppPackageFileProvider, MauiAppPackageFileProvider>();
-        builder.Services.AddSingleton<SseEventService>();
+        services.AddSingleton<IFullscreenService, FullscreenService>();
+        services.AddSingleton<IQrScannerService, QrScannerService>();
+        services.AddSingleton<IAppPackageFileProvider, MauiAppPackageFileProvider>();
+        services.AddSingleton<SseEventService>();
 
         // These use the page's JS runtime or navigation, which live in the BlazorWebView's scope;
         // a BlazorWebView keeps one scope for its whole life, so each is still one per app.
-        builder.Services.AddScoped<LocalizationService>();
-        builder.Services.AddScoped<ILocalizationService>(sp => sp.GetRequiredService<LocalizationService>());
-        builder.Services.AddScoped<AppUtils>();
-        builder.Services.AddScoped<GastronomyStorage>();
-        builder.Services.AddScoped<ReservationService>();
-        builder.Services.AddScoped<ReservationActionService>();
-        builder.Services.AddScoped<HelpService>();
-        builder.Services.AddScoped<TourService>();
-        builder.Services.AddScoped<ModalStackService>();
-
-        return builder.Build();
+        services.AddScoped<LocalizationService>();
+        services.AddScoped<ILocalizationService>(sp => sp.GetRequiredService<LocalizationService>());
+        services.AddScoped<AppUtils>();
+        services.AddScoped<GastronomyStorage>();
+        services.AddScoped<ReservationService>();
+        services.AddScoped<ReservationActionService>();
+        services.AddScoped<HelpService>();
+        services.AddScoped<TourService>();
+        services.AddScoped<ModalStackService>();
+        return services;
     }
 }

@@ -7,6 +7,7 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Dispatching;
+using Microsoft.Maui.Hosting;
 
 namespace ValreFen.MauiHost;
 
@@ -20,19 +21,25 @@ public static class Program
 
     public static async Task<WebApplication> StartAsync(string[] args)
     {
-        // MAUI dispatches changes of bound values through the platform's dispatcher.
-        DispatcherProvider.SetCurrent(new HostDispatcherProvider());
-        PlatformInfo.Install(typeof(App).Assembly);
-
-        var mauiApp = MauiProgram.CreateMauiApp();
-        var app = mauiApp.Services.GetRequiredService<IApplication>();
-        var window = (Window)app.CreateWindow(new ActivationState(new MauiContext(mauiApp.Services)));
+        var (mauiApp, window) = CreateApp();
         var webView = window.Page!.GetVisualTreeDescendants().OfType<BlazorWebView>().Single();
 
         // The application name picks this program's static web assets (blazor.web.js) also when
         // StartAsync runs inside another process, such as the tests.
         return await webView.StartAsync(mauiApp.Services,
             [.. args, "--applicationName", typeof(Program).Assembly.GetName().Name!]);
+    }
+
+    /// <summary>Builds the app through MauiProgram and has App create its window.</summary>
+    public static (MauiApp MauiApp, Window Window) CreateApp()
+    {
+        // MAUI dispatches changes of bound values through the platform's dispatcher.
+        DispatcherProvider.SetCurrent(new HostDispatcherProvider());
+        PlatformInfo.Install(typeof(App).Assembly);
+
+        var mauiApp = MauiProgram.CreateMauiApp();
+        var app = mauiApp.Services.GetRequiredService<IApplication>();
+        return (mauiApp, (Window)app.CreateWindow(new ActivationState(new MauiContext(mauiApp.Services))));
     }
 
     private sealed class HostDispatcherProvider : IDispatcherProvider

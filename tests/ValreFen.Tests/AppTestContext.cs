@@ -1,0 +1,61 @@
+extern alias basismodul;
+using Bunit;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.Extensions.DependencyInjection;
+using ObveVik.Api;
+using ObveVik.Client;
+using ValreFen.Components.Modals;
+using ValreFen.Components.Services;
+using Xunit;
+using Stub = basismodul::Basismodul;
+
+// The components call the API through the one static Configuration.Default, as in the app.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ValreFen.Tests;
+
+/// <summary>
+/// A job test's world: the Basismodul replacement on loopback, the app built as the MAUI host
+/// builds it (App.Current), signed in to the replacement's gastronomy, and bUnit with the services
+/// that MauiProgram registers.
+/// </summary>
+public abstract class AppTestContext : BunitContext, IAsyncLifetime
+{
+    protected const string Key = "test-key";
+    protected WebApplication Server = null!;
+    protected Stub.Store Store = null!;
+    protected LocalizationService L = null!;
+    protected AppUtils AppUtils => Services.GetRequiredService<AppUtils>();
+
+    private static readonly Lazy<App> app = new(() => { ValreFen.MauiHost.Program.CreateApp(); return App.Current!; });
+
+    public virtual async Task InitializeAsync()
+    {
+        Server = Stub.Server.Create(["--urls", "http://127.0.0.1:0", "--api-key", Key], out Store);
+        await Server.StartAsync();
+        var config = new Configuration { BasePath = Server.Urls.First() };
+        config.AddApiKey("x-api-key", Key);
+        var gastronomy = (await new GastronomiesApi(config).GetGastronomiesAsyncWithHttpInfo()).Data.First();
+        config.AddApiKey("x-gastro-id", gastronomy.Id);
+        await app.Value.SetAuthConfiguration("basismodul", "dev.localhost", gastronomy, config);
+
+        JSInterop.Mode = JSRuntimeMode.Loose;
+        Services.AddAppServices();
+        L = Services.GetRequiredService<LocalizationService>();
+        await L.InitializeAsync();
+    }
+
+    /// <summary>The app's dialog, where errors and questions go.</summary>
+    protected IRenderedComponent<TxDialog> RenderDialog()
+    {
+        var dialog = Render<TxDialog>();
+        AppUtils.TxDialogInternal = dialog.Instance;
+        return dialog;
+    }
+
+    async Task IAsyncLifetime.DisposeAsync()
+    {
+        await base.DisposeAsync();
+        await Server.DisposeAsync();
+    }
+}
