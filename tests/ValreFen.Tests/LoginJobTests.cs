@@ -37,6 +37,9 @@ public class LoginJobTests : AppTestContext
     {
         await base.DisposeAsyncCore();
         foreach (var server in httpsServers) await server.DisposeAsync();
+        // The app is one for all tests: no employee stays signed in.
+        App.Current!.CurrentUserId = null;
+        App.Current.MustLogin = null;
     }
 
     /// <summary>Starts a replacement on HTTPS; gives its data and relay_host.</summary>
