@@ -1032,7 +1032,8 @@ public static class Server
         Crud<ReqAdminListPrintProfile, ResAdminListPrintProfile>("list_print_profile", g => g.PrintProfiles,
             (c, x) => new ResAdminListPrintProfileChange { Success = true, PrintProfile = x }, () => new EvtSettings());
         app.MapGet("/admin/list_print_profiles", (HttpContext c) => J(G(c).PrintProfiles.OrderBy(p => p.Order)));
-        app.MapGet("/admin/list_print_columns", () => J(new[] { "Uhrzeit", "Name", "Personen", "Tische", "Raum", "Telefon", "E-Mail", "Notiz", "Markierungen", "Firma", "Hotelzimmer", "Status" }
+        app.MapGet("/admin/list_print_columns", () => J(new[] { "start_time", "end_time", "duration", "date", "name", "salutation_name", "firstname", "lastname", "company", "pax", "tables", "rooms",
+            "preferred_room", "mobil", "email", "comment", "comment_flags", "flags", "contact_note", "hotel_room_nr", "status", "reservation_id", "created_date" }
             .Select((n, i) => new ResAdminListPrintColumn { Id = i + 1, PrintColumnName = n })));
 
         // ---- Notification templates and texts, text variables, preview ----

@@ -34,7 +34,7 @@ public class Gastro
     };
     public ResAdminOnlineLock OnlineLock = new() { Days = new(), SpecificDays = new() };
     public List<ResOnlinelock> Locks = new();
-    public List<ResMandatoryField> MandatoryFields = new[] { "first_name", "email", "mobile", "company_name", "birthday" }
+    public List<ResMandatoryField> MandatoryFields = new[] { "firstname", "email", "mobile_number", "email_or_mobile_number", "salutation" }
         .Select((n, i) => new ResMandatoryField { Id = i + 1, FieldName = n, Mandatory = false, MandatoryFromPax = 0 }).ToList();
     public Dictionary<string, ResNote> Notes = new();
     public List<ResContact> Contacts = new();
@@ -120,8 +120,8 @@ public class Store
         ApiKey = apiKey;
         Gastros["1"] = new Gastro
         {
-            Info = new ResGastronomy { Id = "1", Name = gastroName, Country = "DE" },
-            Admin = new ResAdminGastronomy { Name = gastroName, Country = "DE" },
+            Info = new ResGastronomy { Id = "1", Name = gastroName, Country = "Deutschland" },
+            Admin = new ResAdminGastronomy { Name = gastroName, Country = "Deutschland" },
         };
     }
 
