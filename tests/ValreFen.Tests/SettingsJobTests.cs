@@ -76,9 +76,9 @@ public class SettingsJobTests : AppTestContext
     }
 
     [Fact]
-    public void Restaurant_details_are_saved_on_the_server_and_shown_again()
+    public void Restaurant_details_are_saved_on_the_server_and_shown_again_and_basic_settings_keep_their_values()
     {
-        var (cut, _, _) = RenderSection<AdmRestaurantDetails>();
+        var (cut, _, _) = RenderSection<AdmRestaurantAndHours>();
         cut.WaitForAssertion(() => Field(cut, L["Name"]), Wait);
 
         Field(cut, L["Name"]).Change("Trattoria Fenna");
@@ -89,6 +89,17 @@ public class SettingsJobTests : AppTestContext
         var again = Render<AdmRestaurantDetails>();
         again.WaitForAssertion(() => Assert.Equal("Trattoria Fenna", Field(again, L["Name"]).GetAttribute("value")), Wait);
         Assert.Contains(again.FindAll(".tx-select-value"), v => v.TextContent == "Deutschland");
+
+        // Saving the basic settings sends each stored value back under its own name.
+        Gastro.Settings.ShowCompanyInReservationBar = true;
+        Gastro.Settings.AutoReloadRoomsEveryMinute = false;
+        Gastro.Settings.FeedbackTimeGap = 3;
+        var before = Newtonsoft.Json.JsonConvert.SerializeObject(Gastro.Settings);
+        var basic = Render<AdmBasicSettings>();
+        basic.WaitForAssertion(() => Assert.False(basic.Find("button").HasAttribute("disabled")), Wait);
+        basic.Find("button").Click();
+        basic.WaitForAssertion(() => AssertToast(L["Settings_Saved"]), Wait);
+        Assert.Equal(before, Newtonsoft.Json.JsonConvert.SerializeObject(Gastro.Settings));
     }
 
     [Fact]
