@@ -300,8 +300,9 @@ private                         IEnumerable<ObveVik.Model.ResReservation> _lastR
         await OnCellClick(Date, ("", 0), 0, extId);
     }
 
+    /// <summary>The dragged wrapper sits at the track's start, so the offset counts from slot 0.</summary>
     private void OnBlockDragStart(BlockVM block, string fromExtId, DragEventArgs e) =>
-        drag = (block, fromExtId, Math.Max(0, (int)(e.OffsetX / SlotWidthPx)));
+        drag = (block, fromExtId, Math.Max(0, (int)(e.OffsetX / SlotWidthPx) - (block.ColStart - 1)));
 
     /// <summary>
     /// Drop on a row at a slot: moves the dragged bar there keeping its length. Ctrl adds the
