@@ -67,7 +67,7 @@ public class PlanJobTests : AppTestContext
         await plan.Find($"#bp-res-{huber.Id}").TriggerEventAsync("oncontextmenu", new MouseEventArgs());
         await plan.InvokeAsync(() => plan.Instance.StartMoveMode(menu.Res, null, menu.Role));
         Assert.Contains("Huber", plan.Find(".bp-movebar").TextContent);
-        rows()[0].QuerySelector(".bp-cell[title='21:00']")!.Click();
+        await rows()[0].QuerySelector(".bp-cell[title='21:00']")!.ClickAsync(new MouseEventArgs());
         plan.WaitForAssertion(() => Assert.Equal((t1, "21:00"), (Stored.Tables.Single().Id, Stored.StartTime)));
     }
 
