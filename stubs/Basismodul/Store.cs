@@ -22,7 +22,9 @@ public class Gastro
     public List<ResAdminHotelUnit> HotelUnits = new();
     public List<ResAdminListPrintProfile> PrintProfiles = new();
     public List<ResAdminNotificationTemplate> Templates = new();
-    public List<ResAdminNotificationText> Texts = new();
+    // A server ships one German text per notification type (NotificationTypeHelper.Type 0-8).
+    public List<ResAdminNotificationText> Texts = new[] { "Bestätigung", "Empfangsbestätigung", "Ablehnung", "Erinnerung", "Storno", "Feedback", "Rechnung", "Zahlung", "Zahlungserinnerung" }
+        .Select((n, i) => new ResAdminNotificationText { Type = i, Language = 1, EmailSubject = n + ": {restaurant}", EmailText = "<p>Guten Tag {vorname} {nachname}, " + n + " Ihrer Reservierung am {datum} um {uhrzeit}.</p>", SmsText = n + ": {datum} {uhrzeit}, {restaurant}" }).ToList();
     public List<ResAdminPhoneAreaCode> AreaCodes = new();
     public List<ResAdminGeneralReservationTime> GeneralTimes = new();
     public List<ResAdminSpecialReservationTime> SpecialTimes = new();

@@ -102,8 +102,8 @@ public class AdmNotificationTemplates : ComponentBase
                 // A missing Active value is treated as inactive.
                 var active = t.Active.GetValueOrDefault();
                 builder.OpenElement(34, "tr");
-                // The whole row opens the edit dialog, so the chevron cell has no handler of its
-                // own.
+                // The whole row opens the edit dialog; the delete button in the icon cell stops
+                // its click from reaching the row.
                 builder.AddAttribute(35, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => OpenEditModal(t)));
                 builder.AddAttribute(36, CssScope);
                 builder.OpenElement(37, "td");
@@ -117,7 +117,18 @@ public class AdmNotificationTemplates : ComponentBase
                 builder.AddContent(44, t.TemplateName);
                 builder.CloseElement();
                 builder.AddMarkupContent(45, "\n                    ");
-                builder.AddMarkupContent(46, "<td class=\"td-icons\" b-igw39psr3w><i class=\"mdi mdi-chevron-right\" b-igw39psr3w></i></td>");
+                builder.OpenElement(46, "td");
+                builder.AddAttribute(52, "class", "td-icons");
+                builder.AddAttribute(53, CssScope);
+                builder.OpenElement(54, "button");
+                builder.AddAttribute(55, "class", "btn btn-icon btn-sm btn-delete-subtle");
+                builder.AddAttribute(56, "title", L["Delete"]);
+                builder.AddAttribute(57, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => DeleteTemplate(t)));
+                builder.AddEventStopPropagationAttribute(58, "onclick", true);
+                builder.AddMarkupContent(59, "<i class=\"mdi mdi-delete-outline\" b-igw39psr3w></i>");
+                builder.CloseElement();
+                builder.AddMarkupContent(60, "<i class=\"mdi mdi-chevron-right\" b-igw39psr3w></i>");
+                builder.CloseElement();
                 builder.CloseElement();
             }
             builder.CloseElement();
