@@ -95,11 +95,11 @@ public partial class AdmOpeningHours : ComponentBase, IAsyncDisposable
                 entry.MaxDuration = DefaultMaxDuration;
         }
 
-        // Both dates are null and only the filtered entries are posted.
+        // The period is posted from its own start date, open-ended, with only the filtered entries.
         ResAdminGeneralReservationTimeChange? result = await AppUtils.ApiCall(() =>
             api.AdminGeneralReservationTimePostAsync(
                 new ReqAdminGeneralReservationTimeChanges(
-                    startDate: null,
+                    startDate: SelectedOpeningHours.FromDate,
                     endDate: null,
                     entries: validEntries)));
 
