@@ -203,7 +203,7 @@ public static class Server
                 };
             return r;
         }
-        // Messages have no gateway here: they are kept in the outbox as "pending".
+        // Messages have no gateway here: they stay in the outbox, unsent (no sent time, no status).
         void Send(HttpContext c, ResReservation r, bool? sms, bool? email, string smsText, string emailText, string subject)
         {
             var g = G(c);
@@ -211,10 +211,10 @@ public static class Server
             var log = new ResLogMessage { LogDatetime = Store.Now(), UserName = UserName(c) };
             if (email == true && !string.IsNullOrEmpty(r.Contact?.Email))
                 g.Emails.Add(log.EmailMessage = new ResEmailMessage { MessageId = g.NextId(), ReservationId = r.Id, ContactId = r.ContactId, ContactName = name,
-                    RecipientEmail = r.Contact.Email, Subject = subject, MessageText = Preview(g, r, emailText), SentTime = log.LogDatetime, DeliverStatus = "pending" });
+                    RecipientEmail = r.Contact.Email, Subject = subject, MessageText = Preview(g, r, emailText) });
             if (sms == true && !string.IsNullOrEmpty(r.Contact?.MobileNationalNumber))
                 g.Sms.Add(log.SmsMessage = new ResSmsMessage { MessageId = g.NextId(), ReservationId = r.Id, ContactId = r.ContactId, ContactName = name,
-                    ToNumber = r.Contact.MobileAreaCode + r.Contact.MobileNationalNumber, MessageText = Preview(g, r, smsText), SentTime = log.LogDatetime, DeliverStatus = "pending" });
+                    ToNumber = r.Contact.MobileAreaCode + r.Contact.MobileNationalNumber, MessageText = Preview(g, r, smsText) });
             if (log.EmailMessage == null && log.SmsMessage == null)
                 return;
             log.LogMessage = subject + (log.EmailMessage != null ? " (E-Mail)" : "") + (log.SmsMessage != null ? " (SMS)" : "");
@@ -522,7 +522,8 @@ public static class Server
         ResContact NewContact(HttpContext c, ReqContact q)
         {
             var contact = Map<ResContact>(q);
-            contact.Id = G(c).NextId().ToString();
+            // The app takes a contact id for a GUID (ContactFields loads its counts only then).
+            contact.Id = Guid.NewGuid().ToString();
             contact.Editable = true;
             G(c).Contacts.Add(contact);
             return contact;
@@ -579,13 +580,13 @@ public static class Server
         // ---- Messages (outbox: not yet sent, which here is every message; pages count from 1) ----
         app.MapGet("/messages/emails", (HttpContext c, int? page_size, int? page_index, bool? is_outbox) =>
         {
-            var list = G(c).Emails.Where(m => (m.DeliverStatus == "pending") == (is_outbox != false)).OrderByDescending(m => m.SentTime).ToList();
+            var list = G(c).Emails.Where(m => (m.SentTime == null) == (is_outbox != false)).OrderByDescending(m => m.SentTime).ToList();
             var size = Math.Max(1, page_size ?? 50);
             return J(new ResEmailMessages { Messages = list.Skip((Math.Max(1, page_index ?? 1) - 1) * size).Take(size).ToList(), PageCount = (list.Count + size - 1) / size });
         });
         app.MapGet("/messages/sms", (HttpContext c, int? page_size, int? page_index, bool? is_outbox) =>
         {
-            var list = G(c).Sms.Where(m => (m.DeliverStatus == "pending") == (is_outbox != false)).OrderByDescending(m => m.SentTime).ToList();
+            var list = G(c).Sms.Where(m => (m.SentTime == null) == (is_outbox != false)).OrderByDescending(m => m.SentTime).ToList();
             var size = Math.Max(1, page_size ?? 50);
             return J(new ResSmsMessages { Messages = list.Skip((Math.Max(1, page_index ?? 1) - 1) * size).Take(size).ToList(), PageCount = (list.Count + size - 1) / size });
         });
@@ -606,7 +607,7 @@ public static class Server
             G(c).Emails.Add(new ResEmailMessage
             {
                 MessageId = G(c).NextId(), ContactId = contact?.Id, ContactName = contact == null ? null : $"{contact.FirstName} {contact.LastName}".Trim(),
-                RecipientEmail = q.RecipientEmail, Subject = q.Subject, MessageText = q.Text, SentTime = Store.Now(), DeliverStatus = "pending",
+                RecipientEmail = q.RecipientEmail, Subject = q.Subject, MessageText = q.Text,
             });
             return J(Ok());
         });
