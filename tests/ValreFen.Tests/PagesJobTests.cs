@@ -29,7 +29,7 @@ public class PagesJobTests : AppTestContext
     private IRenderedComponent<ValreFen.Components.Modals.TxDialog> Dialog = null!;
     private IRenderedComponent<SectionOutlet> TopBar = null!, Footer = null!;
 
-    private void ClickYes() => Dialog.WaitForElement("button.c4", TimeSpan.FromSeconds(10)).Click();
+    private void ClickYes() => ClickWhenReady(Dialog, () => Dialog.Find("button.c4"));
 
     // A room "Saal" with tables T1 (4 seats) and T2 (6 seats), made as the settings screen makes them.
     private async Task<List<ResTable>> TablesAsync()
@@ -91,12 +91,12 @@ public class PagesJobTests : AppTestContext
         modals.WaitForAssertion(() => Assert.Contains(modals.FindAll(".modal input"), i => i.GetAttribute("value") == "Huber"), TimeSpan.FromSeconds(10));
         var lastName = modals.FindAll(".modal input").ToList().FindIndex(i => i.GetAttribute("value") == "Huber");
         modals.FindAll(".modal input")[lastName].Change("");
-        modals.FindAll(".modal button.btn-primary").Last().Click();
+        ClickWhenReady(modals, () => modals.FindAll(".modal button.btn-primary").Last());
         AssertToast(L["Contacts_LastnameRequired"]);
         Assert.Equal("Huber", Gastro.Contacts.Single(c => c.Id == anna.Id).LastName);
 
         modals.FindAll(".modal input")[lastName].Change("Huber-Leitner");
-        modals.FindAll(".modal button.btn-primary").Last().Click();
+        ClickWhenReady(modals, () => modals.FindAll(".modal button.btn-primary").Last());
         cut.WaitForAssertion(() => Assert.Contains("Huber-Leitner", cut.Markup), TimeSpan.FromSeconds(10));
         Assert.Equal("Huber-Leitner", Gastro.Contacts.Single(c => c.Id == anna.Id).LastName);
     }
@@ -107,19 +107,19 @@ public class PagesJobTests : AppTestContext
         var (cut, modals) = await RenderPage<Notes>();
         cut.WaitForAssertion(() => Assert.Contains(L["Notes_NoFutureNotes"], cut.Markup), TimeSpan.FromSeconds(10));
 
-        TopBar.Find("button:has(i.fa-plus)").Click();
+        ClickWhenReady(TopBar, () => TopBar.Find("button:has(i.fa-plus)"));
         modals.WaitForElement(".modal textarea", TimeSpan.FromSeconds(10));
-        modals.Find(".modal-footer-right button.btn-primary").Click();
+        ClickWhenReady(modals, () => modals.Find(".modal-footer-right button.btn-primary"));
         AssertToast(L["Notes_EnterText"]);
         Assert.Empty(Gastro.Notes);
 
         modals.Find(".modal textarea").Input("Weihnachtsfeier 20 Personen");
-        modals.Find(".modal-footer-right button.btn-primary").Click();
+        ClickWhenReady(modals, () => modals.Find(".modal-footer-right button.btn-primary"));
         cut.WaitForAssertion(() => Assert.Contains("Weihnachtsfeier 20 Personen", cut.Markup), TimeSpan.FromSeconds(10));
         Assert.Equal("Weihnachtsfeier 20 Personen", Gastro.Notes[Today].Text);
 
         ClickWhenReady(cut, () => cut.Find("tbody tr"));
-        modals.WaitForElement(".modal .tx-delete-button", TimeSpan.FromSeconds(10)).Click();
+        ClickWhenReady(modals, () => modals.Find(".modal .tx-delete-button"));
         ClickYes();
         cut.WaitForAssertion(() => Assert.Contains(L["Notes_NoFutureNotes"], cut.Markup), TimeSpan.FromSeconds(10));
         Assert.Empty(Gastro.Notes);
@@ -140,35 +140,41 @@ public class PagesJobTests : AppTestContext
         Assert.DoesNotContain(L["Payments_Capture"], modals.Markup);
 
         Store.MarkPaid(r.Id.Value);
-        modals.Find(".modal-header button:has(i.fa-xmark)").Click();
+        ClickWhenReady(modals, () => modals.Find(".modal-header button:has(i.fa-xmark)"));
         cut.WaitForAssertion(() => Assert.Contains("Hinterlegt", cut.Markup), TimeSpan.FromSeconds(10));
         ClickWhenReady(cut, () => cut.Find("tbody tr"));
         modals.WaitForAssertion(() => Assert.Contains(L["Payments_Capture"], modals.Markup), TimeSpan.FromSeconds(10));
-        modals.FindAll("button").First(b => b.TextContent.Contains(L["Payments_Capture"])).Click();
+        ClickWhenReady(modals, () => modals.FindAll("button").First(b => b.TextContent.Contains(L["Payments_Capture"])));
         ClickYes();
         cut.WaitForAssertion(() => Assert.Equal("captured", Gastro.Payments[r.Id.Value].PaymentStatus), TimeSpan.FromSeconds(10));
     }
 
     [Fact]
-    public async Task Table_signs_are_assigned_to_another_table_and_ordered_by_mail()
+    public async Task Table_signs_are_assigned_to_another_table_repaired_and_ordered_by_mail()
     {
         var tables = await TablesAsync();
         Gastro.Signs.Add(new basismodul::ObveVik.Model.TableReservatonSign { AufstellerId = "A7", TableIdSelretor = tables[0].IdSelretor, TableName = "T1", BatteryLevel = 80 });
         var (cut, modals) = await RenderPage<Aufsteller>();
 
-        cut.WaitForElement(".clickable-row", TimeSpan.FromSeconds(10)).Click();
-        Footer.FindAll("button").First(b => b.GetAttribute("title") == L["Auf_Assign"]).Click();
-        modals.WaitForElement(".modal .tx-select-trigger", TimeSpan.FromSeconds(10)).Click();
-        modals.WaitForAssertion(() => Assert.Contains(modals.FindAll(".tx-select-item"), i => i.TextContent.Contains("Saal | T2")), TimeSpan.FromSeconds(10));
-        modals.FindAll(".tx-select-item").First(i => i.TextContent.Contains("Saal | T2")).Click();
-        modals.FindAll(".modal-footer-right button.btn-primary").Last().Click();
+        ClickWhenReady(cut, () => cut.Find(".clickable-row"));
+        ClickWhenReady(Footer, () => Footer.FindAll("button").First(b => b.GetAttribute("title") == L["Auf_Assign"]));
+        ClickWhenReady(modals, () => modals.Find(".modal .tx-select-trigger"));
+        ClickWhenReady(modals, () => modals.FindAll(".tx-select-item").First(i => i.TextContent.Contains("Saal | T2")));
+        ClickWhenReady(modals, () => modals.FindAll(".modal-footer-right button.btn-primary").Last());
         cut.WaitForAssertion(() => Assert.Equal("T2", Gastro.Signs.Single().TableName), TimeSpan.FromSeconds(10));
 
-        // An order goes to the vendor by mail, through the server's outbox.
-        TopBar.Find(".header-button").Click();
-        modals.WaitForElement(".modal .modal-footer-right button.btn-primary", TimeSpan.FromSeconds(10)).Click();
+        // A repair request and an order go to the vendor by mail, through the server's outbox.
+        ClickWhenReady(cut, () => cut.Find(".clickable-row:not(.row-selected)"));
+        ClickWhenReady(Footer, () => Footer.FindAll("button").First(b => b.GetAttribute("title") == L["Auf_Repair"]));
+        ClickWhenReady(modals, () => modals.Find(".modal .tx-select-trigger"));
+        ClickWhenReady(modals, () => modals.FindAll(".tx-select-item").First(i => i.TextContent.Contains(L["Aufsteller_Issue_DisplayBroken"])));
+        ClickWhenReady(modals, () => modals.FindAll(".modal-footer-right button.btn-primary").Last());
+        cut.WaitForAssertion(() => Assert.Contains(Gastro.Emails, m => m.Subject.Contains("Reparatur") && m.MessageText.Contains("A7")), TimeSpan.FromSeconds(10));
+
+        ClickWhenReady(TopBar, () => TopBar.Find(".header-button"));
+        ClickWhenReady(modals, () => modals.Find(".modal .modal-footer-right button.btn-primary"));
         ClickWhenReady(modals, () => modals.FindAll(".modal *").Last(e => e.TextContent.Trim() == "T2"));
-        for (var step = 0; step < 3; step++) modals.Find(".modal .modal-footer-right button.btn-primary").Click();
+        for (var step = 0; step < 3; step++) ClickWhenReady(modals, () => modals.Find(".modal .modal-footer-right button.btn-primary"));
         cut.WaitForAssertion(() => Assert.Contains(Gastro.Emails, m => m.Subject.Contains("[Tablini]") && m.MessageText.Contains("T2")), TimeSpan.FromSeconds(10));
     }
 
@@ -185,7 +191,7 @@ public class PagesJobTests : AppTestContext
         modals.WaitForAssertion(() => Assert.Contains("Ihre Reservierung wurde storniert.", modals.Markup), TimeSpan.FromSeconds(10));
         Assert.Contains(L["Messages_Pending"], modals.Markup); // queued, not sent: no gateway here
 
-        cut.FindAll("button").First(b => b.TextContent.Trim() == L["Msg_Emails"]).Click();
+        ClickWhenReady(cut, () => cut.FindAll("button").First(b => b.TextContent.Trim() == L["Msg_Emails"]));
         cut.WaitForAssertion(() => Assert.Contains("Stornierung", cut.Markup), TimeSpan.FromSeconds(10));
     }
 
@@ -195,7 +201,7 @@ public class PagesJobTests : AppTestContext
         var (cut, modals) = await RenderPage<Support>();
 
         cut.WaitForAssertion(() => Assert.Contains("Das Dashboard im Überblick", cut.Markup), TimeSpan.FromSeconds(10));
-        cut.FindAll(".article-item").First(a => a.TextContent.Contains("Das Dashboard im Überblick")).Click();
+        ClickWhenReady(cut, () => cut.FindAll(".article-item").First(a => a.TextContent.Contains("Das Dashboard im Überblick")));
         modals.WaitForAssertion(() => Assert.Contains("<strong>Heute</strong>", modals.Markup), TimeSpan.FromSeconds(10));
 
         cut.Find(".support-search input").Input("Gutschein");
