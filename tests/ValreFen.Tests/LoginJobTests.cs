@@ -189,7 +189,7 @@ public class LoginJobTests : AppTestContext
         page.Find(".tx-save-button").Click();
         page.WaitForAssertion(() => Assert.Empty(page.FindAll(".feedback-form")), TimeSpan.FromSeconds(10));
         var mail = Assert.Single(Store.Gastros.Values.Single().Emails);
-        Assert.Equal("pending", mail.DeliverStatus);
+        Assert.Null(mail.SentTime);
         Assert.StartsWith("[Bug]", mail.Subject);
         Assert.Contains("Die Liste springt beim Drucken nach oben.", mail.MessageText);
     }
