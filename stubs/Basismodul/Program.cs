@@ -277,7 +277,7 @@ public static class Server
             var list = G(c).Reservations.Where(r => string.CompareOrdinal(r.Date, date) >= 0 && string.CompareOrdinal(r.Date, date_to ?? date) <= 0
                 && (time_from == null || string.CompareOrdinal(r.EndTime, time_from) > 0) && (time_to == null || string.CompareOrdinal(r.StartTime, time_to) < 0)
                 && (type == "canceled" ? r.Type == "canceled" : r.Type != "canceled" && (type == null || type == "everything" || r.Type == type))
-                && (request != false || r.IsRequest != true) && (include_walkins == true || r.IsWalkin != true));
+                && (request != true || r.IsRequest == true) && (include_walkins == true || r.IsWalkin != true));
             return J(list.OrderBy(r => r.Date).ThenBy(r => r.StartTime));
         });
         app.MapGet("/reservations/search", (HttpContext c, string search, bool? include_past) =>
