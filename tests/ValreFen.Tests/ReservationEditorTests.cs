@@ -1,109 +1,55 @@
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
-using Blazored.LocalStorage;
+extern alias basismodul;
 using Bunit;
-using Microsoft.Extensions.DependencyInjection;
+using ObveVik.Api;
 using ObveVik.Model;
 using ValreFen.Components.Controls;
-using ValreFen.Components.Helper;
 using ValreFen.Components.Modals;
-using ValreFen.Components.Services;
-using ValreFen.Services;
 using Xunit;
+using S = basismodul::ObveVik.Model;
 
 namespace ValreFen.Tests;
 
 /// <summary>
-/// The reservation editor (EditReservationModal) against a loopback server that answers what the
-/// editor loads and records what it saves.
+/// The reservation editor (EditReservationModal) against the server replacement: a new
+/// reservation with its contact, tables, hotel room and flags; a series; function blocks.
 /// </summary>
-public class ReservationEditorTests : BunitContext
+public class ReservationEditorTests : AppTestContext
 {
-    private sealed class FakeServer : IDisposable
+    private basismodul::Basismodul.Gastro G => Store.Gastros.Values.First();
+
+    private async Task<(IRenderedComponent<EditReservationModal> Editor, Task<ResReservation?> Shown)> Open(ResReservation? res)
     {
-        private readonly HttpListener http = new();
-        public readonly List<(string Method, string Path, string Body)> Requests = new();
-        public string Url { get; }
-
-        public FakeServer()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            Url = $"http://127.0.0.1:{port}";
-            http.Prefixes.Add(Url + "/");
-            http.Start();
-            _ = Task.Run(Serve);
-        }
-
-        private async Task Serve()
-        {
-            while (http.IsListening)
-            {
-                HttpListenerContext ctx;
-                try { ctx = await http.GetContextAsync(); } catch { return; }
-                var path = ctx.Request.Url!.AbsolutePath;
-                var body = await new StreamReader(ctx.Request.InputStream).ReadToEndAsync();
-                lock (Requests) Requests.Add((ctx.Request.HttpMethod, path, body));
-                var json = path switch
-                {
-                    "/config/time_defaults" => """{"show_from":"09:00","show_to":"23:00","standard_duration":"02:00"}""",
-                    "/config/flags" or "/config/salutations" or "/config/mandatory_fields" or "/hotel_units" => "[]",
-                    "/rooms_and_tables" => """{"rooms":[]}""",
-                    "/contacts/new" => """{"success":true,"contact":{"id":"c1","last_name":"Muster","first_name":"Max"}}""",
-                    "/reservations/create" => """{"success":true,"reservation":{"id":42}}""",
-                    _ => "{}",
-                };
-                var bytes = Encoding.UTF8.GetBytes(json);
-                ctx.Response.ContentType = "application/json";
-                await ctx.Response.OutputStream.WriteAsync(bytes);
-                ctx.Response.Close();
-            }
-        }
-
-        public List<(string Method, string Path, string Body)> Posts(string path)
-        {
-            lock (Requests) return Requests.Where(r => r.Method == "POST" && r.Path == path).ToList();
-        }
-
-        public void Dispose() => http.Close();
+        var editor = Render<EditReservationModal>();
+        Task<ResReservation?> shown = null!;
+        await editor.InvokeAsync(() => { shown = editor.Instance.Show(res); });
+        editor.WaitForElement("#reservation-form", TimeSpan.FromSeconds(10));
+        return (editor, shown);
     }
 
-    private sealed class NoFiles : IAppPackageFileProvider
+    /// <summary>A reservation of a stored contact on the server, opened as the day list opens it.</summary>
+    private async Task<(S.ResReservation Stored, ResReservation Loaded)> Saved(DateTime date)
     {
-        public Task<Stream> OpenFileAsync(string path) => Task.FromResult<Stream>(new MemoryStream());
+        var contact = new S.ResContact { Id = G.NextId().ToString(), LastName = "Muster", Editable = true };
+        G.Contacts.Add(contact);
+        var res = new S.ResReservation
+        {
+            Id = G.NextId(), Type = "reservation", StatusGuest = "not_started", ContactId = contact.Id, Contact = contact, NumPeople = 2,
+            Date = date.ToString("yyyy-MM-dd"), StartTime = "18:00", EndTime = "20:00", Tables = new(), TablesAlternative = new(),
+            Flags = new(), RoomPreference = new(), HotelRoomIds = new(), FunctionBlocks = new(),
+        };
+        G.Reservations.Add(res);
+        return (res, await new ReservationsApi().ReservationAsync(res.Id));
     }
 
     [Fact]
-    public async Task Editor_refuses_a_missing_last_name_and_saves_what_was_typed()
+    public async Task Editor_refuses_a_missing_last_name_and_saves_contact_persons_table_hotel_room_and_flag()
     {
-        using var server = new FakeServer();
-        ObveVik.Client.Configuration.Default = new ObveVik.Client.Configuration { BasePath = server.Url };
-
-        JSInterop.Mode = JSRuntimeMode.Loose;
-        Services.AddBlazoredLocalStorage();
-        // Registered as the app registers them (MauiProgram).
-        Services.AddSingleton<IAppPackageFileProvider, NoFiles>();
-        Services.AddSingleton<SseEventService>();
-        Services.AddScoped<LocalizationService>();
-        Services.AddScoped<ILocalizationService>(sp => sp.GetRequiredService<LocalizationService>());
-        Services.AddScoped<AppUtils>();
-        Services.AddScoped<ReservationService>();
-        Services.AddScoped<HelpService>();
-        Services.AddScoped<ModalStackService>();
-        var L = Services.GetRequiredService<LocalizationService>();
-        await L.InitializeAsync();
-
-        var editor = Render<EditReservationModal>();
-        Task<ResReservation?> shown = null!;
-        await editor.InvokeAsync(() => { shown = editor.Instance.Show(null); });
-        editor.WaitForElement("#reservation-form", TimeSpan.FromSeconds(10));
-
-        // Errors of later calls and the missing-fields message go to the app's dialog.
-        var dialog = Render<TxDialog>();
-        Services.GetRequiredService<AppUtils>().TxDialogInternal = dialog.Instance;
+        G.Rooms.Add(new S.ResAdminRoom { Id = 1, Name = "Saal", Tables = new() { new S.ResAdminTable { Id = 2, Name = "T1", MaxCapacity = 4 } } });
+        G.Flags.Add(new S.ResAdminFlag { Id = 3, Label = "Vegan" });
+        G.HotelUnits.Add(new S.ResAdminHotelUnit { Id = 4, UnitName = "Haus A", HotelRooms = new() { new S.ResAdminHotelRoom { Id = 5, UnitId = 4, HotelRoomName = "101" } } });
+        G.Settings.ShowHotelRoomsInInputArea = true;
+        var (editor, shown) = await Open(null);
+        var dialog = RenderDialog();
 
         // A new reservation starts as a walk-in; "New" opens the contact form.
         editor.Find($"button[title='{L["Res_CreateNewContact"]}']").Click();
@@ -111,12 +57,19 @@ public class ReservationEditorTests : BunitContext
             editor.Find("#" + editor.FindComponents<TxInput<T>>().First(c => c.Instance.Label == label).Instance.Id).Change(text);
         Type<int?>(L["Guests"], "4");
         Type<string>(L["FirstName"], "Max");
+        // Tables come from the table selection, the hotel room from its own selection.
+        editor.FindAll(".btn-table-list")[0].Click();
+        editor.WaitForElement("#tables-content .table-button").Click();
+        editor.FindAll(".modal-footer .btn-primary").First(b => b.TextContent == L["OK"]).Click();
+        editor.FindAll(".btn-table-list")[1].Click();
+        editor.WaitForAssertion(() => editor.FindAll(".table-button").Single(b => b.TextContent.Contains("101")).Click());
+        editor.FindAll(".modal-footer .btn-primary").Last(b => b.TextContent == L["OK"]).Click();
+        editor.FindAll(".flag-chip").Single(f => f.TextContent.Contains("Vegan")).Click();
 
         // Without a last name the save stops at the message listing the missing field.
         var refused = editor.Find("#reservation-form").SubmitAsync();
         dialog.WaitForAssertion(() => Assert.Contains(L["LastName"], dialog.Markup));
-        Assert.Empty(server.Posts("/contacts/new"));
-        Assert.Empty(server.Posts("/reservations/create"));
+        Assert.Empty(G.Reservations);
         dialog.Find("button.c4").Click();
         await refused;
 
@@ -124,10 +77,51 @@ public class ReservationEditorTests : BunitContext
         await editor.Find("#reservation-form").SubmitAsync();
 
         var saved = await shown.WaitAsync(TimeSpan.FromSeconds(10));
-        Assert.Equal(42, saved!.Id);
-        Assert.Contains("\"last_name\":\"Muster\"", Assert.Single(server.Posts("/contacts/new")).Body);
-        var body = Assert.Single(server.Posts("/reservations/create")).Body;
-        Assert.Contains("\"num_people\":4", body);
-        Assert.Contains("\"contact_id\":\"c1\"", body);
+        var stored = Assert.Single(G.Reservations);
+        Assert.Equal(saved!.Id, stored.Id);
+        Assert.Equal("Muster", Assert.Single(G.Contacts, c => c.Id == stored.ContactId).LastName);
+        Assert.Equal(4, stored.NumPeople);
+        Assert.Equal("T1", Assert.Single(stored.Tables).Name);
+        Assert.Equal(["5"], stored.HotelRoomIds);
+        Assert.Equal("Vegan", Assert.Single(stored.Flags).Label);
+    }
+
+    [Fact]
+    public async Task Series_dates_picked_in_the_calendar_become_reservations_of_one_series()
+    {
+        var day = DateTime.Today.AddDays(1);
+        var next = day.AddDays(7);
+        var (editor, shown) = await Open((await Saved(day)).Loaded);
+
+        editor.Find($"button.tab-menu-button[title='{L["Res_Series"]}']").Click();
+        // The range ends a week later; the calendar then offers its days.
+        editor.Find("#tab-series .daterange-container > button").Click();
+        if (next.Month != day.Month) editor.FindAll(".datepicker-header button").Single(b => b.InnerHtml.Contains("fa-arrow-right")).Click();
+        editor.FindAll(".datepicker-day:not(.datepicker-day-disabled)").First(d => d.TextContent.Trim() == next.Day.ToString()).Click();
+        editor.FindAll("button.btn-primary").Single(b => b.InnerHtml.Contains("fa-check")).Click();
+        editor.WaitForElement($"#tab-series .day-btn[title='{next:dd.MM.yyyy}']").Click();
+        await editor.Find("#reservation-form").SubmitAsync();
+
+        await shown.WaitAsync(TimeSpan.FromSeconds(10));
+        Assert.Equal([day.ToString("yyyy-MM-dd"), next.ToString("yyyy-MM-dd")],
+            G.Reservations.Where(r => r.IsPartOfSeries == true).Select(r => r.Date).Order());
+    }
+
+    [Fact]
+    public async Task Function_blocks_from_a_template_are_saved_with_the_reservation()
+    {
+        G.Settings.FunctionFunctionActive = true;
+        var (stored, loaded) = await Saved(DateTime.Today.AddDays(1));
+        var (editor, shown) = await Open(loaded);
+
+        // A template opens the block editor on its first block, the event information.
+        editor.Find("#function-sheet-section .function-template").Click();
+        editor.WaitForState(() => editor.FindComponents<TxInput<string>>().FirstOrDefault(c => c.Instance.Label == L["Function_EventTitle"]) is not null);
+        editor.Find("#" + editor.FindComponents<TxInput<string>>().First(c => c.Instance.Label == L["Function_EventTitle"]).Instance.Id).Change("Omas 80.");
+        editor.FindAll(".modal-footer .btn-primary").First(b => b.TextContent.Contains(L["Close"])).Click();
+        await editor.Find("#reservation-form").SubmitAsync();
+
+        await shown.WaitAsync(TimeSpan.FromSeconds(10));
+        Assert.Equal("Omas 80.", stored.FunctionBlocks.First(b => b.Type == "info").Title);
     }
 }
