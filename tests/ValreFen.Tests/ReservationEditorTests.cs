@@ -95,10 +95,12 @@ public class ReservationEditorTests : AppTestContext
 
         editor.Find($"button.tab-menu-button[title='{L["Res_Series"]}']").Click();
         // The range ends a week later; the calendar then offers its days.
-        editor.Find("#tab-series .daterange-container > button").Click();
-        if (next.Month != day.Month) editor.FindAll(".datepicker-header button").Single(b => b.InnerHtml.Contains("fa-arrow-right")).Click();
-        editor.FindAll(".datepicker-day:not(.datepicker-day-disabled)").First(d => d.TextContent.Trim() == next.Day.ToString()).Click();
-        editor.FindAll("button.btn-primary").Single(b => b.InnerHtml.Contains("fa-check")).Click();
+        await editor.Find("#tab-series .daterange-container > button").ClickAsync(new());
+        if (next.Month != day.Month) editor.WaitForElements(".datepicker-header button").Single(b => b.InnerHtml.Contains("fa-arrow-right")).Click();
+        IEnumerable<AngleSharp.Dom.IElement> EndDay() => editor.FindAll(".datepicker-day:not(.datepicker-day-disabled)").Where(d => d.TextContent.Trim() == next.Day.ToString());
+        editor.WaitForAssertion(() => Assert.Single(EndDay()));
+        await EndDay().Single().ClickAsync(new());
+        await editor.FindAll("button.btn-primary").Single(b => b.InnerHtml.Contains("fa-check")).ClickAsync(new());
         editor.WaitForElement($"#tab-series .day-btn[title='{next:dd.MM.yyyy}']").Click();
         await editor.Find("#reservation-form").SubmitAsync();
 
