@@ -151,7 +151,8 @@ public static class Server
         app.MapGet("/config/phone_area_codes", (HttpContext c) => J(new ResPhoneAreaCodes
         {
             AreaCodes = G(c).AreaCodes.OrderBy(a => a.Order).Select(a => new ResPhoneAreaCode { PhoneAreaCode = a.PhoneAreaCode }).ToList(),
-            DefaultAreaCode = G(c).AreaCodes.Where(a => a.IsDefault == true).Select(a => new ResPhoneAreaCode { PhoneAreaCode = a.PhoneAreaCode }).FirstOrDefault(),
+            // Without a chosen default the first code of the list is the default.
+            DefaultAreaCode = G(c).AreaCodes.OrderByDescending(a => a.IsDefault == true).ThenBy(a => a.Order).Select(a => new ResPhoneAreaCode { PhoneAreaCode = a.PhoneAreaCode }).FirstOrDefault(),
         }));
         app.MapGet("/config/salutations", () => J(new[] { ("Herr", "de"), ("Frau", "de"), ("Mr.", "en"), ("Mrs.", "en") }
             .Select(x => new ResSalutation { Salutation = x.Item1, LanguageCode = x.Item2 })));
@@ -1032,7 +1033,8 @@ public static class Server
         Crud<ReqAdminListPrintProfile, ResAdminListPrintProfile>("list_print_profile", g => g.PrintProfiles,
             (c, x) => new ResAdminListPrintProfileChange { Success = true, PrintProfile = x }, () => new EvtSettings());
         app.MapGet("/admin/list_print_profiles", (HttpContext c) => J(G(c).PrintProfiles.OrderBy(p => p.Order)));
-        app.MapGet("/admin/list_print_columns", () => J(new[] { "Uhrzeit", "Name", "Personen", "Tische", "Raum", "Telefon", "E-Mail", "Notiz", "Markierungen", "Firma", "Hotelzimmer", "Status" }
+        app.MapGet("/admin/list_print_columns", () => J(new[] { "start_time", "end_time", "duration", "name", "salutation_name", "firstname", "lastname", "pax", "tables", "rooms", "preferred_room",
+                "mobil", "email", "comment", "flags", "comment_flags", "company", "hotel_room_nr", "status", "reservation_id", "created_date", "contact_note", "date" }
             .Select((n, i) => new ResAdminListPrintColumn { Id = i + 1, PrintColumnName = n })));
 
         // ---- Notification templates and texts, text variables, preview ----

@@ -2483,6 +2483,12 @@ public class Reservations : ComponentBase, IDisposable
 
         if (!hasEmail && !hasMobile) return;
 
+        builder.AddItem(L["Message_SendMessage"], "mdi mdi-message-text-outline", async () =>
+        {
+            if (await sendMessageModal.ShowAsync(r))
+                await ReloadTableData();
+        });
+
         // A placeholder date in the description means no notification was actually sent
         var notificationSent = r.NotificationSent == true &&
                                !(r.NotificationDescription?.Contains("01.01.0001") ?? false);

@@ -17,6 +17,7 @@ namespace ObveVik.Model
         /// <param name="smsText">SmsText.</param>
         /// <param name="emailText">EmailText.</param>
         /// <param name="overrideExistingText">OverrideExistingText.</param>
+        [Newtonsoft.Json.JsonConstructor]
         public ReqConfirmation(bool? confirm = default, bool? sms = default, bool? email = default, string smsText = default, string emailText = default, bool? overrideExistingText = default)
         {
             this.Confirm = confirm;
