@@ -335,7 +335,9 @@ public static class Server
             if (Find(c, reservation_id) is not { } r) return Error(404, "not_found");
             var q = await Body<ReqConfirmation>(c);
             if (q.Confirm != false) r.IsRequest = false;
-            Send(c, r, q.SendSms, q.SendEmail, q.SmsText, q.EmailText, "Reservierungsbestätigung");
+            // Without texts of its own the message takes the confirmation text of the settings (type 0).
+            var t = G(c).Texts.FirstOrDefault(x => x.Type == 0);
+            Send(c, r, q.SendSms, q.SendEmail, q.SmsText ?? t?.SmsText, q.EmailText ?? t?.EmailText, t?.EmailSubject ?? "Reservierungsbestätigung");
             return Changed(c, r, r.Date, "Bestätigt");
         });
         app.MapPost("/reservations/{reservation_id:int}/decline", async (HttpContext c, int reservation_id) =>
