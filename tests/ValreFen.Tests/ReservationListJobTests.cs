@@ -90,13 +90,15 @@ public class ReservationListJobTests : AppTestContext
     private string[] Rows(IRenderedComponent<ContainerFragment> page) => page.FindAll("tr[id^=res-row-]").Select(r => r.Id!).ToArray();
 
     [Fact]
-    public void Day_list_groups_waiting_and_assigned_with_the_walk_in_and_turns_to_the_next_day()
+    public void Day_list_groups_waiting_and_assigned_leaves_out_walk_ins_by_the_device_setting_and_turns_to_the_next_day()
     {
+        JSInterop.Setup<string?>("localStorage.getItem", "includeWalkins").SetResult("false");
         var page = RenderPage();
+        page.WaitForAssertion(() => Assert.DoesNotContain($"res-row-{walkin}", Rows(page)));
         var groups = page.FindAll(".list-pane > div:has(h3)");
         Assert.Equal(new[] { L["Res_WaitingList"], L["Res_Assigned"] }, groups.Select(g => g.QuerySelector("h3")!.FirstChild!.TextContent));
         Assert.NotNull(groups[0].QuerySelector($"#res-row-{muster}"));
-        Assert.NotNull(groups[1].QuerySelector($"#res-row-{walkin}"));
+        Assert.NotNull(groups[1].QuerySelector($"#res-row-{beispiel}"));
 
         page.Find("img.nav-arrow-right").ParentElement!.Click();
         page.WaitForAssertion(() => Assert.Contains("Morgen", page.Find(".list-pane").TextContent));

@@ -924,6 +924,14 @@ public class Reservations : ComponentBase, IDisposable
 
                 StateHasChanged();
 
+                // The first load may have run (or be cached) with walk-ins before the preference
+                // was read.
+                if (!includeWalkins)
+                {
+                    ReservationService.InvalidateReservationsCache(CurrentDate);
+                    await ReloadTableData();
+                }
+
                 // Dev-Config: ?tour=filter startet automatisch Filter-Tour beim Laden
                 if (TourParam == "filter" && !tourStarted)
                 {
