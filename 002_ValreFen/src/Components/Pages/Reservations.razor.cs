@@ -924,6 +924,14 @@ public class Reservations : ComponentBase, IDisposable
 
                 StateHasChanged();
 
+                // The first load may have run (or be cached) with walk-ins before the preference
+                // was read.
+                if (!includeWalkins)
+                {
+                    ReservationService.InvalidateReservationsCache(CurrentDate);
+                    await ReloadTableData();
+                }
+
                 // Dev-Config: ?tour=filter startet automatisch Filter-Tour beim Laden
                 if (TourParam == "filter" && !tourStarted)
                 {
@@ -2482,6 +2490,12 @@ public class Reservations : ComponentBase, IDisposable
                         !string.IsNullOrEmpty(r.Contact?.MobileNationalNumber);
 
         if (!hasEmail && !hasMobile) return;
+
+        builder.AddItem(L["Message_SendMessage"], "mdi mdi-message-text-outline", async () =>
+        {
+            if (await sendMessageModal.ShowAsync(r))
+                await ReloadTableData();
+        });
 
         // A placeholder date in the description means no notification was actually sent
         var notificationSent = r.NotificationSent == true &&
