@@ -40,7 +40,7 @@ public class ReservationListJobTests : AppTestContext
         G.PrintProfiles.Add(new Admin.ResAdminListPrintProfile { Id = 1, ProfileName = "Abend", Columns = new()
         {
             new Admin.ResAdminListPrintEntry { PrintColumnId = 1, Order = 1 },
-            new Admin.ResAdminListPrintEntry { PrintColumnId = 4, Order = 2 },
+            new Admin.ResAdminListPrintEntry { PrintColumnId = 5, Order = 2 },
         } });
         var tables = G.Rooms[0].Tables.Select(t => new ResTable { Id = t.Id.ToString(), Name = t.Name }).ToList();
         var service = Services.GetRequiredService<ReservationService>();
