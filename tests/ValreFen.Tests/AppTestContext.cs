@@ -27,6 +27,9 @@ public abstract class AppTestContext : BunitContext, IAsyncLifetime
     protected LocalizationService L = null!;
     protected AppUtils AppUtils => Services.GetRequiredService<AppUtils>();
 
+    // The pages load from a real server; a busy machine (CI) may need more than bUnit's default second.
+    static AppTestContext() => DefaultWaitTimeout = TimeSpan.FromSeconds(10);
+
     private static readonly Lazy<App> app = new(() => { ValreFen.MauiHost.Program.CreateApp(); return App.Current!; });
 
     public virtual async Task InitializeAsync()
