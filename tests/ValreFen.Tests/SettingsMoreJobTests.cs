@@ -60,7 +60,12 @@ public class SettingsMoreJobTests : AppTestContext
         Button(cut, L["Next"]).Click();
         cut.WaitForElement(".oh-wizard-option");
         cut.FindAll(".oh-wizard-actions button").Last().Click();
-        ClickWhenLoaded(cut, ".oh-day-header");   // Monday gets a slot
+        // Monday gets a slot once the new period is selected.
+        cut.WaitForAssertion(() =>
+        {
+            if (cut.FindAll(".oh-timeline-block").Count == 0) cut.Find(".oh-day-header").Click();
+            Assert.False(cut.Find("#tour-oh-save button").HasAttribute("disabled"));
+        }, Wait);
         cut.Find("#tour-oh-save button").Click();
 
         cut.WaitForAssertion(() =>
