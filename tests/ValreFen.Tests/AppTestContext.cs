@@ -27,8 +27,14 @@ public abstract class AppTestContext : BunitContext, IAsyncLifetime
     protected LocalizationService L = null!;
     protected AppUtils AppUtils => Services.GetRequiredService<AppUtils>();
 
-    // The pages load from a real server; a busy machine (CI) may need more than bUnit's default second.
-    static AppTestContext() => DefaultWaitTimeout = TimeSpan.FromSeconds(10);
+    // The pages load from a real server; a busy machine (CI) may need more than bUnit's default
+    // second. bUnit's waits block their thread while RestSharp 106 waits on pool threads, so the
+    // pool starts with enough of them.
+    static AppTestContext()
+    {
+        DefaultWaitTimeout = TimeSpan.FromSeconds(10);
+        ThreadPool.SetMinThreads(64, 64);
+    }
 
     private static readonly Lazy<App> app = new(() => { ValreFen.MauiHost.Program.CreateApp(); return App.Current!; });
 
