@@ -79,12 +79,20 @@ public class ReservationListJobTests : AppTestContext
 
     private void Menu(IRenderedComponent<ContainerFragment> page, int id, string item)
     {
-        // Opened again until the row shows the state of the last action.
-        page.WaitForAssertion(() =>
+        // Opened again until the row shows the state of the last action; the pauses leave the
+        // renderer to the list's reload.
+        for (var tries = 0; ; tries++)
         {
-            page.Find($"#res-row-{id}").ContextMenu(new MouseEventArgs());
-            page.FindAll(".contextmenu-item").First(i => i.TextContent.Trim().StartsWith(item)).Click();
-        });
+            try
+            {
+                page.FindAll($"#res-row-{id}").FirstOrDefault()?.ContextMenu(new MouseEventArgs());
+                var entry = page.FindAll(".contextmenu-item").FirstOrDefault(i => i.TextContent.Trim().StartsWith(item));
+                if (entry != null) { entry.Click(); return; }
+            }
+            catch (UnknownEventHandlerIdException) { } // the row was rendered anew meanwhile
+            Assert.True(tries < 100, "no menu item " + item);
+            Thread.Sleep(100);
+        }
     }
 
     private string[] Rows(IRenderedComponent<ContainerFragment> page) => page.FindAll("tr[id^=res-row-]").Select(r => r.Id!).ToArray();
