@@ -22,10 +22,15 @@ public class StartTests
             var page = await http.GetStringAsync(url);
             Assert.Contains("_framework/blazor.web.js", page);
 
-            // The login page is rendered interactively, once the browser has connected.
-            var app = await RenderedAppAsync(url, html => html.Contains("login-content"));
+            // The login page is rendered interactively, once the browser has connected; the
+            // scripts show a toast and the icon font loads, and nothing failed on the way.
+            var (app, toastAndFont, errors) = await RenderedAppAsync(url, html => html.Contains("login-content"),
+                "ShowToast('Test', 'Hallo', 'info'); document.fonts.load('24px \"Material Design Icons\"')" +
+                ".then(f => f.length > 0 && document.querySelector('.toast') !== null)");
             Assert.Contains("login-content", app);
             Assert.Contains("b-bce6ud13n2", app);
+            Assert.True(toastAndFont);
+            Assert.Empty(errors);
         }
         finally
         {
@@ -53,9 +58,10 @@ public class StartTests
         }
     }
 
-    // Opens the page in headless Chromium (Debian's package) and returns the #app element's HTML
-    // once it satisfies done, or after 30 seconds.
-    private static async Task<string> RenderedAppAsync(string url, Func<string, bool> done)
+    // Opens the page in headless Chromium (Debian's package), waits until the #app element's HTML
+    // satisfies done (or 30 seconds), then evaluates check; gives the HTML, check's result and the
+    // page's script errors.
+    private static async Task<(string Html, bool Check, List<string> Errors)> RenderedAppAsync(string url, Func<string, bool> done, string check)
     {
         var profile = Directory.CreateTempSubdirectory("valrefen-chromium");
         using var chromium = Process.Start(new ProcessStartInfo("chromium",
@@ -71,22 +77,39 @@ public class StartTests
             _ = chromium.StandardError.ReadToEndAsync();
 
             using var http = new HttpClient();
-            var target = await http.PutAsync($"http://127.0.0.1:{new Uri(devTools!).Port}/json/new?{url}", null);
+            var target = await http.PutAsync($"http://127.0.0.1:{new Uri(devTools!).Port}/json/new?about:blank", null);
             var pageSocket = JsonDocument.Parse(await target.Content.ReadAsStringAsync())
                 .RootElement.GetProperty("webSocketDebuggerUrl").GetString()!;
             using var socket = new ClientWebSocket();
             await socket.ConnectAsync(new Uri(pageSocket), CancellationToken.None);
 
+            var errors = new List<string>();
+            var id = 0;
+            async Task<JsonElement> Call(string method, object args)
+            {
+                var request = JsonSerializer.Serialize(new { id = ++id, method, @params = args });
+                await socket.SendAsync(Encoding.UTF8.GetBytes(request), WebSocketMessageType.Text, true, CancellationToken.None);
+                while (true)
+                {
+                    var reply = JsonDocument.Parse(await ReceiveAsync(socket)).RootElement;
+                    if (reply.TryGetProperty("id", out var replyId) && replyId.GetInt32() == id) return reply.GetProperty("result");
+                    var e = reply.TryGetProperty("method", out var m) ? m.GetString() : null;
+                    if (e == "Runtime.exceptionThrown" || (e == "Runtime.consoleAPICalled" && reply.GetProperty("params").GetProperty("type").GetString() == "error"))
+                        errors.Add(reply.GetProperty("params").ToString());
+                }
+            }
+            Task<JsonElement> Evaluate(string expression) => Call("Runtime.evaluate", new { expression, awaitPromise = true, returnByValue = true });
+
+            await Call("Runtime.enable", new { });
+            await Call("Page.navigate", new { url });
             var html = "";
-            for (var id = 1; id <= 60 && !done(html); id++)
+            for (var i = 0; i < 60 && !done(html); i++)
             {
                 await Task.Delay(500);
-                var request = JsonSerializer.Serialize(new { id, method = "Runtime.evaluate", @params = new { expression = "document.getElementById('app')?.innerHTML ?? ''" } });
-                await socket.SendAsync(Encoding.UTF8.GetBytes(request), WebSocketMessageType.Text, true, CancellationToken.None);
-                using var reply = JsonDocument.Parse(await ReceiveAsync(socket));
-                html = reply.RootElement.GetProperty("result").GetProperty("result").GetProperty("value").GetString() ?? "";
+                html = (await Evaluate("document.getElementById('app')?.innerHTML ?? ''")).GetProperty("result").GetProperty("value").GetString() ?? "";
             }
-            return html;
+            var checkResult = (await Evaluate(check)).GetProperty("result");
+            return (html, checkResult.TryGetProperty("value", out var v) && v.ValueKind == JsonValueKind.True, errors);
         }
         finally
         {
