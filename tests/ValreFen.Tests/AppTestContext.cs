@@ -46,6 +46,8 @@ public abstract class AppTestContext : BunitContext, IAsyncLifetime
         config.AddApiKey("x-api-key", Key);
         var gastronomy = (await new GastronomiesApi(config).GetGastronomiesAsyncWithHttpInfo()).Data.First();
         config.AddApiKey("x-gastro-id", gastronomy.Id);
+        // A host started by another test made its own App the current one.
+        Microsoft.Maui.Controls.Application.Current = app.Value;
         await app.Value.SetAuthConfiguration("basismodul", "dev.localhost", gastronomy, config);
 
         JSInterop.Mode = JSRuntimeMode.Loose;

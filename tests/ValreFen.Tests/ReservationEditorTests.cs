@@ -93,9 +93,9 @@ public class ReservationEditorTests : AppTestContext
         var next = day.AddDays(7);
         var (editor, shown) = await Open((await Saved(day)).Loaded);
 
-        editor.Find($"button.tab-menu-button[title='{L["Res_Series"]}']").Click();
+        editor.WaitForElement($"button.tab-menu-button[title='{L["Res_Series"]}']").Click();
         // The range ends a week later; the calendar then offers its days.
-        await editor.Find("#tab-series .daterange-container > button").ClickAsync(new());
+        await editor.WaitForElement("#tab-series .daterange-container > button").ClickAsync(new());
         if (next.Month != day.Month) editor.WaitForElements(".datepicker-header button").Single(b => b.InnerHtml.Contains("fa-arrow-right")).Click();
         IEnumerable<AngleSharp.Dom.IElement> EndDay() => editor.FindAll(".datepicker-day:not(.datepicker-day-disabled)").Where(d => d.TextContent.Trim() == next.Day.ToString());
         editor.WaitForAssertion(() => Assert.Single(EndDay()));

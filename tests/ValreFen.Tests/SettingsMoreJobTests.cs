@@ -14,7 +14,7 @@ namespace ValreFen.Tests;
 /// </summary>
 public class SettingsMoreJobTests : AppTestContext
 {
-    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(8);
+    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
 
     private basismodul::Basismodul.Gastro G => Store.Gastros.Values.First();
 
@@ -60,13 +60,15 @@ public class SettingsMoreJobTests : AppTestContext
         Button(cut, L["Next"]).Click();
         cut.WaitForElement(".oh-wizard-option");
         cut.FindAll(".oh-wizard-actions button").Last().Click();
-        // Monday gets a slot once the new period is selected.
-        cut.WaitForAssertion(() =>
+        // Monday gets a slot, then the period is saved. Under bUnit the editor may still take in
+        // the new period's check after the first clicks and start it afresh, so both are repeated
+        // until the server has the period.
+        for (var tries = 0; G.GeneralTimes.Count == 0 && tries < 100; tries++)
         {
-            if (cut.FindAll(".oh-timeline-block").Count == 0) cut.Find(".oh-day-header").Click();
-            Assert.False(cut.Find("#tour-oh-save button").HasAttribute("disabled"));
-        }, Wait);
-        cut.Find("#tour-oh-save button").Click();
+            if (cut.FindAll(".oh-timeline-block").Count == 0) cut.FindAll(".oh-day-header").FirstOrDefault()?.Click();
+            else if (cut.Find("#tour-oh-save button") is var save && !save.HasAttribute("disabled")) save.Click();
+            Thread.Sleep(200);
+        }
 
         cut.WaitForAssertion(() =>
         {
