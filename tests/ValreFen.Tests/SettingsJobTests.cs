@@ -266,14 +266,24 @@ public class SettingsJobTests : AppTestContext
             cut.WaitForAssertion(() => Assert.Contains("Anna Berger", cut.Markup), Wait);
             var anna = Assert.Single(Gastro.AdminEmployees);
             Assert.Equal(2, anna.Permission);
-            Assert.NotNull(anna.ApiKey);
+
+            // Her dialog shows her sign-in key, as a QR code and as text.
+            Act(cut, () => cut.FindAll("tbody tr").First(r => r.TextContent.Contains("Anna Berger")).Click());
+            string key = null!;
+            modals.WaitForAssertion(() =>
+            {
+                var img = modals.Find(".modal img[src^='data:image/png;base64,']");
+                key = img.NextElementSibling!.TextContent.Trim();
+            }, Wait);
+            Assert.Equal(anna.ApiKey, key);
+            Act(modals, () => modals.Find(".modal-header button").Click());
 
             // Now the server wants to know who makes the next change.
             Add("Ben", "Koch");
             login.WaitForAssertion(() => login.Find("input").Input("falsch"), Wait);
             Button(login, L["Login"]).Click();
             login.WaitForAssertion(() => Assert.Contains("Anmeldung ungültig.", login.Markup), Wait);
-            login.Find("input").Input(anna.ApiKey);
+            login.Find("input").Input(key);
             Button(login, L["Login"]).Click();
             cut.WaitForAssertion(() => Assert.Contains("Ben Koch", cut.Markup), Wait);
             Assert.Equal(2, Gastro.AdminEmployees.Count);

@@ -6,12 +6,14 @@ using Microsoft.AspNetCore.Components.Web;
 using ObveVik.Api;
 using ObveVik.Model;
 using ObveVik.Client;
+using QRCoder;
 
 namespace ValreFen.Components.Controls.Admin
 {
     /// <summary>
-    /// Modal dialog that creates, edits or deletes one employee (name and role). Show
-    /// returns the saved employee, or null when the dialog was closed without a change.
+    /// Modal dialog that creates, edits or deletes one employee (name and role) and shows the
+    /// sign-in key of an employee that has one, as a QR code and as text. Show returns the saved
+    /// employee, or null when the dialog was closed without a change.
     /// </summary>
     public class AdmEditEmployeeModal : ComponentBase
     {
@@ -24,6 +26,7 @@ namespace ValreFen.Components.Controls.Admin
         private ModalBase<ResAdminEmployee> MBase;
         private ReqAdminEmployee Model = new();
         private int? currentId;
+        private string? apiKey;
         private bool isNew => currentId == null;
 
         private List<SelectOption<int?>> RoleOptions => EmployeeRoles.Roles
@@ -61,6 +64,18 @@ namespace ValreFen.Components.Controls.Admin
                 body.AddComponentParameter(22, "ValueChanged", EventCallback.Factory.Create<int?>(this, v => Model.Permission = v));
                 body.CloseComponent();
                 body.CloseElement();
+                if (!string.IsNullOrEmpty(apiKey))
+                {
+                    var png = PngByteQRCodeHelper.GetQRCode(apiKey, QRCodeGenerator.ECCLevel.Q, 5);
+                    body.OpenElement(23, "div");
+                    body.OpenElement(25, "img");
+                    body.AddAttribute(26, "src", "data:image/png;base64," + Convert.ToBase64String(png));
+                    body.CloseElement();
+                    body.OpenElement(27, "div");
+                    body.AddContent(28, apiKey);
+                    body.CloseElement();
+                    body.CloseElement();
+                }
             }));
             builder.AddAttribute(36, "Footer", (RenderFragment)(footer =>
             {
@@ -89,6 +104,7 @@ namespace ValreFen.Components.Controls.Admin
         public async Task<ResAdminEmployee?> Show(ResAdminEmployee? existing)
         {
             currentId = existing?.Id;
+            apiKey = existing?.ApiKey;
             // A new model on every Show, so edits from an earlier opening do not carry over; the
             // time credit is kept as the server has it.
             Model = new ReqAdminEmployee
