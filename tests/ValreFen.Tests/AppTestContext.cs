@@ -17,7 +17,9 @@ namespace ValreFen.Tests;
 /// <summary>
 /// A job test's world: the Basismodul replacement on loopback, the app built as the MAUI host
 /// builds it (App.Current), signed in to the replacement's gastronomy, and bUnit with the services
-/// that MauiProgram registers.
+/// that MauiProgram registers. A step finds its element and acts inside a wait (or an InvokeAsync):
+/// bUnit runs a wait's check on the renderer's thread, so no render from a server answer comes in
+/// between and leaves the action on an element that was replaced.
 /// </summary>
 public abstract class AppTestContext : BunitContext, IAsyncLifetime
 {

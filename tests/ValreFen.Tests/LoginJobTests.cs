@@ -63,22 +63,22 @@ public class LoginJobTests : AppTestContext
     {
         var (store, host) = await StartHttpsServer();
         var login = Render<Login>();
-        login.WaitForElement(".login-content .btn-primary").Click();
-        var add = login.FindAll(".modal-footer-right .btn-primary").Single(b => b.TextContent == L["Add"]);
+        login.WaitForAssertion(() => login.Find(".login-content .btn-primary").Click());
+        void Add() => login.FindAll(".modal-footer-right .btn-primary").Single(b => b.TextContent == L["Add"]).Click();
 
-        login.Find(".modal input").Change("kein link");
-        add.Click();
+        login.WaitForAssertion(() => login.Find(".modal input").Change("kein link"));
+        login.WaitForAssertion(Add);
         login.WaitForAssertion(() => Assert.Contains(Toasts, t => (string?)t[1] == L["Restaurants_InvalidConnectionData"]));
 
         // The scanner gets no camera here (its permission check is not implemented on this
         // platform): it gives null, the dialog stays open and nothing is added.
         var toasts = Toasts.Count();
-        login.Find(".modal .btn-secondary").Click();
+        login.WaitForAssertion(() => login.Find(".modal .btn-secondary").Click());
         Assert.Equal(toasts, Toasts.Count());
         Assert.Empty(await Stored.GetAll());
 
-        login.Find(".modal input").Change($"selretor://basismodul?relay_host={host}&relay_user=basismodul&api_key=https-key");
-        login.FindAll(".modal-footer-right .btn-primary").Single(b => b.TextContent == L["Add"]).Click();
+        login.WaitForAssertion(() => login.Find(".modal input").Change($"selretor://basismodul?relay_host={host}&relay_user=basismodul&api_key=https-key"));
+        login.WaitForAssertion(Add);
         login.WaitForAssertion(() => Assert.Contains(store.Gastros.Values.Single().Info.Name, login.Markup), TimeSpan.FromSeconds(10));
         Assert.Equal("https-key", Assert.Single(await Stored.GetAll()).api_key);
     }
@@ -98,13 +98,13 @@ public class LoginJobTests : AppTestContext
         }, TimeSpan.FromSeconds(10));
 
         // Only the unreachable one offers a reload; it stays unreachable.
-        ClickSettled(login, ".restaurant-meta .btn-secondary");
+        login.WaitForAssertion(() => login.Find(".restaurant-meta .btn-secondary").Click());
         login.WaitForAssertion(() => Assert.Contains(Toasts, t => (string?)t[1] == L["Login_ReloadingRestaurant"]));
         Assert.Contains(L["Login_LoadError"], login.Markup);
 
-        login.Find(".header-bar .header-button").Click();
-        login.WaitForElement(".restaurant-meta .btn-danger").Click();
-        dialog.WaitForElement(".btn-danger").Click();
+        login.WaitForAssertion(() => login.Find(".header-bar .header-button").Click());
+        login.WaitForAssertion(() => login.Find(".restaurant-meta .btn-danger").Click());
+        dialog.WaitForAssertion(() => dialog.Find(".btn-danger").Click());
         login.WaitForAssertion(() => Assert.DoesNotContain("nirgends", login.Markup));
         Assert.Equal("https-key", Assert.Single(await Stored.GetAll()).api_key);
     }
@@ -116,7 +116,7 @@ public class LoginJobTests : AppTestContext
         await Added(host);
         var gastro = store.Gastros.Values.Single().Info;
         var login = Render<Login>();
-        login.WaitForElement(".star-icon").Click();
+        login.WaitForAssertion(() => login.Find(".star-icon").Click());
         login.WaitForAssertion(() => Assert.Contains("active", login.Find(".star-icon").ClassName));
         Assert.EndsWith("/", Navigation.Uri);
 
@@ -134,19 +134,19 @@ public class LoginJobTests : AppTestContext
         var loginDialog = Render<TxLoginDialog>();
         AppUtils.TxLoginDialogInternal = loginDialog.Instance;
         var login = Render<Login>();
-        login.WaitForElement(".gastro-item").Click();
+        login.WaitForAssertion(() => login.Find(".gastro-item").Click());
         WaitForUri("/reservations");
         Assert.Equal("https-key", Configuration.Default.GetApiKeyWithPrefix("x-api-key"));
 
         // A change without an employee login: the server answers request_login, the app asks.
         var save = Renderer.Dispatcher.InvokeAsync(() => AppUtils.ApiCall(() => new NotesApi().UpdateNoteAsync(new ReqNote("Von Max"), DateTime.Today.ToString("yyyy-MM-dd"))));
         loginDialog.WaitForAssertion(() => Assert.Equal("Bitte melden Sie sich an.", loginDialog.Find(".text-danger").TextContent), TimeSpan.FromSeconds(10));
-        loginDialog.Find("input[type=password]").Input("9999");
-        SignInButton(loginDialog).Click();
+        loginDialog.WaitForAssertion(() => loginDialog.Find("input[type=password]").Input("9999"));
+        loginDialog.WaitForAssertion(() => SignInButton(loginDialog).Click());
         loginDialog.WaitForAssertion(() => Assert.Equal("Anmeldung ungültig.", loginDialog.Find(".text-danger").TextContent), TimeSpan.FromSeconds(10));
 
-        loginDialog.Find("input[type=password]").Input("1234");
-        SignInButton(loginDialog).Click();
+        loginDialog.WaitForAssertion(() => loginDialog.Find("input[type=password]").Input("1234"));
+        loginDialog.WaitForAssertion(() => SignInButton(loginDialog).Click());
         await save.WaitAsync(TimeSpan.FromSeconds(10));
         Assert.Equal("Von Max", store.Gastros.Values.Single().Notes.Values.Single().Text);
         Assert.NotNull(App.Current!.CurrentUserId);
@@ -167,11 +167,11 @@ public class LoginJobTests : AppTestContext
     {
         var page = Page<Support>();
         page.WaitForAssertion(() => Assert.NotEmpty(page.FindAll(".changelog-entry")));
-        page.FindAll("button").Single(b => b.TextContent == L["OK"]).Click();
+        page.WaitForAssertion(() => page.FindAll("button").Single(b => b.TextContent == L["OK"]).Click());
         page.WaitForAssertion(() => Assert.Empty(page.FindAll(".changelog-entry")));
         Assert.Contains(JSInterop.Invocations, i => i.Identifier == "localStorage.setItem" && Equals(i.Arguments[0], "lastSeenAppVersion"));
 
-        page.FindAll(".article-item").Single(a => a.TextContent.Contains("Was ist neu?")).Click();
+        page.WaitForAssertion(() => page.FindAll(".article-item").Single(a => a.TextContent.Contains("Was ist neu?")).Click());
         page.WaitForAssertion(() => Assert.NotEmpty(page.FindAll(".changelog-entry")));
     }
 
@@ -180,13 +180,12 @@ public class LoginJobTests : AppTestContext
     {
         SeenWhatsNew();
         var page = Page<Support>();
-        page.WaitForElement(".article-item");
-        page.FindAll(".article-item").Single(a => a.TextContent.Contains("Fehler melden")).Click();
+        page.WaitForAssertion(() => page.FindAll(".article-item").Single(a => a.TextContent.Contains("Fehler melden")).Click());
         var send = page.WaitForElement(".feedback-form").Closest(".modal")!.QuerySelector(".tx-save-button")!;
         Assert.True(send.HasAttribute("disabled"));
 
-        page.Find(".feedback-form textarea").Change("Die Liste springt beim Drucken nach oben.");
-        page.Find(".tx-save-button").Click();
+        page.WaitForAssertion(() => page.Find(".feedback-form textarea").Change("Die Liste springt beim Drucken nach oben."));
+        page.WaitForAssertion(() => page.Find(".tx-save-button").Click());
         page.WaitForAssertion(() => Assert.Empty(page.FindAll(".feedback-form")), TimeSpan.FromSeconds(10));
         var mail = Assert.Single(Store.Gastros.Values.Single().Emails);
         Assert.Null(mail.SentTime);
@@ -199,10 +198,8 @@ public class LoginJobTests : AppTestContext
     {
         SeenWhatsNew();
         var help = Page<Support>();
-        help.WaitForElement(".article-item");
-        help.FindAll(".article-item").Single(a => a.TextContent.Contains("Reservierung anlegen")).Click();
-        help.WaitForElement(".footer-links");
-        help.FindAll(".footer-links button").Single(b => b.TextContent.Contains("Tour: Filter")).Click();
+        help.WaitForAssertion(() => help.FindAll(".article-item").Single(a => a.TextContent.Contains("Reservierung anlegen")).Click());
+        help.WaitForAssertion(() => help.FindAll(".footer-links button").Single(b => b.TextContent.Contains("Tour: Filter")).Click());
         WaitForUri("/reservations?tour=filter");
         await DisposeComponentsAsync();
 
@@ -210,10 +207,10 @@ public class LoginJobTests : AppTestContext
         page.WaitForAssertion(() => Assert.Contains("1 / 4", page.Find(".tour-step-counter").TextContent), TimeSpan.FromSeconds(10));
         for (var step = 2; step <= 4; step++)
         {
-            page.Find(".tour-tooltip-footer .btn-primary").Click();
+            page.WaitForAssertion(() => page.Find(".tour-tooltip-footer .btn-primary").Click());
             page.WaitForAssertion(() => Assert.Contains($"{step} / 4", page.Find(".tour-step-counter").TextContent));
         }
-        page.Find(".tour-finish-buttons .btn-primary").Click();
+        page.WaitForAssertion(() => page.Find(".tour-finish-buttons .btn-primary").Click());
         page.WaitForAssertion(() => Assert.Empty(page.FindAll(".tour-container")));
     }
 
@@ -245,7 +242,7 @@ public class LoginJobTests : AppTestContext
         await JSInterop.JSRuntime.InvokeVoidAsync("localStorage.setItem", "tx.default-gastro", "https-key:" + store.Gastros.Values.Single().Info.Id);
         SeenWhatsNew();
         var page = Page<Support>();
-        page.FindAll(".nav-link").Single(a => a.TextContent.Trim() == L["NavMenu_Logout"]).Click();
+        page.WaitForAssertion(() => page.FindAll(".nav-link").Single(a => a.TextContent.Trim() == L["NavMenu_Logout"]).Click());
         WaitForUri("/");
 
         var login = Render<Login>();
@@ -254,17 +251,6 @@ public class LoginJobTests : AppTestContext
         Assert.Empty(login.FindAll(".modal-overlay.active"));
         Assert.EndsWith("/", Navigation.Uri);
         Assert.Contains(JSInterop.Invocations, i => i.Identifier == "localStorage.removeItem" && Equals(i.Arguments[0], "tx.skip-auto-login"));
-    }
-
-    // The page may render once more after its background refresh; a click on the replaced tree is
-    // refused without running anything, so it is made again on the new one.
-    private static void ClickSettled(IRenderedComponent<Login> login, string selector)
-    {
-        for (var attempt = 0; ; attempt++)
-        {
-            try { login.Find(selector).Click(); return; }
-            catch (Bunit.Rendering.UnknownEventHandlerIdException) when (attempt < 3) { Thread.Sleep(100); }
-        }
     }
 
     private NavigationManager Navigation => Services.GetRequiredService<NavigationManager>();

@@ -55,6 +55,10 @@ public class PagesJobTests : AppTestContext
     private static void ClickWhenReady<T>(IRenderedComponent<T> c, Func<AngleSharp.Dom.IElement> find) where T : IComponent =>
         c.WaitForAssertion(() => find().Click(), TimeSpan.FromSeconds(10));
 
+    // Waits until the open dialog has closed, so that the next step finds the buttons of the next one.
+    private static void Closed(IRenderedComponent<SectionOutlet> modals) =>
+        modals.WaitForAssertion(() => Assert.Empty(modals.FindAll(".modal")), TimeSpan.FromSeconds(10));
+
     private void AssertToast(string message) =>
         Dialog.WaitForAssertion(() => Assert.Contains(JSInterop.Invocations["ShowToast"], i => Equals(i.Arguments[1], message)), TimeSpan.FromSeconds(10));
 
@@ -82,20 +86,20 @@ public class PagesJobTests : AppTestContext
         await ContactAsync("Bernd", "Maier");
         var (cut, modals) = await RenderPage<ValreFen.Components.Pages.Contacts>();
 
-        cut.Find("input").Input("huber");
-        cut.Find("input").KeyDown("Enter");
+        cut.WaitForAssertion(() => cut.Find("input").Input("huber"));
+        cut.WaitForAssertion(() => cut.Find("input").KeyDown("Enter"));
         cut.WaitForAssertion(() => Assert.Single(cut.FindAll("tbody tr")), TimeSpan.FromSeconds(10));
         Assert.DoesNotContain("Maier", cut.Markup);
 
         ClickWhenReady(cut, () => cut.Find("tbody tr"));
         modals.WaitForAssertion(() => Assert.Contains(modals.FindAll(".modal input"), i => i.GetAttribute("value") == "Huber"), TimeSpan.FromSeconds(10));
         var lastName = modals.FindAll(".modal input").ToList().FindIndex(i => i.GetAttribute("value") == "Huber");
-        modals.FindAll(".modal input")[lastName].Change("");
+        modals.WaitForAssertion(() => modals.FindAll(".modal input")[lastName].Change(""));
         ClickWhenReady(modals, () => modals.FindAll(".modal button.btn-primary").Last());
         AssertToast(L["Contacts_LastnameRequired"]);
         Assert.Equal("Huber", Gastro.Contacts.Single(c => c.Id == anna.Id).LastName);
 
-        modals.FindAll(".modal input")[lastName].Change("Huber-Leitner");
+        modals.WaitForAssertion(() => modals.FindAll(".modal input")[lastName].Change("Huber-Leitner"));
         ClickWhenReady(modals, () => modals.FindAll(".modal button.btn-primary").Last());
         cut.WaitForAssertion(() => Assert.Contains("Huber-Leitner", cut.Markup), TimeSpan.FromSeconds(10));
         Assert.Equal("Huber-Leitner", Gastro.Contacts.Single(c => c.Id == anna.Id).LastName);
@@ -113,7 +117,7 @@ public class PagesJobTests : AppTestContext
         AssertToast(L["Notes_EnterText"]);
         Assert.Empty(Gastro.Notes);
 
-        modals.Find(".modal textarea").Input("Weihnachtsfeier 20 Personen");
+        modals.WaitForAssertion(() => modals.Find(".modal textarea").Input("Weihnachtsfeier 20 Personen"));
         ClickWhenReady(modals, () => modals.Find(".modal-footer-right button.btn-primary"));
         cut.WaitForAssertion(() => Assert.Contains("Weihnachtsfeier 20 Personen", cut.Markup), TimeSpan.FromSeconds(10));
         Assert.Equal("Weihnachtsfeier 20 Personen", Gastro.Notes[Today].Text);
@@ -162,6 +166,7 @@ public class PagesJobTests : AppTestContext
         ClickWhenReady(modals, () => modals.FindAll(".tx-select-item").First(i => i.TextContent.Contains("Saal | T2")));
         ClickWhenReady(modals, () => modals.FindAll(".modal-footer-right button.btn-primary").Last());
         cut.WaitForAssertion(() => Assert.Equal("T2", Gastro.Signs.Single().TableName), TimeSpan.FromSeconds(10));
+        Closed(modals);
 
         // A repair request and an order go to the vendor by mail, through the server's outbox.
         ClickWhenReady(cut, () => cut.Find(".clickable-row:not(.row-selected)"));
@@ -170,6 +175,7 @@ public class PagesJobTests : AppTestContext
         ClickWhenReady(modals, () => modals.FindAll(".tx-select-item").First(i => i.TextContent.Contains(L["Aufsteller_Issue_DisplayBroken"])));
         ClickWhenReady(modals, () => modals.FindAll(".modal-footer-right button.btn-primary").Last());
         cut.WaitForAssertion(() => Assert.Contains(Gastro.Emails, m => m.Subject.Contains("Reparatur") && m.MessageText.Contains("A7")), TimeSpan.FromSeconds(10));
+        Closed(modals);
 
         ClickWhenReady(TopBar, () => TopBar.Find(".header-button"));
         ClickWhenReady(modals, () => modals.Find(".modal .modal-footer-right button.btn-primary"));
@@ -204,7 +210,7 @@ public class PagesJobTests : AppTestContext
         ClickWhenReady(cut, () => cut.FindAll(".article-item").First(a => a.TextContent.Contains("Das Dashboard im Überblick")));
         modals.WaitForAssertion(() => Assert.Contains("<strong>Heute</strong>", modals.Markup), TimeSpan.FromSeconds(10));
 
-        cut.Find(".support-search input").Input("Gutschein");
-        Assert.Contains(string.Format(L["Support_NoResults"], "Gutschein"), cut.Markup);
+        cut.WaitForAssertion(() => cut.Find(".support-search input").Input("Gutschein"));
+        cut.WaitForAssertion(() => Assert.Contains(string.Format(L["Support_NoResults"], "Gutschein"), cut.Markup));
     }
 }

@@ -59,15 +59,15 @@ public class PlanJobTests : AppTestContext
         Assert.Contains($"translate({left(cell19.GetAttribute("style")!)}.0px", rows()[0].QuerySelector(".bp-block")!.GetAttribute("style"));
 
         // Dragged by its first slot onto T2 at 21:00: the server holds T2, 21:00-23:00.
-        await plan.Find($"#bp-res-{huber.Id}").TriggerEventAsync("ondragstart", new DragEventArgs { OffsetX = double.Parse(left(cell19.GetAttribute("style")!)) + 2 });
-        await rows()[1].QuerySelector(".bp-cell[title='21:00']")!.TriggerEventAsync("ondrop", new DragEventArgs());
+        await plan.InvokeAsync(() => plan.Find($"#bp-res-{huber.Id}").TriggerEventAsync("ondragstart", new DragEventArgs { OffsetX = double.Parse(left(cell19.GetAttribute("style")!)) + 2 }));
+        await plan.InvokeAsync(() => rows()[1].QuerySelector(".bp-cell[title='21:00']")!.TriggerEventAsync("ondrop", new DragEventArgs()));
         plan.WaitForAssertion(() => Assert.Equal((t2, "21:00", "23:00"), (Stored.Tables.Single().Id, Stored.StartTime, Stored.EndTime)));
 
         // The context menu's "move" and a click on T1: the server holds T1 at the same time.
-        await plan.Find($"#bp-res-{huber.Id}").TriggerEventAsync("oncontextmenu", new MouseEventArgs());
+        await plan.InvokeAsync(() => plan.Find($"#bp-res-{huber.Id}").TriggerEventAsync("oncontextmenu", new MouseEventArgs()));
         await plan.InvokeAsync(() => plan.Instance.StartMoveMode(menu.Res, null, menu.Role));
         Assert.Contains("Huber", plan.Find(".bp-movebar").TextContent);
-        await rows()[0].QuerySelector(".bp-cell[title='21:00']")!.ClickAsync(new MouseEventArgs());
+        await plan.InvokeAsync(() => rows()[0].QuerySelector(".bp-cell[title='21:00']")!.ClickAsync(new MouseEventArgs()));
         plan.WaitForAssertion(() => Assert.Equal((t1, "21:00"), (Stored.Tables.Single().Id, Stored.StartTime)));
     }
 
@@ -79,7 +79,7 @@ public class PlanJobTests : AppTestContext
         var day = $".calendar-day[data-date='{Day:yyyy-MM-dd}']";
         calendar.WaitForAssertion(() => Assert.Contains("Huber", calendar.Find(day).TextContent));
         Assert.Equal("4", calendar.Find(day + " .day-count").TextContent);
-        await calendar.Find(day + " .calendar-day-header").ClickAsync(new MouseEventArgs());
+        await calendar.InvokeAsync(() => calendar.Find(day + " .calendar-day-header").ClickAsync(new MouseEventArgs()));
         Assert.Equal(Day, jumped);
     }
 
@@ -92,7 +92,7 @@ public class PlanJobTests : AppTestContext
         var row = table.WaitForElement($"#res-row-{huber.Id}");
         Assert.Contains("Huber", row.TextContent);
         Assert.Contains("T1", row.TextContent);
-        await row.ClickAsync(new MouseEventArgs());
+        await table.InvokeAsync(() => table.Find($"#res-row-{huber.Id}").ClickAsync(new MouseEventArgs()));
         Assert.Equal(huber.Id, opened?.Id);
     }
 }

@@ -52,29 +52,29 @@ public class ReservationEditorTests : AppTestContext
         var dialog = RenderDialog();
 
         // A new reservation starts as a walk-in; "New" opens the contact form.
-        editor.Find($"button[title='{L["Res_CreateNewContact"]}']").Click();
-        void Type<T>(string label, string text) =>
-            editor.Find("#" + editor.FindComponents<TxInput<T>>().First(c => c.Instance.Label == label).Instance.Id).Change(text);
+        editor.WaitForAssertion(() => editor.Find($"button[title='{L["Res_CreateNewContact"]}']").Click());
+        void Type<T>(string label, string text) => editor.WaitForAssertion(() =>
+            editor.Find("#" + editor.FindComponents<TxInput<T>>().First(c => c.Instance.Label == label).Instance.Id).Change(text));
         Type<int?>(L["Guests"], "4");
         Type<string>(L["FirstName"], "Max");
         // Tables come from the table selection, the hotel room from its own selection.
-        editor.FindAll(".btn-table-list")[0].Click();
-        editor.WaitForElement("#tables-content .table-button").Click();
-        editor.FindAll(".modal-footer .btn-primary").First(b => b.TextContent == L["OK"]).Click();
-        editor.FindAll(".btn-table-list")[1].Click();
+        editor.WaitForAssertion(() => editor.FindAll(".btn-table-list")[0].Click());
+        editor.WaitForAssertion(() => editor.Find("#tables-content .table-button").Click());
+        editor.WaitForAssertion(() => editor.FindAll(".modal-footer .btn-primary").First(b => b.TextContent == L["OK"]).Click());
+        editor.WaitForAssertion(() => editor.FindAll(".btn-table-list")[1].Click());
         editor.WaitForAssertion(() => editor.FindAll(".table-button").Single(b => b.TextContent.Contains("101")).Click());
-        editor.FindAll(".modal-footer .btn-primary").Last(b => b.TextContent == L["OK"]).Click();
-        editor.FindAll(".flag-chip").Single(f => f.TextContent.Contains("Vegan")).Click();
+        editor.WaitForAssertion(() => editor.FindAll(".modal-footer .btn-primary").Last(b => b.TextContent == L["OK"]).Click());
+        editor.WaitForAssertion(() => editor.FindAll(".flag-chip").Single(f => f.TextContent.Contains("Vegan")).Click());
 
         // Without a last name the save stops at the message listing the missing field.
-        var refused = editor.Find("#reservation-form").SubmitAsync();
+        var refused = editor.InvokeAsync(() => editor.Find("#reservation-form").SubmitAsync());
         dialog.WaitForAssertion(() => Assert.Contains(L["LastName"], dialog.Markup));
         Assert.Empty(G.Reservations);
-        dialog.Find("button.c4").Click();
+        dialog.WaitForAssertion(() => dialog.Find("button.c4").Click());
         await refused;
 
         Type<string>(L["LastName"], "Muster");
-        await editor.Find("#reservation-form").SubmitAsync();
+        await editor.InvokeAsync(() => editor.Find("#reservation-form").SubmitAsync());
 
         var saved = await shown.WaitAsync(TimeSpan.FromSeconds(10));
         var stored = Assert.Single(G.Reservations);
@@ -93,16 +93,17 @@ public class ReservationEditorTests : AppTestContext
         var next = day.AddDays(7);
         var (editor, shown) = await Open((await Saved(day)).Loaded);
 
-        editor.WaitForElement($"button.tab-menu-button[title='{L["Res_Series"]}']").Click();
+        editor.WaitForAssertion(() => editor.Find($"button.tab-menu-button[title='{L["Res_Series"]}']").Click());
         // The range ends a week later; the calendar then offers its days.
-        await editor.WaitForElement("#tab-series .daterange-container > button").ClickAsync(new());
-        if (next.Month != day.Month) editor.WaitForElements(".datepicker-header button").Single(b => b.InnerHtml.Contains("fa-arrow-right")).Click();
+        editor.WaitForElement("#tab-series .daterange-container > button");
+        await editor.InvokeAsync(() => editor.Find("#tab-series .daterange-container > button").ClickAsync(new()));
+        if (next.Month != day.Month) editor.WaitForAssertion(() => editor.FindAll(".datepicker-header button").Single(b => b.InnerHtml.Contains("fa-arrow-right")).Click());
         IEnumerable<AngleSharp.Dom.IElement> EndDay() => editor.FindAll(".datepicker-day:not(.datepicker-day-disabled)").Where(d => d.TextContent.Trim() == next.Day.ToString());
         editor.WaitForAssertion(() => Assert.Single(EndDay()));
-        await EndDay().Single().ClickAsync(new());
-        await editor.FindAll("button.btn-primary").Single(b => b.InnerHtml.Contains("fa-check")).ClickAsync(new());
-        editor.WaitForElement($"#tab-series .day-btn[title='{next:dd.MM.yyyy}']").Click();
-        await editor.Find("#reservation-form").SubmitAsync();
+        await editor.InvokeAsync(() => EndDay().Single().ClickAsync(new()));
+        await editor.InvokeAsync(() => editor.FindAll("button.btn-primary").Single(b => b.InnerHtml.Contains("fa-check")).ClickAsync(new()));
+        editor.WaitForAssertion(() => editor.Find($"#tab-series .day-btn[title='{next:dd.MM.yyyy}']").Click());
+        await editor.InvokeAsync(() => editor.Find("#reservation-form").SubmitAsync());
 
         await shown.WaitAsync(TimeSpan.FromSeconds(10));
         Assert.Equal([day.ToString("yyyy-MM-dd"), next.ToString("yyyy-MM-dd")],
@@ -117,11 +118,10 @@ public class ReservationEditorTests : AppTestContext
         var (editor, shown) = await Open(loaded);
 
         // A template opens the block editor on its first block, the event information.
-        editor.Find("#function-sheet-section .function-template").Click();
-        editor.WaitForState(() => editor.FindComponents<TxInput<string>>().FirstOrDefault(c => c.Instance.Label == L["Function_EventTitle"]) is not null);
-        editor.Find("#" + editor.FindComponents<TxInput<string>>().First(c => c.Instance.Label == L["Function_EventTitle"]).Instance.Id).Change("Omas 80.");
-        editor.FindAll(".modal-footer .btn-primary").First(b => b.TextContent.Contains(L["Close"])).Click();
-        await editor.Find("#reservation-form").SubmitAsync();
+        editor.WaitForAssertion(() => editor.Find("#function-sheet-section .function-template").Click());
+        editor.WaitForAssertion(() => editor.Find("#" + editor.FindComponents<TxInput<string>>().First(c => c.Instance.Label == L["Function_EventTitle"]).Instance.Id).Change("Omas 80."));
+        editor.WaitForAssertion(() => editor.FindAll(".modal-footer .btn-primary").First(b => b.TextContent.Contains(L["Close"])).Click());
+        await editor.InvokeAsync(() => editor.Find("#reservation-form").SubmitAsync());
 
         await shown.WaitAsync(TimeSpan.FromSeconds(10));
         Assert.Equal("Omas 80.", stored.FunctionBlocks.First(b => b.Type == "info").Title);

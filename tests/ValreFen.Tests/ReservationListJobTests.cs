@@ -108,7 +108,7 @@ public class ReservationListJobTests : AppTestContext
         Assert.NotNull(groups[0].QuerySelector($"#res-row-{muster}"));
         Assert.NotNull(groups[1].QuerySelector($"#res-row-{beispiel}"));
 
-        page.Find("img.nav-arrow-right").ParentElement!.Click();
+        page.WaitForAssertion(() => page.Find("img.nav-arrow-right").ParentElement!.Click());
         page.WaitForAssertion(() => Assert.Contains("Morgen", page.Find(".list-pane").TextContent));
         Assert.DoesNotContain($"res-row-{muster}", Rows(page));
     }
@@ -117,12 +117,12 @@ public class ReservationListJobTests : AppTestContext
     public void Search_filters_the_day_and_finds_another_day_through_search_all()
     {
         var page = RenderPage();
-        page.Find(".search-input-wrapper input").Input("Beisp");
+        page.WaitForAssertion(() => page.Find(".search-input-wrapper input").Input("Beisp"));
         page.WaitForAssertion(() => Assert.Equal(new[] { $"res-row-{beispiel}" }, Rows(page)));
 
-        page.Find(".search-input-wrapper input").Input("Morgen");
+        page.WaitForAssertion(() => page.Find(".search-input-wrapper input").Input("Morgen"));
         page.WaitForAssertion(() => Assert.Contains(string.Format(L["Res_NoResultsOnDate"], DateTime.Today.ToString("dd.MM.yyyy"), "Morgen"), page.Markup));
-        Button(page, L["Res_SearchAll"]).Click();
+        page.WaitForAssertion(() => Button(page, L["Res_SearchAll"]).Click());
         page.WaitForAssertion(() => Assert.Contains("Morgen", page.Find(".list-pane").TextContent));
     }
 
@@ -130,9 +130,9 @@ public class ReservationListJobTests : AppTestContext
     public void Filter_on_the_waiting_list_shows_only_the_waiting_reservation()
     {
         var page = RenderPage();
-        page.Find($"button[title='{L["Filter"]}']").Click();
+        page.WaitForAssertion(() => page.Find($"button[title='{L["Filter"]}']").Click());
         page.WaitForAssertion(() => page.FindAll("button.chip-btn").First(b => b.TextContent.Trim() == L["Filter_WaitingList"]).Click());
-        Button(page, L["Apply"]).Click();
+        page.WaitForAssertion(() => Button(page, L["Apply"]).Click());
         page.WaitForAssertion(() => Assert.Equal(new[] { $"res-row-{muster}" }, Rows(page)));
     }
 
@@ -140,13 +140,13 @@ public class ReservationListJobTests : AppTestContext
     public void Note_of_the_day_refuses_an_empty_text_and_saves_the_typed_one()
     {
         var page = RenderPage();
-        page.Find($".topbar-right button[title='{L["Note"]}']").Click();
+        page.WaitForAssertion(() => page.Find($".topbar-right button[title='{L["Note"]}']").Click());
         page.WaitForAssertion(() => Button(page, L["Create"]).Click());
-        Assert.Contains(JSInterop.Invocations["ShowToast"], i => (string)i.Arguments[1]! == L["Notes_EnterText"]);
+        page.WaitForAssertion(() => Assert.Contains(JSInterop.Invocations["ShowToast"], i => (string)i.Arguments[1]! == L["Notes_EnterText"]));
         Assert.Empty(G.Notes);
 
-        page.Find(".modal textarea").Input("Weihnachtsfeier ab 18 Uhr");
-        Button(page, L["Create"]).Click();
+        page.WaitForAssertion(() => page.Find(".modal textarea").Input("Weihnachtsfeier ab 18 Uhr"));
+        page.WaitForAssertion(() => Button(page, L["Create"]).Click());
         page.WaitForAssertion(() => Assert.Equal("Weihnachtsfeier ab 18 Uhr", G.Notes[Today].Text));
     }
 
@@ -167,7 +167,7 @@ public class ReservationListJobTests : AppTestContext
         var page = RenderPage();
         Menu(page, beispiel, L["Res_Cancel"]);
         page.WaitForAssertion(() => page.Find(".modal textarea").Input("Gast hat abgesagt"));
-        page.Find(".modal-footer .btn-danger").Click();
+        page.WaitForAssertion(() => page.Find(".modal-footer .btn-danger").Click());
         page.WaitForAssertion(() => Assert.DoesNotContain($"res-row-{beispiel}", Rows(page)));
         Assert.Equal("canceled", Stored(beispiel).Type);
         Assert.Contains("Gast hat abgesagt", Stored(beispiel).Note);
@@ -192,8 +192,8 @@ public class ReservationListJobTests : AppTestContext
         Menu(page, beispiel, L["Message_SendMessage"]);
         page.WaitForElement("#send-sms-textarea");
         Assert.True(Button(page, L["Send"]).HasAttribute("disabled"));
-        page.Find("#send-sms-textarea").Change("Ihr Tisch ist bereit.");
-        Button(page, L["Send"]).Click();
+        page.WaitForAssertion(() => page.Find("#send-sms-textarea").Change("Ihr Tisch ist bereit."));
+        page.WaitForAssertion(() => Button(page, L["Send"]).Click());
         page.WaitForAssertion(() => Assert.Equal(("+436641234567", "Ihr Tisch ist bereit."), (G.Sms.Single().ToNumber, G.Sms.Single().MessageText)));
     }
 
@@ -201,7 +201,7 @@ public class ReservationListJobTests : AppTestContext
     public void Locks_of_the_day_create_an_online_lock_for_today()
     {
         var page = RenderPage();
-        Button(page, L["Res_Lock"]).Click();
+        page.WaitForAssertion(() => Button(page, L["Res_Lock"]).Click());
         page.WaitForAssertion(() => page.Find(".modal button:has(i.mdi-plus)").Click());
         page.WaitForAssertion(() => Button(page, L["Create"]).Click());
         page.WaitForAssertion(() => Assert.StartsWith(Today, G.Locks.Single().Start));
@@ -211,8 +211,9 @@ public class ReservationListJobTests : AppTestContext
     public void Print_hands_the_list_with_the_profile_columns_to_the_browser()
     {
         var page = RenderPage();
-        page.Find($"button[title='{L["Print"]}']").Click();
+        page.WaitForAssertion(() => page.Find($"button[title='{L["Print"]}']").Click());
         page.WaitForAssertion(() => Button(page, L["Print_PrintList"]).Click());
+        page.WaitForAssertion(() => Assert.Single(JSInterop.Invocations["TxUiHelper.printHtml"]));
         var html = (string)JSInterop.Invocations["TxUiHelper.printHtml"].Single().Arguments[0]!;
         Assert.Contains($"<td>19:00</td><td>Max Muster</td>", html);
         Assert.Contains($"<th>{L["Print_Col_Start"]}</th><th>{L["Name"]}</th>", html);

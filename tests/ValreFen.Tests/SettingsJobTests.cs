@@ -34,8 +34,8 @@ public class SettingsJobTests : AppTestContext
 
     private static void Pick<T>(IRenderedComponent<T> c, string label, string option) where T : IComponent
     {
-        c.FindAll(".form-field").First(f => f.QuerySelector("label")?.TextContent.Trim() == label).QuerySelector(".tx-select-trigger")!.Click();
-        c.FindAll(".tx-select-item").First(i => i.TextContent.Trim() == option).Click();
+        c.WaitForAssertion(() => c.FindAll(".form-field").First(f => f.QuerySelector("label")?.TextContent.Trim() == label).QuerySelector(".tx-select-trigger")!.Click(), Wait);
+        c.WaitForAssertion(() => c.FindAll(".tx-select-item").First(i => i.TextContent.Trim() == option).Click(), Wait);
     }
 
     // Finds and acts in one step on the renderer's thread, so a render from a server answer cannot
@@ -51,12 +51,11 @@ public class SettingsJobTests : AppTestContext
     {
         var cut = Render<Settings>();
 
-        cut.Find(".sidebar-search input").Input("vip");
+        cut.WaitForAssertion(() => cut.Find(".sidebar-search input").Input("vip"), Wait);
 
         cut.WaitForAssertion(() => Assert.Single(cut.FindAll(".sidebar-nav .nav-item")), Wait);
-        var item = cut.Find(".sidebar-nav .nav-item");
-        Assert.Contains(L["Settings_Flags"], item.TextContent);
-        item.Click();
+        Assert.Contains(L["Settings_Flags"], cut.Find(".sidebar-nav .nav-item").TextContent);
+        cut.WaitForAssertion(() => cut.Find(".sidebar-nav .nav-item").Click(), Wait);
         cut.WaitForAssertion(() => Assert.Contains(L["Flags_Add"], cut.Markup), Wait);
     }
 
@@ -81,8 +80,8 @@ public class SettingsJobTests : AppTestContext
         var (cut, _, _) = RenderSection<AdmRestaurantAndHours>();
         cut.WaitForAssertion(() => Field(cut, L["Name"]), Wait);
 
-        Field(cut, L["Name"]).Change("Trattoria Fenna");
-        Field(cut, L["Restaurant_City"]).Change("Berlin");
+        cut.WaitForAssertion(() => Field(cut, L["Name"]).Change("Trattoria Fenna"), Wait);
+        cut.WaitForAssertion(() => Field(cut, L["Restaurant_City"]).Change("Berlin"), Wait);
 
         cut.WaitForAssertion(() => Assert.Equal("Berlin", Gastro.Admin.City), Wait);
         Assert.Equal("Trattoria Fenna", Gastro.Info.Name);
@@ -97,7 +96,7 @@ public class SettingsJobTests : AppTestContext
         var before = Newtonsoft.Json.JsonConvert.SerializeObject(Gastro.Settings);
         var basic = Render<AdmBasicSettings>();
         basic.WaitForAssertion(() => Assert.False(basic.Find("button").HasAttribute("disabled")), Wait);
-        basic.Find("button").Click();
+        basic.WaitForAssertion(() => basic.Find("button").Click(), Wait);
         basic.WaitForAssertion(() => AssertToast(L["Settings_Saved"]), Wait);
         Assert.Equal(before, Newtonsoft.Json.JsonConvert.SerializeObject(Gastro.Settings));
     }
@@ -108,18 +107,17 @@ public class SettingsJobTests : AppTestContext
         var (cut, _, _) = RenderSection<AdmReservations>();
         cut.WaitForAssertion(() => Assert.NotEmpty(cut.FindAll(".mandatory-field")), Wait);
 
-        cut.FindAll(".tx-checkbox").First(c => c.TextContent == L["ReservationSettings_AutoConfirm"]).QuerySelector("input")!.Change(true);
-        cut.FindAll(".mandatory-field").First(c => c.TextContent.Contains(L["ReservationSettings_MandatoryEmail"])).QuerySelector("input[type=checkbox]")!.Change(true);
+        cut.WaitForAssertion(() => cut.FindAll(".tx-checkbox").First(c => c.TextContent == L["ReservationSettings_AutoConfirm"]).QuerySelector("input")!.Change(true), Wait);
+        cut.WaitForAssertion(() => cut.FindAll(".mandatory-field").First(c => c.TextContent.Contains(L["ReservationSettings_MandatoryEmail"])).QuerySelector("input[type=checkbox]")!.Change(true), Wait);
 
         cut.WaitForAssertion(() => Assert.True(Gastro.Settings.AutoConfirmReservations), Wait);
         cut.WaitForAssertion(() => Assert.True(Gastro.MandatoryFields.Single(f => f.FieldName == "email").Mandatory), Wait);
 
         Act(cut, () => cut.Find(".area-code-header button").Click());
-        var inputs = cut.FindAll(".area-code-add-form input");
-        inputs[0].Change("Österreich");
-        inputs[1].Change("+4 3");
+        cut.WaitForAssertion(() => cut.FindAll(".area-code-add-form input")[0].Change("Österreich"), Wait);
+        cut.WaitForAssertion(() => cut.FindAll(".area-code-add-form input")[1].Change("+4 3"), Wait);
         Assert.True(cut.Find(".area-code-add-form button").HasAttribute("disabled"));
-        cut.FindAll(".area-code-add-form input")[1].Change("+43");
+        cut.WaitForAssertion(() => cut.FindAll(".area-code-add-form input")[1].Change("+43"), Wait);
         Act(cut, () => cut.Find(".area-code-add-form button").Click());
         cut.WaitForAssertion(() => Assert.Contains("+43", cut.Find(".area-code-list").TextContent), Wait);
         Assert.Contains(Gastro.AreaCodes, a => a.PhoneAreaCode == "+43" && a.Label == "Österreich");
@@ -132,26 +130,26 @@ public class SettingsJobTests : AppTestContext
         cut.WaitForAssertion(() => Assert.Contains(L["RoomsAndTables_Empty"], cut.Markup), Wait);
 
         // A room: first without a name, then named.
-        cut.FindAll(".header-buttons button")[0].Click();
+        cut.WaitForAssertion(() => cut.FindAll(".header-buttons button")[0].Click(), Wait);
         modals.WaitForAssertion(() => Button(modals, L["Create"]).Click(), Wait);
         modals.WaitForAssertion(() => AssertToast(L["NameRequired"]), Wait);
-        Field(modals, L["Name"]).Change("Saal");
-        Button(modals, L["Create"]).Click();
+        modals.WaitForAssertion(() => Field(modals, L["Name"]).Change("Saal"), Wait);
+        modals.WaitForAssertion(() => Button(modals, L["Create"]).Click(), Wait);
         cut.WaitForAssertion(() => Assert.Contains("Saal", cut.Find(".room-header").TextContent), Wait);
 
         // Two tables in it and a combination of both.
         foreach (var (name, max) in new[] { ("T1", "4"), ("T2", "2") })
         {
-            cut.FindAll(".header-buttons button")[1].Click();
+            cut.WaitForAssertion(() => cut.FindAll(".header-buttons button")[1].Click(), Wait);
             modals.WaitForAssertion(() => Field(modals, L["Name"]).Change(name), Wait);
-            Field(modals, L["Tables_MaxPersons"]).Change(max);
-            Button(modals, L["Create"]).Click();
+            modals.WaitForAssertion(() => Field(modals, L["Tables_MaxPersons"]).Change(max), Wait);
+            modals.WaitForAssertion(() => Button(modals, L["Create"]).Click(), Wait);
             cut.WaitForAssertion(() => Assert.Contains(cut.FindAll("tr"), r => r.TextContent.Contains(name)), Wait);
         }
-        cut.FindAll(".header-buttons button")[2].Click();
+        cut.WaitForAssertion(() => cut.FindAll(".header-buttons button")[2].Click(), Wait);
         modals.WaitForAssertion(() => Assert.Equal(2, modals.FindAll(".combination-toggle-button").Count), Wait);
         for (var i = 0; i < 2; i++) Act(modals, () => modals.FindAll(".combination-toggle-button")[i].Click());
-        Button(modals, L["Create"]).Click();
+        modals.WaitForAssertion(() => Button(modals, L["Create"]).Click(), Wait);
         cut.WaitForAssertion(() => Assert.Contains("T1 + T2", cut.Markup), Wait);
         var room = Assert.Single(Gastro.Rooms);
         Assert.Equal(new[] { "T1", "T2" }, room.Tables.Select(t => t.Name));
@@ -160,7 +158,7 @@ public class SettingsJobTests : AppTestContext
         // T1 seats six from now on; T2 goes, and its combination with it.
         cut.WaitForAssertion(() => Act(cut, () => cut.FindAll("tr").First(r => r.TextContent.Contains("T1")).Click()), Wait);
         modals.WaitForAssertion(() => Field(modals, L["Tables_MaxPersons"]).Change("6"), Wait);
-        Button(modals, L["Save"]).Click();
+        modals.WaitForAssertion(() => Button(modals, L["Save"]).Click(), Wait);
         cut.WaitForAssertion(() => Assert.Equal(6, room.Tables.Single(t => t.Name == "T1").MaxCapacity), Wait);
         cut.WaitForAssertion(() => Act(cut, () => cut.FindAll("tr").First(r => r.TextContent.Contains("T2")).Click()), Wait);
         modals.WaitForAssertion(() => modals.Find(".modal-footer-left button").Click(), Wait);
@@ -178,12 +176,12 @@ public class SettingsJobTests : AppTestContext
 
         Act(cut, () => cut.Find(".page-toolbar button").Click());
         modals.WaitForAssertion(() => Field(modals, L["Name"]).Change("VIP"), Wait);
-        Button(modals, L["Create"]).Click();
+        modals.WaitForAssertion(() => Button(modals, L["Create"]).Click(), Wait);
         cut.WaitForAssertion(() => Assert.Contains("VIP", cut.Find("tbody").TextContent), Wait);
 
         cut.WaitForAssertion(() => Act(cut, () => cut.FindAll("tbody tr").First(r => r.TextContent.Contains("VIP")).Click()), Wait);
         modals.WaitForAssertion(() => Field(modals, L["Name"]).Change("Stammgast"), Wait);
-        Button(modals, L["Save"]).Click();
+        modals.WaitForAssertion(() => Button(modals, L["Save"]).Click(), Wait);
         cut.WaitForAssertion(() => Assert.Contains("Stammgast", cut.Find("tbody").TextContent), Wait);
         Assert.Equal("Stammgast", Assert.Single(Gastro.Flags).Label);
 
@@ -200,18 +198,18 @@ public class SettingsJobTests : AppTestContext
         var (cut, modals, dialog) = RenderSection<AdmHotelUnits>();
         cut.WaitForAssertion(() => Assert.Contains(L["Hotel_Empty"], cut.Markup), Wait);
 
-        cut.FindAll(".header-buttons button")[0].Click();
+        cut.WaitForAssertion(() => cut.FindAll(".header-buttons button")[0].Click(), Wait);
         modals.WaitForAssertion(() => Field(modals, L["Name"]).Change("Haupthaus"), Wait);
-        Button(modals, L["Create"]).Click();
+        modals.WaitForAssertion(() => Button(modals, L["Create"]).Click(), Wait);
         cut.WaitForAssertion(() => Assert.Contains("Haupthaus", cut.Find(".room-header").TextContent), Wait);
-        cut.FindAll(".header-buttons button")[1].Click();
+        cut.WaitForAssertion(() => cut.FindAll(".header-buttons button")[1].Click(), Wait);
         modals.WaitForAssertion(() => Field(modals, L["Name"]).Change("101"), Wait);
-        Button(modals, L["Create"]).Click();
+        modals.WaitForAssertion(() => Button(modals, L["Create"]).Click(), Wait);
         cut.WaitForAssertion(() => Assert.Contains(cut.FindAll("tr"), r => r.TextContent.Contains("101")), Wait);
 
         cut.WaitForAssertion(() => Act(cut, () => cut.FindAll("tr").First(r => r.TextContent.Contains("101")).Click()), Wait);
         modals.WaitForAssertion(() => Field(modals, L["Name"]).Change("102"), Wait);
-        Button(modals, L["Save"]).Click();
+        modals.WaitForAssertion(() => Button(modals, L["Save"]).Click(), Wait);
         cut.WaitForAssertion(() => Assert.Contains(cut.FindAll("tr"), r => r.TextContent.Contains("102")), Wait);
         Assert.Equal("102", Assert.Single(Assert.Single(Gastro.HotelUnits).HotelRooms).HotelRoomName);
 
@@ -231,8 +229,8 @@ public class SettingsJobTests : AppTestContext
         Act(cut, () => cut.Find(".page-toolbar button").Click());
         modals.WaitForAssertion(() => Field(modals, L["PrintProfiles_ProfileName"]).Change("Abendliste"), Wait);
         foreach (var column in new[] { L["Print_Col_Start"], L["Persons"] })
-            modals.FindAll(".modal tbody tr").First(r => r.TextContent.Trim() == column).QuerySelector("input[type=checkbox]")!.Change(true);
-        Button(modals, L["Save"]).Click();
+            modals.WaitForAssertion(() => modals.FindAll(".modal tbody tr").First(r => r.TextContent.Trim() == column).QuerySelector("input[type=checkbox]")!.Change(true), Wait);
+        modals.WaitForAssertion(() => Button(modals, L["Save"]).Click(), Wait);
 
         cut.WaitForAssertion(() => Assert.Contains("Abendliste", cut.Markup), Wait);
         AssertToast(L["PrintProfiles_Saved"]);
@@ -258,9 +256,9 @@ public class SettingsJobTests : AppTestContext
             {
                 Act(cut, () => cut.Find(".page-toolbar button").Click());
                 modals.WaitForAssertion(() => Field(modals, L["FirstName"]).Change(first), Wait);
-                Field(modals, L["LastName"]).Change(last);
+                modals.WaitForAssertion(() => Field(modals, L["LastName"]).Change(last), Wait);
                 Pick(modals, L["Employees_Role"], "Kellner");
-                Button(modals, L["Create"]).Click();
+                modals.WaitForAssertion(() => Button(modals, L["Create"]).Click(), Wait);
             }
             Add("Anna", "Berger");
             cut.WaitForAssertion(() => Assert.Contains("Anna Berger", cut.Markup), Wait);
@@ -281,10 +279,10 @@ public class SettingsJobTests : AppTestContext
             // Now the server wants to know who makes the next change.
             Add("Ben", "Koch");
             login.WaitForAssertion(() => login.Find("input").Input("falsch"), Wait);
-            Button(login, L["Login"]).Click();
+            login.WaitForAssertion(() => Button(login, L["Login"]).Click(), Wait);
             login.WaitForAssertion(() => Assert.Contains("Anmeldung ungültig.", login.Markup), Wait);
-            login.Find("input").Input(key);
-            Button(login, L["Login"]).Click();
+            login.WaitForAssertion(() => login.Find("input").Input(key), Wait);
+            login.WaitForAssertion(() => Button(login, L["Login"]).Click(), Wait);
             cut.WaitForAssertion(() => Assert.Contains("Ben Koch", cut.Markup), Wait);
             Assert.Equal(2, Gastro.AdminEmployees.Count);
         }

@@ -57,18 +57,12 @@ public class SettingsMoreJobTests : AppTestContext
         }
 
         await NewPeriodOn(from);
-        Button(cut, L["Next"]).Click();
-        cut.WaitForElement(".oh-wizard-option");
-        cut.FindAll(".oh-wizard-actions button").Last().Click();
-        // Monday gets a slot, then the period is saved. Under bUnit the editor may still take in
-        // the new period's check after the first clicks and start it afresh, so both are repeated
-        // until the server has the period.
-        for (var tries = 0; G.GeneralTimes.Count == 0 && tries < 100; tries++)
-        {
-            if (cut.FindAll(".oh-timeline-block").Count == 0) cut.FindAll(".oh-day-header").FirstOrDefault()?.Click();
-            else if (cut.Find("#tour-oh-save button") is var save && !save.HasAttribute("disabled")) save.Click();
-            Thread.Sleep(200);
-        }
+        cut.WaitForAssertion(() => Button(cut, L["Next"]).Click(), Wait);
+        cut.WaitForElement(".oh-wizard-option", Wait);
+        cut.WaitForAssertion(() => cut.FindAll(".oh-wizard-actions button").Last().Click(), Wait);
+        // Monday gets a slot, then the period is saved.
+        cut.WaitForAssertion(() => cut.Find(".oh-day-header").Click(), Wait);
+        cut.WaitForAssertion(() => cut.Find("#tour-oh-save button:not([disabled])").Click(), Wait);
 
         cut.WaitForAssertion(() =>
         {

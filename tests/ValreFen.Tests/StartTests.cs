@@ -113,9 +113,11 @@ public class StartTests
         }
         finally
         {
-            chromium.Kill();
+            // Its helper processes write to the profile too; one that is still ending may leave a
+            // file behind, and a leftover temporary folder harms no other test.
+            chromium.Kill(entireProcessTree: true);
             await chromium.WaitForExitAsync();
-            profile.Delete(true);
+            try { profile.Delete(true); } catch (IOException) { }
         }
     }
 
