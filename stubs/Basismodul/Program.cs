@@ -35,7 +35,9 @@ public static class Server
         JsonConvert.DeserializeObject<T>(await new StreamReader(c.Request.Body).ReadToEndAsync() is { Length: > 0 } json ? json : "{}");
     // Req and Res models share their snake_case names, so one maps onto the other through JSON.
     static T Map<T>(object src) => src == null ? default : JsonConvert.DeserializeObject<T>(JsonConvert.SerializeObject(src));
-    static void Merge(object target, object src) => JsonConvert.PopulateObject(JsonConvert.SerializeObject(src), target);
+    // An update replaces each list it sends (Populate alone would append to the stored list).
+    static void Merge(object target, object src) => JsonConvert.PopulateObject(JsonConvert.SerializeObject(src), target,
+        new JsonSerializerSettings { ObjectCreationHandling = ObjectCreationHandling.Replace });
     static Res Ok() => new() { Success = true };
     static Res Fail(string message) => new() { Success = false, ErrorMessage = message };
     static string Today => DateTime.Today.ToString("yyyy-MM-dd");
@@ -156,16 +158,9 @@ public static class Server
         }));
         app.MapGet("/config/salutations", () => J(new[] { ("Herr", "de"), ("Frau", "de"), ("Mr.", "en"), ("Mrs.", "en") }
             .Select(x => new ResSalutation { Salutation = x.Item1, LanguageCode = x.Item2 })));
+        // The whole day, whatever the opening hours: the app's time lists leave out ShowTo, so 23:59 offers 23:45 last.
         app.MapGet("/config/time_defaults", (HttpContext c) =>
-        {
-            var times = G(c).GeneralTimes.SelectMany(t => t.Times).ToList();
-            return J(new ResTimeDefaults
-            {
-                ShowFrom = times.Count > 0 ? times.Min(t => t.StartTime) : "10:00",
-                ShowTo = times.Count > 0 ? times.Max(t => t.EndTime) : "23:00",
-                StandardDuration = Time(G(c).Settings.DefaultDuration ?? 120),
-            });
-        });
+            J(new ResTimeDefaults { ShowFrom = "00:00", ShowTo = "23:59", StandardDuration = Time(G(c).Settings.DefaultDuration ?? 120) }));
 
         // ---- Reservations ----
         ResReservation Find(HttpContext c, int id) => G(c).Reservations.FirstOrDefault(r => r.Id == id);
@@ -200,7 +195,7 @@ public static class Server
                 g.Payments[r.Id.Value] = new ResPayment
                 {
                     PaymentId = "pay-" + r.Id, ReservationId = r.Id, PaymentStatus = "requested", Currency = g.Settings.PaymentCurrency,
-                    Amount = (g.Settings.PaymentAmount ?? 0) * (r.NumPeople ?? 1), LastActionTime = Store.Now(), Logs = new(),
+                    Amount = (g.Settings.PaymentAmount ?? 0) * (r.NumPeople ?? 1) / 100.0, LastActionTime = Store.Now(), Logs = new(),
                 };
             return r;
         }
@@ -208,6 +203,7 @@ public static class Server
         void Send(HttpContext c, ResReservation r, bool? sms, bool? email, string smsText, string emailText, string subject)
         {
             var g = G(c);
+            subject = Preview(g, r, subject);
             var name = $"{r.Contact?.FirstName} {r.Contact?.LastName}".Trim();
             var log = new ResLogMessage { LogDatetime = Store.Now(), UserName = UserName(c) };
             if (email == true && !string.IsNullOrEmpty(r.Contact?.Email))
@@ -326,8 +322,10 @@ public static class Server
         app.MapPost("/reservations/{reservation_id:int}/cancel", (HttpContext c, int reservation_id, string reason, string note, bool? send_notification, bool? cancel_series) =>
         {
             if (Find(c, reservation_id) is not { } r) return Error(404, "not_found");
+            // The message takes the cancellation text of the settings (type 4).
+            var t = G(c).Texts.FirstOrDefault(x => x.Type == 4);
             if (send_notification == true)
-                Send(c, r, true, true, "Ihre Reservierung wurde storniert.", "Ihre Reservierung wurde storniert.", "Stornierung");
+                Send(c, r, true, true, t?.SmsText, t?.EmailText, t?.EmailSubject ?? "Stornierung");
             return Cancel(c, r, reason, note, cancel_series == true);
         });
         app.MapPost("/reservations/{reservation_id:int}/confirm", async (HttpContext c, int reservation_id) =>
@@ -572,6 +570,9 @@ public static class Server
         app.MapPost("/contacts/new", async (HttpContext c, bool? save_to_new_contact) =>
         {
             var q = await Body<ReqContact>(c);
+            // Without name, phone and e-mail it is a walk-in's contact: not stored, no id, not editable.
+            if (new[] { q.FirstName, q.LastName, q.CompanyName, q.Email, q.MobileNationalNumber, q.Phone }.All(string.IsNullOrWhiteSpace))
+                return J(new ResContactChange { Success = true, Contact = new ResContact { Editable = false, MobileAreaCode = q.MobileAreaCode } });
             var same = save_to_new_contact == true ? null : G(c).Contacts.FirstOrDefault(x =>
                 (!string.IsNullOrEmpty(q.Email) && x.Email == q.Email) || (!string.IsNullOrEmpty(q.MobileNationalNumber) && x.MobileNationalNumber == q.MobileNationalNumber)
                 || (x.FirstName == q.FirstName && x.LastName == q.LastName));
@@ -1061,10 +1062,12 @@ public static class Server
         });
 
         // ---- Phone area codes ----
+        // The saved entry goes to its order and the others close up behind it; the first in order is the one default.
         void OneDefault(Gastro g, ResAdminPhoneAreaCode x)
         {
-            if (x.IsDefault == true)
-                foreach (var a in g.AreaCodes) a.IsDefault = a == x;
+            var list = g.AreaCodes.Where(a => a != x).OrderBy(a => a.Order).ToList();
+            list.Insert(Math.Clamp(x.Order ?? list.Count, 0, list.Count), x);
+            for (var i = 0; i < list.Count; i++) (list[i].Order, list[i].IsDefault) = (i, i == 0);
         }
         Crud<ReqAdminPhoneAreaCode, ResAdminPhoneAreaCode>("phone_area_code", g => g.AreaCodes, (c, x) => Ok(), () => new EvtPhoneAreaCodes(), OneDefault);
         app.MapGet("/admin/phone_area_codes", (HttpContext c) => J(G(c).AreaCodes.OrderBy(a => a.Order)));
@@ -1072,7 +1075,7 @@ public static class Server
         {
             var code = (await Body<ReqDefaultPhoneAreaCode>(c)).PhoneAreaCode;
             if (G(c).AreaCodes.FirstOrDefault(a => a.PhoneAreaCode == code) is not { } x) return J(Fail("not_found"));
-            x.IsDefault = true;
+            x.Order = 0;
             OneDefault(G(c), x);
             Raise(c, new EvtPhoneAreaCodes());
             return J(Ok());

@@ -168,7 +168,7 @@ public class BasismodulTests
     {
         await using var server = await Start();
         var config = server.Config();
-        await new AdminApi(config).UpdateAdminSettingsAsync(new ReqAdminSettings { PaymentAmount = 10 });
+        await new AdminApi(config).UpdateAdminSettingsAsync(new ReqAdminSettings { PaymentAmount = 1000 });
         var id = await SaveReservation(config, 2, paymentRequired: true);
         var api = new PaymentApi(config);
 

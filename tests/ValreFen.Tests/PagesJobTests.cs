@@ -128,7 +128,7 @@ public class PagesJobTests : AppTestContext
     [Fact]
     public async Task Payments_show_the_provider_answer_and_capture_only_what_it_reports_paid()
     {
-        Gastro.Settings.PaymentAmount = 10;
+        Gastro.Settings.PaymentAmount = 1000;
         var tables = await TablesAsync();
         var r = await ReservationAsync(4, (await ContactAsync("Anna", "Huber")).Id, tables[0].Id, paymentRequired: true);
         var (cut, modals) = await RenderPage<Payment>();
@@ -188,11 +188,11 @@ public class PagesJobTests : AppTestContext
 
         cut.WaitForAssertion(() => Assert.Contains("+436641234567", cut.Markup), TimeSpan.FromSeconds(10));
         ClickWhenReady(cut, () => cut.Find("tbody tr"));
-        modals.WaitForAssertion(() => Assert.Contains("Ihre Reservierung wurde storniert.", modals.Markup), TimeSpan.FromSeconds(10));
+        modals.WaitForAssertion(() => Assert.Contains($"Storno: {r.Date} 23:00, {Gastro.Info.Name}", modals.Markup), TimeSpan.FromSeconds(10));
         Assert.Contains(L["Messages_Pending"], modals.Markup); // queued, not sent: no gateway here
 
         ClickWhenReady(cut, () => cut.FindAll("button").First(b => b.TextContent.Trim() == L["Msg_Emails"]));
-        cut.WaitForAssertion(() => Assert.Contains("Stornierung", cut.Markup), TimeSpan.FromSeconds(10));
+        cut.WaitForAssertion(() => Assert.Contains("Storno: " + Gastro.Info.Name, cut.Markup), TimeSpan.FromSeconds(10));
     }
 
     [Fact]
