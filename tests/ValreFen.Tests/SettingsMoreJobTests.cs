@@ -47,7 +47,12 @@ public class SettingsMoreJobTests : AppTestContext
     [Fact]
     public async Task Opening_hours_period_from_a_chosen_date_is_saved_there_and_the_same_date_again_is_refused()
     {
+        // A period from today stands on the server. The section shows its controls once it has
+        // loaded, and only then does the wizard start: a load that ended later would drop the new
+        // period again.
+        G.GeneralTimes.Add(new() { FromDate = DateTime.Today.ToString("yyyy-MM-dd"), Times = new() });
         var cut = Render(WithModals<AdmOpeningHours>());
+        cut.WaitForElement("#tour-oh-controls", Wait);
         var from = DateTime.Today.AddDays(21);
         async Task NewPeriodOn(DateTime date)
         {
@@ -66,8 +71,7 @@ public class SettingsMoreJobTests : AppTestContext
 
         cut.WaitForAssertion(() =>
         {
-            var period = Assert.Single(G.GeneralTimes);
-            Assert.Equal(from.ToString("yyyy-MM-dd"), period.FromDate);
+            var period = Assert.Single(G.GeneralTimes, p => p.FromDate == from.ToString("yyyy-MM-dd"));
             Assert.Equal(1, Assert.Single(period.Times).Weekday);
         }, Wait);
 
