@@ -215,7 +215,7 @@ public class ReservationListJobTests : AppTestContext
         page.WaitForAssertion(() => Button(page, L["Print_PrintList"]).Click());
         page.WaitForAssertion(() => Assert.Single(JSInterop.Invocations["TxUiHelper.printHtml"]));
         var html = (string)JSInterop.Invocations["TxUiHelper.printHtml"].Single().Arguments[0]!;
-        Assert.Contains($"<td>19:00</td><td>Max Muster</td>", html);
+        Assert.Contains($"<td>19:00</td><td>Max <b>Muster</b></td>", html);
         Assert.Contains($"<th>{L["Print_Col_Start"]}</th><th>{L["Name"]}</th>", html);
     }
 }

@@ -139,7 +139,7 @@ namespace ValreFen.Components.Modals
             var columns = (profile.Columns ?? new())
                 .Where(c => c.PrintColumnId.HasValue)
                 .OrderBy(c => c.Order ?? int.MaxValue)
-                .Select(c => ColumnNames.TryGetValue(c.PrintColumnId!.Value, out var n) ? n : "")
+                .Select(c => ColumnNames.TryGetValue(c.PrintColumnId!.Value, out var n) ? n.ToLowerInvariant().Trim() : "")
                 .ToList();
 
             var sb = new StringBuilder();
@@ -147,7 +147,7 @@ namespace ValreFen.Components.Modals
               .Append($"@page{{size:A4 {Orientation};margin:12mm}}body{{font-family:sans-serif;font-size:9pt;margin:0}}")
               .Append(".header{display:flex;justify-content:space-between;border-bottom:2px solid #333;margin-bottom:8px}")
               .Append("h1{font-size:13pt;margin:0 0 4px}.note{margin:6px 0;white-space:pre-wrap}")
-              .Append("table{border-collapse:collapse;width:100%}th,td{border:1px solid #333;padding:3px 5px;text-align:left;vertical-align:top}th{background:#eee}")
+              .Append("table{border-collapse:collapse;width:100%}th,td{border:1px solid #333;padding:3px 5px;text-align:left;vertical-align:top;white-space:pre-line}th{background:#eee}.tables{min-width:20mm}")
               .Append("</style></head><body>");
             sb.Append("<div class='header'><h1>")
               .Append(Enc(App.Current?.SelectedGastronomy?.Name)).Append(" — ")
@@ -157,23 +157,36 @@ namespace ValreFen.Components.Modals
                 sb.Append("<div class='note'><b>").Append(Enc(L["Note"])).Append(":</b> ").Append(Enc(NoteText)).Append("</div>");
 
             sb.Append("<table><thead><tr>");
-            foreach (var col in columns) sb.Append("<th>").Append(Enc(AdmPrintProfiles.TranslateColumnName(L, col))).Append("</th>");
+            foreach (var col in columns) sb.Append(col == "tables" ? "<th class='tables'>" : "<th>").Append(Enc(AdmPrintProfiles.TranslateColumnName(L, col))).Append("</th>");
             sb.Append("</tr></thead><tbody>");
             foreach (var r in Reservations)
             {
                 sb.Append("<tr>");
-                foreach (var col in columns) sb.Append("<td>").Append(Enc(CellText(col, r))).Append("</td>");
+                foreach (var col in columns) sb.Append("<td>").Append(CellHtml(col, r)).Append("</td>");
                 sb.Append("</tr>");
             }
             sb.Append("</tbody></table></body></html>");
             return sb.ToString();
         }
 
+        /// <summary>A cell as HTML: the last name bold in every column that shows it, other texts encoded.</summary>
+        private string CellHtml(string column, ResReservation r)
+        {
+            var c = r.Contact;
+            string name = $"{Enc(c?.FirstName)} <b>{Enc(c?.LastName)}</b>";
+            return column switch
+            {
+                "name" => name,
+                "salutation_name" => $"{Enc(c?.Salutation)} {name}",
+                "lastname" => $"<b>{Enc(c?.LastName)}</b>",
+                _ => Enc(CellText(column, r))
+            };
+        }
+
         private string CellText(string column, ResReservation r)
         {
             var c = r.Contact;
             string flags = string.Join(", ", r.Flags?.Select(f => f.Label) ?? Enumerable.Empty<string>());
-            string name = $"{c?.FirstName} {c?.LastName}".Trim();
             return column.ToLowerInvariant().Trim() switch
             {
                 "duration" => Duration(r),
@@ -185,7 +198,6 @@ namespace ValreFen.Components.Modals
                     .Select(room => room.Name)),
                 "preferred_room" => string.Join(", ", r.RoomPreference?.Select(p => p.Name) ?? Enumerable.Empty<string>()),
                 "comment" => r.Note ?? "",
-                "name" => name,
                 "pax" => r.NumPeople?.ToString() ?? "",
                 "email" => c?.Email ?? "",
                 "mobil" => $"{c?.MobileAreaCode} {c?.MobileNationalNumber}".Trim(),
@@ -199,9 +211,7 @@ namespace ValreFen.Components.Modals
                 "contact_note" => c?.Note ?? "",
                 "company" => c?.CompanyName ?? "",
                 "firstname" => c?.FirstName ?? "",
-                "lastname" => c?.LastName ?? "",
                 "date" => AppUtils.ParseTxDate(r.Date) is DateTime d ? AppUtils.FormatUserDate(d) : r.Date ?? "",
-                "salutation_name" => $"{c?.Salutation} {name}".Trim(),
                 "comment_flags" => string.Join(" · ", new[] { r.Note, flags }.Where(s => !string.IsNullOrWhiteSpace(s))),
                 _ => ""
             };
