@@ -3,11 +3,15 @@
 // every endpoint of the table in 002_ValreFen/src/ObveVik/README.md and the event stream
 // GET /events on its own in-memory data, with the app's own ObveVik.Model classes, and starts
 // with one gastronomy and nothing else. Card payments go to a payment provider stand-in that
-// reports every payment unpaid (Store.MarkPaid is for tests); SMS and e-mails are only kept
-// in the outbox, no gateway sends them.
+// reports every payment unpaid (Store.MarkPaid is for tests); SMS and e-mails wait in the
+// outbox until a gateway stand-in sends them a few seconds later. What other systems send the
+// restaurant's server comes in through plain entries: guests' bookings and cancellations from
+// the online widget (POST /widget/booking, /widget/booking/{id}/cancel), table signs switched
+// on (--signs) and the cash register's tables (--register-tables).
 //
 //   dotnet run --project stubs/Basismodul -- --urls https://127.0.0.1:5443 [--name basismodul]
 //       [--api-key KEY] [--gastro-name NAME] [--employee CODE:Firstname:Lastname]
+//       [--gateway-delay SECONDS] [--signs ID:MV:DBM,...] [--register-tables ROOM:TABLE,...]
 using System.Globalization;
 using System.Security.Cryptography;
 using Newtonsoft.Json;
@@ -55,14 +59,28 @@ public static class Server
             app.Configuration["gastro-name"] ?? "Restaurant Basismodul");
         if (app.Configuration["employee"] is { } employee && employee.Split(':') is { Length: 3 } e)
             s.AddEmployee(e[0], e[1], e[2]);
+        // Table signs switched on (id, battery in mV, signal in dBm), on no table yet (table 0: the
+        // app lists only signs with a table id), and the cash register's tables (room, table), each
+        // a comma-separated list.
+        IEnumerable<string[]> Entries(string option) => (app.Configuration[option] ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries).Select(x => x.Split(':'));
+        var first = s.Gastros.Values.First();
+        foreach (var x in Entries("signs"))
+            first.Signs.Add(new TableReservatonSign { AufstellerId = x[0], BatteryLevel = int.Parse(x[1]), RssiToDevice = int.Parse(x[2]), TableIdSelretor = 0, LastSeen = Store.Now() });
+        foreach (var (x, i) in Entries("register-tables").Select((x, i) => (x, i)))
+            first.ExternalTables.Add(new ResAdminExtTable { Id = $"kasse-{i + 1}", RoomName = x[0], TableName = x[1], Order = i });
+        // The gateway stand-in sends the outboxes every few seconds (0: never, messages stay queued).
+        if (int.Parse(app.Configuration["gateway-delay"] ?? "3") is > 0 and var delay)
+            _ = s.RunGateway(TimeSpan.FromSeconds(delay), app.Lifetime.ApplicationStopping);
 
         Gastro G(HttpContext c) => (Gastro)c.Items["gastro"];
         int? User(HttpContext c) => G(c).Tokens.TryGetValue(c.Request.Headers["x-auth-token"].ToString(), out var id) ? id : null;
-        string UserName(HttpContext c) => G(c).Employees.FirstOrDefault(x => x.Id == User(c)) is { } u ? $"{u.Firstname} {u.Lastname}" : "App";
+        string UserName(HttpContext c) => G(c).Employees.FirstOrDefault(x => x.Id == User(c)) is { } u ? $"{u.Firstname} {u.Lastname}"
+            : c.Request.Path.StartsWithSegments("/widget") ? "Online" : "App";
         void Raise(HttpContext c, object evt) => s.Raise(G(c).Info.Id, c.Request.Headers["x-client-id"], evt);
 
         // Headers: x-api-key always, x-gastro-id after the gastronomy is chosen, x-auth-token for
-        // changes once the gastronomy has employees (the app then asks for the employee login).
+        // changes once the gastronomy has employees (the app then asks for the employee login);
+        // the online widget's guests sign in to nothing.
         app.Use(async (c, next) =>
         {
             var path = c.Request.Path.Value;
@@ -79,7 +97,7 @@ public static class Server
                     return;
                 }
                 c.Items["gastro"] = g;
-                if (c.Request.Method != "GET" && path != "/login" && g.Employees.Count > 0 && User(c) == null)
+                if (c.Request.Method != "GET" && path != "/login" && !path.StartsWith("/widget/") && g.Employees.Count > 0 && User(c) == null)
                 {
                     await Error(401, "login_required", true).ExecuteAsync(c);
                     return;
@@ -121,7 +139,7 @@ public static class Server
 
         // ---- Gastronomies, version, login ----
         app.MapGet("/gastronomies", () => J(s.Gastros.Values.Select(g => g.Info)));
-        app.MapGet("/version", () => J(new ResVersion { Version = "1.1.3.5" }));
+        app.MapGet("/version", () => J(new ResVersion { Version = "1.1.3.7" }));
         app.MapGet("/apipermissions", (HttpContext c) => J(new ResApiPermission { MustLogin = G(c).Employees.Count > 0, ForceUser = false, UserId = User(c) }));
         app.MapPost("/login", async (HttpContext c) =>
         {
@@ -199,7 +217,7 @@ public static class Server
                 };
             return r;
         }
-        // Messages have no gateway here: they stay in the outbox, unsent (no sent time, no status).
+        // Messages go to the outbox, unsent (no sent time, no status) until the gateway stand-in takes them.
         void Send(HttpContext c, ResReservation r, bool? sms, bool? email, string smsText, string emailText, string subject)
         {
             var g = G(c);
@@ -565,23 +583,27 @@ public static class Server
             Merge(contact, await Body<ReqContact>(c));
             return ContactSaved(c, contact);
         });
-        // From the reservation dialog: a new contact, or (save_to_new_contact=false) the stored
-        // contact with the same e-mail or mobile number, or else the same name, brought up to date.
+        // From the reservation dialog and the online widget: a new contact, or (save_to_new_contact=false)
+        // the stored contact with the same e-mail or mobile number, or else the same name, brought up to date.
+        ResContact NewOrSame(HttpContext c, ReqContact q, bool? saveToNew)
+        {
+            var same = saveToNew == true ? null : G(c).Contacts.FirstOrDefault(x =>
+                (!string.IsNullOrEmpty(q.Email) && x.Email == q.Email) || (!string.IsNullOrEmpty(q.MobileNationalNumber) && x.MobileNationalNumber == q.MobileNationalNumber)
+                || (x.FirstName == q.FirstName && x.LastName == q.LastName));
+            if (same == null) return NewContact(c, q);
+            Merge(same, q);
+            return same;
+        }
         app.MapPost("/contacts/new", async (HttpContext c, bool? save_to_new_contact) =>
         {
             var q = await Body<ReqContact>(c);
             // Without name, phone and e-mail it is a walk-in's contact: not stored, no id, not editable.
             if (new[] { q.FirstName, q.LastName, q.CompanyName, q.Email, q.MobileNationalNumber, q.Phone }.All(string.IsNullOrWhiteSpace))
                 return J(new ResContactChange { Success = true, Contact = new ResContact { Editable = false, MobileAreaCode = q.MobileAreaCode } });
-            var same = save_to_new_contact == true ? null : G(c).Contacts.FirstOrDefault(x =>
-                (!string.IsNullOrEmpty(q.Email) && x.Email == q.Email) || (!string.IsNullOrEmpty(q.MobileNationalNumber) && x.MobileNationalNumber == q.MobileNationalNumber)
-                || (x.FirstName == q.FirstName && x.LastName == q.LastName));
-            if (same == null) return ContactSaved(c, NewContact(c, q));
-            Merge(same, q);
-            return ContactSaved(c, same);
+            return ContactSaved(c, NewOrSame(c, q, save_to_new_contact));
         });
 
-        // ---- Messages (outbox: not yet sent, which here is every message; pages count from 1) ----
+        // ---- Messages (outbox: not yet sent by the gateway stand-in; pages count from 1) ----
         app.MapGet("/messages/emails", (HttpContext c, int? page_size, int? page_index, bool? is_outbox) =>
         {
             var list = G(c).Emails.Where(m => (m.SentTime == null) == (is_outbox != false)).OrderByDescending(m => m.SentTime).ToList();
@@ -704,6 +726,38 @@ public static class Server
             G(c).SeenCancellations.Add(id);
             return J(Ok());
         });
+        // The online widget: a guest's booking (date, start_time, num_people, note and the contact's
+        // fields in one object) is an online request unless the settings confirm it by themselves
+        // (up to the group size, not with a note where notes are excluded, on the waiting list only
+        // where that is chosen); with automatic assignment it gets the tables the suggestion finds.
+        app.MapPost("/widget/booking", async (HttpContext c) =>
+        {
+            var (g, json) = (G(c), await new StreamReader(c.Request.Body).ReadToEndAsync());
+            var (q, guest, set) = (JsonConvert.DeserializeObject<ReqReservation>(json), JsonConvert.DeserializeObject<ReqContact>(json), g.Settings);
+            var noted = !string.IsNullOrWhiteSpace(q.Note);
+            guest.Note = null; // the note is the booking's
+            q.ContactId = NewOrSame(c, guest, false).Id;
+            q.AutoAssign = set.AutoAssignReservations == true && !(noted && set.IgnoreCommentsOnAutoAssign == true);
+            var r = Apply(g, q, new ResReservation { Id = g.NextId(), IsOnlineReservation = true, ReservationSource = "Online", CreatedAt = Store.Now(), StatusGuest = "not_started" });
+            r.IsRequest = !(set.AutoConfirmReservations == true && r.NumPeople <= (set.AutoConfirmGroupSize ?? int.MaxValue)
+                && !(noted && set.IgnoreCommentsOnAutoConfirm == true) && (r.Type != "waiting_list" || set.ConfirmResInWaitingList == true));
+            g.Reservations.Add(r);
+            // Confirmed by itself, the guest gets the confirmation text as the app's confirm sends it: by e-mail, else by SMS.
+            var t = g.Texts.FirstOrDefault(x => x.Type == 0);
+            if (r.IsRequest == false)
+                Send(c, r, string.IsNullOrEmpty(r.Contact?.Email) && set.EnableSmsNotifications != false, true, t?.SmsText, t?.EmailText, t?.EmailSubject ?? "Reservierungsbestätigung");
+            Raise(c, new EvtOnlineReservation());
+            return Changed(c, r, null, r.IsRequest == true ? "Online angefragt" : "Online gebucht und automatisch bestätigt");
+        });
+        app.MapPost("/widget/booking/{reservation_id:int}/cancel", (HttpContext c, int reservation_id) =>
+        {
+            if (Find(c, reservation_id) is not { } r) return Error(404, "not_found");
+            var request = r.IsRequest == true;
+            var result = Cancel(c, r, "vom Gast online", null, false);
+            Raise(c, new EvtOnlineCancellation());
+            if (request) Raise(c, new EvtOnlineReservation()); // one request fewer
+            return result;
+        });
         app.MapGet("/statistics/room_utilization", (HttpContext c, string date) =>
         {
             var day = Live(c, date ?? Today);
@@ -736,7 +790,7 @@ public static class Server
             });
         });
 
-        // ---- Table signs (devices the server knows; none are paired here) ----
+        // ---- Table signs (the devices switched on at start, --signs) ----
         app.MapGet("/table_reservation_signs", (HttpContext c) => J(G(c).Signs));
         app.MapPost("/table_reservation_signs/assign", async (HttpContext c) =>
         {
@@ -827,8 +881,8 @@ public static class Server
         {
             foreach (var r in g.Reservations)
             {
-                r.Tables = r.Tables.Select(t => g.Table(t.Id)).Where(t => t != null).ToList();
-                r.TablesAlternative = r.TablesAlternative.Select(t => g.Table(t.Id)).Where(t => t != null).ToList();
+                r.Tables = r.Tables.Select(t => g.Table(t.IdSelretor.ToString())).Where(t => t != null).ToList();
+                r.TablesAlternative = r.TablesAlternative.Select(t => g.Table(t.IdSelretor.ToString())).Where(t => t != null).ToList();
                 r.Flags = r.Flags.Select(f => g.Flags.FirstOrDefault(x => x.Id == f.Id)).Where(f => f != null).Select(ToFlag).ToList();
             }
         }
@@ -995,8 +1049,8 @@ public static class Server
             Raise(c, new EvtRoomsAndTables());
             return J(Ok());
         });
-        // Tables of a cash register interface: none is connected here.
-        app.MapGet("/admin/external_tables", () => J(new List<ResAdminExtTable>()));
+        // Tables of the cash register (--register-tables); a table links one by its external_table_id.
+        app.MapGet("/admin/external_tables", (HttpContext c) => J(G(c).ExternalTables));
 
         // ---- Hotel units and rooms ----
         Crud<ReqAdminHotelUnit, ResAdminHotelUnit>("hotel_unit", g => g.HotelUnits, (c, x) => new ResAdminHotelUnitChange { Success = true, HotelUnit = x },

@@ -47,6 +47,7 @@ public class Gastro
     public List<ResSmsMessage> Sms = new();
     public Dictionary<int, ResPayment> Payments = new();
     public List<TableReservatonSign> Signs = new();
+    public List<ResAdminExtTable> ExternalTables = new();
     public List<ResEmployee> Employees = new();
     public List<ResAdminEmployee> AdminEmployees = new();
     public Dictionary<string, int> Logins = new();
@@ -64,8 +65,12 @@ public class Gastro
 
     public IEnumerable<ResAdminTable> Tables => Rooms.SelectMany(r => r.Tables);
 
-    public ResTable Table(string id) => Tables.Where(t => t.Id.ToString() == id)
-        .Select(t => new ResTable { Id = t.Id.ToString(), IdSelretor = t.Id, Name = t.Name, MaxCapacity = t.MaxCapacity }).FirstOrDefault();
+    // A table linked to a cash register table goes by the register's id (the app's table dialog
+    // marks a register table used by it); its internal id finds it too.
+    static string ApiId(ResAdminTable t) => string.IsNullOrEmpty(t.ExternalTableId) ? t.Id.ToString() : t.ExternalTableId;
+
+    public ResTable Table(string id) => Tables.Where(t => ApiId(t) == id || t.Id.ToString() == id)
+        .Select(t => new ResTable { Id = ApiId(t), IdSelretor = t.Id, Name = t.Name, MaxCapacity = t.MaxCapacity }).FirstOrDefault();
 
     /// <summary>Tables held by the reservations (not canceled) of a day in [start, end).</summary>
     public HashSet<string> Occupied(string date, string start, string end, int? exceptId) =>
@@ -78,12 +83,12 @@ public class Gastro
     {
         var busy = Occupied(date, start, end, exceptId);
         var rooms = Rooms.Where(r => r.Active != false && (roomIds == null || roomIds.Count == 0 || roomIds.Contains(r.Id.ToString()))).ToList();
-        var single = rooms.SelectMany(r => r.Tables).Where(t => t.Active != false && t.MaxCapacity >= people && !busy.Contains(t.Id.ToString()))
+        var single = rooms.SelectMany(r => r.Tables).Where(t => t.Active != false && t.MaxCapacity >= people && !busy.Contains(ApiId(t)))
             .OrderBy(t => t.MaxCapacity).ThenBy(t => t.Priority).FirstOrDefault();
         if (single != null)
             return new() { Table(single.Id.ToString()) };
         var combi = rooms.SelectMany(r => r.TableCombinations).Where(c => c.Active != false && c.MaxCapacity >= people
-                && c.Tables.All(t => !busy.Contains(t.Id.ToString())))
+                && c.Tables.All(t => !busy.Contains(ApiId(t))))
             .OrderBy(c => c.MaxCapacity).ThenBy(c => c.Priority).FirstOrDefault();
         return combi?.Tables.Select(t => Table(t.Id.ToString())).ToList() ?? new();
     }
@@ -104,7 +109,8 @@ public class Gastro
 }
 
 /// <summary>
-/// The gastronomies, the api key, the event streams and the payment provider stand-in.
+/// The gastronomies, the api key, the event streams, the payment provider stand-in and the SMS
+/// and e-mail gateway stand-in.
 /// </summary>
 public class Store
 {
@@ -146,6 +152,31 @@ public class Store
     public bool ProviderPaid(int reservationId)
     {
         lock (paidReservations) return paidReservations.Contains(reservationId);
+    }
+
+    /// <summary>
+    /// SMS and e-mail gateway stand-in: at each tick it takes what waits in the outboxes and
+    /// reports it sent and delivered (the status values the app's message views know).
+    /// </summary>
+    public async Task RunGateway(TimeSpan every, CancellationToken stop)
+    {
+        using var timer = new PeriodicTimer(every);
+        try
+        {
+            while (await timer.WaitForNextTickAsync(stop))
+            {
+                await Gate.WaitAsync();
+                try
+                {
+                    foreach (var m in Gastros.Values.SelectMany(g => g.Sms).Where(m => m.SentTime == null))
+                        (m.SentTime, m.DeliveredTime, m.DeliverStatus) = (Now(), Now(), "delivered");
+                    foreach (var m in Gastros.Values.SelectMany(g => g.Emails).Where(m => m.SentTime == null))
+                        (m.SentTime, m.DeliveredTime, m.DeliverStatus) = (Now(), Now(), "delivery");
+                }
+                finally { Gate.Release(); }
+            }
+        }
+        catch (OperationCanceledException) { }
     }
 
     public ChannelReader<string> Listen(string gastroId, out Action close)

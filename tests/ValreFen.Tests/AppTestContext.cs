@@ -40,9 +40,12 @@ public abstract class AppTestContext : BunitContext, IAsyncLifetime
 
     private static readonly Lazy<App> app = new(() => { ValreFen.MauiHost.Program.CreateApp(); return App.Current!; });
 
+    /// <summary>Start options of the replacement for a test class; its gateway stand-in stays off, messages stay queued.</summary>
+    protected virtual string[] ServerArgs => [];
+
     public virtual async Task InitializeAsync()
     {
-        Server = Stub.Server.Create(["--urls", "http://127.0.0.1:0", "--api-key", Key], out Store);
+        Server = Stub.Server.Create(["--urls", "http://127.0.0.1:0", "--api-key", Key, "--gateway-delay", "0", .. ServerArgs], out Store);
         await Server.StartAsync();
         var config = new Configuration { BasePath = Server.Urls.First() };
         config.AddApiKey("x-api-key", Key);

@@ -45,7 +45,7 @@ public class LoginJobTests : AppTestContext
     /// <summary>Starts a replacement on HTTPS; gives its data and relay_host.</summary>
     private async Task<(Stub.Store Store, string Host)> StartHttpsServer(params string[] args)
     {
-        var server = Stub.Server.Create(["--urls", "https://127.0.0.1:0", "--api-key", "https-key", .. args], out var store);
+        var server = Stub.Server.Create(["--urls", "https://127.0.0.1:0", "--api-key", "https-key", "--gateway-delay", "0", .. args], out var store);
         await server.StartAsync();
         httpsServers.Add(server);
         return (store, "dev.localhost:" + new Uri(server.Urls.First()).Port);

@@ -14,6 +14,8 @@ public class PagesJobTests : AppTestContext
 {
     private static readonly string Today = DateTime.Today.ToString("yyyy-MM-dd");
     private basismodul::Basismodul.Gastro Gastro => Store.Gastros.Values.First();
+    // A table sign switched on, as it registers with the server.
+    protected override string[] ServerArgs => ["--signs", "A7:3000:-70"];
 
     // A page as the layout holds it, after the sign-in has loaded the defaults: its modals go to
     // the layout's modal section, errors to the dialog.
@@ -154,10 +156,9 @@ public class PagesJobTests : AppTestContext
     }
 
     [Fact]
-    public async Task Table_signs_are_assigned_to_another_table_repaired_and_ordered_by_mail()
+    public async Task Table_signs_are_assigned_to_a_table_repaired_and_ordered_by_mail()
     {
-        var tables = await TablesAsync();
-        Gastro.Signs.Add(new basismodul::ObveVik.Model.TableReservatonSign { AufstellerId = "A7", TableIdSelretor = tables[0].IdSelretor, TableName = "T1", BatteryLevel = 80 });
+        await TablesAsync();
         var (cut, modals) = await RenderPage<Aufsteller>();
 
         ClickWhenReady(cut, () => cut.Find(".clickable-row"));
@@ -195,7 +196,7 @@ public class PagesJobTests : AppTestContext
         cut.WaitForAssertion(() => Assert.Contains("+436641234567", cut.Markup), TimeSpan.FromSeconds(10));
         ClickWhenReady(cut, () => cut.Find("tbody tr"));
         modals.WaitForAssertion(() => Assert.Contains($"Storno: {r.Date} 23:00, {Gastro.Info.Name}", modals.Markup), TimeSpan.FromSeconds(10));
-        Assert.Contains(L["Messages_Pending"], modals.Markup); // queued, not sent: no gateway here
+        Assert.Contains(L["Messages_Pending"], modals.Markup); // queued: the gateway stand-in is off here
 
         ClickWhenReady(cut, () => cut.FindAll("button").First(b => b.TextContent.Trim() == L["Msg_Emails"]));
         cut.WaitForAssertion(() => Assert.Contains("Storno: " + Gastro.Info.Name, cut.Markup), TimeSpan.FromSeconds(10));

@@ -1,4 +1,6 @@
 extern alias basismodul;
+using System.Net.Http.Json;
+using System.Text.Json;
 using Bunit;
 using Bunit.Rendering;
 using Microsoft.AspNetCore.Components.Sections;
@@ -14,7 +16,8 @@ namespace ValreFen.Tests;
 
 /// <summary>
 /// The reservations page's list view against the server replacement: the day list, search, filter,
-/// note of the day, confirm, cancel, status actions, messages, online locks and the printed list.
+/// note of the day, confirm, cancel, status actions, messages, online locks, the online dialog and
+/// the printed list.
 /// A room with T1 and T2 is entered first; today Muster waits without a table (e-mail only),
 /// Beispiel sits at T1 (mobile only), a walk-in at T2; Morgen comes tomorrow.
 /// </summary>
@@ -95,6 +98,16 @@ public class ReservationListJobTests : AppTestContext
         }
     }
 
+    // What the restaurant's online widget sends the server: a guest's booking or cancellation.
+    private async Task<int> Widget(string path, object? booking = null)
+    {
+        using var http = new HttpClient { BaseAddress = new Uri(Server.Urls.First()) };
+        http.DefaultRequestHeaders.Add("x-api-key", Key);
+        http.DefaultRequestHeaders.Add("x-gastro-id", G.Info.Id);
+        var answer = await http.PostAsJsonAsync(path, booking);
+        return (await answer.Content.ReadFromJsonAsync<JsonElement>()).GetProperty("id").GetInt32();
+    }
+
     private string[] Rows(IRenderedComponent<ContainerFragment> page) => page.FindAll("tr[id^=res-row-]").Select(r => r.Id!).ToArray();
 
     [Fact]
@@ -159,6 +172,27 @@ public class ReservationListJobTests : AppTestContext
         page.WaitForAssertion(() => Assert.NotNull(page.Find($"#res-row-{muster} .fa-check")));
         Assert.True(Stored(muster).NotificationSent);
         Assert.Equal("max@example.com", G.Emails.Single().RecipientEmail);
+    }
+
+    [Fact]
+    public async Task Online_dialog_assigns_and_confirms_a_widget_booking_and_marks_a_guest_cancellation_seen()
+    {
+        var tomorrow = DateTime.Today.AddDays(1).ToString("yyyy-MM-dd");
+        var booking = await Widget("/widget/booking", new { date = tomorrow, start_time = "19:00", num_people = 2, first_name = "Eva", last_name = "Gast", email = "eva@example.org" });
+        var canceled = await Widget("/widget/booking", new { date = tomorrow, start_time = "20:00", num_people = 3, last_name = "Storno" });
+        await Widget($"/widget/booking/{canceled}/cancel");
+        var page = RenderPage();
+
+        page.WaitForAssertion(() => page.Find(".online-button").Click());
+        page.WaitForAssertion(() => page.Find($".modal button[title='{L["Online_AssignAndConfirm"]}']").Click());
+        page.WaitForAssertion(() => Button(page, L["Confirm"]).Click());
+        page.WaitForAssertion(() => Assert.False(Stored(booking).IsRequest));
+        Assert.Equal("T1", Stored(booking).Tables.Single().Name);
+        Assert.Equal("eva@example.org", G.Emails.Single().RecipientEmail);
+
+        page.WaitForAssertion(() => page.FindAll(".modal .sub-tab")[1].Click());
+        page.WaitForAssertion(() => page.Find($".modal button[title='{L["Online_MarkAsSeen"]}']").Click());
+        page.WaitForAssertion(() => Assert.Contains(canceled, G.SeenCancellations));
     }
 
     [Fact]
