@@ -737,7 +737,7 @@ public static class Server
             var noted = !string.IsNullOrWhiteSpace(q.Note);
             guest.Note = null; // the note is the booking's
             q.ContactId = NewOrSame(c, guest, false).Id;
-            q.AutoAssign = set.AutoAssignReservations == true && !(noted && set.IgnoreCommentsOnAutoAssign == true);
+            q.AutoAssign = set.AutoAssignReservations == true;
             var r = Apply(g, q, new ResReservation { Id = g.NextId(), IsOnlineReservation = true, ReservationSource = "Online", CreatedAt = Store.Now(), StatusGuest = "not_started" });
             r.IsRequest = !(set.AutoConfirmReservations == true && r.NumPeople <= (set.AutoConfirmGroupSize ?? int.MaxValue)
                 && !(noted && set.IgnoreCommentsOnAutoConfirm == true) && (r.Type != "waiting_list" || set.ConfirmResInWaitingList == true));
