@@ -121,7 +121,7 @@ public static class Server
 
         // ---- Gastronomies, version, login ----
         app.MapGet("/gastronomies", () => J(s.Gastros.Values.Select(g => g.Info)));
-        app.MapGet("/version", () => J(new ResVersion { Version = "1.1.3.5" }));
+        app.MapGet("/version", () => J(new ResVersion { Version = "1.1.3.7" }));
         app.MapGet("/apipermissions", (HttpContext c) => J(new ResApiPermission { MustLogin = G(c).Employees.Count > 0, ForceUser = false, UserId = User(c) }));
         app.MapPost("/login", async (HttpContext c) =>
         {
@@ -195,7 +195,8 @@ public static class Server
                 g.Payments[r.Id.Value] = new ResPayment
                 {
                     PaymentId = "pay-" + r.Id, ReservationId = r.Id, PaymentStatus = "requested", Currency = g.Settings.PaymentCurrency,
-                    Amount = (g.Settings.PaymentAmount ?? 0) * (r.NumPeople ?? 1) / 100.0, LastActionTime = Store.Now(), Logs = new(),
+                    // A flat amount (mode 1) is taken once, else per person.
+                    Amount = (g.Settings.PaymentAmount ?? 0) * (g.Settings.PaymentMode == 1 ? 1 : r.NumPeople ?? 1) / 100.0, LastActionTime = Store.Now(), Logs = new(),
                 };
             return r;
         }
@@ -218,6 +219,14 @@ public static class Server
             (g.Log.TryGetValue(r.Id.Value, out var l) ? l : g.Log[r.Id.Value] = new()).Add(log);
             r.NotificationSent = true;
             r.NotificationSentDate = log.LogDatetime;
+            r.ReservationReconfirmed ??= false; // until the guest confirms again
+        }
+        // Without texts of its own a message takes the settings' text of its type (0 confirmation,
+        // 2 rejection, 3 reminder, 4 cancellation), its subject too.
+        void SendText(HttpContext c, ResReservation r, bool? sms, bool? email, string smsText, string emailText, int type)
+        {
+            var t = G(c).Texts.FirstOrDefault(x => x.Type == type);
+            Send(c, r, sms, email, smsText ?? t?.SmsText, emailText ?? t?.EmailText, t?.EmailSubject);
         }
         List<ResReservation> Series(Gastro g, ResReservation r) =>
             r.RefMainReservationId == null ? new() { r } : g.Reservations.Where(x => x.RefMainReservationId == r.RefMainReservationId).OrderBy(x => x.Date).ToList();
@@ -261,6 +270,8 @@ public static class Server
             {
                 x.Type = "canceled";
                 x.IsRequest = false;
+                // Cancelled here, so no online cancellation of the guest to be seen.
+                G(c).SeenCancellations.Add(x.Id.Value);
                 if (!string.IsNullOrEmpty(note)) x.Note = string.IsNullOrEmpty(x.Note) ? note : x.Note + "\n" + note;
                 if (x != r) Changed(c, x, x.Date, "Storniert (Serie)");
             }
@@ -322,34 +333,33 @@ public static class Server
         app.MapPost("/reservations/{reservation_id:int}/cancel", (HttpContext c, int reservation_id, string reason, string note, bool? send_notification, bool? cancel_series) =>
         {
             if (Find(c, reservation_id) is not { } r) return Error(404, "not_found");
-            // The message takes the cancellation text of the settings (type 4).
-            var t = G(c).Texts.FirstOrDefault(x => x.Type == 4);
             if (send_notification == true)
-                Send(c, r, true, true, t?.SmsText, t?.EmailText, t?.EmailSubject ?? "Stornierung");
+                SendText(c, r, true, true, null, null, 4);
             return Cancel(c, r, reason, note, cancel_series == true);
         });
         app.MapPost("/reservations/{reservation_id:int}/confirm", async (HttpContext c, int reservation_id) =>
         {
             if (Find(c, reservation_id) is not { } r) return Error(404, "not_found");
             var q = await Body<ReqConfirmation>(c);
-            if (q.Confirm != false) r.IsRequest = false;
-            // Without texts of its own the message takes the confirmation text of the settings (type 0).
-            var t = G(c).Texts.FirstOrDefault(x => x.Type == 0);
-            Send(c, r, q.SendSms, q.SendEmail, q.SmsText ?? t?.SmsText, q.EmailText ?? t?.EmailText, t?.EmailSubject ?? "Reservierungsbestätigung");
+            // A rejected request is declined with the rejection text.
+            SendText(c, r, q.SendSms, q.SendEmail, q.SmsText, q.EmailText, q.Confirm != false ? 0 : 2);
+            if (q.Confirm == false) return Cancel(c, r, "Abgelehnt", null, false);
+            r.IsRequest = false;
             return Changed(c, r, r.Date, "Bestätigt");
         });
         app.MapPost("/reservations/{reservation_id:int}/decline", async (HttpContext c, int reservation_id) =>
         {
             if (Find(c, reservation_id) is not { } r) return Error(404, "not_found");
             var q = await Body<ReqDecline>(c);
-            Send(c, r, q.SendSms, q.SendEmail, q.SmsText, q.EmailText, "Absage");
-            return Cancel(c, r, q.Reason ?? "Abgelehnt", q.Note, q.CancelSeries == true);
+            if (q.SendNotification == true)
+                SendText(c, r, q.SendSms, q.SendEmail, q.SmsText, q.EmailText, 4);
+            return Cancel(c, r, q.Reason, q.Note, q.CancelSeries == true);
         });
         app.MapPost("/reservations/{reservation_id:int}/remind", async (HttpContext c, int reservation_id) =>
         {
             if (Find(c, reservation_id) is not { } r) return Error(404, "not_found");
             var q = await Body<ReqRemind>(c);
-            Send(c, r, q.SendSms, q.SendEmail, q.SmsText, q.EmailText, "Erinnerung");
+            SendText(c, r, q.SendSms, q.SendEmail, q.SmsText, q.EmailText, 3);
             return Changed(c, r, r.Date, "Erinnerung gesendet");
         });
         app.MapPost("/reservations/{reservation_id:int}/walkin", (HttpContext c, int reservation_id, bool? undo) =>
@@ -801,6 +811,15 @@ public static class Server
                     return J(Ok());
                 });
         }
+        // The saved entry goes to its order in its list and the others close up behind it.
+        static void Place<T>(List<T> list, T x) where T : class
+        {
+            var sorted = list.Where(e => e != x).OrderBy(e => (int?)((dynamic)e).Order).ToList();
+            sorted.Insert(Math.Clamp((int?)((dynamic)x).Order ?? sorted.Count, 0, sorted.Count), x);
+            list.Clear();
+            list.AddRange(sorted);
+            for (var i = 0; i < list.Count; i++) ((dynamic)list[i]).Order = i;
+        }
         bool Future(ResReservation r) => string.CompareOrdinal(r.Date, Today) >= 0;
         ResAdminAffectedReservations Affected(Gastro g, int? tableId, Func<ResReservation, bool> uses)
         {
@@ -889,7 +908,7 @@ public static class Server
 
         // ---- Flags ----
         Crud<ReqAdminFlag, ResAdminFlag>("flag", g => g.Flags, (c, _) => new ResAdminFlagChange { Success = true, Flags = G(c).Flags.OrderBy(f => f.Order).ToList() },
-            () => new EvtFlags(), (g, _) => Refresh(g), delete: false);
+            () => new EvtFlags(), (g, x) => { Place(g.Flags, x); Refresh(g); }, delete: false);
         app.MapGet("/admin/flags", (HttpContext c) => J(G(c).Flags.OrderBy(f => f.Order)));
         app.MapPost("/admin/flag/{id:int}/delete", (HttpContext c, int id, bool? dry) =>
         {
@@ -907,7 +926,7 @@ public static class Server
 
         // ---- Rooms, tables, combinations ----
         Crud<ReqAdminRoom, ResAdminRoom>("room", g => g.Rooms, (c, x) => new ResAdminRoomChange { Success = true, Room = x }, () => new EvtRoomsAndTables(),
-            (g, x) => { x.Tables ??= new(); x.TableCombinations ??= new(); }, delete: false);
+            (g, x) => { x.Tables ??= new(); x.TableCombinations ??= new(); Place(g.Rooms, x); }, delete: false);
         app.MapGet("/admin/rooms", (HttpContext c) => J(G(c).Rooms.OrderBy(r => r.Order)));
         app.MapPost("/admin/room/{id:int}/delete", (HttpContext c, int id, bool? only_check) =>
         {
@@ -930,7 +949,7 @@ public static class Server
         void PlaceTable(Gastro g, ResAdminTable t)
         {
             foreach (var room in g.Rooms) room.Tables.Remove(t);
-            g.Rooms.FirstOrDefault(r => r.Id == t.RoomId)?.Tables.Add(t);
+            if (g.Rooms.FirstOrDefault(r => r.Id == t.RoomId) is { } to) Place(to.Tables, t);
             Refresh(g);
         }
         app.MapPost("/admin/table/create", async (HttpContext c) =>
@@ -1000,13 +1019,13 @@ public static class Server
 
         // ---- Hotel units and rooms ----
         Crud<ReqAdminHotelUnit, ResAdminHotelUnit>("hotel_unit", g => g.HotelUnits, (c, x) => new ResAdminHotelUnitChange { Success = true, HotelUnit = x },
-            () => new EvtSettings(), (g, x) => x.HotelRooms ??= new());
+            () => new EvtSettings(), (g, x) => { x.HotelRooms ??= new(); Place(g.HotelUnits, x); });
         app.MapGet("/admin/hotel_units", (HttpContext c) => J(G(c).HotelUnits.OrderBy(u => u.Order)));
         ResAdminHotelRoom HotelRoom(Gastro g, int id) => g.HotelUnits.SelectMany(u => u.HotelRooms).FirstOrDefault(h => h.Id == id);
         void PlaceHotelRoom(Gastro g, ResAdminHotelRoom h)
         {
             foreach (var u in g.HotelUnits) u.HotelRooms.Remove(h);
-            g.HotelUnits.FirstOrDefault(u => u.Id == h.UnitId)?.HotelRooms.Add(h);
+            if (g.HotelUnits.FirstOrDefault(u => u.Id == h.UnitId) is { } to) Place(to.HotelRooms, h);
         }
         app.MapPost("/admin/hotel_room/create", async (HttpContext c) =>
         {
@@ -1035,7 +1054,7 @@ public static class Server
 
         // ---- List print profiles ----
         Crud<ReqAdminListPrintProfile, ResAdminListPrintProfile>("list_print_profile", g => g.PrintProfiles,
-            (c, x) => new ResAdminListPrintProfileChange { Success = true, PrintProfile = x }, () => new EvtSettings());
+            (c, x) => new ResAdminListPrintProfileChange { Success = true, PrintProfile = x }, () => new EvtSettings(), (g, x) => Place(g.PrintProfiles, x));
         app.MapGet("/admin/list_print_profiles", (HttpContext c) => J(G(c).PrintProfiles.OrderBy(p => p.Order)));
         app.MapGet("/admin/list_print_columns", () => J(new[] { "start_time", "end_time", "duration", "date", "name", "salutation_name", "firstname", "lastname", "company", "pax", "tables", "rooms",
             "preferred_room", "mobil", "email", "comment", "comment_flags", "flags", "contact_note", "hotel_room_nr", "status", "reservation_id", "created_date" }
@@ -1062,12 +1081,11 @@ public static class Server
         });
 
         // ---- Phone area codes ----
-        // The saved entry goes to its order and the others close up behind it; the first in order is the one default.
+        // The first in order is the one default.
         void OneDefault(Gastro g, ResAdminPhoneAreaCode x)
         {
-            var list = g.AreaCodes.Where(a => a != x).OrderBy(a => a.Order).ToList();
-            list.Insert(Math.Clamp(x.Order ?? list.Count, 0, list.Count), x);
-            for (var i = 0; i < list.Count; i++) (list[i].Order, list[i].IsDefault) = (i, i == 0);
+            Place(g.AreaCodes, x);
+            foreach (var a in g.AreaCodes) a.IsDefault = a.Order == 0;
         }
         Crud<ReqAdminPhoneAreaCode, ResAdminPhoneAreaCode>("phone_area_code", g => g.AreaCodes, (c, x) => Ok(), () => new EvtPhoneAreaCodes(), OneDefault);
         app.MapGet("/admin/phone_area_codes", (HttpContext c) => J(G(c).AreaCodes.OrderBy(a => a.Order)));

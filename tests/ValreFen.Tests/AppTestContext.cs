@@ -51,6 +51,8 @@ public abstract class AppTestContext : BunitContext, IAsyncLifetime
         // A host started by another test made its own App the current one.
         Microsoft.Maui.Controls.Application.Current = app.Value;
         await app.Value.SetAuthConfiguration("basismodul", "dev.localhost", gastronomy, config);
+        // As the sign-in does: the app takes the paths of the API version the server reports.
+        AppInstance.Shared.ApiVersion = app.Value.ApiVersion = Version.Parse((await new VersionApi(config).GetVersionAsync()).Version);
 
         JSInterop.Mode = JSRuntimeMode.Loose;
         Services.AddAppServices();

@@ -132,12 +132,12 @@ public class PagesJobTests : AppTestContext
     [Fact]
     public async Task Payments_show_the_provider_answer_and_capture_only_what_it_reports_paid()
     {
-        Gastro.Settings.PaymentAmount = 1000;
+        (Gastro.Settings.PaymentAmount, Gastro.Settings.PaymentMode) = (1000, 1); // flat: taken once
         var tables = await TablesAsync();
         var r = await ReservationAsync(4, (await ContactAsync("Anna", "Huber")).Id, tables[0].Id, paymentRequired: true);
         var (cut, modals) = await RenderPage<Payment>();
 
-        cut.WaitForAssertion(() => Assert.Contains("40 EUR", cut.Markup), TimeSpan.FromSeconds(10));
+        cut.WaitForAssertion(() => Assert.Contains("10 EUR", cut.Markup), TimeSpan.FromSeconds(10));
         Assert.Contains("Angefordert", cut.Markup); // the stand-in provider answers unpaid
         ClickWhenReady(cut, () => cut.Find("tbody tr"));
         modals.WaitForAssertion(() => Assert.Contains("pay-" + r.Id, modals.Markup), TimeSpan.FromSeconds(10));
@@ -189,7 +189,7 @@ public class PagesJobTests : AppTestContext
     {
         var anna = await ContactAsync("Anna", "Huber", "anna@example.org", "6641234567");
         var r = await ReservationAsync(3, anna.Id, null);
-        await new ReservationsApi().CancelReservationAsync(r.Id, "krank", null, true, false);
+        await new ReservationsApi().DeclineReservationAsync(new ReqDecline { SendSms = true, SendEmail = true, Reason = "krank", SendNotification = true }, r.Id);
         var (cut, modals) = await RenderPage<Messages>();
 
         cut.WaitForAssertion(() => Assert.Contains("+436641234567", cut.Markup), TimeSpan.FromSeconds(10));

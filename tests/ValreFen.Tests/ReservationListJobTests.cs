@@ -14,7 +14,8 @@ namespace ValreFen.Tests;
 
 /// <summary>
 /// The reservations page's list view against the server replacement: the day list, search, filter,
-/// note of the day, confirm, cancel, status actions, messages, online locks and the printed list.
+/// note of the day, confirm (reminder, rejection), cancel, status actions, messages, online locks
+/// and the printed list.
 /// A room with T1 and T2 is entered first; today Muster waits without a table (e-mail only),
 /// Beispiel sits at T1 (mobile only), a walk-in at T2; Morgen comes tomorrow.
 /// </summary>
@@ -151,14 +152,25 @@ public class ReservationListJobTests : AppTestContext
     }
 
     [Fact]
-    public void Confirm_sends_the_e_mail_and_the_row_shows_confirmed()
+    public void Confirm_sends_the_e_mail_the_row_shows_confirmed_then_a_reminder_and_a_rejection_send_their_texts()
     {
+        G.Settings.EnableManualReminder = true;
+        (Stored(beispiel).IsOnlineReservation, Stored(beispiel).IsRequest) = (true, true); // booked online, unconfirmed
         var page = RenderPage();
         Menu(page, muster, L["Res_ConfirmReservation"]);
         page.WaitForAssertion(() => Button(page, L["Confirm"]).Click());
         page.WaitForAssertion(() => Assert.NotNull(page.Find($"#res-row-{muster} .fa-check")));
         Assert.True(Stored(muster).NotificationSent);
         Assert.Equal("max@example.com", G.Emails.Single().RecipientEmail);
+
+        Menu(page, muster, L["Res_SendReminder"]);
+        page.WaitForAssertion(() => Button(page, L["Send"]).Click());
+        page.WaitForAssertion(() => Assert.Equal("Erinnerung: " + G.Info.Name, G.Emails.Last().Subject));
+        // Rejecting the online request declines it with the rejection text.
+        Menu(page, beispiel, L["Res_DeclineReservation"]);
+        page.WaitForAssertion(() => Button(page, L["Reject"]).Click());
+        page.WaitForAssertion(() => Assert.Equal("canceled", Stored(beispiel).Type));
+        Assert.StartsWith("Ablehnung: ", G.Sms.Single().MessageText);
     }
 
     [Fact]

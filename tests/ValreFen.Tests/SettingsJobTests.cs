@@ -154,6 +154,9 @@ public class SettingsJobTests : AppTestContext
         var room = Assert.Single(Gastro.Rooms);
         Assert.Equal(new[] { "T1", "T2" }, room.Tables.Select(t => t.Name));
         Assert.Equal(4, room.Tables[0].MaxCapacity);
+        // T2 dragged above T1: T1 closes up behind it.
+        cut.InvokeAsync(() => cut.FindComponent<Components.Controls.SortableList<ObveVik.Model.ResAdminTable>>().Instance.OnUpdateJS(1, 0)).GetAwaiter().GetResult();
+        cut.WaitForAssertion(() => Assert.Equal(new[] { ("T2", 0), ("T1", 1) }, room.Tables.Select(t => (t.Name, t.Order ?? -1))), Wait);
 
         // T1 seats six from now on; T2 goes, and its combination with it.
         cut.WaitForAssertion(() => Act(cut, () => cut.FindAll("tr").First(r => r.TextContent.Contains("T1")).Click()), Wait);
