@@ -16,8 +16,8 @@ namespace ValreFen.Tests;
 
 /// <summary>
 /// The reservations page's list view against the server replacement: the day list, search, filter,
-/// note of the day, confirm, cancel, status actions, messages, online locks, the online dialog and
-/// the printed list.
+/// note of the day, confirm (reminder), cancel, status actions, messages, online locks, the online
+/// dialog (confirm, rejection, cancellations seen) and the printed list.
 /// A room with T1 and T2 is entered first; today Muster waits without a table (e-mail only),
 /// Beispiel sits at T1 (mobile only), a walk-in at T2; Morgen comes tomorrow.
 /// </summary>
@@ -164,21 +164,27 @@ public class ReservationListJobTests : AppTestContext
     }
 
     [Fact]
-    public void Confirm_sends_the_e_mail_and_the_row_shows_confirmed()
+    public void Confirm_sends_the_e_mail_the_row_shows_confirmed_then_a_reminder_sends_its_text()
     {
+        G.Settings.EnableManualReminder = true;
         var page = RenderPage();
         Menu(page, muster, L["Res_ConfirmReservation"]);
         page.WaitForAssertion(() => Button(page, L["Confirm"]).Click());
         page.WaitForAssertion(() => Assert.NotNull(page.Find($"#res-row-{muster} .fa-check")));
         Assert.True(Stored(muster).NotificationSent);
         Assert.Equal("max@example.com", G.Emails.Single().RecipientEmail);
+
+        Menu(page, muster, L["Res_SendReminder"]);
+        page.WaitForAssertion(() => Button(page, L["Send"]).Click());
+        page.WaitForAssertion(() => Assert.Equal("Erinnerung: " + G.Info.Name, G.Emails.Last().Subject));
     }
 
     [Fact]
-    public async Task Online_dialog_assigns_and_confirms_a_widget_booking_and_marks_a_guest_cancellation_seen()
+    public async Task Online_dialog_assigns_and_confirms_a_widget_booking_rejects_one_and_marks_a_guest_cancellation_seen()
     {
         var tomorrow = DateTime.Today.AddDays(1).ToString("yyyy-MM-dd");
         var booking = await Widget("/widget/booking", new { date = tomorrow, start_time = "19:00", num_people = 2, first_name = "Eva", last_name = "Gast", email = "eva@example.org" });
+        var rejected = await Widget("/widget/booking", new { date = tomorrow, start_time = "19:30", num_people = 2, last_name = "Rolf", mobile_area_code = "+43", mobile_national_number = "6649876543" });
         var canceled = await Widget("/widget/booking", new { date = tomorrow, start_time = "20:00", num_people = 3, last_name = "Storno" });
         await Widget($"/widget/booking/{canceled}/cancel");
         var page = RenderPage();
@@ -189,9 +195,14 @@ public class ReservationListJobTests : AppTestContext
         page.WaitForAssertion(() => Assert.False(Stored(booking).IsRequest));
         Assert.Equal("T1", Stored(booking).Tables.Single().Name);
         Assert.Equal("eva@example.org", G.Emails.Single().RecipientEmail);
+        // Rejecting declines the request with the rejection text; it is no cancellation of the guest.
+        page.WaitForAssertion(() => page.FindAll(".modal tr").Single(r => r.TextContent.Contains("Rolf")).QuerySelector($"button[title='{L["Online_Reject"]}']")!.Click());
+        page.WaitForAssertion(() => Button(page, L["Reject"]).Click());
+        page.WaitForAssertion(() => Assert.Equal("canceled", Stored(rejected).Type));
+        Assert.StartsWith("Ablehnung: ", G.Sms.Single().MessageText);
 
         page.WaitForAssertion(() => page.FindAll(".modal .sub-tab")[1].Click());
-        page.WaitForAssertion(() => page.Find($".modal button[title='{L["Online_MarkAsSeen"]}']").Click());
+        page.WaitForAssertion(() => Assert.Single(page.FindAll($".modal button[title='{L["Online_MarkAsSeen"]}']")).Click());
         page.WaitForAssertion(() => Assert.Contains(canceled, G.SeenCancellations));
     }
 
