@@ -187,7 +187,7 @@ namespace ValreFen.Components.Modals
         {
             var c = r.Contact;
             string flags = string.Join(", ", r.Flags?.Select(f => f.Label) ?? Enumerable.Empty<string>());
-            return column.ToLowerInvariant().Trim() switch
+            return column switch
             {
                 "duration" => Duration(r),
                 "start_time" => r.StartTime ?? "",
