@@ -46,25 +46,29 @@ public class PlanJobTests : AppTestContext
     [Fact]
     public async Task Plan_places_the_bar_at_its_table_and_time_and_stores_a_drag_and_a_move_mode_move()
     {
+        Store.Gastros.Values.First().Settings.ShowTimeInTableCell = true;
         RenderDialog();
         (ResReservation Res, MouseEventArgs, bool, string Role) menu = default;
         var plan = Render<Belegungsplan>(p => p.Add(x => x.Date, Day).Add(x => x.OnShowContextMenu, m => menu = m));
         var rows = () => plan.FindAll(".bp-row").Where(r => !r.ClassList.Contains("bp-header")).ToList();
         var left = (string style) => style.Split("left:")[1].Split("px")[0].Trim();
 
-        // The bar stands in T1's row, starting where T1's 19:00 cell starts.
+        // The bar stands in T1's row, starting where T1's 19:00 cell starts; "show in plan" scrolls
+        // to the bar. With "time in the table cell" on, each cell shows its time.
         plan.WaitForAssertion(() => Assert.Contains("Huber", rows()[0].QuerySelector(".bp-block")!.TextContent));
         Assert.StartsWith("T1", rows()[0].QuerySelector(".bp-label")!.TextContent);
         var cell19 = rows()[0].QuerySelector(".bp-cell[title='19:00']")!;
         Assert.Contains($"translate({left(cell19.GetAttribute("style")!)}.0px", rows()[0].QuerySelector(".bp-block")!.GetAttribute("style"));
+        Assert.Contains("bp-block", plan.Find($"#bp-res-{huber.Id}").ClassList);
+        Assert.Equal("19:00", cell19.TextContent);
 
         // Dragged by its first slot onto T2 at 21:00: the server holds T2, 21:00-23:00.
-        await plan.InvokeAsync(() => plan.Find($"#bp-res-{huber.Id}").TriggerEventAsync("ondragstart", new DragEventArgs { OffsetX = double.Parse(left(cell19.GetAttribute("style")!)) + 2 }));
+        await plan.InvokeAsync(() => plan.Find($"#bp-res-{huber.Id}").ParentElement!.TriggerEventAsync("ondragstart", new DragEventArgs { OffsetX = double.Parse(left(cell19.GetAttribute("style")!)) + 2 }));
         await plan.InvokeAsync(() => rows()[1].QuerySelector(".bp-cell[title='21:00']")!.TriggerEventAsync("ondrop", new DragEventArgs()));
         plan.WaitForAssertion(() => Assert.Equal((t2, "21:00", "23:00"), (Stored.Tables.Single().Id, Stored.StartTime, Stored.EndTime)));
 
         // The context menu's "move" and a click on T1: the server holds T1 at the same time.
-        await plan.InvokeAsync(() => plan.Find($"#bp-res-{huber.Id}").TriggerEventAsync("oncontextmenu", new MouseEventArgs()));
+        await plan.InvokeAsync(() => plan.Find($"#bp-res-{huber.Id}").ParentElement!.TriggerEventAsync("oncontextmenu", new MouseEventArgs()));
         await plan.InvokeAsync(() => plan.Instance.StartMoveMode(menu.Res, null, menu.Role));
         Assert.Contains("Huber", plan.Find(".bp-movebar").TextContent);
         await plan.InvokeAsync(() => rows()[0].QuerySelector(".bp-cell[title='21:00']")!.ClickAsync(new MouseEventArgs()));

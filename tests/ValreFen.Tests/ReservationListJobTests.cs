@@ -18,7 +18,7 @@ namespace ValreFen.Tests;
 /// The reservations page's list view against the server replacement: the day list, search, filter,
 /// note of the day, confirm (reminder), cancel, status actions, messages, online locks, the online
 /// dialog (confirm, rejection, cancellations seen) and the printed list.
-/// A room with T1 and T2 is entered first; today Muster waits without a table (e-mail only),
+/// A room with T1 and T2 is entered first; today Muster waits without a table (e-mail and mobile),
 /// Beispiel sits at T1 (mobile only), a walk-in at T2; Morgen comes tomorrow.
 /// </summary>
 public class ReservationListJobTests : AppTestContext
@@ -37,7 +37,7 @@ public class ReservationListJobTests : AppTestContext
             new Admin.ResAdminTable { Id = G.NextId(), Name = "T1", MaxCapacity = 4 },
             new Admin.ResAdminTable { Id = G.NextId(), Name = "T2", MaxCapacity = 4 },
         } });
-        G.Contacts.Add(new Admin.ResContact { Id = "c1", LastName = "Muster", FirstName = "Max", Email = "max@example.com" });
+        G.Contacts.Add(new Admin.ResContact { Id = "c1", LastName = "Muster", FirstName = "Max", Email = "max@example.com", MobileAreaCode = "+43", MobileNationalNumber = "6640000000" });
         G.Contacts.Add(new Admin.ResContact { Id = "c2", LastName = "Beispiel", MobileAreaCode = "+43", MobileNationalNumber = "6641234567" });
         G.Contacts.Add(new Admin.ResContact { Id = "c3", LastName = "Morgen" });
         G.PrintProfiles.Add(new Admin.ResAdminListPrintProfile { Id = 1, ProfileName = "Abend", Columns = new()
@@ -169,10 +169,14 @@ public class ReservationListJobTests : AppTestContext
         G.Settings.EnableManualReminder = true;
         var page = RenderPage();
         Menu(page, muster, L["Res_ConfirmReservation"]);
+        // Unticking the only chosen channel is refused: the e-mail box stays ticked.
+        page.WaitForAssertion(() => page.Find(".modal .tx-checkbox input").Change(false));
+        Assert.True(page.Find(".modal .tx-checkbox input").HasAttribute("checked"));
         page.WaitForAssertion(() => Button(page, L["Confirm"]).Click());
         page.WaitForAssertion(() => Assert.NotNull(page.Find($"#res-row-{muster} .fa-check")));
         Assert.True(Stored(muster).NotificationSent);
         Assert.Equal("max@example.com", G.Emails.Single().RecipientEmail);
+        Assert.Empty(G.Sms);
 
         Menu(page, muster, L["Res_SendReminder"]);
         page.WaitForAssertion(() => Button(page, L["Send"]).Click());

@@ -175,6 +175,13 @@ namespace ValreFen.Components.Controls
                 builder.AddAttribute(8, "ondragover", EventCallback.Factory.Create<DragEventArgs>(this, () => { }));
                 builder.AddEventPreventDefaultAttribute(9, "ondragover", true);
                 builder.AddAttribute(10, "ondrop", EventCallback.Factory.Create<DragEventArgs>(this, e => OnDropAt(extId, s, e)));
+                if (!isWaitingList && adminSettings?.ShowTimeInTableCell == true)
+                {
+                    builder.OpenElement(30, "span");
+                    builder.AddAttribute(31, "class", "bp-cell-time");
+                    builder.AddContent(32, vm.TimeSlots[s]);
+                    builder.CloseElement();
+                }
                 builder.CloseElement();
             }
             foreach (var block in blocks)
@@ -185,8 +192,6 @@ namespace ValreFen.Components.Controls
                     + (b.ResId == HighlightReservationIdFromList ? " is-highlight" : "")
                     + (moveState.Reservation?.Id == b.ResId ? " is-moving" : "");
                 builder.OpenElement(11, "div");
-                if (b.Role == "main" && idsPlaced.Add(b.ResId))
-                    builder.AddAttribute(12, "id", $"bp-res-{b.ResId}");
                 builder.AddAttribute(13, "class", "bp-block-wrap");
                 builder.AddAttribute(14, "style", "position:absolute; top:0; left:0; width:0; height:0; overflow:visible;");
                 builder.AddAttribute(15, "draggable", "true");
@@ -204,6 +209,8 @@ namespace ValreFen.Components.Controls
                 builder.AddComponentParameter(26, "AdminSettings", adminSettings);
                 builder.AddComponentParameter(27, "RowHeightPx", RowHeightPx);
                 builder.AddComponentParameter(28, "IsWaitingList", isWaitingList);
+                if (b.Role == "main" && idsPlaced.Add(b.ResId))
+                    builder.AddComponentParameter(29, "Id", $"bp-res-{b.ResId}");
                 builder.CloseComponent();
                 builder.CloseElement();
             }

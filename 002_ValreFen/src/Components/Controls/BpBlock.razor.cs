@@ -33,6 +33,10 @@ public class BpBlock : ComponentBase
     [Parameter]
     public string Css { get; set; } = "";
 
+    /// <summary>Id of the bar, so the plan can scroll to where the reservation is drawn.</summary>
+    [Parameter]
+    public string? Id { get; set; }
+
     [Parameter]
     public AdminSettings? AdminSettings { get; set; }
 
@@ -64,6 +68,7 @@ public class BpBlock : ComponentBase
         var altOfClass = IsWaitingList ? "" : Block.IsAlternativeOf ? "is-alt-of" : "";
 
         builder.OpenElement(0, "div");
+        builder.AddAttribute(1, "id", Id);
         builder.AddAttribute(1, "class", "bp-block " + Css + " " + altClass + " " + altOfClass);
         builder.AddAttribute(2, "style", TransformStr);
         builder.AddAttribute(3, "data-tooltip", Block.Title);

@@ -5,7 +5,7 @@ namespace ValreFen.Components.Controls;
 
 /// <summary>
 /// Checkbox with its label. Value is nullable: null shows unchecked, and a click reports true or
-/// false.
+/// false. The box shows the Value its owner holds, so a change the owner refuses is undone.
 /// </summary>
 public class TxCheckbox : ComponentBase
 {
@@ -46,7 +46,6 @@ public class TxCheckbox : ComponentBase
 
     private async Task OnChange(ChangeEventArgs e)
     {
-        Value = e.Value is bool b ? b : bool.TryParse(e.Value?.ToString(), out var p) && p;
-        await ValueChanged.InvokeAsync(Value);
+        await ValueChanged.InvokeAsync(e.Value is bool b ? b : bool.TryParse(e.Value?.ToString(), out var p) && p);
     }
 }
