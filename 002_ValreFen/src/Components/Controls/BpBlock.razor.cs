@@ -68,7 +68,7 @@ public class BpBlock : ComponentBase
         var altOfClass = IsWaitingList ? "" : Block.IsAlternativeOf ? "is-alt-of" : "";
 
         builder.OpenElement(0, "div");
-        builder.AddAttribute(1, "id", Id);
+        builder.AddAttribute(108, "id", Id);
         builder.AddAttribute(1, "class", "bp-block " + Css + " " + altClass + " " + altOfClass);
         builder.AddAttribute(2, "style", TransformStr);
         builder.AddAttribute(3, "data-tooltip", Block.Title);
