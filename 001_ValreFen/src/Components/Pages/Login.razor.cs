@@ -329,11 +329,16 @@ public class Login : ComponentBase
 
     protected override async Task OnInitializedAsync()
     {
-        await LoadFromStorage();
-        // Kept in a field so TryAutoLogin can await the same refresh. OnAfterRenderAsync can run
+        // Kept in a field so TryAutoLogin can await the same load and refresh. OnAfterRenderAsync can run
         // as soon as this method first yields, before reachability and versions are known.
-        _refreshTask = RefreshInBackground();
+        _refreshTask = LoadAndRefresh();
         await _refreshTask;
+    }
+
+    private async Task LoadAndRefresh()
+    {
+        await LoadFromStorage();
+        await RefreshInBackground();
     }
 
     protected override async Task OnAfterRenderAsync(bool firstRender)
@@ -372,7 +377,7 @@ public class Login : ComponentBase
             // Load default from localStorage
             defaultGastroKey = await JS.InvokeAsync<string>("localStorage.getItem", "tx.default-gastro");
 
-            if (String.IsNullOrEmpty(defaultGastroKey) || Restaurants == null)
+            if (String.IsNullOrEmpty(defaultGastroKey))
             {
                 return; // finally {} still runs — clears isCheckingAutoLogin
             }
@@ -387,11 +392,11 @@ public class Login : ComponentBase
             var apiKey = parts[0];
             var gastroId = parts[1];
 
-            // Wait for background refresh to complete if still running
+            // Stored connections load and refresh asynchronously; wait until the list is set.
             await _refreshTask;
 
             // Find the restaurant and gastronomy
-            var restaurant = Restaurants.FirstOrDefault(r => r.api_key == apiKey && r.reachable && r.isCompatible);
+            var restaurant = Restaurants?.FirstOrDefault(r => r.api_key == apiKey && r.reachable && r.isCompatible);
             var gastro = restaurant?.gastronomies.FirstOrDefault(g => g.Id == gastroId);
 
             if (restaurant != null && gastro != null)
@@ -678,15 +683,23 @@ public class Login : ComponentBase
         // Both holders must carry the same version as the connection being signed in.
         AppInstance.Shared.ApiVersion = r.apiVersion;
 
-        await App.Current.SetAuthConfiguration(r.relay_user, r.relay_host, gastro, r.config);
+        try
+        {
+            await App.Current.SetAuthConfiguration(r.relay_user, r.relay_host, gastro, r.config);
 
-        // Stopped then started so the event stream reconnects with the new venue's configuration.
-        AppUtils.StopSse();
-        AppUtils.StartSse();
-        
-        await AppUtils.ReloadDefaults();
-        
-        // Navigation comes last, after defaults for the new venue are loaded.
-        NavigationManager.NavigateTo("/reservations");
+            // Stopped then started so the event stream reconnects with the new venue's configuration.
+            AppUtils.StopSse();
+            AppUtils.StartSse();
+
+            await AppUtils.ReloadDefaults();
+
+            // Navigation comes last, after defaults for the new venue are loaded.
+            NavigationManager.NavigateTo("/reservations");
+        }
+        catch
+        {
+            SelectedGastronomy = null;
+            StateHasChanged();
+        }
     }
 }
