@@ -157,6 +157,17 @@ namespace ValreFen.Components.Services
                 {
                     if (Application.Current?.Windows.Count > 0)
                     {
+                        // Closing the page any other way (e.g. system back) ends the wait with null.
+                        EventHandler<ModalPoppedEventArgs>? onPopped = null;
+                        onPopped = (s, e) =>
+                        {
+                            if (e.Modal != page) return;
+                            if (Application.Current != null) Application.Current.ModalPopped -= onPopped;
+                            isProcessing = true;
+                            camera.IsDetecting = false;
+                            tcs.TrySetResult(null);
+                        };
+                        Application.Current.ModalPopped += onPopped;
                         await Application.Current.Windows[0].Page!.Navigation.PushModalAsync(page);
                     }
                 });
