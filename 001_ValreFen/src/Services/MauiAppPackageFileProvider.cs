@@ -45,6 +45,10 @@ namespace ValreFen.Services
                  // A path with no folder builds a name containing "..", so only this fallback can
                  // match it, e.g. "ValreFen.Resources.Raw.a.pdf".
                  stream = _assembly.GetManifestResourceStream("ValreFen.Resources.Raw." + path.Replace("/", ".").Replace("-", "_"));
+                 if (stream == null && parts.Length == 1)
+                 {
+                     stream = _assembly.GetManifestResourceStream("ValreFen.Resources.Raw." + fileName);
+                 }
             }
 
             // Returns null when neither name exists; otherwise the caller disposes the stream.
