@@ -146,7 +146,7 @@ namespace ValreFen.Components.Controls.Admin
         {
             if (currentId == null) return;
 
-            string message = "<strong>" + Model.Firstname + " " + Model.Lastname + "</strong>?";
+            string message = "<strong>" + System.Net.WebUtility.HtmlEncode(Model.Firstname + " " + Model.Lastname) + "</strong>?";
             if (await AppUtils.TxDialogInternal.ShowYesNo(L["Delete"], message, L["Delete"], L["Cancel"], "btn-danger") != TxDialog.Option.YES)
                 return;
             try

@@ -179,7 +179,7 @@ namespace ValreFen.Components.Controls.Admin
 
             // The room name is placed into the confirmation text inside strong tags, so the dialog
             // shows the message as markup.
-            var msg = L["Hotel_DeleteRoomConfirm"] + " <strong>" + Model.HotelRoomName + "</strong>?";
+            var msg = L["Hotel_DeleteRoomConfirm"] + " <strong>" + System.Net.WebUtility.HtmlEncode(Model.HotelRoomName) + "</strong>?";
             var choice = await AppUtils.TxDialogInternal.ShowYesNo(
                 L["Hotel_DeleteRoom"], msg, L["Delete"], L["Cancel"], "btn-danger");
             if (choice != Modals.TxDialog.Option.YES) return;

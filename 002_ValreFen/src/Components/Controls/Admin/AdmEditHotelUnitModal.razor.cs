@@ -139,7 +139,7 @@ namespace ValreFen.Components.Controls.Admin
             // Deleting needs an existing unit. The button is never rendered in create mode.
             if (currentId == null) return;
             
-            string message = L["Hotel_DeleteUnitConfirm"] + " <strong>" + Model.UnitName + "</strong>?";
+            string message = L["Hotel_DeleteUnitConfirm"] + " <strong>" + System.Net.WebUtility.HtmlEncode(Model.UnitName) + "</strong>?";
             // Any answer other than YES cancels, which includes closing the dialog.
             if (await AppUtils.TxDialogInternal.ShowYesNo(L["Hotel_DeleteUnit"], message, L["Delete"], L["Cancel"], "btn-danger") != ValreFen.Components.Modals.TxDialog.Option.YES)
             {

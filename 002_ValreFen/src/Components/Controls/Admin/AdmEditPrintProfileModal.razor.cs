@@ -432,7 +432,7 @@ public class AdmEditPrintProfileModal : ComponentBase
 
         TxDialog.Option dlgRes = await AppUtils.TxDialogInternal.ShowYesNo(
             L["PrintProfiles_Delete"],
-            $"{L["PrintProfiles_DeleteConfirm"]} ({Model.ProfileName})",
+            $"{L["PrintProfiles_DeleteConfirm"]} ({System.Net.WebUtility.HtmlEncode(Model.ProfileName)})",
             L["Delete"],
             L["Cancel"],
             "btn-danger");

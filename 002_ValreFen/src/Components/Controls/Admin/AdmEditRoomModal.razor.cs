@@ -295,7 +295,7 @@ public class AdmEditRoomModal : ComponentBase
                 $"{L["Future"]}: {totalFuture}\n" +
                 $"{L["RoomsAndTables_Combination"]}: {combos}"
                 + detail +
-                $"\n\n{L["Rooms_DeleteConfirm"]} \"{Room.Name}\"?";
+                $"\n\n{L["Rooms_DeleteConfirm"]} \"{System.Net.WebUtility.HtmlEncode(Room.Name)}\"?";
 
             // Only an explicit YES triggers the delete. Cancelling or closing the dialog leaves
             // the room untouched.

@@ -483,7 +483,7 @@ public class AdmEditTableModal : ComponentBase
             $"{L["RoomsAndTables_Combination"]}: {combCount}\n" +
             $"{L["Future"]}: {futureCount}\n" +
             $"{L["Reservations"]}: {totalCount}\n\n" +
-            $"{L["Tables_DeleteConfirm"]} \"{Table.Name}\"?";
+            $"{L["Tables_DeleteConfirm"]} \"{System.Net.WebUtility.HtmlEncode(Table.Name)}\"?";
 
         var opt = await AppUtils.TxDialogInternal.ShowYesNo(title, msg,
                   L["Delete"], L["Cancel"], "btn-danger");

@@ -206,7 +206,7 @@ namespace ValreFen.Components.Controls.Admin {
             ResAdminListPrintProfile prof = Profiles.FirstOrDefault(p => p.Id == id);
             TxDialog.Option confirm = await AppUtils.TxDialogInternal.ShowYesNo(
                 L["PrintProfiles_Delete"],
-                L["PrintProfiles_DeleteConfirm"] + " (" + prof?.ProfileName + ")",
+                L["PrintProfiles_DeleteConfirm"] + " (" + System.Net.WebUtility.HtmlEncode(prof?.ProfileName) + ")",
                 L["Delete"], L["Cancel"], "btn-danger");
             if (confirm != TxDialog.Option.YES) return;
 
