@@ -220,7 +220,11 @@ public class AdmEditLockDayModal : ComponentBase
         var res = await AppUtils.ApiCall(async () =>
             await AdminApi.UpdateAdminOnlineLockDayAsync(new ReqAdminOnlineLockDay(lockday)));
 
-        MBase.SetResult(lockday);
+        if (res != null && res.Success == true)
+            MBase.SetResult(lockday);
+        else
+            await AppUtils.ShowToast(L["Error"], res?.ErrorMessage ?? L["Unknown_Error"],
+                AppUtils.ToastType.Info);
     }
 
     async Task Delete()

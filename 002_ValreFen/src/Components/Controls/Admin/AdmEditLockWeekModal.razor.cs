@@ -228,7 +228,11 @@ public class AdmEditLockWeekModal : ComponentBase
 
         var res = await AppUtils.ApiCall(async () => await AdminApi.UpdateAdminOnlineLockDaysAsync(lockdays));
 
-        MBase.SetResult(Days);
+        if (res != null && res.Success == true)
+            MBase.SetResult(Days);
+        else
+            await AppUtils.ShowToast(L["Error"], res?.ErrorMessage ?? L["Unknown_Error"],
+                AppUtils.ToastType.Info);
     }
     
     List<SelectOption<string>> StartOptions(ResAdminOnlineLockDays day, ResAdminOnlineLockTime slot)
