@@ -30,6 +30,8 @@ public class AdmEditLockWeekModal : ComponentBase
 
     private List<string> AvailableTimes = new List<string>();
 
+    private ResAdminOnlineLockTime? CurrentSlot;
+
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
         builder.OpenComponent<ModalBase<List<ResAdminOnlineLockDays>>>(0);
@@ -237,6 +239,7 @@ public class AdmEditLockWeekModal : ComponentBase
     
     List<SelectOption<string>> StartOptions(ResAdminOnlineLockDays day, ResAdminOnlineLockTime slot)
     {
+        CurrentSlot = slot;
         var options = OpeningHoursTimeValidator
             .GetStartTimes(AvailableTimes)
             .Where(t => IsStartFree(day.Weekday.GetValueOrDefault(1), t))
@@ -251,6 +254,7 @@ public class AdmEditLockWeekModal : ComponentBase
         // No start chosen means no end options.
         if (string.IsNullOrEmpty(slot.StartTime))
             return new();
+        CurrentSlot = slot;
     
         var options = OpeningHoursTimeValidator
             .GetEndTimes(slot.StartTime, AvailableTimes)
@@ -263,7 +267,7 @@ public class AdmEditLockWeekModal : ComponentBase
     
     /// <summary>
     /// A candidate is taken when it falls in [start, end) of any slot on the same day with both
-    /// times parseable, including the row being edited. Example: with 08:00–10:00 set, 08:00 and
+    /// times parseable, other than the row being edited. Example: with 08:00–10:00 set on another row, 08:00 and
     /// 09:00 are hidden and 10:00 stays selectable. A candidate that does not parse is treated as
     /// taken.
     /// </summary>
@@ -274,6 +278,7 @@ public class AdmEditLockWeekModal : ComponentBase
             return !Days
                 .Where(d => d.Weekday == wd)
                 .First().Times
+                .Where(t => !ReferenceEquals(t, CurrentSlot))
                 .Where(t => TimeSpan.TryParse(t.StartTime, out _) &&
                             TimeSpan.TryParse(t.EndTime, out _))
                 .Any(t => ts >= TimeSpan.Parse(t.StartTime!) && ts < TimeSpan.Parse(t.EndTime!));
@@ -282,10 +287,9 @@ public class AdmEditLockWeekModal : ComponentBase
     }
     
     /// <summary>
-    /// The candidate must not pass the nearest slot start on this day. Example: slots 08:00–10:00
-    /// and 12:00–14:00. For candidate 10:00 the slot ending at 10:00 starts at 08:00, the next
-    /// start is 12:00, and 10:00 &lt;= 12:00 passes. For candidate 13:00 no slot ends there, so all
-    /// starts count, the minimum is 08:00, and 13:00 fails.
+    /// The candidate must not pass the nearest slot start after the edited row's start on this day.
+    /// Example: slots 08:00–10:00 and 12:00–14:00, editing the first. The next start after 08:00
+    /// is 12:00, so 10:00 &lt;= 12:00 passes and 13:00 fails.
     /// </summary>
     bool IsEndFree(int wd, string c)
     {
@@ -293,9 +297,8 @@ public class AdmEditLockWeekModal : ComponentBase
         if (!parsed) return false;
     
         var day = Days.First(d => d.Weekday == wd);
-        // Only the first slot whose end equals the candidate is used. Its start is the reference
-        // point for the later starts.
-        var ownStart = day.Times.FirstOrDefault(t => t.EndTime == c)?.StartTime;
+        // The edited row's start is the reference point for the later starts.
+        var ownStart = CurrentSlot?.StartTime;
         var hasOwnStart = TimeSpan.TryParse(ownStart ?? "", out var st);
     
         var occupied = day.Times
