@@ -477,11 +477,12 @@ public class AdmEditOpeningHoursSpecialModal : ComponentBase, IAsyncDisposable
             }
         }
 
-        // The slot is pulled back to end at the timeline end, and its start is never earlier than
-        // the timeline start.
-        if (end > TimelineEndHour)
+        // The slot is pulled back to end at the timeline end, but at hour 23 at the latest because
+        // "24:00" is no time of day, and its start is never earlier than the timeline start.
+        var lastHour = Math.Min(TimelineEndHour, 23);
+        if (end > lastHour)
         {
-            end = TimelineEndHour;
+            end = lastHour;
             start = Math.Max(TimelineStartHour, end - 2);
         }
 

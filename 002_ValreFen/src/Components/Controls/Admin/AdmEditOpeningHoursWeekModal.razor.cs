@@ -528,15 +528,17 @@ public class AdmEditOpeningHoursWeekModal : ComponentBase, IAsyncDisposable
             }
         }
 
-        // The slot is clamped to the timeline end. With an end hour of 24 and a computed end of
-        // 26, the slot becomes 22:00-24:00, but the start never goes below TimelineStartHour.
-        if (endHour > TimelineEndHour)
+        // The slot is clamped to the timeline end, and to hour 23 because a time of day cannot be
+        // "24:00". With an end hour of 24 and a computed end of 26, the slot becomes 21:00-23:00,
+        // but the start never goes below TimelineStartHour.
+        var lastHour = Math.Min(TimelineEndHour, 23);
+        if (endHour > lastHour)
         {
-            endHour = TimelineEndHour;
+            endHour = lastHour;
             startHour = Math.Max(TimelineStartHour, endHour - 2);
         }
 
-        // D2 pads the hour, which gives "06:00", and the timeline end gives "24:00".
+        // D2 pads the hour, which gives "06:00".
         var newStart = $"{startHour:D2}:00";
         var newEnd = $"{endHour:D2}:00";
 

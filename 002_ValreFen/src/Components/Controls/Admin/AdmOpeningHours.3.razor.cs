@@ -58,10 +58,11 @@ namespace ValreFen.Components.Controls.Admin
             nextStart = ((nextStart + 14) / 15) * 15;
             int nextEnd = nextStart + defaultDuration;
             
-            int maxEndMinutes = TimelineEndHour * 60;
+            int maxEndMinutes = Math.Min(TimelineEndHour, 23) * 60;
             // If the new block would run past the end of the timeline, it is moved back so it ends
-            // exactly at TimelineEndHour. Its start is never placed before TimelineStartHour, so
-            // the block may be shorter than 120 minutes and may overlap an existing one.
+            // exactly at TimelineEndHour, or at 23:00 when that is 24 ("24:00" is no time of day).
+            // Its start is never placed before TimelineStartHour, so the block may be shorter than
+            // 120 minutes and may overlap an existing one.
             if (nextEnd > maxEndMinutes)
             {
                 nextEnd = maxEndMinutes;

@@ -593,12 +593,13 @@ public partial class AdmOpeningHours : ComponentBase, IAsyncDisposable
         defaultStartMinutes = ((defaultStartMinutes + 14) / 15) * 15;
         int defaultEndMinutes = defaultStartMinutes + defaultDurationMinutes;
 
-        // If the proposed slot runs past the timeline end, it is pulled back to end there. Start
-        // is clamped to the timeline start, so on a short timeline the new entry can be under two
-        // hours and may overlap existing entries.
-        if (defaultEndMinutes > TimelineEndHour * 60)
+        // If the proposed slot runs past the timeline end, or 23:00 as "24:00" is no time of day,
+        // it is pulled back to end there. Start is clamped to the timeline start, so on a short
+        // timeline the new entry can be under two hours and may overlap existing entries.
+        var maxEndMinutes = Math.Min(TimelineEndHour, 23) * 60;
+        if (defaultEndMinutes > maxEndMinutes)
         {
-            defaultEndMinutes = TimelineEndHour * 60;
+            defaultEndMinutes = maxEndMinutes;
             defaultStartMinutes = Math.Max(TimelineStartHour * 60, defaultEndMinutes - defaultDurationMinutes);
         }
 
