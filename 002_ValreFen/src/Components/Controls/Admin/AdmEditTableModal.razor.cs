@@ -243,13 +243,13 @@ public class AdmEditTableModal : ComponentBase
         {
             // Load external tables – mark tables that are already in use
             var externalTablesRaw = await AppUtils.GetExternalTablesAsync(false);
-            var allRooms = await AppUtils.GetRoomsAsync(false);
+            var allRooms = await AppUtils.ApiCall(async () => await AdminApi.GetAdminRoomsAsync());
 
             // Set of external table IDs used internally
-            var usedExternalIds = new HashSet<string>((allRooms?.Rooms ?? [])
+            var usedExternalIds = new HashSet<string>((allRooms ?? [])
                         .SelectMany(r => r.Tables ?? [])
-                        .Where(t => !string.IsNullOrEmpty(t.Id))
-                        .Select(t => t.Id!)
+                        .Where(t => !string.IsNullOrEmpty(t.ExternalTableId))
+                        .Select(t => t.ExternalTableId!)
             );
 
             // Build dictionary: use Id as unique key
