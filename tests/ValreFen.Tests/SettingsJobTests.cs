@@ -196,6 +196,21 @@ public class SettingsJobTests : AppTestContext
     }
 
     [Fact]
+    public async Task Flag_moved_while_searching_goes_before_the_flag_it_was_dropped_on()
+    {
+        foreach (var (label, order) in new[] { ("Allergie", 0), ("VIP", 1), ("Vegan", 2), ("VIP Gold", 3) })
+            await new ObveVik.Api.AdminApi().CreateAdminFlagAsync(new ObveVik.Model.ReqAdminFlag(label, "#ff0000", true, order));
+        var (cut, _, _) = RenderSection<AdmFlags>();
+        cut.WaitForAssertion(() => cut.Find(".page-toolbar input").Input("VIP"), Wait);
+        cut.WaitForAssertion(() => Assert.Equal(2, cut.FindAll("tbody tr").Count), Wait);
+
+        // The script reports the drop in the shown rows: "VIP Gold" onto "VIP".
+        await cut.InvokeAsync(() => cut.FindComponent<ValreFen.Components.Controls.SortableList<ObveVik.Model.ResAdminFlag>>().Instance.OnUpdateJS(1, 0));
+
+        cut.WaitForAssertion(() => Assert.Equal(new[] { "Allergie", "VIP Gold", "VIP", "Vegan" }, Gastro.Flags.OrderBy(f => f.Order).Select(f => f.Label)), Wait);
+    }
+
+    [Fact]
     public void Hotel_units_and_their_rooms_are_made_renamed_and_deleted()
     {
         var (cut, modals, dialog) = RenderSection<AdmHotelUnits>();
