@@ -165,7 +165,7 @@ public class AdmLocks : ComponentBase
         foreach (var day in days)
         {
             // A day with null or empty Times is left as it is. Its Times may stay null, which the
-            // grid lookup does not guard against.
+            // grid lookup treats as having no locks.
             if (day.Times == null || !day.Times.Any())
                 continue;
 
@@ -252,8 +252,13 @@ public class AdmLocks : ComponentBase
         }).ToList();
 
         var payload = new ReqAdminOnlineLockDays(WeekLocks, DefaultConcurrentValue, DefaultIncomingValue);
-        // The success toast is shown whatever the save returns.
-        await AppUtils.ApiCall(async () => await AdminApi.UpdateAdminOnlineLockDaysAsync(payload));
+        // The success toast is shown only when the save succeeds.
+        var resp = await AppUtils.ApiCall(async () => await AdminApi.UpdateAdminOnlineLockDaysAsync(payload));
+        if (resp == null || resp.Success != true)
+        {
+            await AppUtils.ShowToast(L["Error"], resp?.ErrorMessage ?? L["Locks_SaveError"]);
+            return;
+        }
 
         await AppUtils.ShowToast(L["Saved"], L["Locks_Saved"]);
         await LoadLockDefaultsAsync();
@@ -706,11 +711,11 @@ public class AdmLocks : ComponentBase
             for (int weekday = 1; weekday <= 7; weekday++)
             {
                 int day = weekday;
-                // A weekday with a null Times list would throw in the lookup below.
+                // A weekday with a null Times list is treated as having no locks.
                 var weekLock = WeekLocks.FirstOrDefault(w => w.Weekday == day);
                 var lockTime = weekLock == null
                     ? null
-                    : weekLock.Times.FirstOrDefault(x => CoversTime(x, time));
+                    : weekLock.Times?.FirstOrDefault(x => CoversTime(x, time));
 
                 var cellState = lockTime != null ? "filled" : "";
                 // The selected style takes precedence over filled. The values stay visible either
