@@ -237,11 +237,12 @@ namespace ValreFen.Components.Controls.Admin
                     null
                 );
 
+                string sentJson = System.Text.Json.JsonSerializer.Serialize(adminSettings);
                 await AppUtils.ApiCall(async () => await api.UpdateAdminSettingsAsync(req));
 
                 // Re-baseline on the values just sent, so the next comparison only picks up edits
                 // made after this save.
-                originalAdminSettingsJson = System.Text.Json.JsonSerializer.Serialize(adminSettings);
+                originalAdminSettingsJson = sentJson;
 
                 // This runs inside the loading scope, so the toolbar spinner stays on for the
                 // whole 2.5 s the indicator is shown.
