@@ -176,15 +176,20 @@ public partial class AdmOpeningHours : ComponentBase, IAsyncDisposable
             {
                 return;
             }
+            else if (result == TxDialog.Option.NO && activeTab == "regular")
+            {
+                await DisposeTimelineJs();
+                LoadEditableEntries();
+            }
         }
 
         // The JS timeline is disposed before the tab changes, because its container leaves the DOM
         // with the old tab.
         await DisposeTimelineJs();
         activeTab = newTab;
-        // Entering the regular tab always selects the first period, but editable entries are not
-        // reloaded here.
-        if (newTab == "regular") { selectedIndex = 1; }
+        // Entering the regular tab always selects the first period and reloads its editable
+        // entries.
+        if (newTab == "regular") { selectedIndex = 1; LoadEditableEntries(); }
         else if (newTab == "preview") { await LoadPreviewDataAsync(); }
     }
 
