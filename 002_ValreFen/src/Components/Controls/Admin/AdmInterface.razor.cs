@@ -114,13 +114,13 @@ namespace ValreFen.Components.Controls.Admin
                 null, null, null, null, null, null, null, null, null, null,
                 null, null, null, null, null, null, null, null, null, null,
                 null, null, null, ShowHotelRoomSettings);
+            // The pending flag is cleared before the update call, so an edit made during the
+            // request sets it again and a dispose still resends.
+            _hasPendingChanges = false;
             await AppUtils.ApiCall(async () =>
             {
                 return await api.UpdateAdminSettingsAsync(req);
             });
-            // The pending flag is cleared only after the update call, so a dispose during the
-            // request still resends.
-            _hasPendingChanges = false;
             // The true argument is passed to reload the settings after the update.
             await AppUtils.GetAdminSettingsAsync(true);
             await ShowSaveIndicatorAsync();

@@ -223,10 +223,18 @@ namespace ValreFen.Components.Controls.Admin
                 paymentRemindDays: adminSettings.PaymentRemindDays,
                 paymentCurrency: adminSettings.PaymentCurrency);
 
-            await AppUtils.SaveAdminSettingsAsync(req);
-            // Cleared only after the save call returns; if the call throws, the flag stays set and
-            // Dispose will try again.
+            // Cleared before the save call so edits made while it is in flight set it again; if the
+            // call throws, the flag is set again and Dispose will try again.
             _hasPendingChanges = false;
+            try
+            {
+                await AppUtils.SaveAdminSettingsAsync(req);
+            }
+            catch
+            {
+                _hasPendingChanges = true;
+                throw;
+            }
 
             // after save.. refresh cached admin settings so other components pick it up
             await AppUtils.GetAdminSettingsAsync(forceReload: true);

@@ -174,15 +174,13 @@ namespace ValreFen.Components.Controls.Admin
             // including the flush from Dispose.
             if (gastronomy == null) return;
 
+            // Cleared before the call, so an edit made while it is in flight sets it again.
+            _hasPendingChanges = false;
             var result = await AppUtils.ApiCall<ResAdminGastronomyChange>(async () =>
                 await AdminApi.UpdateAdminGastronomyAsync(gastronomy));
 
             if (result != null && result.Success == true)
             {
-                // The flag is cleared only on success, so after a failed save Dispose still tries
-                // again on navigate-away.
-                _hasPendingChanges = false;
-
                 // Sync changes back into the shared gastronomy state
                 await AppUtils.GetGastronomyAsync(forceReload: true);
 
@@ -190,6 +188,8 @@ namespace ValreFen.Components.Controls.Admin
             }
             else
             {
+                // Set again after a failed save, so Dispose still tries again on navigate-away.
+                _hasPendingChanges = true;
                 // The server's message is preferred, and the localized fallback covers a null
                 // result or a missing message.
                 await AppUtils.ShowToast(L["Error"], result?.Message ?? L["Saving_Failed"], AppUtils.ToastType.Info);
