@@ -81,6 +81,19 @@ public class SettingsMoreJobTests : AppTestContext
     }
 
     [Fact]
+    public void Place_card_is_draggable_and_a_position_typed_with_a_decimal_comma_is_saved()
+    {
+        var cut = Render(WithModals<AdmPlaceCardSettings>());
+
+        ClickWhenLoaded(cut, ".pc-element-item");
+        cut.WaitForAssertion(() => Input(cut.FindComponents<TxInput<string>>(), L["PlaceCard_Position"]).Change("12,5"), Wait);
+        cut.WaitForAssertion(() => Button(cut, L["Save"]).Click(), Wait);
+        cut.WaitForAssertion(() => Assert.Equal("12.5", G.PlaceCard.SalutationPositionInMm), Wait);
+        // The card's drag script was started once the card was there.
+        Assert.Single(JSInterop.Invocations["PlaceCardEditor.init"]);
+    }
+
+    [Fact]
     public async Task Widget_needs_the_server_settings_then_saves_its_settings()
     {
         var unset = Render<AdmWidget>();

@@ -278,9 +278,9 @@ namespace ValreFen.Components.Controls.Admin
                 {
                     // Input that does not parse leaves the stored position unchanged, so partial
                     // typing such as "-" or "" is ignored.
-                    if (double.TryParse(v, NumberStyles.Any, CultureInfo.InvariantCulture, out var position))
+                    if (double.TryParse(v?.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out var position))
                     {
-                        _selectedElement.PositionMm = position;
+                        _selectedElement.PositionMm = Math.Max(0, Math.Min(position, CardHeightMm));
                         OnSettingChanged();
                     }
                 }));
@@ -383,7 +383,7 @@ namespace ValreFen.Components.Controls.Admin
         /// </summary>
         protected override async Task OnAfterRenderAsync(bool firstRender)
         {
-            if (firstRender && _settings != null)
+            if (_dotNetRef == null && _settings != null)
             {
                 _dotNetRef = DotNetObjectReference.Create(this);
                 await JS.InvokeVoidAsync("PlaceCardEditor.init", _cardRef, _dotNetRef, Scale);
