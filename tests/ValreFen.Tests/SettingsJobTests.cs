@@ -262,6 +262,21 @@ public class SettingsJobTests : AppTestContext
     }
 
     [Fact]
+    public async Task Print_profile_moved_while_searching_goes_before_the_profile_it_was_dropped_on()
+    {
+        foreach (var (name, order) in new[] { ("Abend", 0), ("Mittag", 1), ("Abend groß", 2) })
+            await new ObveVik.Api.AdminApi().CreateAdminListPrintProfileAsync(new ObveVik.Model.ReqAdminListPrintProfile(name, order, []));
+        var (cut, _, _) = RenderSection<AdmPrintProfiles>();
+        cut.WaitForAssertion(() => cut.Find(".page-toolbar input").Input("Abend"), Wait);
+        cut.WaitForAssertion(() => Assert.Equal(2, cut.FindAll("tbody tr").Count), Wait);
+
+        // The script reports the drop in the shown rows: "Abend groß" onto "Abend".
+        await cut.InvokeAsync(() => cut.FindComponent<ValreFen.Components.Controls.SortableList<ObveVik.Model.ResAdminListPrintProfile>>().Instance.OnUpdateJS(1, 0));
+
+        cut.WaitForAssertion(() => Assert.Equal(new[] { "Abend groß", "Abend", "Mittag" }, Gastro.PrintProfiles.OrderBy(p => p.Order).Select(p => p.ProfileName)), Wait);
+    }
+
+    [Fact]
     public void Employees_are_made_and_once_there_is_one_changes_ask_for_a_valid_login()
     {
         var (cut, modals, dialog) = RenderSection<AdmEmployees>();

@@ -182,20 +182,28 @@ namespace ValreFen.Components.Controls.Admin {
             .ToList();
 
         private async Task HandleReorder((int fromIdx, int toIdx) args) {
-            List<ResAdminListPrintProfile> list = Profiles;
-            ResAdminListPrintProfile moved = list[args.fromIdx];
-            list.RemoveAt(args.fromIdx);
-            list.Insert(args.toIdx, moved);
-            // Only the moved profile gets a new Order, equal to its target index (dragging from 4
-            // to 1 gives Order 1). The Order values of the other profiles are left as they were.
-            moved.Order = args.toIdx;
+            if (args.fromIdx == args.toIdx) return;
+            List<ResAdminListPrintProfile> view = FilteredProfiles;
+            ResAdminListPrintProfile moved = view[args.fromIdx];
+            ResAdminListPrintProfile target = view[args.toIdx];
+            List<ResAdminListPrintProfile> list = Profiles.OrderBy(p => p.Order ?? int.MaxValue).ToList();
+            list.Remove(moved);
+            list.Insert(list.IndexOf(target) + (args.toIdx > args.fromIdx ? 1 : 0), moved);
+            Profiles = list;
+            // Every profile gets an Order equal to its index in the full list. Only profiles
+            // whose Order changed are saved.
+            for (int i = 0; i < list.Count; i++) {
+                ResAdminListPrintProfile prof = list[i];
+                if (prof.Order == i) continue;
+                prof.Order = i;
 
-            ReqAdminListPrintProfile req = new(moved.ProfileName, moved.Order, moved.Columns);
-            ResAdminListPrintProfileChange resp = await AppUtils.ApiCall(async () =>
-                await adminApi.UpdateAdminListPrintProfileAsync(req, moved.Id!.Value.ToString()));
-            // On failure only a toast is shown, and the local list keeps the new position.
-            if (resp?.Success != true)
-                await AppUtils.ShowToast(L["Error"], resp?.ErrorMessage ?? L["Saving_Failed"]);
+                ReqAdminListPrintProfile req = new(prof.ProfileName, prof.Order, prof.Columns);
+                ResAdminListPrintProfileChange resp = await AppUtils.ApiCall(async () =>
+                    await adminApi.UpdateAdminListPrintProfileAsync(req, prof.Id!.Value.ToString()));
+                // On failure only a toast is shown, and the local list keeps the new position.
+                if (resp?.Success != true)
+                    await AppUtils.ShowToast(L["Error"], resp?.ErrorMessage ?? L["Saving_Failed"]);
+            }
         }
 
         // ── Radera ───────────────────────────────────────────────────────────────
