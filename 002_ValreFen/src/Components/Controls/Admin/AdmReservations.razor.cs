@@ -518,19 +518,26 @@ namespace ValreFen.Components.Controls.Admin {
                 adminSettings.IgnoreCommentsOnAutoConfirm,
                 adminSettings.AutoConfirmGroupSize
             );
+            var sentSettingsJson = JsonSerializer.Serialize(adminSettings);
             await AppUtils.SaveAdminSettingsAsync(req);
             // The settings are read back after saving, so the snapshot holds what the server
             // returns rather than what was sent.
-            adminSettings = await AppUtils.GetAdminSettingsAsync(true);
-            originalAdminSettingsJson = JsonSerializer.Serialize(adminSettings);
+            var reloadedSettings = await AppUtils.GetAdminSettingsAsync(true);
+            if (JsonSerializer.Serialize(adminSettings) == sentSettingsJson)
+                adminSettings = reloadedSettings;
+            originalAdminSettingsJson = JsonSerializer.Serialize(reloadedSettings);
         }
 
         if (mandatoryFields != null && JsonSerializer.Serialize(NormalizeMandatoryFields(mandatoryFields)) != originalMandatoryFieldsJson) {
+            var sentMandatoryJson = JsonSerializer.Serialize(NormalizeMandatoryFields(mandatoryFields));
             await AppUtils.SaveMandatoryFieldsAsync(mandatoryFields);
             var reloaded = await AppUtils.GetMandatoryFieldsAsync(true);
-            mandatoryFields = reloaded.ToList();
-            SortMandatoryFields();
-            originalMandatoryFieldsJson = JsonSerializer.Serialize(NormalizeMandatoryFields(mandatoryFields));
+            var reloadedList = reloaded.ToList();
+            originalMandatoryFieldsJson = JsonSerializer.Serialize(NormalizeMandatoryFields(reloadedList));
+            if (JsonSerializer.Serialize(NormalizeMandatoryFields(mandatoryFields)) == sentMandatoryJson) {
+                mandatoryFields = reloadedList;
+                SortMandatoryFields();
+            }
         }
 
         // The save is still inside the IsLoading scope, so the spinner stays on for the 2500 ms
