@@ -342,7 +342,7 @@ namespace ValreFen.Components.Controls
                                     // With tables the moved reservation is saved again with client
                                     // post-processing, which carries the change across the series.
                                     // The aliases fetched before this save are used only for their
-                                    // dates and types.
+                                    // dates.
                                     var saved = await ReservationService.SaveReservationAsync(result, updateSeries: true);
                                     UpdateReservationInSource(saved);
 
@@ -356,7 +356,8 @@ namespace ValreFen.Components.Controls
                                     // After the series save, dates that ended on the waiting list
                                     // are those where the new tables were not free. They are
                                     // listed to the user instead of being reported as moved.
-                                    var waitingListCount = aliases.Where(r => r.Type.IsWaitingList()).ToList();
+                                    var aliasesAfterSave = await ReservationService.GetSeriesReservations(result.Id.Value);
+                                    var waitingListCount = aliasesAfterSave.Where(r => r.Type.IsWaitingList()).ToList();
                                     if (waitingListCount.Any())
                                     {
                                         var waitingListDates = waitingListCount

@@ -287,7 +287,7 @@ public partial class Belegungsplan : ComponentBase, IAsyncDisposable
 							}
 
 							// Dates of the series that are in the waiting list
-							var waitingListDates = seriesReservations.Where(r => r.Type.IsWaitingList()).ToList();
+							var waitingListDates = (await ReservationService.GetSeriesReservations(saved.Id.Value)).Where(r => r.Type.IsWaitingList()).ToList();
 							if (waitingListDates.Any())
 							{
 								// A date that cannot be parsed is listed as today.
