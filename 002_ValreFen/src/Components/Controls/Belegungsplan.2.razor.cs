@@ -323,6 +323,7 @@ namespace ValreFen.Components.Controls
                                         if (!aliasRes.Type.IsWaitingList())
                                         {
                                             aliasRes.Tables = new List<ResTable>();
+                                            aliasRes.TablesAlternative = new List<ResTable>();
                                             aliasRes.Type = ReservationType.WaitingList.ToApiString();
                                             await ReservationService.SaveReservationAsync(aliasRes);
                                         }

@@ -243,6 +243,7 @@ public partial class Belegungsplan : ComponentBase, IAsyncDisposable
 								{
 									// Move each reservation to WaitingList
 									seriesRes.Tables = new List<ResTable>();
+									seriesRes.TablesAlternative = new List<ResTable>();
 									// Only waiting-list series entries skip the save. Every entry,
 									// saved or not, has its date's cache invalidated below.
 									seriesRes.Type = ReservationType.WaitingList.ToApiString();
