@@ -343,6 +343,8 @@ public class CalendarView : ComponentBase, IDisposable
             var monthEnd = monthStart.AddDays(daysInMonth - 1);
 
             var reservations = await ReservationService.GetReservationsForDateRangeAsync(monthStart, monthEnd, IncludeWalkins);
+            // A newer load or search started meanwhile; its data takes precedence.
+            if (lastLoadedMonth != monthStart) return;
             
             var grouped = reservations
                 .GroupBy(r => {

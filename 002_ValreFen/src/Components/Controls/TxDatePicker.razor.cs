@@ -199,7 +199,8 @@ public class TxDatePicker : ComponentBase
             }
 
             // The dictionary is replaced as a whole, so a render never sees a half-filled month.
-            monthUtilizationData = monthData;
+            if (SelectedDate.Year == month.Year && SelectedDate.Month == month.Month)
+                monthUtilizationData = monthData;
         }
     }
 
