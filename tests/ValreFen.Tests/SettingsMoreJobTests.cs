@@ -81,6 +81,24 @@ public class SettingsMoreJobTests : AppTestContext
     }
 
     [Fact]
+    public void Date_picker_confirms_no_day_before_its_first_allowed_day()
+    {
+        DateTime? picked = null;
+        var cut = Render<TxDatePicker>(p => p
+            .Add(x => x.InitialDate, new DateTime(2030, 5, 15))
+            .Add(x => x.MinDate, new DateTime(2030, 5, 1))
+            .Add(x => x.OnDateSelected, d => picked = d));
+        // 1 May 2030 is a Wednesday: the grid starts with 29 and 30 April.
+        AngleSharp.Dom.IElement Day(int cell) => cut.FindAll(".datepicker-grid > div:not(.datepicker-day-header)")[cell];
+        Assert.Equal("29", Day(0).TextContent);
+
+        cut.InvokeAsync(() => Day(0).Click()).GetAwaiter().GetResult();
+        Assert.Null(picked);
+        cut.InvokeAsync(() => Day(2).Click()).GetAwaiter().GetResult();
+        cut.WaitForAssertion(() => Assert.Equal(new DateTime(2030, 5, 1), picked), Wait);
+    }
+
+    [Fact]
     public void Place_card_is_draggable_and_a_position_typed_with_a_decimal_comma_is_saved()
     {
         var cut = Render(WithModals<AdmPlaceCardSettings>());

@@ -309,8 +309,7 @@ public class TxDatePicker : ComponentBase
             // When room utilization is shown, a click only selects the day and loads its details.
             // Confirmation then comes from double-click or the check button. Otherwise a click
             // confirms at once.
-            await TrySetSelectedDate(Date, ShowRoomUtilization);
-            if (!ShowRoomUtilization)
+            if (await TrySetSelectedDate(Date, ShowRoomUtilization) && !ShowRoomUtilization)
                 await ConfirmDate(Date);
         }
     }
@@ -332,6 +331,12 @@ public class TxDatePicker : ComponentBase
     /// </summary>
     private async Task HandleRangeDayClick(DateTime date)
     {
+        if (date < minDate || date > maxDate)
+        {
+            await TrySetSelectedDate(date);
+            return;
+        }
+
         // When an end already exists and the new start is not after it, the end is kept and the
         // picker stays in start mode.
         if (!IsSelectingEnd)
@@ -553,7 +558,7 @@ public class TxDatePicker : ComponentBase
             // foreach gives each iteration its own variable, so every cell's handler keeps its own
             // date.
             builder.AddAttribute(46, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => OnDayClick(day.Date)));
-            builder.AddAttribute(47, "ondblclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => ConfirmDate(day.Date)));
+            builder.AddAttribute(47, "ondblclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => day.Date < minDate || day.Date > maxDate ? Task.CompletedTask : ConfirmDate(day.Date)));
             builder.AddAttribute(48, "title", holidayName);
             builder.AddAttribute(49, ScopeAttribute);
             builder.AddContent(50, day.Date.Day);
