@@ -34,6 +34,7 @@ namespace ValreFen.Components.Controls
 
         private enum SaveState { Idle, Saving, Success, Error }
         private SaveState _state = SaveState.Idle;
+        private int _saveVersion;
 
         /// <summary>
         /// Being disabled while Saving is what makes a second click during a save do nothing.
@@ -85,6 +86,7 @@ namespace ValreFen.Components.Controls
             if (IsDisabled) return;
 
             _state = SaveState.Saving;
+            int version = ++_saveVersion;
             // Rendering before awaiting OnSave makes the spinner and the disabled state show while
             // the save runs.
             StateHasChanged();
@@ -104,6 +106,7 @@ namespace ValreFen.Components.Controls
 
             // Reset to idle after delay
             await Task.Delay(FeedbackDuration);
+            if (version != _saveVersion) return;
             _state = SaveState.Idle;
             StateHasChanged();
         }
