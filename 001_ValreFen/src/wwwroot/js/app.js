@@ -618,6 +618,9 @@
             const key = (e) => {
                 const items = searchItems(list);
                 let i = items.findIndex((it) => it.classList.contains('active'));
+                // Only Tab keeps its default, so the focus can leave the list; the other keys
+                // scroll neither the list nor the page behind the popup.
+                if (e.key !== 'Tab') e.preventDefault();
                 if (e.key === 'ArrowDown') setActive(list, i + 1);
                 else if (e.key === 'ArrowUp') {
                     if (i <= 0) { const anchor = [...anchors].find(([, r]) => r === resultsId); if (anchor) TxUiHelper.focusAnchorInput(anchor[0], true); }

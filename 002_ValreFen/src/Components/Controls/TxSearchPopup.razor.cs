@@ -45,10 +45,10 @@ public class TxSearchPopup : ComponentBase, IAsyncDisposable
         builder.AddAttribute(14, "class", "tx-search-results");
         builder.AddAttribute(15, "tabindex", "0");
         builder.AddAttribute(16, "onkeydown", EventCallback.Factory.Create<KeyboardEventArgs>(this, OnResultsKeyDown));
-        // Default handling and propagation are stopped for every key inside the list. Without
-        // this, Escape in the list would also reach the dialog handler and OnClose would run
-        // twice.
-        builder.AddEventPreventDefaultAttribute(17, "onkeydown", true);
+        // Propagation is stopped for every key inside the list; the default is left to the list
+        // script, which keeps it for Tab only. Without this, Escape in the list would also reach
+        // the dialog handler and OnClose would run twice.
+        builder.AddEventPreventDefaultAttribute(17, "onkeydown", false);
         builder.AddEventStopPropagationAttribute(18, "onkeydown", true);
         builder.AddAttribute(19, CssScope);
         builder.AddContent(20, ResultsContent);
