@@ -76,7 +76,7 @@ public class TxSelect<T> : ComponentBase
         builder.AddAttribute(18, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, Toggle));
         builder.AddAttribute(19, "aria-haspopup", "listbox");
         // The attribute is written as true or false so screen readers see the state change.
-        builder.AddAttribute(20, "aria-expanded", IsOpen);
+        builder.AddAttribute(20, "aria-expanded", IsOpen ? "true" : "false");
         builder.AddAttribute(21, CssScope);
 
         if (ButtonIconOnly && !string.IsNullOrWhiteSpace(CurrentIcon))

@@ -264,7 +264,7 @@ public class Reservations : ComponentBase, IDisposable
         builder.OpenElement(76, "button");
         builder.AddAttribute(77, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, ToggleSearch));
         builder.AddAttribute(78, "class", "header-button search-btn mobile-only " + (isSearchVisible ? "is-active" : ""));
-        builder.AddAttribute(79, "aria-pressed", isSearchVisible);
+        builder.AddAttribute(79, "aria-pressed", isSearchVisible ? "true" : "false");
         builder.AddAttribute(80, "title", isSearchVisible ? L["Res_ExitSearch"] : L["Search"]);
         builder.OpenElement(82, "i");
         builder.AddAttribute(83, "class", "mdi " + (isSearchVisible ? "mdi-arrow-left-bold" : "mdi-magnify"));
