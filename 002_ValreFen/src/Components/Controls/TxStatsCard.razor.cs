@@ -53,8 +53,8 @@ namespace ValreFen.Components.Controls
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
             builder.OpenElement(0, "div");
-            // A null Class leaves just "tx-statcard" with a trailing space.
-            builder.AddAttribute(1, "class", "tx-statcard " + Class);
+            // A null Class or Variant leaves just "tx-statcard" with trailing spaces.
+            builder.AddAttribute(1, "class", "tx-statcard " + VariantClass + " " + Class);
             builder.AddAttribute(2, "style", Style);
             builder.AddAttribute(3, ScopeAttribute);
 
