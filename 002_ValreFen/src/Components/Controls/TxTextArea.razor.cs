@@ -156,7 +156,7 @@ namespace ValreFen.Components.Controls
                 __builder.OpenElement(85, "div");
                 __builder.AddAttribute(86, "id", Id);
                 __builder.AddAttribute(87, "class", "tx-richtext-editor");
-                __builder.AddAttribute(88, "contenteditable", "true");
+                __builder.AddAttribute(88, "contenteditable", Disabled ? "false" : "true");
                 // Height follows Rows at 1.5em per row, so the default 4 rows gives "min-height:
                 // 6em;". Zero or negative Rows leaves the height free.
                 __builder.AddAttribute(89, "style", Rows > 0 ? $"min-height: {Rows * 1.5}em;" : "");
@@ -217,6 +217,11 @@ namespace ValreFen.Components.Controls
                     needsContentUpdate = true;
                 }
             }
+            // Without the toolbar the editor element is gone, so a later switch back needs a fresh setup.
+            if (!ShowToolbar)
+            {
+                richTextInitialized = false;
+            }
         }
 
         protected override async Task OnAfterRenderAsync(bool firstRender)
@@ -227,9 +232,9 @@ namespace ValreFen.Components.Controls
                 // ShowToolbar is switched on after the first render.
                 if (firstRender || !richTextInitialized)
                 {
-                    // A new reference is created here, so after each successful init
-                    // richTextInitialized has to stay true. Otherwise references pile up, since
-                    // DisposeAsync releases only the last one.
+                    // The previous reference is released before a new one is created, so only
+                    // one is held at a time and DisposeAsync releases it.
+                    dotnetRef?.Dispose();
                     dotnetRef = DotNetObjectReference.Create(this);
                     await JS.InvokeVoidAsync("TxUiHelper.initRichText", Id, dotnetRef);
                     // Null is sent as "" so the editor always gets a string.
