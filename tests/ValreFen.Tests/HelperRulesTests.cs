@@ -32,6 +32,12 @@ public class HelperRulesTests
     }
 
     [Fact]
+    public void EmailKeepsAListWithoutListMarksUnordered()
+    {
+        Assert.Equal("<ul><li>Vorspeise</li><li>Hauptgang</li></ul>", EmailHtmlNormalizer.ToEmailSafe("<ul><li>Vorspeise</li><li>Hauptgang</li></ul>"));
+    }
+
+    [Fact]
     public void ContrastColorDependsOnBrightness()
     {
         Assert.Equal("#222", ContrastColorHelper.GetContrastColor("#ff8800"));

@@ -86,9 +86,10 @@ public static class EmailHtmlNormalizer
             if (items.Count == 0) continue;
 
             bool allBullets = items.All(li => li.GetAttributeValue("data-list", "") == "bullet");
-            // An item with no data-list counts as ordered here, so a ul whose items lack the
-            // attribute becomes ol.
-            bool allOrdered = items.All(li => (li.GetAttributeValue("data-list", "") == "" || li.GetAttributeValue("data-list", "") == "ordered"));
+            // An item with no data-list counts as ordered here, but a ul becomes ol only when at
+            // least one item is marked ordered.
+            bool allOrdered = items.All(li => (li.GetAttributeValue("data-list", "") == "" || li.GetAttributeValue("data-list", "") == "ordered"))
+                && items.Any(li => li.GetAttributeValue("data-list", "") == "ordered");
 
             // wenn <ol> nur Bullets hat → <ul>
             if (ol.Name == "ol" && allBullets) ol.Name = "ul";
