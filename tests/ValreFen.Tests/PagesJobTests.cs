@@ -105,6 +105,18 @@ public class PagesJobTests : AppTestContext
         ClickWhenReady(modals, () => modals.FindAll(".modal button.btn-primary").Last());
         cut.WaitForAssertion(() => Assert.Contains("Huber-Leitner", cut.Markup), TimeSpan.FromSeconds(10));
         Assert.Equal("Huber-Leitner", Gastro.Contacts.Single(c => c.Id == anna.Id).LastName);
+
+        // A second click while the first one still saves adds no second contact.
+        Closed(modals);
+        ClickWhenReady(cut, () => cut.Find($"button[title='{L["Contacts_Add"]}']"));
+        modals.WaitForAssertion(() => modals.FindAll(".modal input")[lastName].Change("Gruber"));
+        await modals.InvokeAsync(() =>
+        {
+            modals.FindAll(".modal button.btn-primary").Last().Click();
+            modals.FindAll(".modal button.btn-primary").Last().Click();
+        });
+        Closed(modals);
+        Assert.Single(Gastro.Contacts, c => c.LastName == "Gruber");
     }
 
     [Fact]

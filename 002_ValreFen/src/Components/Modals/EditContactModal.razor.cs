@@ -132,6 +132,9 @@ namespace ValreFen.Components.Modals
 
         private async Task SaveClicked()
         {
+            if (isSaving)
+                return;
+
             // The flag is recomputed on every save, so it clears once a last name is entered.
             showLastNameError = string.IsNullOrWhiteSpace(Contact.LastName);
             if (showLastNameError)
