@@ -184,13 +184,14 @@ public class LoginJobTests : AppTestContext
         var send = page.WaitForElement(".feedback-form").Closest(".modal")!.QuerySelector(".tx-save-button")!;
         Assert.True(send.HasAttribute("disabled"));
 
-        page.WaitForAssertion(() => page.Find(".feedback-form textarea").Change("Die Liste springt beim Drucken nach oben."));
+        page.WaitForAssertion(() => page.Find(".feedback-form textarea").Change("Die Liste springt beim Drucken nach oben. Tisch 3 & 4 <leer>"));
         page.WaitForAssertion(() => page.Find(".tx-save-button").Click());
         page.WaitForAssertion(() => Assert.Empty(page.FindAll(".feedback-form")), TimeSpan.FromSeconds(10));
         var mail = Assert.Single(Store.Gastros.Values.Single().Emails);
         Assert.Null(mail.SentTime);
         Assert.StartsWith("[Bug]", mail.Subject);
         Assert.Contains("Die Liste springt beim Drucken nach oben.", mail.MessageText);
+        Assert.Contains("Tisch 3 &amp; 4 &lt;leer&gt;", mail.MessageText);
     }
 
     [Fact]

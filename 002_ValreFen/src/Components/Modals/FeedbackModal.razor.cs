@@ -278,10 +278,10 @@ public class FeedbackModal : ComponentBase
             // Body: Nachricht + Antwort-Mail + Systeminfo
             var replyEmailInfo = string.IsNullOrWhiteSpace(_replyEmail)
                 ? ""
-                : $"<br><b>Antwort an:</b> <a href=\"mailto:{_replyEmail}\">{_replyEmail}</a><br>";
+                : $"<br><b>Antwort an:</b> <a href=\"mailto:{System.Net.WebUtility.HtmlEncode(_replyEmail)}\">{System.Net.WebUtility.HtmlEncode(_replyEmail)}</a><br>";
 
             // Only line breaks are turned into HTML; for example "a\nb" becomes "a<br>b".
-            var htmlMessage = _message.Replace("\n", "<br>");
+            var htmlMessage = System.Net.WebUtility.HtmlEncode(_message).Replace("\n", "<br>");
 
             var fullMessage =
                 $"<b>{typeLabel} von {gastroName}</b><br><br>" +
