@@ -1119,6 +1119,13 @@ namespace ValreFen.Components.Modals
                         AppUtils.ToastType.Success);
                 }
 
+                if (errorCount > 0)
+                {
+                    await AppUtils.ShowToast(L["Locks_DeleteError"],
+                        $"{errorCount} / {selectedLockIds.Count}",
+                        AppUtils.ToastType.Error);
+                }
+
                 // Exit multi-delete mode
                 isMultiDeleteMode = false;
                 selectedLockIds.Clear();
