@@ -192,8 +192,7 @@ namespace ValreFen.Components.Modals
             }
 
             // The mail and the repair-service post are in separate try blocks. If the mail fails,
-            // the post still runs, and the dialog still closes with a result whatever either step
-            // does.
+            // an error toast appears and the dialog stays open; a failed post is not reported.
             try
             {
                 var currentGastro = App.Current.SelectedGastronomy;
@@ -230,13 +229,20 @@ namespace ValreFen.Components.Modals
                     "support@repairs.example"
                 );
 
-                await AppUtils.ApiCall(async () =>
+                var res = await AppUtils.ApiCall(async () =>
                 {
                     return await messagesApi.SendMailAsync(mailRequest);
                 });
+                if (res?.Success != true)
+                {
+                    await AppUtils.ShowToast(L["Error"], res?.ErrorMessage ?? L["Res_EmailSendError"], ToastType.Info);
+                    return;
+                }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                await AppUtils.ShowToast(L["Error"], ex.Message, ToastType.Info);
+                return;
             }
 
             try
