@@ -644,12 +644,12 @@ namespace ValreFen.Components.Modals
                 {
                     var resApi = new ReservationsApi();
                     // SMS goes out through the reservation confirmation call, which also confirms
-                    // the reservation. Passing false for overrideExistingText keeps the existing
-                    // text.
+                    // the reservation. Passing true for overrideExistingText sends the composed
+                    // text instead of the stored one.
                     var confirmation = new ReqConfirmation(
                         sendSmsNotification: true,
                         confirmReservation: true,
-                        overrideExistingText: false,
+                        overrideExistingText: true,
                         textSms: SmsText
                     );
 
