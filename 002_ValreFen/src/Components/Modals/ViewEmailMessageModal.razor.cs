@@ -66,10 +66,10 @@ public class ViewEmailMessageModal : ComponentBase
             body.OpenElement(18, "button");
             body.AddAttribute(19, "class", "btn btn-small");
             body.AddAttribute(20, "title", L["Messages_OpenReservation"]);
-            // The handler reads ReservationId with the null-forgiving operator, so clicking the
-            // button throws when the message has no reservation; the button is rendered
+            // The handler reads ReservationId only when it has a value, so clicking the button
+            // does nothing when the message has no reservation; the button is rendered
             // regardless.
-            body.AddAttribute(21, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => OnOpenReservation(Msg.ReservationId!.Value)));
+            body.AddAttribute(21, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => Msg.ReservationId.HasValue ? OnOpenReservation(Msg.ReservationId.Value) : Task.CompletedTask));
             body.AddContent(22, Msg.ReservationId);
             body.CloseElement();
             body.CloseElement();
