@@ -331,8 +331,14 @@ public partial class Dashboard : ComponentBase, IDisposable
                 }
             }
 
+            if (result?.Items == null)
+            {
+                StateHasChanged();
+                return;
+            }
+
             var labelsChart = new List<string>();
-            // result is dereferenced without a null check here, unlike the totals block above.
+            // result is null-checked above, like in the totals block.
             foreach (var item in result.Items)
             {
                 var day = DateTime.Parse(item.Date);
