@@ -13,7 +13,7 @@ using ValreFen.Utils;
 namespace ValreFen.Components.Pages
 {
 	[Route("/messages")]
-	public class Messages : ComponentBase
+	public class Messages : ComponentBase, IAsyncDisposable
 	{
 		EditReservationModal editReservationModal;
 		EditContactModal editContactModal;
@@ -353,6 +353,21 @@ namespace ValreFen.Components.Pages
 			}
 		}
 
+		public async ValueTask DisposeAsync()
+		{
+			try
+			{
+				await JS.InvokeVoidAsync("infiniteScroll.unobserve", "sms-outbox-sentinel");
+				await JS.InvokeVoidAsync("infiniteScroll.unobserve", "sms-sent-sentinel");
+				await JS.InvokeVoidAsync("infiniteScroll.unobserve", "email-outbox-sentinel");
+				await JS.InvokeVoidAsync("infiniteScroll.unobserve", "email-sent-sentinel");
+			}
+			catch
+			{
+			}
+			_dotRef?.Dispose();
+		}
+
 		/// <summary>
 		/// This method is called from JS by name through _dotRef. The name has to stay equal to the
 		/// "OnReachedListEnd" string passed to infiniteScroll.observe.
@@ -654,8 +669,8 @@ namespace ValreFen.Components.Pages
 		}
 
 		/// <summary>
-		/// Unlike the other three loaders, this one makes no StateHasChanged call in finally. The
-		/// IsLoading.Begin scope is what triggers the re-render once the load ends.
+		/// Unlike the other three loaders, this one calls StateHasChanged in finally only on an
+		/// append. On a full load, the IsLoading.Begin scope triggers the re-render once it ends.
 		/// </summary>
 		private async Task LoadSmsOutbox(bool append)
 		{
@@ -666,8 +681,8 @@ namespace ValreFen.Components.Pages
 			}
 
 			// This nests inside Reload's own IsLoading scope during a full reload. On an append,
-			// it also puts the tables into their loading row for the length of the request.
-			using var _ = IsLoading.Begin();
+			// no scope is opened, so the tables keep their rows during the request.
+			using IDisposable? _ = append ? null : IsLoading.Begin();
 			try
 			{
 				var res = await AppUtils.ApiCall(() =>
@@ -699,7 +714,10 @@ namespace ValreFen.Components.Pages
 			finally
 			{
 				if (append)
+				{
 					_loadingSmsOutbox = false;
+					StateHasChanged();
+				}
 			}
 		}
 
