@@ -65,7 +65,7 @@ namespace ValreFen.Components.Pages
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
             // With no reservations, only a placeholder is rendered and no table element is
-            // captured. The JS helpers then get a reference that was never bound.
+            // captured. The JS helpers are set up after the first render that has the table.
             if (_reservationsList == null || _reservationsList.Count == 0)
             {
                 builder.OpenElement(0, "p");
@@ -573,7 +573,7 @@ namespace ValreFen.Components.Pages
             // =====================================================
             // ContainerQuery: Track table width for truncation
             // =====================================================
-            if (firstRender && !LightMode)
+            if (dotnetRef == null && tableElement.Id != null && !LightMode)
             {
                 try
                 {
