@@ -7,6 +7,7 @@ using Microsoft.AspNetCore.Components.Sections;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.Extensions.DependencyInjection;
 using ObveVik.Model;
+using ValreFen.Components.Controls;
 using ValreFen.Components.Helper;
 using ValreFen.Components.Pages;
 using Xunit;
@@ -64,7 +65,7 @@ public class ReservationListJobTests : AppTestContext
         RenderDialog();
         var page = Render(b =>
         {
-            foreach (var (name, i) in new[] { "top-bar-left", "top-bar-right", "modal-root" }.Select((n, i) => (n, i)))
+            foreach (var (name, i) in new[] { "top-bar-left", "top-bar-right", "modal-root", "main-footer" }.Select((n, i) => (n, i)))
             {
                 b.OpenComponent<SectionOutlet>(2 * i);
                 b.AddComponentParameter(2 * i + 1, "SectionName", name);
@@ -137,6 +138,11 @@ public class ReservationListJobTests : AppTestContext
         page.WaitForAssertion(() => Assert.Contains(string.Format(L["Res_NoResultsOnDate"], DateTime.Today.ToString("dd.MM.yyyy"), "Morgen"), page.Markup));
         page.WaitForAssertion(() => Button(page, L["Res_SearchAll"]).Click());
         page.WaitForAssertion(() => Assert.Contains("Morgen", page.Find(".list-pane").TextContent));
+
+        // The calendar shows what the search found.
+        var views = page.FindComponents<TxSelect<string>>().First(s => s.Instance.Options.Any(o => o.Value == "calendar"));
+        page.InvokeAsync(() => views.Instance.ValueChanged.InvokeAsync("calendar")).GetAwaiter().GetResult();
+        page.WaitForAssertion(() => Assert.Contains("Morgen", page.Find($".calendar-day[data-date='{DateTime.Today.AddDays(1):yyyy-MM-dd}']").TextContent));
     }
 
     [Fact]

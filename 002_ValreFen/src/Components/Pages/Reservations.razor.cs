@@ -394,9 +394,9 @@ public class Reservations : ComponentBase, IDisposable
         {
             builder.OpenComponent<CalendarView>(301);
             builder.AddComponentParameter(302, "SelectedDate", CurrentDate);
-            // In search-all mode the calendar gets the loaded day list; otherwise it filters its
+            // In search-all mode the calendar gets the search results; otherwise it filters its
             // own data by the term.
-            builder.AddComponentParameter(303, "SearchResults", isSearchAllRes ? lastLoadedReservations : null);
+            builder.AddComponentParameter(303, "SearchResults", isSearchAllRes ? searchResults : null);
             builder.AddComponentParameter(304, "FilterTerm", isSearchAllRes ? null : searchTerm);
             builder.AddComponentParameter(305, "IncludeWalkins", includeWalkins);
             builder.AddComponentParameter(306, "OnReservationSelected", EventCallback.Factory.Create<ResReservation>(this, EditReservation));
@@ -1366,9 +1366,8 @@ public class Reservations : ComponentBase, IDisposable
 
     private void HandleDateSelected(DateTime date)
     {
-        // The setter reloads with the search still active. Clearing it afterwards does not reload
-        // again, so the list may briefly show filtered data until the next reload.
-        CurrentDate = date;
+        // The search is cleared before the date changes, so the reload started by the setter
+        // runs without the old term.
         isDatePickerVisible = false;
         
         // Reset Search/Filter state
@@ -1378,6 +1377,8 @@ public class Reservations : ComponentBase, IDisposable
         isSearchAllRes = false;
         isSearchIncludingPast = false;
         searchResults = null;
+
+        CurrentDate = date;
     }
 
     /// <summary>
