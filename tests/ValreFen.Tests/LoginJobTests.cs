@@ -150,6 +150,14 @@ public class LoginJobTests : AppTestContext
         await save.WaitAsync(TimeSpan.FromSeconds(10));
         Assert.Equal("Von Max", store.Gastros.Values.Single().Notes.Values.Single().Text);
         Assert.NotNull(App.Current!.CurrentUserId);
+
+        // Logout in the login dialog: the next change asks for a login again.
+        var logout = Renderer.Dispatcher.InvokeAsync(() => AppUtils.DoLoginWithResult());
+        loginDialog.WaitForAssertion(() => loginDialog.FindAll("button").Single(b => b.TextContent == L["Logout"]).Click());
+        Assert.Equal(AppUtils.LoginResult.Logout, await logout.WaitAsync(TimeSpan.FromSeconds(10)));
+        _ = Renderer.Dispatcher.InvokeAsync(() => AppUtils.ApiCall(() => new NotesApi().UpdateNoteAsync(new ReqNote("Ohne Max"), DateTime.Today.ToString("yyyy-MM-dd"))));
+        loginDialog.WaitForAssertion(() => Assert.Equal("Bitte melden Sie sich an.", loginDialog.Find(".text-danger").TextContent), TimeSpan.FromSeconds(10));
+        Assert.Equal("Von Max", store.Gastros.Values.Single().Notes.Values.Single().Text);
     }
 
     private AngleSharp.Dom.IElement SignInButton(IRenderedComponent<TxLoginDialog> dialog) =>

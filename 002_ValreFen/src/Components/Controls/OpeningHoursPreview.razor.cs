@@ -398,8 +398,8 @@ public class OpeningHoursPreview : ComponentBase
         var to = from.AddMonths(selectedMonths);
 
         var timeDefaults = await AppUtils.GetTimeDefaultsAsync(false);
-        showFrom = TimeSpan.TryParse(timeDefaults.ShowFrom, out var timeStart) ? timeStart : TimeSpan.FromHours(8);
-        showTo = TimeSpan.TryParse(timeDefaults.ShowTo, out var timeEnd) ? timeEnd : TimeSpan.FromHours(22);
+        showFrom = TimeSpan.TryParse(timeDefaults?.ShowFrom, out var timeStart) ? timeStart : TimeSpan.FromHours(8);
+        showTo = TimeSpan.TryParse(timeDefaults?.ShowTo, out var timeEnd) ? timeEnd : TimeSpan.FromHours(22);
 
         onlineLocks = await new OnlineLocksApi().GetOnlineLocksAsync(from.ToString("yyyy-MM-dd"), to.ToString("yyyy-MM-dd"));
 

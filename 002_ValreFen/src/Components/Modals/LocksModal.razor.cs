@@ -872,8 +872,8 @@ namespace ValreFen.Components.Modals
             };
             StartDate = FilterStartDate;
             var defaults = await AppUtils.GetTimeDefaultsAsync();
-            StartTime = defaults.ShowFrom;
-            EndTime = defaults.ShowTo;
+            StartTime = defaults?.ShowFrom;
+            EndTime = defaults?.ShowTo;
 
             var timeSlots = await AppUtils.GetTimeSlotsAsync();
             timeOptions = timeSlots.Select(t => new SelectOption<string> { Value = t, Label = t }).ToList();

@@ -1109,8 +1109,8 @@ public partial class Dashboard : ComponentBase, IDisposable
     {
         var timeDefaults = await AppUtils.GetTimeDefaultsAsync();
         return AppUtils.GenerateTimeSteps(
-            AppUtils.ParseTxTime(timeDefaults.ShowFrom, TimeOnly.MinValue),
-            AppUtils.ParseTxTime(timeDefaults.ShowTo, TimeOnly.MaxValue),
+            AppUtils.ParseTxTime(timeDefaults?.ShowFrom, TimeOnly.MinValue),
+            AppUtils.ParseTxTime(timeDefaults?.ShowTo, TimeOnly.MaxValue),
             15);
     }
 

@@ -630,7 +630,8 @@ namespace ValreFen.Components.Services
                     if (isForbidden)
                     {
                         // 403 - Berechtigung verweigert
-                        var actUserName = await GetCurrentUserNameAsync();
+                        // Name nur ermitteln, wenn die Mitarbeiter bereits im Cache sind (kein weiterer API-Aufruf)
+                        var actUserName = CachedEmployees != null ? await GetCurrentUserNameAsync() : null;
                         var user = !string.IsNullOrEmpty(actUserName) ? " (" + actUserName + ")" : "";
                         await TxDialogInternal.ShowMessage("Keine Berechtigung", "Der aktuelle Benutzer" + user + " hat keine ausreichende Berechtigung für diese Funktion.");
                         return default;
@@ -698,6 +699,7 @@ namespace ValreFen.Components.Services
                 if (resLogin.Option == TxLoginDialog.Option.LOGOUT)
                 {
                     // Abmelden
+                    Configuration.Default.ApiKey.Remove("x-auth-token");
                     App.Current.CurrentUserId = null;
                     OnUserChanged?.Invoke();
                     return LoginResult.Logout;
@@ -1134,8 +1136,9 @@ namespace ValreFen.Components.Services
         /// </summary>
         public List<ResSalutation> GetSalutations()
         {
-            // Synchrone Version für bestehenden Code - blockiert aber funktioniert
-            return GetSalutationsAsync().GetAwaiter().GetResult();
+            // Synchrone Version für bestehenden Code - liefert nur den Cache, fehlt er, wird im Hintergrund geladen
+            if (CachedSalutations == null) _ = GetSalutationsAsync();
+            return CachedSalutations ?? new List<ResSalutation>();
         }
 
         /// <summary>
@@ -1182,10 +1185,10 @@ namespace ValreFen.Components.Services
             if (CachedAvailableTimes == null || forceReload)
             {
                 var defaults = await GetTimeDefaultsAsync(forceReload: false);
+                if (defaults == null) return CachedAvailableTimes ?? new List<string>();
 
-                // Throws if the time defaults could not be loaded (ApiCall returns null) or
-                // ShowFrom/ShowTo do not parse, since TimeOnly.Parse is used instead of the
-                // tolerant ParseTxTime.
+                // Throws if ShowFrom/ShowTo do not parse, since TimeOnly.Parse is used instead of
+                // the tolerant ParseTxTime.
                 var from = TimeOnly.Parse(defaults.ShowFrom);
                 var to = TimeOnly.Parse(defaults.ShowTo);
 
@@ -1207,6 +1210,7 @@ namespace ValreFen.Components.Services
             if (CachedExtendedEndTimes == null || forceReload)
             {
                 var defaults = await GetTimeDefaultsAsync(forceReload: false);
+                if (defaults == null) return CachedExtendedEndTimes ?? new List<string>();
 
                 var from = TimeOnly.Parse(defaults.ShowFrom);
 

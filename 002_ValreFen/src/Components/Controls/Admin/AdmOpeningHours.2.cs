@@ -303,8 +303,8 @@ namespace ValreFen.Components.Controls.Admin
 
             var defaults = await AppUtils.GetTimeDefaultsAsync(false);
             // If the configured display range cannot be parsed, it falls back to 08:00–22:00.
-            _previewShowFrom = TimeSpan.TryParse(defaults.ShowFrom, out var sf) ? sf : TimeSpan.FromHours(8);
-            _previewShowTo = TimeSpan.TryParse(defaults.ShowTo, out var st) ? st : TimeSpan.FromHours(22);
+            _previewShowFrom = TimeSpan.TryParse(defaults?.ShowFrom, out var sf) ? sf : TimeSpan.FromHours(8);
+            _previewShowTo = TimeSpan.TryParse(defaults?.ShowTo, out var st) ? st : TimeSpan.FromHours(22);
 
             try
             {
