@@ -680,7 +680,7 @@ namespace ObveVik.Model
                 if (this.StatusGuest != null)
                     hashCode = hashCode * 59 + this.StatusGuest.GetHashCode();
                 if (this.Flags != null)
-                    hashCode = hashCode * 59 + this.Flags.GetHashCode();
+                    hashCode = hashCode * 59 + ListHashCode(this.Flags);
                 if (this.RefMainReservationId != null)
                     hashCode = hashCode * 59 + this.RefMainReservationId.GetHashCode();
                 if (this.RefAlternativeReservationId != null)
@@ -710,15 +710,15 @@ namespace ObveVik.Model
                 if (this.NotificationPreference != null)
                     hashCode = hashCode * 59 + this.NotificationPreference.GetHashCode();
                 if (this.Tables != null)
-                    hashCode = hashCode * 59 + this.Tables.GetHashCode();
+                    hashCode = hashCode * 59 + ListHashCode(this.Tables);
                 if (this.TablesAlternative != null)
-                    hashCode = hashCode * 59 + this.TablesAlternative.GetHashCode();
+                    hashCode = hashCode * 59 + ListHashCode(this.TablesAlternative);
                 if (this.RoomPreference != null)
-                    hashCode = hashCode * 59 + this.RoomPreference.GetHashCode();
+                    hashCode = hashCode * 59 + ListHashCode(this.RoomPreference);
                 if (this.Contact != null)
                     hashCode = hashCode * 59 + this.Contact.GetHashCode();
                 if (this.HotelRoomIds != null)
-                    hashCode = hashCode * 59 + this.HotelRoomIds.GetHashCode();
+                    hashCode = hashCode * 59 + ListHashCode(this.HotelRoomIds);
                 if (this.PaymentRequired != null)
                     hashCode = hashCode * 59 + this.PaymentRequired.GetHashCode();
                 if (this.PaymentDeposited != null)
@@ -730,12 +730,23 @@ namespace ObveVik.Model
                 if (this.CreatedAt != null)
                     hashCode = hashCode * 59 + this.CreatedAt.GetHashCode();
                 if (this.FunctionBlocks != null)
-                    hashCode = hashCode * 59 + this.FunctionBlocks.GetHashCode();
+                    hashCode = hashCode * 59 + ListHashCode(this.FunctionBlocks);
                 if (this.AppProviderId != null)
                     hashCode = hashCode * 59 + this.AppProviderId.GetHashCode();
                 if (this.TablePreferenceIds != null)
-                    hashCode = hashCode * 59 + this.TablePreferenceIds.GetHashCode();
+                    hashCode = hashCode * 59 + ListHashCode(this.TablePreferenceIds);
                 return hashCode;
+            }
+        }
+
+        private static int ListHashCode<T>(List<T> list)
+        {
+            unchecked
+            {
+                int hash = 41;
+                foreach (T item in list)
+                    hash = hash * 59 + (item == null ? 0 : item.GetHashCode());
+                return hash;
             }
         }
 
