@@ -355,24 +355,24 @@ namespace ValreFen.Components.Controls
             _typeBufferTs = now;
             _typeBuffer += key;
 
-            int relFound = items.FindIndex(o => SmartStarts(o.Label, _typeBuffer));
+            int matchIndex = items.FindIndex(o => MatchesLabelStart(o.Label, _typeBuffer));
 
             // When no label starts with a repeated single letter such as "bbb", the search cycles
             // to the next label starting with "b" after the current one, wrapping to the top.
-            if (relFound < 0 && _typeBuffer.Length > 1 && _typeBuffer.All(c => c == _typeBuffer[0]))
+            if (matchIndex < 0 && _typeBuffer.Length > 1 && _typeBuffer.All(c => c == _typeBuffer[0]))
             {
                 var first = _typeBuffer[0].ToString();
                 // A highlight on the empty option or on none gives -1 here, so the search starts
                 // at the first item.
                 int from = Math.Max(_activeIndex - baseIndex, -1);
-                relFound = items.FindIndex(from + 1, o => SmartStarts(o.Label, first));
-                if (relFound < 0) relFound = items.FindIndex(o => SmartStarts(o.Label, first));
+                matchIndex = items.FindIndex(from + 1, o => MatchesLabelStart(o.Label, first));
+                if (matchIndex < 0) matchIndex = items.FindIndex(o => MatchesLabelStart(o.Label, first));
             }
 
             // The empty label is tried only when no item matched, and items take precedence over
             // it.
-            if (relFound < 0 && ShowEmptyOption && !string.IsNullOrWhiteSpace(EmptyLabel) && SmartStarts(EmptyLabel, _typeBuffer)) _activeIndex = 0;
-            if (relFound >= 0) _activeIndex = baseIndex + relFound;
+            if (matchIndex < 0 && ShowEmptyOption && !string.IsNullOrWhiteSpace(EmptyLabel) && MatchesLabelStart(EmptyLabel, _typeBuffer)) _activeIndex = 0;
+            if (matchIndex >= 0) _activeIndex = baseIndex + matchIndex;
 
             // When nothing matches, the highlight stays where it was.
             if (_activeIndex >= 0)
@@ -388,7 +388,7 @@ namespace ValreFen.Components.Controls
         /// <summary>
         /// Lowercases and strips combining accents, so "Ñandú" becomes "nandu".
         /// </summary>
-        private static string Norm(string? s)
+        private static string NormalizeForSearch(string? s)
         {
             if (string.IsNullOrEmpty(s)) return "";
             var formD = s.Normalize(NormalizationForm.FormD);
@@ -425,12 +425,12 @@ namespace ValreFen.Components.Controls
         /// matches the start of the whole label, the start of any word, or the start of the label's
         /// digits. For example, "N° 12-34" matches "1234" through its digit run "1234".
         /// </summary>
-        private static bool SmartStarts(string label, string needleRaw)
+        private static bool MatchesLabelStart(string label, string needleRaw)
         {
             if (string.IsNullOrEmpty(label)) return false;
 
-            var l = Norm(label);
-            var n = Norm(needleRaw);
+            var l = NormalizeForSearch(label);
+            var n = NormalizeForSearch(needleRaw);
 
             var nAlnum = AlnumOnly(n);
             if (string.IsNullOrEmpty(nAlnum)) return false;
@@ -465,7 +465,7 @@ namespace ValreFen.Components.Controls
         private static bool WordStartsWith(string? text, string needleNorm)
         {
             if (string.IsNullOrEmpty(text) || string.IsNullOrEmpty(needleNorm)) return false;
-            var hay = Norm(text);
+            var hay = NormalizeForSearch(text);
             if (hay.StartsWith(needleNorm, StringComparison.Ordinal)) return true;
 
             int i = 0, len = hay.Length;

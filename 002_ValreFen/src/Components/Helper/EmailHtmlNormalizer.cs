@@ -115,8 +115,8 @@ public static class EmailHtmlNormalizer
                 int i = 0;
                 while (i < items.Count)
                 {
-                    bool isBullet0 = items[i].GetAttributeValue("data-list", "") == "bullet";
-                    var tag = isBullet0 ? "ul" : "ol";
+                    bool runIsBullet = items[i].GetAttributeValue("data-list", "") == "bullet";
+                    var tag = runIsBullet ? "ul" : "ol";
                     var newList = HtmlNode.CreateNode($"<{tag}></{tag}>");
                     // Each new list is inserted before the old ol, so the runs keep their order in
                     // the document.

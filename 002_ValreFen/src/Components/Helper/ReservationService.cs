@@ -566,14 +566,14 @@ namespace ValreFen.Components.Helper
             var nextDay = date.AddDays(1).ToString("yyyy-MM-dd");
 
             // API call
-            var temp = await _app.ApiCall(async () => await new OnlineLocksApi().GetOnlineLocksAsync(dateStr, nextDay))
+            var locks = await _app.ApiCall(async () => await new OnlineLocksApi().GetOnlineLocksAsync(dateStr, nextDay))
                 ?? new List<ResOnlinelock>();
 
             // Update cache
-            _locksCache[dateKey] = temp;
+            _locksCache[dateKey] = locks;
             TrimCacheIfNeeded(_locksCache);
 
-            return temp;
+            return locks;
         }
 
         public Task<ResReservation?> GetReservationAsync(int id)

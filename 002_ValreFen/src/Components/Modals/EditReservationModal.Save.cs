@@ -53,12 +53,12 @@ namespace ValreFen.Components.Modals
                 if (check_reservations_with_contact && reservations?.Count > 1)
                 {
                     // ask wich contact to send
-                    var label1 = L["Res_ChangeThisOnly"];
-                    var label2 = $"{L["Res_ChangeAll"]} {reservations.Count} {L["Reservations"]}";
+                    var changeThisOnlyLabel = L["Res_ChangeThisOnly"];
+                    var changeAllLabel = $"{L["Res_ChangeAll"]} {reservations.Count} {L["Reservations"]}";
                     var newContactOption = await AppUtils.TxDialogInternal.ShowYesNo(
                         L["Res_ChangeContactTitle"],
                         $"{L["Res_ContactUsedIn"]} {reservations.Count} {L["Reservations"]}.",
-                        label1, label2, "");
+                        changeThisOnlyLabel, changeAllLabel, "");
 
                     if (newContactOption == TxDialog.Option.CANCEL)
                     {
@@ -85,8 +85,8 @@ namespace ValreFen.Components.Modals
             // longer sees the contact as modified.
             if (save_to_new_contact || !Reservation.Contact.Equals(OriginalContact))
             {
-                var reqc = Reservation.Contact.ToReqContact();
-                var result = await AppUtils.ApiCall(async () => await new ContactsApi().NewContactAsync(reqc, save_to_new_contact));
+                var contactRequest = Reservation.Contact.ToReqContact();
+                var result = await AppUtils.ApiCall(async () => await new ContactsApi().NewContactAsync(contactRequest, save_to_new_contact));
 
                 if (result != null && result.Success == true)
                 {

@@ -102,9 +102,9 @@ public partial class EditReservationModal : ComponentBase
 	/// Returns "" only when there are no known area codes. Otherwise it always returns a code from
 	/// the list.
 	/// </summary>
-	private static string ResolveAreaToExisting(string parsedArea, ResPhoneAreaCodes ac)
+	private static string ResolveAreaToExisting(string parsedArea, ResPhoneAreaCodes areaCodes)
 	{
-		List<string> knownAreas = (from x in ac?.AreaCodes ?? new List<ResPhoneAreaCode>()
+		List<string> knownAreas = (from x in areaCodes?.AreaCodes ?? new List<ResPhoneAreaCode>()
 		select x?.PhoneAreaCode into v
 		where !string.IsNullOrWhiteSpace(v)
 		select v).ToList();
@@ -117,18 +117,18 @@ public partial class EditReservationModal : ComponentBase
 		{
 			return parsedArea;
 		}
-		string defAc = ac?.DefaultAreaCode?.PhoneAreaCode;
-		if (!string.IsNullOrWhiteSpace(defAc) && knownAreas.Contains(defAc))
+		string defaultAreaCode = areaCodes?.DefaultAreaCode?.PhoneAreaCode;
+		if (!string.IsNullOrWhiteSpace(defaultAreaCode) && knownAreas.Contains(defaultAreaCode))
 		{
-			return defAc;
+			return defaultAreaCode;
 		}
 		return knownAreas[0];
 	}
 
-	private static void NormalizePhoneGeneric(string input, ResPhoneAreaCodes ac, out string area, out string local)
+	private static void NormalizePhoneGeneric(string input, ResPhoneAreaCodes areaCodes, out string area, out string local)
 	{
-		string defaultAreaCode = ac?.DefaultAreaCode?.PhoneAreaCode ?? "";
-		IEnumerable<string> knownNational = from x in ac?.AreaCodes ?? new List<ResPhoneAreaCode>()
+		string defaultAreaCode = areaCodes?.DefaultAreaCode?.PhoneAreaCode ?? "";
+		IEnumerable<string> knownNational = from x in areaCodes?.AreaCodes ?? new List<ResPhoneAreaCode>()
 		select x.PhoneAreaCode into s
 		where !string.IsNullOrWhiteSpace(s)
 		select s;

@@ -305,8 +305,8 @@ public class FeedbackModal : ComponentBase
 
             var result = await AppUtils.ApiCall(() =>
             {
-                var MailRest = new MessagesApi();
-                return MailRest.SendMailAsync(request); 
+                var messagesApi = new MessagesApi();
+                return messagesApi.SendMailAsync(request); 
             });
 
             // A null result counts as a failed call: no toast appears and the modal stays open

@@ -1012,13 +1012,13 @@ namespace ValreFen.Components.Modals
                     Showlocknote = CurrentLock.Showlocknote ?? false
                 };
 
-                var response2 = await AppUtils.ApiCall(async () =>
+                var updateResponse = await AppUtils.ApiCall(async () =>
                     await new OnlineLocksApi().UpdateOnlineLockAsync(reqLock, CurrentLock.Id)
                     );
-                if (response2 == null) return false;
-                if (response2.Success != true)
+                if (updateResponse == null) return false;
+                if (updateResponse.Success != true)
                 {
-                    await AppUtils.ShowToast(L["Locks_SaveError"], response2.ErrorMessage, AppUtils.ToastType.Error);
+                    await AppUtils.ShowToast(L["Locks_SaveError"], updateResponse.ErrorMessage, AppUtils.ToastType.Error);
                     return false;
                 }
 

@@ -74,15 +74,15 @@ namespace ValreFen.Components.Modals
             ModalStack!.Register(this);
 
             StateHasChanged(); // Trigger UI update
-            ResultType? Res = default;
-            if (Result != null) { Res = await Result.Task; }
+            ResultType? result = default;
+            if (Result != null) { result = await Result.Task; }
             // Clearing the source marks the dialog as closed. After this, SetResult does nothing
             // because of the null-conditional call, and the next Show starts without dismissing
             // anything.
             Result = null;
             IsVisible = false;
             ModalStack!.Unregister(this);
-            return Res; // Return the final result
+            return result; // Return the final result
         }
 
         protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
@@ -156,11 +156,11 @@ namespace ValreFen.Components.Modals
             }
         }
 
-        public void SetResult(ResultType? Res)
+        public void SetResult(ResultType? result)
         {
             // A cancel passes default. The null-forgiving operator only silences the nullable
             // warning and does not change the value.
-            Result?.SetResult(Res!);
+            Result?.SetResult(result!);
             IsVisible = false;
             StateHasChanged();
         }

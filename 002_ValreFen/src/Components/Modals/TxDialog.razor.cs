@@ -108,18 +108,18 @@ namespace ValreFen.Components.Modals
         /// </summary>
         public async Task<Option> ShowYesNo(string title, string message,string yesText="",string noText="", string btnYesClass="")
         {
-            var txt = string.IsNullOrEmpty(yesText) ? L["Yes"] : yesText;
-            var nx = string.IsNullOrEmpty(noText) ? L["No"] : noText;
+            var yesLabel = string.IsNullOrEmpty(yesText) ? L["Yes"] : yesText;
+            var noLabel = string.IsNullOrEmpty(noText) ? L["No"] : noText;
 
-            return await Show(title, message, txt, nx, "",btnYesClass);
+            return await Show(title, message, yesLabel, noLabel, "",btnYesClass);
         }
         public async Task<Option> ShowYesNoCancel(string title, string message, string yesText = "", string noText = "", string cancelText = "", string btnYesClass = "")
         {
-            var txt = string.IsNullOrEmpty(yesText) ? L["Yes"] : yesText;
-            var nx = string.IsNullOrEmpty(noText) ? L["No"] : noText;
-            var cc = string.IsNullOrEmpty(cancelText) ? L["Cancel"] : cancelText;
+            var yesLabel = string.IsNullOrEmpty(yesText) ? L["Yes"] : yesText;
+            var noLabel = string.IsNullOrEmpty(noText) ? L["No"] : noText;
+            var cancelLabel = string.IsNullOrEmpty(cancelText) ? L["Cancel"] : cancelText;
 
-            return await Show(title, message, txt, nx, cc, btnYesClass);
+            return await Show(title, message, yesLabel, noLabel, cancelLabel, btnYesClass);
         }
         public async Task ShowMessage(string title, string message)
         {

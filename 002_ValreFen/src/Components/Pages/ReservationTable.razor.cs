@@ -113,7 +113,7 @@ namespace ValreFen.Components.Pages
             // A reservation without an id is treated as id 0, which then shares the row id and key
             // with any other id-less reservation.
             int resId = r.Id.GetValueOrDefault();
-            string swipeAction = GetSwipeActionCached(r);
+            string swipeAction = GetSwipeAction(r);
             string statusColor = ColorHelper.GetStatusColor(r.StatusGuest, r.IsOnlineReservation, r.NotificationSent, r.IsRequest);
             // A row is marked as just updated while its id matches the highlight parameter; the
             // parent clears that after the delay set in OnAfterRenderAsync.
@@ -481,7 +481,7 @@ namespace ValreFen.Components.Pages
             return (roomId, roomId);
         }
         
-        private string GetSwipeActionCached(ResReservation r) => ActionService.GetSwipeAction(r);
+        private string GetSwipeAction(ResReservation r) => ActionService.GetSwipeAction(r);
 
         private static string GetOverflowTooltip(IList<ResTable> tables, int skip)
         {
@@ -526,18 +526,18 @@ namespace ValreFen.Components.Pages
 
             foreach (var t in tables)
             {
-                if (t.Id != null && _tableToRoomCache.TryGetValue(t.Id, out var rc))
+                if (t.Id != null && _tableToRoomCache.TryGetValue(t.Id, out var roomInfo))
                 {
-                    if (!roomGroups.ContainsKey(rc.RoomName))
+                    if (!roomGroups.ContainsKey(roomInfo.RoomName))
                     {
-                        roomGroups[rc.RoomName] = (0, rc.RoomTableCount);
-                        roomTables[rc.RoomName] = new List<ResTable>();
+                        roomGroups[roomInfo.RoomName] = (0, roomInfo.RoomTableCount);
+                        roomTables[roomInfo.RoomName] = new List<ResTable>();
                     }
                     // The count is rebuilt from the stored value plus one, and the room total is
                     // taken from the cache each time, so duplicate table entries in one
                     // reservation also count and can reach the total early.
-                    roomGroups[rc.RoomName] = (roomGroups[rc.RoomName].SelectedCount + 1, rc.RoomTableCount);
-                    roomTables[rc.RoomName].Add(t);
+                    roomGroups[roomInfo.RoomName] = (roomGroups[roomInfo.RoomName].SelectedCount + 1, roomInfo.RoomTableCount);
+                    roomTables[roomInfo.RoomName].Add(t);
                 }
                 else
                 {

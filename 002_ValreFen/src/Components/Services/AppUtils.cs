@@ -243,10 +243,10 @@ namespace ValreFen.Components.Services
 
 
                 // Prüfen ob dieser Benutzer betroffen ist
-                var seItsMe = e.ClientId != null && Guid.TryParse(e.ClientId, out var clientId) && clientId == App.Current.ClientId;
+                var isOwnChange = e.ClientId != null && Guid.TryParse(e.ClientId, out var clientId) && clientId == App.Current.ClientId;
                 var sameToken = !string.IsNullOrEmpty(e.Token) && e.Token == currentToken;
 
-                if (seItsMe && sameToken)
+                if (isOwnChange && sameToken)
                 {
                     // Benutzer ist betroffen → ausloggen
                     App.Current.CurrentUserId = null;

@@ -105,19 +105,19 @@ namespace ValreFen.Components.Controls.Admin
             var api = new AdminApi();
             try
             {
-                var res1 = isNew
+                var change = isNew
                     ? await AppUtils.ApiCall(async () => await api.CreateAdminHotelUnitAsync(Model))
                     : await AppUtils.ApiCall(async () => await api.UpdateAdminHotelUnitAsync(Model, currentId!.Value.ToString()));
 
                 // Both checks must pass. Otherwise the modal stays open and a toast shows the
                 // error.
-                if (res1.Success == true && res1.HotelUnit != null)
+                if (change.Success == true && change.HotelUnit != null)
                 {
-                    MBase.SetResult(res1.HotelUnit);
+                    MBase.SetResult(change.HotelUnit);
                 }
                 else
                 {
-                    await AppUtils.ShowToast(L["Error"], res1.ErrorMessage ?? L["Unknown_Error"], AppUtils.ToastType.Info);
+                    await AppUtils.ShowToast(L["Error"], change.ErrorMessage ?? L["Unknown_Error"], AppUtils.ToastType.Info);
                 }
             }
             catch (ApiException ex)

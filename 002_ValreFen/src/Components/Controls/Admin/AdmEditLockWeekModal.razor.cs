@@ -204,18 +204,18 @@ public class AdmEditLockWeekModal : ComponentBase
     {
         foreach (var d in Days)
         {
-            foreach (var tim in d.Times)
+            foreach (var lockTime in d.Times)
             {
                 // Stops at the first invalid time, so only one toast is shown. A newly added slot
                 // has null start and end and fails here until both are chosen.
-                if (AppUtils.ParseTxTime(tim.StartTime) is null)
+                if (AppUtils.ParseTxTime(lockTime.StartTime) is null)
                 {
-                    await AppUtils.ShowToast(L["Locks_InvalidStartTime"], tim.StartTime ?? "");
+                    await AppUtils.ShowToast(L["Locks_InvalidStartTime"], lockTime.StartTime ?? "");
                     return;
                 }
-                if (AppUtils.ParseTxTime(tim.EndTime) is null)
+                if (AppUtils.ParseTxTime(lockTime.EndTime) is null)
                 {
-                    await AppUtils.ShowToast(L["Locks_InvalidEndTime"], tim.EndTime ?? "");
+                    await AppUtils.ShowToast(L["Locks_InvalidEndTime"], lockTime.EndTime ?? "");
                     return;
                 }                
             }
@@ -301,13 +301,13 @@ public class AdmEditLockWeekModal : ComponentBase
         var ownStart = CurrentSlot?.StartTime;
         var hasOwnStart = TimeSpan.TryParse(ownStart ?? "", out var st);
     
-        var occupied = day.Times
+        var nextStart = day.Times
             .Where(t => TimeSpan.TryParse(t.StartTime, out _))
             .Select(t => TimeSpan.Parse(t.StartTime!))
             .Where(s => hasOwnStart ? s > st : true)
             .DefaultIfEmpty(TimeSpan.MaxValue)
             .Min();
     
-        return b <= occupied;
+        return b <= nextStart;
     }
 }

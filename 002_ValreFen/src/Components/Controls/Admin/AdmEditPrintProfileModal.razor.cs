@@ -430,7 +430,7 @@ public class AdmEditPrintProfileModal : ComponentBase
         if (!EditingId.HasValue)
             return;  // Should not happen because we show the button only when editing, but just in case
 
-        TxDialog.Option dlgRes = await AppUtils.TxDialogInternal.ShowYesNo(
+        TxDialog.Option answer = await AppUtils.TxDialogInternal.ShowYesNo(
             L["PrintProfiles_Delete"],
             $"{L["PrintProfiles_DeleteConfirm"]} ({System.Net.WebUtility.HtmlEncode(Model.ProfileName)})",
             L["Delete"],
@@ -438,7 +438,7 @@ public class AdmEditPrintProfileModal : ComponentBase
             "btn-danger");
 
         // Any answer other than YES leaves the profile untouched.
-        if (dlgRes != Option.YES) return;
+        if (answer != Option.YES) return;
 
         Res deleteRes = await AppUtils.ApiCall(async () =>
             await adminApi.DeleteAdminListPrintProfileAsync(EditingId.Value));

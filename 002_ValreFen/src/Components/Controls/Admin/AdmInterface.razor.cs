@@ -30,10 +30,10 @@ namespace ValreFen.Components.Controls.Admin
             {
                 adminSettings = await AppUtils.ApiCall(async () =>
                 {
-                    var ro = await AppUtils.GetAdminSettingsAsync();
+                    var settings = await AppUtils.GetAdminSettingsAsync();
                     // A null result is replaced by an all-null settings object so the checkboxes
                     // still render.
-                    return ro ?? new AdminSettings(
+                    return settings ?? new AdminSettings(
                         null, null, null, null, null, null, null, null, null, null,
                         null, null, null, null, null, null, null, null, null, null,
                         null, null, null, null, null, null, null, null, null, null,

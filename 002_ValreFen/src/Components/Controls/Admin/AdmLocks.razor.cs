@@ -437,8 +437,8 @@ public class AdmLocks : ComponentBase
                 var start = TimeSpan.Parse(time);
                 // If EndOfDay cannot be parsed, the end falls back to 22:00, not to the "21:00"
                 // used elsewhere.
-                var until = TimeSpan.TryParse(EndOfDay, out var eod) ? eod : TimeSpan.FromHours(22);
-                var until1 = start.Add(TimeSpan.FromHours(1));
+                var until = TimeSpan.TryParse(EndOfDay, out var dayEnd) ? dayEnd : TimeSpan.FromHours(22);
+                var hourEnd = start.Add(TimeSpan.FromHours(1));
 
                 var lastDisplayed = DisplayedTimes.LastOrDefault();
                 // The last displayed row also covers every slot up to the end of day, because
@@ -446,10 +446,10 @@ public class AdmLocks : ComponentBase
                 // and a last row of "20:00", the row spans "20:00" up to but not including
                 // "21:00". A slot after EndOfDay would stay unmatched.
                 if (time == lastDisplayed)
-                    until1 = until;
+                    hourEnd = until;
 
                 affectedTimes.AddRange(this.AvailableTimes.Where(
-                    t => TimeSpan.TryParse(t, out var ts) && ts >= start && ts < until1));
+                    t => TimeSpan.TryParse(t, out var ts) && ts >= start && ts < hourEnd));
             }
             else
                 affectedTimes.Add(time);

@@ -86,22 +86,22 @@ namespace ValreFen.Components.Controls.Admin
                 {
                     adminSettings = await AppUtils.ApiCall(async () =>
                     {
-                        var ret = await api.GetAdminSettingsAsync();
-                        return ret ?? new AdminSettings();
+                        var loaded = await api.GetAdminSettingsAsync();
+                        return loaded ?? new AdminSettings();
                     });
                     originalJsonAdmin = JsonSerializer.Serialize(adminSettings);
 
                     commSettings = await AppUtils.ApiCall(async () =>
                     {
-                        var ret = await api.GetAdminCommunicationSettingsAsync();
-                        return ret ?? new AdminCommunicationSettings();
+                        var loaded = await api.GetAdminCommunicationSettingsAsync();
+                        return loaded ?? new AdminCommunicationSettings();
                     });
                     originalJsonComm = JsonSerializer.Serialize(commSettings);
 
                     timesOfDay = await AppUtils.ApiCall(async () =>
                     {
-                        var ret = await api.GetAdminTimesOfDayAsync();
-                        return ret ?? new List<ResAdminTimeOfDay>();
+                        var loaded = await api.GetAdminTimesOfDayAsync();
+                        return loaded ?? new List<ResAdminTimeOfDay>();
                     });
                     originalTimesJson = JsonSerializer.Serialize(timesOfDay);
                     dirtyTimeIds.Clear();
@@ -164,8 +164,8 @@ namespace ValreFen.Components.Controls.Admin
 
                             commSettings = await AppUtils.ApiCall(async () =>
                             {
-                                var ret = await api.GetAdminCommunicationSettingsAsync();
-                                return ret ?? new AdminCommunicationSettings();
+                                var loaded = await api.GetAdminCommunicationSettingsAsync();
+                                return loaded ?? new AdminCommunicationSettings();
                             });
                             originalJsonComm = JsonSerializer.Serialize(commSettings);
                             smsApiKeyInput = "";
@@ -206,8 +206,8 @@ namespace ValreFen.Components.Controls.Admin
 
                         timesOfDay = await AppUtils.ApiCall(async () =>
                         {
-                            var ret = await api.GetAdminTimesOfDayAsync();
-                            return ret ?? new List<ResAdminTimeOfDay>();
+                            var loaded = await api.GetAdminTimesOfDayAsync();
+                            return loaded ?? new List<ResAdminTimeOfDay>();
                         });
                         originalTimesJson = JsonSerializer.Serialize(timesOfDay);
                     }
