@@ -20,107 +20,107 @@ namespace ValreFen.Components.Controls
         private ElementRect spotlightRect = new();
         private bool isUpdating = false;
 
-        protected override void BuildRenderTree(RenderTreeBuilder __builder)
+        protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
             if (isActive && currentStep != null)
             {
-                __builder.OpenElement(0, "div");
-                __builder.AddAttribute(1, "class", "tour-container");
-                __builder.OpenElement(2, "div");
-                __builder.AddAttribute(3, "class", "tour-spotlight");
-                __builder.AddAttribute(4, "style", SpotlightStyle);
-                __builder.CloseElement();
-                __builder.AddMarkupContent(5, "\r\n\r\n        \r\n        ");
-                __builder.OpenElement(6, "div");
-                __builder.AddAttribute(7, "class", "tour-tooltip tour-fixed");
+                builder.OpenElement(0, "div");
+                builder.AddAttribute(1, "class", "tour-container");
+                builder.OpenElement(2, "div");
+                builder.AddAttribute(3, "class", "tour-spotlight");
+                builder.AddAttribute(4, "style", SpotlightStyle);
+                builder.CloseElement();
+                builder.AddMarkupContent(5, "\r\n\r\n        \r\n        ");
+                builder.OpenElement(6, "div");
+                builder.AddAttribute(7, "class", "tour-tooltip tour-fixed");
                 // Stops clicks inside the tooltip from bubbling to elements behind the tour.
-                WebRenderTreeBuilderExtensions.AddEventStopPropagationAttribute(__builder, 8, "onclick", true);
-                __builder.OpenElement(9, "div");
-                __builder.AddAttribute(10, "class", "tour-tooltip-header");
-                __builder.OpenElement(11, "span");
-                __builder.AddAttribute(12, "class", "tour-step-counter");
-                __builder.AddContent(13, currentStepIndex + 1);
-                __builder.AddContent(14, " / ");
-                __builder.AddContent(15, steps.Count);
-                __builder.CloseElement();
-                __builder.AddMarkupContent(16, "\r\n                ");
-                __builder.OpenElement(17, "button");
-                __builder.AddAttribute(18, "type", "button");
-                __builder.AddAttribute(19, "class", "tour-close-btn");
-                __builder.AddAttribute<MouseEventArgs>(20, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, Close));
-                WebRenderTreeBuilderExtensions.AddEventStopPropagationAttribute(__builder, 21, "onclick", true);
-                __builder.AddAttribute(22, "title", L["Tour_End"]);
-                __builder.AddMarkupContent(23, "<i class=\"mdi mdi-close\"></i>");
-                __builder.CloseElement();
-                __builder.CloseElement();
-                __builder.AddMarkupContent(24, "\r\n\r\n            ");
-                __builder.OpenElement(25, "h3");
-                __builder.AddAttribute(26, "class", "tour-tooltip-title");
-                __builder.AddContent(27, currentStep.Title);
-                __builder.CloseElement();
-                __builder.AddMarkupContent(28, "\r\n\r\n            ");
-                __builder.OpenElement(29, "div");
-                __builder.AddAttribute(30, "class", "tour-tooltip-content");
+                WebRenderTreeBuilderExtensions.AddEventStopPropagationAttribute(builder, 8, "onclick", true);
+                builder.OpenElement(9, "div");
+                builder.AddAttribute(10, "class", "tour-tooltip-header");
+                builder.OpenElement(11, "span");
+                builder.AddAttribute(12, "class", "tour-step-counter");
+                builder.AddContent(13, currentStepIndex + 1);
+                builder.AddContent(14, " / ");
+                builder.AddContent(15, steps.Count);
+                builder.CloseElement();
+                builder.AddMarkupContent(16, "\r\n                ");
+                builder.OpenElement(17, "button");
+                builder.AddAttribute(18, "type", "button");
+                builder.AddAttribute(19, "class", "tour-close-btn");
+                builder.AddAttribute<MouseEventArgs>(20, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, Close));
+                WebRenderTreeBuilderExtensions.AddEventStopPropagationAttribute(builder, 21, "onclick", true);
+                builder.AddAttribute(22, "title", L["Tour_End"]);
+                builder.AddMarkupContent(23, "<i class=\"mdi mdi-close\"></i>");
+                builder.CloseElement();
+                builder.CloseElement();
+                builder.AddMarkupContent(24, "\r\n\r\n            ");
+                builder.OpenElement(25, "h3");
+                builder.AddAttribute(26, "class", "tour-tooltip-title");
+                builder.AddContent(27, currentStep.Title);
+                builder.CloseElement();
+                builder.AddMarkupContent(28, "\r\n\r\n            ");
+                builder.OpenElement(29, "div");
+                builder.AddAttribute(30, "class", "tour-tooltip-content");
                 // Description is rendered as raw markup, so step texts may contain HTML tags.
-                __builder.AddContent(31, (MarkupString)currentStep.Description);
-                __builder.CloseElement();
-                __builder.AddMarkupContent(32, "\r\n\r\n            ");
-                __builder.OpenElement(33, "div");
-                __builder.AddAttribute(34, "class", "tour-tooltip-footer");
+                builder.AddContent(31, (MarkupString)currentStep.Description);
+                builder.CloseElement();
+                builder.AddMarkupContent(32, "\r\n\r\n            ");
+                builder.OpenElement(33, "div");
+                builder.AddAttribute(34, "class", "tour-tooltip-footer");
                 if (currentStepIndex > 0)
                 {
-                    __builder.OpenElement(35, "button");
-                    __builder.AddAttribute(36, "type", "button");
-                    __builder.AddAttribute(37, "class", "btn btn-secondary");
-                    __builder.AddAttribute<MouseEventArgs>(38, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, Previous));
-                    WebRenderTreeBuilderExtensions.AddEventStopPropagationAttribute(__builder, 39, "onclick", true);
-                    __builder.AddMarkupContent(40, "<i class=\"mdi mdi-arrow-left\"></i> ");
-                    __builder.AddContent(41, L["Back"]);
-                    __builder.CloseElement();
+                    builder.OpenElement(35, "button");
+                    builder.AddAttribute(36, "type", "button");
+                    builder.AddAttribute(37, "class", "btn btn-secondary");
+                    builder.AddAttribute<MouseEventArgs>(38, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, Previous));
+                    WebRenderTreeBuilderExtensions.AddEventStopPropagationAttribute(builder, 39, "onclick", true);
+                    builder.AddMarkupContent(40, "<i class=\"mdi mdi-arrow-left\"></i> ");
+                    builder.AddContent(41, L["Back"]);
+                    builder.CloseElement();
                 }
                 else
                 {
                     // Placeholder element that keeps the footer layout stable on the first step,
                     // where there is no Back button.
-                    __builder.AddMarkupContent(42, "<div></div>");
+                    builder.AddMarkupContent(42, "<div></div>");
                 }
                 if (currentStepIndex < steps.Count - 1)
                 {
-                    __builder.OpenElement(43, "button");
-                    __builder.AddAttribute(44, "type", "button");
-                    __builder.AddAttribute(45, "class", "btn btn-primary");
-                    __builder.AddAttribute<MouseEventArgs>(46, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, Next));
-                    WebRenderTreeBuilderExtensions.AddEventStopPropagationAttribute(__builder, 47, "onclick", true);
-                    __builder.AddContent(48, L["Next"]);
-                    __builder.AddMarkupContent(49, " <i class=\"mdi mdi-arrow-right\"></i>");
-                    __builder.CloseElement();
+                    builder.OpenElement(43, "button");
+                    builder.AddAttribute(44, "type", "button");
+                    builder.AddAttribute(45, "class", "btn btn-primary");
+                    builder.AddAttribute<MouseEventArgs>(46, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, Next));
+                    WebRenderTreeBuilderExtensions.AddEventStopPropagationAttribute(builder, 47, "onclick", true);
+                    builder.AddContent(48, L["Next"]);
+                    builder.AddMarkupContent(49, " <i class=\"mdi mdi-arrow-right\"></i>");
+                    builder.CloseElement();
                 }
                 else
                 {
-                    __builder.OpenElement(50, "div");
-                    __builder.AddAttribute(51, "class", "tour-finish-buttons");
-                    __builder.OpenElement(52, "button");
-                    __builder.AddAttribute(53, "type", "button");
-                    __builder.AddAttribute(54, "class", "btn btn-secondary");
-                    __builder.AddAttribute<MouseEventArgs>(55, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, BackToHelp));
-                    WebRenderTreeBuilderExtensions.AddEventStopPropagationAttribute(__builder, 56, "onclick", true);
-                    __builder.AddMarkupContent(57, "<i class=\"mdi mdi-help-circle-outline\"></i> ");
-                    __builder.AddContent(58, L["Tour_BackToHelp"]);
-                    __builder.CloseElement();
-                    __builder.AddMarkupContent(59, "\r\n                        ");
-                    __builder.OpenElement(60, "button");
-                    __builder.AddAttribute(61, "type", "button");
-                    __builder.AddAttribute(62, "class", "btn btn-primary");
-                    __builder.AddAttribute<MouseEventArgs>(63, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, Complete));
-                    WebRenderTreeBuilderExtensions.AddEventStopPropagationAttribute(__builder, 64, "onclick", true);
-                    __builder.AddContent(65, L["Finish"]);
-                    __builder.AddMarkupContent(66, " <i class=\"mdi mdi-check\"></i>");
-                    __builder.CloseElement();
-                    __builder.CloseElement();
+                    builder.OpenElement(50, "div");
+                    builder.AddAttribute(51, "class", "tour-finish-buttons");
+                    builder.OpenElement(52, "button");
+                    builder.AddAttribute(53, "type", "button");
+                    builder.AddAttribute(54, "class", "btn btn-secondary");
+                    builder.AddAttribute<MouseEventArgs>(55, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, BackToHelp));
+                    WebRenderTreeBuilderExtensions.AddEventStopPropagationAttribute(builder, 56, "onclick", true);
+                    builder.AddMarkupContent(57, "<i class=\"mdi mdi-help-circle-outline\"></i> ");
+                    builder.AddContent(58, L["Tour_BackToHelp"]);
+                    builder.CloseElement();
+                    builder.AddMarkupContent(59, "\r\n                        ");
+                    builder.OpenElement(60, "button");
+                    builder.AddAttribute(61, "type", "button");
+                    builder.AddAttribute(62, "class", "btn btn-primary");
+                    builder.AddAttribute<MouseEventArgs>(63, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, Complete));
+                    WebRenderTreeBuilderExtensions.AddEventStopPropagationAttribute(builder, 64, "onclick", true);
+                    builder.AddContent(65, L["Finish"]);
+                    builder.AddMarkupContent(66, " <i class=\"mdi mdi-check\"></i>");
+                    builder.CloseElement();
+                    builder.CloseElement();
                 }
-                __builder.CloseElement();
-                __builder.CloseElement();
-                __builder.CloseElement();
+                builder.CloseElement();
+                builder.CloseElement();
+                builder.CloseElement();
             }
         }
 

@@ -8,7 +8,7 @@ namespace ValreFen.Components.Controls
     /// </summary>
     public class MenuButton : ComponentBase
     {
-        protected override void BuildRenderTree(RenderTreeBuilder __builder)
+        protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
         }
     }

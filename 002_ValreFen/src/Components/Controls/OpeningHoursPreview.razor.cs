@@ -36,53 +36,53 @@ public class OpeningHoursPreview : ComponentBase
     private TimeSpan showFrom;
     private TimeSpan showTo;
 
-    protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
+    protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder builder)
     {
-        __builder.OpenComponent<ValreFen.Components.Modals.ModalBase<bool>>(0);
-        __builder.AddComponentParameter(1, "Class", (object)"modal--lg");
-        __builder.AddAttribute(2, "Header", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
-            __builder2.AddContent(3, string.Format(L["Preview_Title"], selectedMonths));
+        builder.OpenComponent<ValreFen.Components.Modals.ModalBase<bool>>(0);
+        builder.AddComponentParameter(1, "Class", (object)"modal--lg");
+        builder.AddAttribute(2, "Header", (Microsoft.AspNetCore.Components.RenderFragment)((header) => {
+            header.AddContent(3, string.Format(L["Preview_Title"], selectedMonths));
         }));
-        __builder.AddAttribute(4, "Body", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
-            __builder2.OpenElement(5, "div");
-            __builder2.AddAttribute(6, "class", "preview-toolbar");
-            __builder2.AddAttribute(7, "b-wjhp4xdfjh");
-            __builder2.OpenComponent<TxSelect<int>>(8);
-            __builder2.AddComponentParameter(9, "Label", (object)(Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(L["Period"])));
-            __builder2.AddComponentParameter(10, "Options", (object)(Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Collections.Generic.IEnumerable<SelectOption<int>>>(MonthSelectOptions)));
-            __builder2.AddComponentParameter(11, "Value", (object)(Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(selectedMonths)));
-            __builder2.AddComponentParameter(12, "ValueChanged", (object)(Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<int>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<int>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => selectedMonths = __value, selectedMonths)))));
-            __builder2.CloseComponent();
-            __builder2.AddMarkupContent(13, "\r\n\r\n            ");
-            __builder2.OpenElement(14, "div");
-            __builder2.AddAttribute(15, "class", "preview-filters");
-            __builder2.AddAttribute(16, "b-wjhp4xdfjh");
+        builder.AddAttribute(4, "Body", (Microsoft.AspNetCore.Components.RenderFragment)((body) => {
+            body.OpenElement(5, "div");
+            body.AddAttribute(6, "class", "preview-toolbar");
+            body.AddAttribute(7, "b-wjhp4xdfjh");
+            body.OpenComponent<TxSelect<int>>(8);
+            body.AddComponentParameter(9, "Label", (object)(Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(L["Period"])));
+            body.AddComponentParameter(10, "Options", (object)(Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Collections.Generic.IEnumerable<SelectOption<int>>>(MonthSelectOptions)));
+            body.AddComponentParameter(11, "Value", (object)(Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(selectedMonths)));
+            body.AddComponentParameter(12, "ValueChanged", (object)(Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<int>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<int>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, value => selectedMonths = value, selectedMonths)))));
+            body.CloseComponent();
+            body.AddMarkupContent(13, "\r\n\r\n            ");
+            body.OpenElement(14, "div");
+            body.AddAttribute(15, "class", "preview-filters");
+            body.AddAttribute(16, "b-wjhp4xdfjh");
             foreach ((string label, string type, string color) in FilterOptions)
             {
-                __builder2.OpenElement(17, "label");
-                __builder2.AddAttribute(18, "class", "filter-chip " + (visibleTypes.Contains(type) ? "active" : ""));
-                __builder2.AddAttribute(19, "b-wjhp4xdfjh");
-                __builder2.OpenElement(20, "input");
-                __builder2.AddAttribute(21, "type", "checkbox");
-                __builder2.AddAttribute(22, "checked", visibleTypes.Contains(type));
-                __builder2.AddAttribute(23, "onchange", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, (Microsoft.AspNetCore.Components.ChangeEventArgs e) => OnTypeToggled(e.Value is true, type)));
-                __builder2.AddAttribute(24, "b-wjhp4xdfjh");
-                __builder2.CloseElement();
-                __builder2.AddMarkupContent(25, "\r\n                        ");
-                __builder2.OpenElement(26, "span");
-                __builder2.AddAttribute(27, "class", "chip-color");
-                __builder2.AddAttribute(28, "style", "background-color: " + color + ";");
-                __builder2.AddAttribute(29, "b-wjhp4xdfjh");
-                __builder2.CloseElement();
-                __builder2.AddMarkupContent(30, "\r\n                        ");
-                __builder2.AddContent(31, label);
-                __builder2.CloseElement();
+                body.OpenElement(17, "label");
+                body.AddAttribute(18, "class", "filter-chip " + (visibleTypes.Contains(type) ? "active" : ""));
+                body.AddAttribute(19, "b-wjhp4xdfjh");
+                body.OpenElement(20, "input");
+                body.AddAttribute(21, "type", "checkbox");
+                body.AddAttribute(22, "checked", visibleTypes.Contains(type));
+                body.AddAttribute(23, "onchange", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, (Microsoft.AspNetCore.Components.ChangeEventArgs e) => OnTypeToggled(e.Value is true, type)));
+                body.AddAttribute(24, "b-wjhp4xdfjh");
+                body.CloseElement();
+                body.AddMarkupContent(25, "\r\n                        ");
+                body.OpenElement(26, "span");
+                body.AddAttribute(27, "class", "chip-color");
+                body.AddAttribute(28, "style", "background-color: " + color + ";");
+                body.AddAttribute(29, "b-wjhp4xdfjh");
+                body.CloseElement();
+                body.AddMarkupContent(30, "\r\n                        ");
+                body.AddContent(31, label);
+                body.CloseElement();
             }
-            __builder2.CloseElement();
-            __builder2.CloseElement();
+            body.CloseElement();
+            body.CloseElement();
             if (previewEntries == null)
             {
-                __builder2.AddMarkupContent(32, "<div class=\"page-loading\" b-wjhp4xdfjh><span class=\"spinner\" b-wjhp4xdfjh></span></div>");
+                body.AddMarkupContent(32, "<div class=\"page-loading\" b-wjhp4xdfjh><span class=\"spinner\" b-wjhp4xdfjh></span></div>");
             }
             else
             {
@@ -91,13 +91,13 @@ public class OpeningHoursPreview : ComponentBase
                 // ShowFrom) divides by one instead of producing infinities or NaN.
                 double totalMinutes = (showTo - showFrom).TotalMinutes;
                 if (totalMinutes <= 0) totalMinutes = 1;
-                __builder2.OpenElement(33, "div");
-                __builder2.AddAttribute(34, "class", "chart-row header-row");
-                __builder2.AddAttribute(35, "b-wjhp4xdfjh");
-                __builder2.AddMarkupContent(36, "<span class=\"chart-day\" b-wjhp4xdfjh></span>\r\n                <span class=\"chart-date\" b-wjhp4xdfjh></span>\r\n                ");
-                __builder2.OpenElement(37, "div");
-                __builder2.AddAttribute(38, "class", "preview-header-times");
-                __builder2.AddAttribute(39, "b-wjhp4xdfjh");
+                body.OpenElement(33, "div");
+                body.AddAttribute(34, "class", "chart-row header-row");
+                body.AddAttribute(35, "b-wjhp4xdfjh");
+                body.AddMarkupContent(36, "<span class=\"chart-day\" b-wjhp4xdfjh></span>\r\n                <span class=\"chart-date\" b-wjhp4xdfjh></span>\r\n                ");
+                body.OpenElement(37, "div");
+                body.AddAttribute(38, "class", "preview-header-times");
+                body.AddAttribute(39, "b-wjhp4xdfjh");
                 foreach (TimeSpan headerTime in GetHeaderTimes())
                 {
                     // Only even hours get a header label, matching the major grid lines drawn in
@@ -109,55 +109,55 @@ public class OpeningHoursPreview : ComponentBase
                         // Header labels are placed in percent of the row width. For example, with
                         // 08:00–22:00 (840 minutes), 10:00 sits at 120/840*100 ≈ 14.29%.
                         double leftPercent = (headerTime - showFrom).TotalMinutes / totalMinutes * 100.0;
-                        __builder2.OpenElement(40, "span");
+                        body.OpenElement(40, "span");
                         // Invariant culture keeps the decimal separator a dot. A comma from the
                         // current culture would make the CSS value invalid.
-                        __builder2.AddAttribute(41, "style", "left: " + leftPercent.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture) + "%");
-                        __builder2.AddAttribute(42, "b-wjhp4xdfjh");
-                        __builder2.AddContent(43, headerTime.ToString("hh\\:mm"));
-                        __builder2.CloseElement();
+                        body.AddAttribute(41, "style", "left: " + leftPercent.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture) + "%");
+                        body.AddAttribute(42, "b-wjhp4xdfjh");
+                        body.AddContent(43, headerTime.ToString("hh\\:mm"));
+                        body.CloseElement();
                     }
                 }
-                __builder2.CloseElement();
-                __builder2.CloseElement();
-                __builder2.OpenElement(44, "div");
-                __builder2.AddAttribute(45, "class", "preview-chart");
-                __builder2.AddAttribute(46, "b-wjhp4xdfjh");
+                body.CloseElement();
+                body.CloseElement();
+                body.OpenElement(44, "div");
+                body.AddAttribute(45, "class", "preview-chart");
+                body.AddAttribute(46, "b-wjhp4xdfjh");
                 foreach (ChartDay day in chartData)
                 {
                     bool isSunday = day.Date.DayOfWeek == DayOfWeek.Sunday;
                     string rowClass = "chart-row" + (isSunday ? " sunday" : "");
-                    __builder2.OpenElement(47, "div");
-                    __builder2.AddAttribute(48, "class", rowClass);
-                    __builder2.AddAttribute(49, "b-wjhp4xdfjh");
-                    __builder2.OpenElement(50, "span");
-                    __builder2.AddAttribute(51, "class", "chart-day");
-                    __builder2.AddAttribute(52, "b-wjhp4xdfjh");
-                    __builder2.AddContent(53, day.Date.ToString("ddd", System.Globalization.CultureInfo.CurrentCulture));
-                    __builder2.CloseElement();
-                    __builder2.AddMarkupContent(54, "\r\n                        ");
-                    __builder2.OpenElement(55, "span");
-                    __builder2.AddAttribute(56, "class", "chart-date");
-                    __builder2.AddAttribute(57, "b-wjhp4xdfjh");
-                    __builder2.AddContent(58, day.Date.ToString("dd.MM"));
-                    __builder2.CloseElement();
-                    __builder2.AddMarkupContent(59, "\r\n                        ");
+                    body.OpenElement(47, "div");
+                    body.AddAttribute(48, "class", rowClass);
+                    body.AddAttribute(49, "b-wjhp4xdfjh");
+                    body.OpenElement(50, "span");
+                    body.AddAttribute(51, "class", "chart-day");
+                    body.AddAttribute(52, "b-wjhp4xdfjh");
+                    body.AddContent(53, day.Date.ToString("ddd", System.Globalization.CultureInfo.CurrentCulture));
+                    body.CloseElement();
+                    body.AddMarkupContent(54, "\r\n                        ");
+                    body.OpenElement(55, "span");
+                    body.AddAttribute(56, "class", "chart-date");
+                    body.AddAttribute(57, "b-wjhp4xdfjh");
+                    body.AddContent(58, day.Date.ToString("dd.MM"));
+                    body.CloseElement();
+                    body.AddMarkupContent(59, "\r\n                        ");
                     // The bar uses a fixed 1000-unit-wide coordinate space stretched to the row
                     // width (preserveAspectRatio none), so x positions below are per-mille of the
                     // visible window.
-                    __builder2.OpenElement(60, "svg");
-                    __builder2.AddAttribute(61, "viewBox", "0 0 1000 20");
-                    __builder2.AddAttribute(62, "preserveAspectRatio", "none");
-                    __builder2.AddAttribute(63, "class", "chart-bar");
-                    __builder2.AddAttribute(64, "b-wjhp4xdfjh");
-                    __builder2.OpenElement(65, "title");
-                    __builder2.AddAttribute(66, "b-wjhp4xdfjh");
-                    __builder2.AddContent(67, GetTooltipText(day));
-                    __builder2.CloseElement();
-                    __builder2.AddMarkupContent(68, "\r\n\r\n                            ");
+                    body.OpenElement(60, "svg");
+                    body.AddAttribute(61, "viewBox", "0 0 1000 20");
+                    body.AddAttribute(62, "preserveAspectRatio", "none");
+                    body.AddAttribute(63, "class", "chart-bar");
+                    body.AddAttribute(64, "b-wjhp4xdfjh");
+                    body.OpenElement(65, "title");
+                    body.AddAttribute(66, "b-wjhp4xdfjh");
+                    body.AddContent(67, GetTooltipText(day));
+                    body.CloseElement();
+                    body.AddMarkupContent(68, "\r\n\r\n                            ");
                     // The stripe pattern is referenced by id from softblock rects. It is emitted
                     // once per row, so the same id appears in every day's SVG.
-                    __builder2.AddMarkupContent(69, "<defs b-wjhp4xdfjh><pattern id=\"diagonalStripes\" patternUnits=\"userSpaceOnUse\" width=\"6\" height=\"6\" patternTransform=\"rotate(45)\" b-wjhp4xdfjh><rect width=\"3\" height=\"6\" fill=\"var(--danger)\" b-wjhp4xdfjh></rect></pattern></defs>");
+                    body.AddMarkupContent(69, "<defs b-wjhp4xdfjh><pattern id=\"diagonalStripes\" patternUnits=\"userSpaceOnUse\" width=\"6\" height=\"6\" patternTransform=\"rotate(45)\" b-wjhp4xdfjh><rect width=\"3\" height=\"6\" fill=\"var(--danger)\" b-wjhp4xdfjh></rect></pattern></defs>");
                     totalMinutes = (showTo - showFrom).TotalMinutes;
                     if (totalMinutes <= 0) totalMinutes = 1;
                     foreach (TimeSpan tick in GetHeaderTimes())
@@ -171,19 +171,19 @@ public class OpeningHoursPreview : ComponentBase
                         // ShowFrom starts on a full hour. With a 08:30 start no tick is major, and
                         // no hour labels are drawn.
                         bool isMajor = tick.Minutes == 0 && tick.Hours % 2 == 0;
-                        __builder2.OpenElement(70, "line");
-                        __builder2.AddAttribute(71, "x1", x);
-                        __builder2.AddAttribute(72, "y1", "0");
-                        __builder2.AddAttribute(73, "x2", x);
-                        __builder2.AddAttribute(74, "y2", "20");
-                        __builder2.AddAttribute(75, "class", (isMajor ? "grid-line-full" : "grid-line"));
-                        __builder2.AddAttribute(76, "b-wjhp4xdfjh");
-                        __builder2.CloseElement();
+                        body.OpenElement(70, "line");
+                        body.AddAttribute(71, "x1", x);
+                        body.AddAttribute(72, "y1", "0");
+                        body.AddAttribute(73, "x2", x);
+                        body.AddAttribute(74, "y2", "20");
+                        body.AddAttribute(75, "class", (isMajor ? "grid-line-full" : "grid-line"));
+                        body.AddAttribute(76, "b-wjhp4xdfjh");
+                        body.CloseElement();
                         if (isMajor)
                         {
                             // Emitted as raw markup; the content is only the tick's x value and
                             // hour number.
-                            __builder2.AddContent(77, (Microsoft.AspNetCore.Components.MarkupString)($"<text x=\"{x}\" y=\"13\" class=\"hour-label\">{tick.Hours}</text>"));
+                            body.AddContent(77, (Microsoft.AspNetCore.Components.MarkupString)($"<text x=\"{x}\" y=\"13\" class=\"hour-label\">{tick.Hours}</text>"));
                         }
                     }
                     // Only blocks of enabled types that overlap the window are drawn. Hard blocks
@@ -211,38 +211,38 @@ public class OpeningHoursPreview : ComponentBase
                         // Soft blocks are drawn half-transparent so the opening bar beneath stays
                         // visible.
                         string opacity = block.Type == "softblock" ? "0.6" : "1";
-                        __builder2.OpenElement(78, "rect");
-                        __builder2.AddAttribute(79, "x", (xPercent.ToString(System.Globalization.CultureInfo.InvariantCulture)));
-                        __builder2.AddAttribute(80, "width", (wPercent.ToString(System.Globalization.CultureInfo.InvariantCulture)));
-                        __builder2.AddAttribute(81, "height", "20");
-                        __builder2.AddAttribute(82, "fill", fill);
-                        __builder2.AddAttribute(83, "opacity", opacity);
-                        __builder2.AddAttribute(84, "b-wjhp4xdfjh");
-                        __builder2.CloseElement();
+                        body.OpenElement(78, "rect");
+                        body.AddAttribute(79, "x", (xPercent.ToString(System.Globalization.CultureInfo.InvariantCulture)));
+                        body.AddAttribute(80, "width", (wPercent.ToString(System.Globalization.CultureInfo.InvariantCulture)));
+                        body.AddAttribute(81, "height", "20");
+                        body.AddAttribute(82, "fill", fill);
+                        body.AddAttribute(83, "opacity", opacity);
+                        body.AddAttribute(84, "b-wjhp4xdfjh");
+                        body.CloseElement();
                     }
-                    __builder2.CloseElement();
-                    __builder2.CloseElement();
+                    body.CloseElement();
+                    body.CloseElement();
                 }
-                __builder2.CloseElement();
+                body.CloseElement();
             }
         }));
-        __builder.AddAttribute(85, "Footer", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
-            __builder2.OpenElement(86, "div");
-            __builder2.AddAttribute(87, "class", "modal-footer-right");
-            __builder2.AddAttribute(88, "b-wjhp4xdfjh");
-            __builder2.OpenElement(89, "button");
-            __builder2.AddAttribute(90, "class", "btn btn-secondary");
-            __builder2.AddAttribute(91, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, () => { _modal.SetResult(false); }));
-            __builder2.AddAttribute(92, "b-wjhp4xdfjh");
-            __builder2.AddContent(93, L["Close"]);
-            __builder2.CloseElement();
-            __builder2.CloseElement();
+        builder.AddAttribute(85, "Footer", (Microsoft.AspNetCore.Components.RenderFragment)((footer) => {
+            footer.OpenElement(86, "div");
+            footer.AddAttribute(87, "class", "modal-footer-right");
+            footer.AddAttribute(88, "b-wjhp4xdfjh");
+            footer.OpenElement(89, "button");
+            footer.AddAttribute(90, "class", "btn btn-secondary");
+            footer.AddAttribute(91, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, () => { _modal.SetResult(false); }));
+            footer.AddAttribute(92, "b-wjhp4xdfjh");
+            footer.AddContent(93, L["Close"]);
+            footer.CloseElement();
+            footer.CloseElement();
         }));
-        __builder.AddComponentReferenceCapture(94, (__value) => {
-            _modal = (ValreFen.Components.Modals.ModalBase<bool>)__value;
+        builder.AddComponentReferenceCapture(94, (value) => {
+            _modal = (ValreFen.Components.Modals.ModalBase<bool>)value;
         }
         );
-        __builder.CloseComponent();
+        builder.CloseComponent();
     }
 
     /// <summary>

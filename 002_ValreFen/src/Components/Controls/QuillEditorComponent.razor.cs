@@ -225,16 +225,16 @@ public class QuillEditorComponent : ComponentBase, IAsyncDisposable
         public string Name { get; set; } = "";
     }
     
-    protected override void BuildRenderTree(RenderTreeBuilder __builder)
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
         // Genera el HTML del editor sin necesidad de Razor
-        __builder.OpenElement(0, "div");
-        __builder.AddAttribute(1, "id", EditorId);
-        __builder.AddAttribute(2, "class", CssClass);
-        __builder.AddAttribute(3, "style", Style);
+        builder.OpenElement(0, "div");
+        builder.AddAttribute(1, "id", EditorId);
+        builder.AddAttribute(2, "class", CssClass);
+        builder.AddAttribute(3, "style", Style);
         // This scoped CSS attribute must match the one the component's stylesheet is compiled
         // with, or its styles will not apply.
-        __builder.AddAttribute(4, "b-h7wti2vr1g");
-        __builder.CloseElement();
+        builder.AddAttribute(4, "b-h7wti2vr1g");
+        builder.CloseElement();
     }
 }

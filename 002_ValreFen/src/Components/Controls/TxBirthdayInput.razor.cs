@@ -120,28 +120,28 @@ public class TxBirthdayInput<TDate> : ComponentBase
         }
         return false;
     }
-    protected override void BuildRenderTree(RenderTreeBuilder __builder)
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
-        __builder.OpenElement(0, "div");
-        __builder.AddAttribute(1, "class", "form-field " + Class);
+        builder.OpenElement(0, "div");
+        builder.AddAttribute(1, "class", "form-field " + Class);
         if (!string.IsNullOrEmpty(Label))
         {
-            __builder.OpenElement(2, "label");
-            __builder.AddAttribute(3, "for", Id);
-            __builder.AddContent(4, Label);
-            __builder.CloseElement();
+            builder.OpenElement(2, "label");
+            builder.AddAttribute(3, "for", Id);
+            builder.AddContent(4, Label);
+            builder.CloseElement();
         }
-        __builder.OpenElement(5, "input");
-        __builder.AddAttribute(6, "id", Id);
-        __builder.AddAttribute(7, "type", "text");
-        __builder.AddAttribute(8, "class", InputClass + " " + (isInvalid ? "input-invalid" : ""));
-        __builder.AddAttribute(9, "placeholder", Placeholder);
-        __builder.AddAttribute(10, "value", text);
-        __builder.AddAttribute(11, "oninput", EventCallback.Factory.Create<ChangeEventArgs>(this, OnInput));
-        __builder.AddAttribute(12, "onkeydown", EventCallback.Factory.Create<KeyboardEventArgs>(this, OnKeyDown));
-        __builder.AddAttribute(13, "onblur", EventCallback.Factory.Create<FocusEventArgs>(this, OnBlur));
-        __builder.AddAttribute(14, "disabled", Disabled);
-        __builder.CloseElement();
-        __builder.CloseElement();
+        builder.OpenElement(5, "input");
+        builder.AddAttribute(6, "id", Id);
+        builder.AddAttribute(7, "type", "text");
+        builder.AddAttribute(8, "class", InputClass + " " + (isInvalid ? "input-invalid" : ""));
+        builder.AddAttribute(9, "placeholder", Placeholder);
+        builder.AddAttribute(10, "value", text);
+        builder.AddAttribute(11, "oninput", EventCallback.Factory.Create<ChangeEventArgs>(this, OnInput));
+        builder.AddAttribute(12, "onkeydown", EventCallback.Factory.Create<KeyboardEventArgs>(this, OnKeyDown));
+        builder.AddAttribute(13, "onblur", EventCallback.Factory.Create<FocusEventArgs>(this, OnBlur));
+        builder.AddAttribute(14, "disabled", Disabled);
+        builder.CloseElement();
+        builder.CloseElement();
     }
 }

@@ -46,142 +46,142 @@ namespace ValreFen.Components.Controls
         /// </summary>
         private bool needsContentUpdate = false;
 
-        protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
+        protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder builder)
         {
-            __builder.OpenElement(0, "div");
-            __builder.AddAttribute(1, "class", "form-field " + (string.IsNullOrWhiteSpace(Class) ? "" : Class));
-            __builder.AddAttribute(2, "style", Style);
-            __builder.AddAttribute(3, "b-puftckueu8");
+            builder.OpenElement(0, "div");
+            builder.AddAttribute(1, "class", "form-field " + (string.IsNullOrWhiteSpace(Class) ? "" : Class));
+            builder.AddAttribute(2, "style", Style);
+            builder.AddAttribute(3, "b-puftckueu8");
             if (!string.IsNullOrEmpty(Label))
             {
-                __builder.OpenElement(4, "label");
-                __builder.AddAttribute(5, "for", Id);
-                __builder.AddAttribute(6, "class", LabelClass);
-                __builder.AddAttribute(7, "b-puftckueu8");
-                __builder.AddContent(8, Label);
-                __builder.CloseElement();
+                builder.OpenElement(4, "label");
+                builder.AddAttribute(5, "for", Id);
+                builder.AddAttribute(6, "class", LabelClass);
+                builder.AddAttribute(7, "b-puftckueu8");
+                builder.AddContent(8, Label);
+                builder.CloseElement();
             }
             if (ShowToolbar)
             {
-                __builder.OpenElement(9, "div");
-                __builder.AddAttribute(10, "class", "tx-textarea-toolbar");
-                __builder.AddAttribute(11, "b-puftckueu8");
-                __builder.OpenElement(12, "button");
-                __builder.AddAttribute(13, "type", "button");
-                __builder.AddAttribute(14, "title", "Bold");
-                __builder.AddAttribute(15, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, () => ExecCommand("bold")));
-                __builder.AddAttribute(16, "b-puftckueu8");
-                __builder.AddMarkupContent(17, "<i class=\"mdi mdi-format-bold\" b-puftckueu8></i>");
-                __builder.CloseElement();
-                __builder.AddMarkupContent(18, "\r\n            ");
-                __builder.OpenElement(19, "button");
-                __builder.AddAttribute(20, "type", "button");
-                __builder.AddAttribute(21, "title", "Italic");
-                __builder.AddAttribute(22, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, () => ExecCommand("italic")));
-                __builder.AddAttribute(23, "b-puftckueu8");
-                __builder.AddMarkupContent(24, "<i class=\"mdi mdi-format-italic\" b-puftckueu8></i>");
-                __builder.CloseElement();
-                __builder.AddMarkupContent(25, "\r\n            ");
-                __builder.OpenElement(26, "button");
-                __builder.AddAttribute(27, "type", "button");
-                __builder.AddAttribute(28, "title", "Underline");
-                __builder.AddAttribute(29, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, () => ExecCommand("underline")));
-                __builder.AddAttribute(30, "b-puftckueu8");
-                __builder.AddMarkupContent(31, "<i class=\"mdi mdi-format-underline\" b-puftckueu8></i>");
-                __builder.CloseElement();
-                __builder.AddMarkupContent(32, "\r\n            <span class=\"toolbar-divider\" b-puftckueu8></span>\r\n            ");
-                __builder.OpenElement(33, "select");
-                __builder.AddAttribute(34, "class", "toolbar-select");
-                __builder.AddAttribute(35, "title", "Schriftgröße");
-                __builder.AddAttribute(36, "onchange", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, new System.Func<Microsoft.AspNetCore.Components.ChangeEventArgs, System.Threading.Tasks.Task>(OnFontSizeChanged)));
-                __builder.AddAttribute(37, "b-puftckueu8");
-                __builder.OpenElement(38, "option");
-                __builder.AddAttribute(39, "value");
-                __builder.AddAttribute(40, "b-puftckueu8");
-                __builder.AddMarkupContent(41, "Größe");
-                __builder.CloseElement();
-                __builder.AddMarkupContent(42, "\r\n                ");
-                __builder.OpenElement(43, "option");
-                __builder.AddAttribute(44, "value", "1");
-                __builder.AddAttribute(45, "b-puftckueu8");
-                __builder.AddContent(46, "Sehr klein");
-                __builder.CloseElement();
-                __builder.AddMarkupContent(47, "\r\n                ");
-                __builder.OpenElement(48, "option");
-                __builder.AddAttribute(49, "value", "2");
-                __builder.AddAttribute(50, "b-puftckueu8");
-                __builder.AddContent(51, "Klein");
-                __builder.CloseElement();
-                __builder.AddMarkupContent(52, "\r\n                ");
-                __builder.OpenElement(53, "option");
-                __builder.AddAttribute(54, "value", "3");
-                __builder.AddAttribute(55, "b-puftckueu8");
-                __builder.AddContent(56, "Normal");
-                __builder.CloseElement();
-                __builder.AddMarkupContent(57, "\r\n                ");
-                __builder.OpenElement(58, "option");
-                __builder.AddAttribute(59, "value", "4");
-                __builder.AddAttribute(60, "b-puftckueu8");
-                __builder.AddMarkupContent(61, "Groß");
-                __builder.CloseElement();
-                __builder.AddMarkupContent(62, "\r\n                ");
-                __builder.OpenElement(63, "option");
-                __builder.AddAttribute(64, "value", "5");
-                __builder.AddAttribute(65, "b-puftckueu8");
-                __builder.AddMarkupContent(66, "Sehr groß");
-                __builder.CloseElement();
-                __builder.CloseElement();
-                __builder.AddMarkupContent(67, "\r\n            ");
-                __builder.OpenElement(68, "label");
-                __builder.AddAttribute(69, "class", "toolbar-color");
-                __builder.AddAttribute(70, "title", "Textfarbe");
-                __builder.AddAttribute(71, "b-puftckueu8");
-                __builder.AddMarkupContent(72, "<i class=\"mdi mdi-format-color-text\" b-puftckueu8></i>\r\n                ");
-                __builder.OpenElement(73, "input");
-                __builder.AddAttribute(74, "type", "color");
-                __builder.AddAttribute(75, "value", "#000000");
-                __builder.AddAttribute(76, "onchange", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, new System.Func<Microsoft.AspNetCore.Components.ChangeEventArgs, System.Threading.Tasks.Task>(OnColorChanged)));
-                __builder.AddAttribute(77, "b-puftckueu8");
-                __builder.CloseElement();
-                __builder.CloseElement();
-                __builder.AddMarkupContent(78, "\r\n            <span class=\"toolbar-divider\" b-puftckueu8></span>\r\n            ");
-                __builder.OpenElement(79, "button");
-                __builder.AddAttribute(80, "type", "button");
-                __builder.AddAttribute(81, "title", "Zeilenumbruch");
-                __builder.AddAttribute(82, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, InsertLineBreak));
-                __builder.AddAttribute(83, "b-puftckueu8");
-                __builder.AddMarkupContent(84, "<i class=\"mdi mdi-keyboard-return\" b-puftckueu8></i>");
-                __builder.CloseElement();
-                __builder.CloseElement();
-                __builder.OpenElement(85, "div");
-                __builder.AddAttribute(86, "id", Id);
-                __builder.AddAttribute(87, "class", "tx-richtext-editor");
-                __builder.AddAttribute(88, "contenteditable", Disabled ? "false" : "true");
+                builder.OpenElement(9, "div");
+                builder.AddAttribute(10, "class", "tx-textarea-toolbar");
+                builder.AddAttribute(11, "b-puftckueu8");
+                builder.OpenElement(12, "button");
+                builder.AddAttribute(13, "type", "button");
+                builder.AddAttribute(14, "title", "Bold");
+                builder.AddAttribute(15, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, () => ExecCommand("bold")));
+                builder.AddAttribute(16, "b-puftckueu8");
+                builder.AddMarkupContent(17, "<i class=\"mdi mdi-format-bold\" b-puftckueu8></i>");
+                builder.CloseElement();
+                builder.AddMarkupContent(18, "\r\n            ");
+                builder.OpenElement(19, "button");
+                builder.AddAttribute(20, "type", "button");
+                builder.AddAttribute(21, "title", "Italic");
+                builder.AddAttribute(22, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, () => ExecCommand("italic")));
+                builder.AddAttribute(23, "b-puftckueu8");
+                builder.AddMarkupContent(24, "<i class=\"mdi mdi-format-italic\" b-puftckueu8></i>");
+                builder.CloseElement();
+                builder.AddMarkupContent(25, "\r\n            ");
+                builder.OpenElement(26, "button");
+                builder.AddAttribute(27, "type", "button");
+                builder.AddAttribute(28, "title", "Underline");
+                builder.AddAttribute(29, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, () => ExecCommand("underline")));
+                builder.AddAttribute(30, "b-puftckueu8");
+                builder.AddMarkupContent(31, "<i class=\"mdi mdi-format-underline\" b-puftckueu8></i>");
+                builder.CloseElement();
+                builder.AddMarkupContent(32, "\r\n            <span class=\"toolbar-divider\" b-puftckueu8></span>\r\n            ");
+                builder.OpenElement(33, "select");
+                builder.AddAttribute(34, "class", "toolbar-select");
+                builder.AddAttribute(35, "title", "Schriftgröße");
+                builder.AddAttribute(36, "onchange", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, new System.Func<Microsoft.AspNetCore.Components.ChangeEventArgs, System.Threading.Tasks.Task>(OnFontSizeChanged)));
+                builder.AddAttribute(37, "b-puftckueu8");
+                builder.OpenElement(38, "option");
+                builder.AddAttribute(39, "value");
+                builder.AddAttribute(40, "b-puftckueu8");
+                builder.AddMarkupContent(41, "Größe");
+                builder.CloseElement();
+                builder.AddMarkupContent(42, "\r\n                ");
+                builder.OpenElement(43, "option");
+                builder.AddAttribute(44, "value", "1");
+                builder.AddAttribute(45, "b-puftckueu8");
+                builder.AddContent(46, "Sehr klein");
+                builder.CloseElement();
+                builder.AddMarkupContent(47, "\r\n                ");
+                builder.OpenElement(48, "option");
+                builder.AddAttribute(49, "value", "2");
+                builder.AddAttribute(50, "b-puftckueu8");
+                builder.AddContent(51, "Klein");
+                builder.CloseElement();
+                builder.AddMarkupContent(52, "\r\n                ");
+                builder.OpenElement(53, "option");
+                builder.AddAttribute(54, "value", "3");
+                builder.AddAttribute(55, "b-puftckueu8");
+                builder.AddContent(56, "Normal");
+                builder.CloseElement();
+                builder.AddMarkupContent(57, "\r\n                ");
+                builder.OpenElement(58, "option");
+                builder.AddAttribute(59, "value", "4");
+                builder.AddAttribute(60, "b-puftckueu8");
+                builder.AddMarkupContent(61, "Groß");
+                builder.CloseElement();
+                builder.AddMarkupContent(62, "\r\n                ");
+                builder.OpenElement(63, "option");
+                builder.AddAttribute(64, "value", "5");
+                builder.AddAttribute(65, "b-puftckueu8");
+                builder.AddMarkupContent(66, "Sehr groß");
+                builder.CloseElement();
+                builder.CloseElement();
+                builder.AddMarkupContent(67, "\r\n            ");
+                builder.OpenElement(68, "label");
+                builder.AddAttribute(69, "class", "toolbar-color");
+                builder.AddAttribute(70, "title", "Textfarbe");
+                builder.AddAttribute(71, "b-puftckueu8");
+                builder.AddMarkupContent(72, "<i class=\"mdi mdi-format-color-text\" b-puftckueu8></i>\r\n                ");
+                builder.OpenElement(73, "input");
+                builder.AddAttribute(74, "type", "color");
+                builder.AddAttribute(75, "value", "#000000");
+                builder.AddAttribute(76, "onchange", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, new System.Func<Microsoft.AspNetCore.Components.ChangeEventArgs, System.Threading.Tasks.Task>(OnColorChanged)));
+                builder.AddAttribute(77, "b-puftckueu8");
+                builder.CloseElement();
+                builder.CloseElement();
+                builder.AddMarkupContent(78, "\r\n            <span class=\"toolbar-divider\" b-puftckueu8></span>\r\n            ");
+                builder.OpenElement(79, "button");
+                builder.AddAttribute(80, "type", "button");
+                builder.AddAttribute(81, "title", "Zeilenumbruch");
+                builder.AddAttribute(82, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, InsertLineBreak));
+                builder.AddAttribute(83, "b-puftckueu8");
+                builder.AddMarkupContent(84, "<i class=\"mdi mdi-keyboard-return\" b-puftckueu8></i>");
+                builder.CloseElement();
+                builder.CloseElement();
+                builder.OpenElement(85, "div");
+                builder.AddAttribute(86, "id", Id);
+                builder.AddAttribute(87, "class", "tx-richtext-editor");
+                builder.AddAttribute(88, "contenteditable", Disabled ? "false" : "true");
                 // Height follows Rows at 1.5em per row, so the default 4 rows gives "min-height:
                 // 6em;". Zero or negative Rows leaves the height free.
-                __builder.AddAttribute(89, "style", Rows > 0 ? $"min-height: {Rows * 1.5}em;" : "");
-                __builder.AddAttribute(90, "b-puftckueu8");
+                builder.AddAttribute(89, "style", Rows > 0 ? $"min-height: {Rows * 1.5}em;" : "");
+                builder.AddAttribute(90, "b-puftckueu8");
                 // The editor div gets no content from the render tree; its HTML is set only by
                 // script, so re-renders do not overwrite what the user typed.
-                __builder.CloseElement();
+                builder.CloseElement();
             }
             else
             {
-                __builder.OpenElement(91, "textarea");
-                __builder.AddAttribute(92, "id", Id);
-                __builder.AddAttribute(93, "class", TextAreaClass);
-                __builder.AddAttribute(94, "rows", Rows);
-                __builder.AddAttribute(95, "cols", Cols);
-                __builder.AddAttribute(96, "maxlength", MaxLength);
-                __builder.AddAttribute(97, "placeholder", Placeholder);
-                __builder.AddAttribute(98, "disabled", Disabled);
-                __builder.AddAttribute(99, "value", Microsoft.AspNetCore.Components.BindConverter.FormatValue(currentValue));
+                builder.OpenElement(91, "textarea");
+                builder.AddAttribute(92, "id", Id);
+                builder.AddAttribute(93, "class", TextAreaClass);
+                builder.AddAttribute(94, "rows", Rows);
+                builder.AddAttribute(95, "cols", Cols);
+                builder.AddAttribute(96, "maxlength", MaxLength);
+                builder.AddAttribute(97, "placeholder", Placeholder);
+                builder.AddAttribute(98, "disabled", Disabled);
+                builder.AddAttribute(99, "value", Microsoft.AspNetCore.Components.BindConverter.FormatValue(currentValue));
                 // Binds on every keystroke, not on change, so the counter and ValueChanged follow
                 // each edit.
-                __builder.AddAttribute(100, "oninput", Microsoft.AspNetCore.Components.EventCallback.Factory.CreateBinder(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredBindSetter<string?>(__value => { currentValue = __value; return OnInput(); }, currentValue), currentValue));
-                __builder.SetUpdatesAttributeName("value");
-                __builder.AddAttribute(101, "b-puftckueu8");
-                __builder.CloseElement();
+                builder.AddAttribute(100, "oninput", Microsoft.AspNetCore.Components.EventCallback.Factory.CreateBinder(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredBindSetter<string?>(value => { currentValue = value; return OnInput(); }, currentValue), currentValue));
+                builder.SetUpdatesAttributeName("value");
+                builder.AddAttribute(101, "b-puftckueu8");
+                builder.CloseElement();
             }
             if (ShowCounter)
             {
@@ -189,18 +189,18 @@ namespace ValreFen.Components.Controls
                 // renders nothing.
                 if (MaxLength.HasValue)
                 {
-                    __builder.OpenElement(102, "small");
-                    __builder.AddAttribute(103, "class", "char-counter");
-                    __builder.AddAttribute(104, "b-puftckueu8");
-                    Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder o = __builder;
+                    builder.OpenElement(102, "small");
+                    builder.AddAttribute(103, "class", "char-counter");
+                    builder.AddAttribute(104, "b-puftckueu8");
+                    Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder o = builder;
                     int p = 105;
                     // Counts characters of the current string. In rich-text mode that string is
                     // HTML, so tags are counted too, for example "<b>Hi</b>" counts as 9.
                     o.AddContent(p, $"{currentValue?.Length ?? 0}/{MaxLength}");
-                    __builder.CloseElement();
+                    builder.CloseElement();
                 }
             }
-            __builder.CloseElement();
+            builder.CloseElement();
         }
 
         protected override void OnParametersSet()

@@ -24,72 +24,72 @@ namespace ValreFen.Components.Controls
         [Parameter] public bool AllowHtml { get; set; } = false;
         private bool showTip;
 
-        protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
+        protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder builder)
         {
             if (showTip)
             {
-                __builder.OpenElement(0, "div");
-                __builder.AddAttribute(1, "class", "tx-tip-overlay");
-                __builder.AddAttribute(2, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, Hide));
-                __builder.AddAttribute(3, "b-83fhlomwb4");
-                __builder.CloseElement();
+                builder.OpenElement(0, "div");
+                builder.AddAttribute(1, "class", "tx-tip-overlay");
+                builder.AddAttribute(2, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, Hide));
+                builder.AddAttribute(3, "b-83fhlomwb4");
+                builder.CloseElement();
             }
-            __builder.OpenElement(4, "span");
-            __builder.AddAttribute(5, "class", "tx-tip-wrap");
+            builder.OpenElement(4, "span");
+            builder.AddAttribute(5, "class", "tx-tip-wrap");
             // Clicks inside the wrapper do not reach the overlay, so clicking the tip itself does
             // not close it.
-            __builder.AddEventStopPropagationAttribute(6, "onclick", true);
-            __builder.AddAttribute(7, "b-83fhlomwb4");
-            __builder.OpenElement(8, "button");
-            __builder.AddAttribute(9, "type", "button");
-            __builder.AddAttribute(10, "class", "btn btn-icon " + (Class));
-            __builder.AddAttribute(11, "title", Title);
-            __builder.AddAttribute(12, "aria-label", AriaLabel);
+            builder.AddEventStopPropagationAttribute(6, "onclick", true);
+            builder.AddAttribute(7, "b-83fhlomwb4");
+            builder.OpenElement(8, "button");
+            builder.AddAttribute(9, "type", "button");
+            builder.AddAttribute(10, "class", "btn btn-icon " + (Class));
+            builder.AddAttribute(11, "title", Title);
+            builder.AddAttribute(12, "aria-label", AriaLabel);
             // The trailing border rule comes after the caller's Style, so it wins over any
             // border-width set there.
-            __builder.AddAttribute(13, "style", $"{Style}; border-width:0");
-            __builder.AddAttribute(14, "disabled", Disabled);
-            __builder.AddAttribute(15, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, Toggle));
-            __builder.AddAttribute(16, "b-83fhlomwb4");
+            builder.AddAttribute(13, "style", $"{Style}; border-width:0");
+            builder.AddAttribute(14, "disabled", Disabled);
+            builder.AddAttribute(15, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, Toggle));
+            builder.AddAttribute(16, "b-83fhlomwb4");
             if (!string.IsNullOrWhiteSpace(Icon))
             {
-                __builder.OpenElement(17, "i");
-                __builder.AddAttribute(18, "class", "mdi " + (Icon));
-                __builder.AddAttribute(19, "style", IconStyle);
-                __builder.AddAttribute(20, "b-83fhlomwb4");
-                __builder.CloseElement();
+                builder.OpenElement(17, "i");
+                builder.AddAttribute(18, "class", "mdi " + (Icon));
+                builder.AddAttribute(19, "style", IconStyle);
+                builder.AddAttribute(20, "b-83fhlomwb4");
+                builder.CloseElement();
             }
-            __builder.AddContent(21, ChildContent);
-            __builder.CloseElement();
+            builder.AddContent(21, ChildContent);
+            builder.CloseElement();
             // With empty Text, Toggle still sets showTip and shows the overlay, but no panel
             // appears.
             if (showTip && !string.IsNullOrWhiteSpace(Text))
             {
-                __builder.OpenElement(22, "div");
-                __builder.AddAttribute(23, "class", "tx-tip");
-                __builder.AddAttribute(24, "role", "tooltip");
-                __builder.AddAttribute(25, "b-83fhlomwb4");
-                __builder.OpenElement(26, "button");
-                __builder.AddAttribute(27, "type", "button");
-                __builder.AddAttribute(28, "class", "tx-tip-close");
-                __builder.AddAttribute(29, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, Hide));
-                __builder.AddAttribute(30, "b-83fhlomwb4");
-                __builder.AddMarkupContent(31, "<i class=\"mdi mdi-close\" b-83fhlomwb4></i>");
-                __builder.CloseElement();
+                builder.OpenElement(22, "div");
+                builder.AddAttribute(23, "class", "tx-tip");
+                builder.AddAttribute(24, "role", "tooltip");
+                builder.AddAttribute(25, "b-83fhlomwb4");
+                builder.OpenElement(26, "button");
+                builder.AddAttribute(27, "type", "button");
+                builder.AddAttribute(28, "class", "tx-tip-close");
+                builder.AddAttribute(29, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, Hide));
+                builder.AddAttribute(30, "b-83fhlomwb4");
+                builder.AddMarkupContent(31, "<i class=\"mdi mdi-close\" b-83fhlomwb4></i>");
+                builder.CloseElement();
                 if (AllowHtml)
                 {
                     // Text is inserted as raw markup without encoding, so with AllowHtml any HTML
                     // in Text reaches the page as it is.
-                    __builder.AddContent(32, (MarkupString)Text);
+                    builder.AddContent(32, (MarkupString)Text);
                 }
                 else
                 {
-                    __builder.AddContent(33, Text);
+                    builder.AddContent(33, Text);
                 }
-                __builder.CloseElement();
+                builder.CloseElement();
             }
 
-            __builder.CloseElement();
+            builder.CloseElement();
         }
 
         private async Task Toggle()

@@ -10,27 +10,27 @@ namespace ValreFen.Components.Layout {
         [Inject] private LocalizationService L { get; set; }
         [Inject] private AppUtils AppUtils { get; set; }
 
-        protected override void BuildRenderTree(RenderTreeBuilder __builder) {
-            __builder.OpenElement(0, "div");
-            __builder.AddAttribute(1, "class", "page");
+        protected override void BuildRenderTree(RenderTreeBuilder builder) {
+            builder.OpenElement(0, "div");
+            builder.AddAttribute(1, "class", "page");
             // The "b-…" attributes are CSS isolation scope ids. They must match the scoped
             // stylesheet or the layout styles will not apply.
-            __builder.AddAttribute(2, "b-9cpoz9levh");
-            __builder.OpenElement(3, "main");
-            __builder.AddAttribute(4, "b-9cpoz9levh");
-            __builder.AddContent(5, Body);
-            __builder.CloseElement();
-            __builder.AddMarkupContent(6, "\n    ");
-            __builder.OpenComponent<TxDialog>(7);
+            builder.AddAttribute(2, "b-9cpoz9levh");
+            builder.OpenElement(3, "main");
+            builder.AddAttribute(4, "b-9cpoz9levh");
+            builder.AddContent(5, Body);
+            builder.CloseElement();
+            builder.AddMarkupContent(6, "\n    ");
+            builder.OpenComponent<TxDialog>(7);
             // Both dialogs register themselves with AppUtils, so shared code can open them while
             // this layout is active.
-            __builder.AddComponentReferenceCapture(8, value => AppUtils.TxDialogInternal = (TxDialog)value);
-            __builder.CloseComponent();
-            __builder.AddMarkupContent(9, "\n    ");
-            __builder.OpenComponent<TxLoginDialog>(10);
-            __builder.AddComponentReferenceCapture(11, value => AppUtils.TxLoginDialogInternal = (TxLoginDialog)value);
-            __builder.CloseComponent();
-            __builder.CloseElement();
+            builder.AddComponentReferenceCapture(8, value => AppUtils.TxDialogInternal = (TxDialog)value);
+            builder.CloseComponent();
+            builder.AddMarkupContent(9, "\n    ");
+            builder.OpenComponent<TxLoginDialog>(10);
+            builder.AddComponentReferenceCapture(11, value => AppUtils.TxLoginDialogInternal = (TxLoginDialog)value);
+            builder.CloseComponent();
+            builder.CloseElement();
         }
 
         protected override async Task OnAfterRenderAsync(bool firstRender) {

@@ -24,113 +24,113 @@ public class MainLayout : LayoutComponentBase, IDisposable {
     public bool HasFooter { get; set; } = false;
     private WhatsNewModal whatsNewModal;
 
-    protected override void BuildRenderTree(RenderTreeBuilder __builder) {
-        __builder.OpenComponent<PageTitle>(0);
-        __builder.AddAttribute(1, "ChildContent", (RenderFragment)(titleBuilder => {
+    protected override void BuildRenderTree(RenderTreeBuilder builder) {
+        builder.OpenComponent<PageTitle>(0);
+        builder.AddAttribute(1, "ChildContent", (RenderFragment)(titleBuilder => {
             // The tab title shows "<name> - Selretor" when a gastronomy is selected, otherwise just
             // "Selretor".
             var gastronomyName = App.Current.SelectedGastronomy?.Name;
             titleBuilder.AddContent(2, !string.IsNullOrEmpty(gastronomyName) ? gastronomyName + " - Selretor" : "Selretor");
         }));
-        __builder.CloseComponent();
-        __builder.AddMarkupContent(3, "\r\n\r\n");
+        builder.CloseComponent();
+        builder.AddMarkupContent(3, "\r\n\r\n");
         // The layout cascades itself, so pages can call ToggleMenu or CloseMenu and read
         // HasFooter.
-        __builder.OpenComponent<CascadingValue<MainLayout>>(4);
-        __builder.AddComponentParameter(5, "Value", this);
-        __builder.AddComponentParameter(6, "ChildContent", (RenderFragment)(__builder2 => {
-            __builder2.OpenElement(7, "div");
+        builder.OpenComponent<CascadingValue<MainLayout>>(4);
+        builder.AddComponentParameter(5, "Value", this);
+        builder.AddComponentParameter(6, "ChildContent", (RenderFragment)(content => {
+            content.OpenElement(7, "div");
             // The CSS classes are derived from menuOpen and HasFooter, so every change to either
             // needs a re-render.
-            __builder2.AddAttribute(8, "class", "page " + (menuOpen ? "menu-open" : "menu-closed") + " " + (HasFooter ? "footer-show" : "footer-hide"));
-            __builder2.AddAttribute(9, "b-4o0snugg8n");
+            content.AddAttribute(8, "class", "page " + (menuOpen ? "menu-open" : "menu-closed") + " " + (HasFooter ? "footer-show" : "footer-hide"));
+            content.AddAttribute(9, "b-4o0snugg8n");
             // The overlay exists only while the menu is open. Clicking it closes the menu.
             if (menuOpen) {
-                __builder2.OpenElement(10, "div");
-                __builder2.AddAttribute(11, "class", "overlay");
-                __builder2.AddAttribute(12, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, CloseMenu));
-                __builder2.AddAttribute(13, "b-4o0snugg8n");
-                __builder2.CloseElement();
+                content.OpenElement(10, "div");
+                content.AddAttribute(11, "class", "overlay");
+                content.AddAttribute(12, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, CloseMenu));
+                content.AddAttribute(13, "b-4o0snugg8n");
+                content.CloseElement();
             }
-            __builder2.OpenElement(14, "div");
-            __builder2.AddAttribute(15, "class", "sidebar");
-            __builder2.AddAttribute(16, "b-4o0snugg8n");
-            __builder2.OpenComponent<NavMenu>(17);
-            __builder2.AddComponentParameter(18, "OnToggleMenu", EventCallback.Factory.Create(this, ToggleMenu));
-            __builder2.CloseComponent();
-            __builder2.CloseElement();
-            __builder2.AddMarkupContent(19, "\r\n\r\n        ");
-            __builder2.OpenElement(20, "main");
-            __builder2.AddAttribute(21, "b-4o0snugg8n");
-            __builder2.OpenElement(22, "div");
-            __builder2.AddAttribute(23, "class", "header-bar");
-            __builder2.AddAttribute(24, "b-4o0snugg8n");
-            __builder2.OpenElement(25, "div");
-            __builder2.AddAttribute(26, "class", "header-group");
-            __builder2.AddAttribute(27, "b-4o0snugg8n");
-            __builder2.OpenElement(28, "button");
-            __builder2.AddAttribute(29, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, ToggleMenu));
-            __builder2.AddAttribute(30, "class", "header-button");
-            __builder2.AddAttribute(31, "b-4o0snugg8n");
-            __builder2.AddMarkupContent(32, "<i class=\"fa-solid fa-bars\" b-4o0snugg8n></i>");
-            __builder2.CloseElement();
-            __builder2.AddMarkupContent(33, "\r\n                    ");
+            content.OpenElement(14, "div");
+            content.AddAttribute(15, "class", "sidebar");
+            content.AddAttribute(16, "b-4o0snugg8n");
+            content.OpenComponent<NavMenu>(17);
+            content.AddComponentParameter(18, "OnToggleMenu", EventCallback.Factory.Create(this, ToggleMenu));
+            content.CloseComponent();
+            content.CloseElement();
+            content.AddMarkupContent(19, "\r\n\r\n        ");
+            content.OpenElement(20, "main");
+            content.AddAttribute(21, "b-4o0snugg8n");
+            content.OpenElement(22, "div");
+            content.AddAttribute(23, "class", "header-bar");
+            content.AddAttribute(24, "b-4o0snugg8n");
+            content.OpenElement(25, "div");
+            content.AddAttribute(26, "class", "header-group");
+            content.AddAttribute(27, "b-4o0snugg8n");
+            content.OpenElement(28, "button");
+            content.AddAttribute(29, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, ToggleMenu));
+            content.AddAttribute(30, "class", "header-button");
+            content.AddAttribute(31, "b-4o0snugg8n");
+            content.AddMarkupContent(32, "<i class=\"fa-solid fa-bars\" b-4o0snugg8n></i>");
+            content.CloseElement();
+            content.AddMarkupContent(33, "\r\n                    ");
             // Pages fill these named sections through SectionContent. The names must match
             // exactly.
-            __builder2.OpenComponent<SectionOutlet>(34);
-            __builder2.AddComponentParameter(35, "SectionName", "top-bar-left");
-            __builder2.CloseComponent();
-            __builder2.CloseElement();
-            __builder2.AddMarkupContent(36, "\r\n                ");
-            __builder2.OpenElement(37, "div");
-            __builder2.AddAttribute(38, "class", "header-group");
-            __builder2.AddAttribute(39, "b-4o0snugg8n");
-            __builder2.OpenComponent<SectionOutlet>(40);
-            __builder2.AddComponentParameter(41, "SectionName", "top-bar-right");
-            __builder2.CloseComponent();
-            __builder2.CloseElement();
-            __builder2.CloseElement();
-            __builder2.AddMarkupContent(42, "\r\n\r\n            ");
-            __builder2.OpenElement(43, "div");
-            __builder2.AddAttribute(44, "class", "main-content");
-            __builder2.AddAttribute(45, "b-4o0snugg8n");
-            __builder2.AddContent(46, Body);
-            __builder2.CloseElement();
-            __builder2.AddMarkupContent(47, "\r\n\r\n            ");
-            __builder2.OpenElement(48, "div");
-            __builder2.AddAttribute(49, "class", "main-footer");
-            __builder2.AddAttribute(50, "b-4o0snugg8n");
-            __builder2.OpenComponent<SectionOutlet>(51);
-            __builder2.AddComponentParameter(52, "SectionName", "main-footer");
-            __builder2.CloseComponent();
-            __builder2.CloseElement();
-            __builder2.AddMarkupContent(53, "\r\n\r\n            ");
-            __builder2.OpenComponent<SectionOutlet>(54);
-            __builder2.AddComponentParameter(55, "SectionName", "modal-root");
-            __builder2.CloseComponent();
-            __builder2.CloseElement();
-            __builder2.AddMarkupContent(56, "\r\n        \r\n        ");
-            __builder2.OpenComponent<TxDialog>(57);
+            content.OpenComponent<SectionOutlet>(34);
+            content.AddComponentParameter(35, "SectionName", "top-bar-left");
+            content.CloseComponent();
+            content.CloseElement();
+            content.AddMarkupContent(36, "\r\n                ");
+            content.OpenElement(37, "div");
+            content.AddAttribute(38, "class", "header-group");
+            content.AddAttribute(39, "b-4o0snugg8n");
+            content.OpenComponent<SectionOutlet>(40);
+            content.AddComponentParameter(41, "SectionName", "top-bar-right");
+            content.CloseComponent();
+            content.CloseElement();
+            content.CloseElement();
+            content.AddMarkupContent(42, "\r\n\r\n            ");
+            content.OpenElement(43, "div");
+            content.AddAttribute(44, "class", "main-content");
+            content.AddAttribute(45, "b-4o0snugg8n");
+            content.AddContent(46, Body);
+            content.CloseElement();
+            content.AddMarkupContent(47, "\r\n\r\n            ");
+            content.OpenElement(48, "div");
+            content.AddAttribute(49, "class", "main-footer");
+            content.AddAttribute(50, "b-4o0snugg8n");
+            content.OpenComponent<SectionOutlet>(51);
+            content.AddComponentParameter(52, "SectionName", "main-footer");
+            content.CloseComponent();
+            content.CloseElement();
+            content.AddMarkupContent(53, "\r\n\r\n            ");
+            content.OpenComponent<SectionOutlet>(54);
+            content.AddComponentParameter(55, "SectionName", "modal-root");
+            content.CloseComponent();
+            content.CloseElement();
+            content.AddMarkupContent(56, "\r\n        \r\n        ");
+            content.OpenComponent<TxDialog>(57);
             // MainLayout captures the same dialogs into AppUtils as LoginLayout does. Whichever
             // layout is current owns them.
-            __builder2.AddComponentReferenceCapture(58, value => AppUtils.TxDialogInternal = (TxDialog)value);
-            __builder2.CloseComponent();
-            __builder2.AddMarkupContent(59, "\r\n        ");
-            __builder2.OpenComponent<TxLoginDialog>(60);
-            __builder2.AddComponentReferenceCapture(61, value => AppUtils.TxLoginDialogInternal = (TxLoginDialog)value);
-            __builder2.CloseComponent();
-            __builder2.AddMarkupContent(62, "\r\n        \r\n        ");
-            __builder2.OpenComponent<GuidedTour>(63);
-            __builder2.CloseComponent();
-            __builder2.AddMarkupContent(64, "\r\n        \r\n        ");
-            __builder2.OpenComponent<WhatsNewModal>(65);
+            content.AddComponentReferenceCapture(58, value => AppUtils.TxDialogInternal = (TxDialog)value);
+            content.CloseComponent();
+            content.AddMarkupContent(59, "\r\n        ");
+            content.OpenComponent<TxLoginDialog>(60);
+            content.AddComponentReferenceCapture(61, value => AppUtils.TxLoginDialogInternal = (TxLoginDialog)value);
+            content.CloseComponent();
+            content.AddMarkupContent(62, "\r\n        \r\n        ");
+            content.OpenComponent<GuidedTour>(63);
+            content.CloseComponent();
+            content.AddMarkupContent(64, "\r\n        \r\n        ");
+            content.OpenComponent<WhatsNewModal>(65);
             // whatsNewModal is set only after this component renders, so it is first usable in
             // OnAfterRenderAsync.
-            __builder2.AddComponentReferenceCapture(66, value => whatsNewModal = (WhatsNewModal)value);
-            __builder2.CloseComponent();
-            __builder2.CloseElement();
+            content.AddComponentReferenceCapture(66, value => whatsNewModal = (WhatsNewModal)value);
+            content.CloseComponent();
+            content.CloseElement();
         }));
-        __builder.CloseComponent();
+        builder.CloseComponent();
     }
     
     protected override void OnInitialized() {

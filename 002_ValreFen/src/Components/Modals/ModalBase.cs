@@ -85,74 +85,74 @@ namespace ValreFen.Components.Modals
             return result; // Return the final result
         }
 
-        protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
+        protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder builder)
         {
             if (IsVisible == true)
             {
                 // The sequence numbers are fixed constants so the renderer can diff this tree
                 // across renders. They must stay unique and unchanged when elements are added or
                 // reordered.
-                __builder.OpenElement(0, "div");
-                __builder.AddAttribute(1, "id", id);
-                __builder.AddAttribute(2, "class", "modal-overlay active");
+                builder.OpenElement(0, "div");
+                builder.AddAttribute(1, "id", id);
+                builder.AddAttribute(2, "class", "modal-overlay active");
                 // The overlay closes only when both mousedown and mouseup land on it. A drag that
                 // starts inside the dialog and is released over the overlay does not close it.
-                __builder.AddAttribute<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(3, "onmousedown", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>((object)this, this.StartOverlayClick));
-                __builder.AddAttribute<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(4, "onmouseup", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>((object)this, new Func<Task>(this.EndOverlayClick)));
-                __builder.AddAttribute(5, "style", "z-index:" + ZIndex);
-                __builder.OpenElement(6, "div");
-                __builder.AddAttribute(7, "class", "modal " + Class);
+                builder.AddAttribute<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(3, "onmousedown", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>((object)this, this.StartOverlayClick));
+                builder.AddAttribute<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(4, "onmouseup", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>((object)this, new Func<Task>(this.EndOverlayClick)));
+                builder.AddAttribute(5, "style", "z-index:" + ZIndex);
+                builder.OpenElement(6, "div");
+                builder.AddAttribute(7, "class", "modal " + Class);
                 // Stopping propagation here keeps presses inside the dialog from reaching the
                 // overlay handlers, so they never set or consume the overlay flag.
-                Microsoft.AspNetCore.Components.Web.WebRenderTreeBuilderExtensions.AddEventStopPropagationAttribute(__builder, 8, "onmousedown", true);
-                Microsoft.AspNetCore.Components.Web.WebRenderTreeBuilderExtensions.AddEventStopPropagationAttribute(__builder, 9, "onmouseup", true);
+                Microsoft.AspNetCore.Components.Web.WebRenderTreeBuilderExtensions.AddEventStopPropagationAttribute(builder, 8, "onmousedown", true);
+                Microsoft.AspNetCore.Components.Web.WebRenderTreeBuilderExtensions.AddEventStopPropagationAttribute(builder, 9, "onmouseup", true);
                 // The dialog sits one layer above its own overlay. For example, an overlay at 3001
                 // puts the dialog at 3002.
-                __builder.AddAttribute(10, "style", (string)($"{Style}; z-index:{ZIndex + 1}"));
+                builder.AddAttribute(10, "style", (string)($"{Style}; z-index:{ZIndex + 1}"));
 
                 // Header
-                __builder.OpenElement(11, "div");
-                __builder.AddAttribute(12, "class", "modal-header");
-                __builder.OpenElement(13, "div");
-                __builder.AddAttribute(14, "class", "hFlex");
-                __builder.OpenElement(15, "h2");
-                __builder.AddAttribute(16, "style", "color:white;");
-                __builder.AddContent(17, Header);
-                __builder.CloseElement();
-                __builder.CloseElement();
+                builder.OpenElement(11, "div");
+                builder.AddAttribute(12, "class", "modal-header");
+                builder.OpenElement(13, "div");
+                builder.AddAttribute(14, "class", "hFlex");
+                builder.OpenElement(15, "h2");
+                builder.AddAttribute(16, "style", "color:white;");
+                builder.AddContent(17, Header);
+                builder.CloseElement();
+                builder.CloseElement();
 
-                __builder.AddMarkupContent(18, "\r\n\r\n                ");
-                __builder.OpenElement(19, "button");
-                __builder.AddAttribute(20, "class", "btn btn-primary");
-                __builder.AddAttribute(21, "style", "background:transparent;");
-                __builder.AddAttribute<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(22, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>((object)this, new Func<Task>(this.Close)));
-                __builder.AddMarkupContent(23, "<i class=\"fa-solid fa-xmark\"></i>");
-                __builder.CloseElement();
-                __builder.CloseElement();
+                builder.AddMarkupContent(18, "\r\n\r\n                ");
+                builder.OpenElement(19, "button");
+                builder.AddAttribute(20, "class", "btn btn-primary");
+                builder.AddAttribute(21, "style", "background:transparent;");
+                builder.AddAttribute<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(22, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>((object)this, new Func<Task>(this.Close)));
+                builder.AddMarkupContent(23, "<i class=\"fa-solid fa-xmark\"></i>");
+                builder.CloseElement();
+                builder.CloseElement();
 
                 
-                __builder.AddMarkupContent(24, "\r\n\r\n            \r\n            ");
+                builder.AddMarkupContent(24, "\r\n\r\n            \r\n            ");
 
 
                 // Body
-                __builder.OpenElement(25, "div");
+                builder.OpenElement(25, "div");
                 // When BodyOverflow is true, the null concatenates as empty, giving "modal-body "
                 // with a trailing space.
-                __builder.AddAttribute(26, "class", "modal-body "+(BodyOverflow ? null : "no-overflow"));
-                __builder.AddAttribute(27, "style", BodyStyle);
-                __builder.AddContent(28, Body);
-                __builder.CloseElement();
+                builder.AddAttribute(26, "class", "modal-body "+(BodyOverflow ? null : "no-overflow"));
+                builder.AddAttribute(27, "style", BodyStyle);
+                builder.AddContent(28, Body);
+                builder.CloseElement();
 
-                __builder.AddMarkupContent(29, "\r\n\r\n            \r\n            ");
+                builder.AddMarkupContent(29, "\r\n\r\n            \r\n            ");
 
                 // Footer
-                __builder.OpenElement(30, "div");
-                __builder.AddAttribute(31, "class", "modal-footer");
-                __builder.AddContent(32, Footer);
-                __builder.CloseElement();
+                builder.OpenElement(30, "div");
+                builder.AddAttribute(31, "class", "modal-footer");
+                builder.AddContent(32, Footer);
+                builder.CloseElement();
 
-                __builder.CloseElement();
-                __builder.CloseElement();
+                builder.CloseElement();
+                builder.CloseElement();
             }
         }
 

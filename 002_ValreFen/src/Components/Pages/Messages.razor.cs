@@ -60,163 +60,163 @@ namespace ValreFen.Components.Pages
 		private string _searchContactName = "";
 
 
-		protected override void BuildRenderTree(RenderTreeBuilder __builder)
+		protected override void BuildRenderTree(RenderTreeBuilder builder)
 		{
 			//TOPBAR________________________________________
-			__builder.OpenComponent<SectionContent>(0);
-			__builder.AddComponentParameter(1, "SectionName", "top-bar-left");
-			__builder.AddAttribute(2, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) =>
+			builder.OpenComponent<SectionContent>(0);
+			builder.AddComponentParameter(1, "SectionName", "top-bar-left");
+			builder.AddAttribute(2, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((content) =>
 			{
-				__builder2.OpenElement(3, "div");
-				__builder2.AddAttribute(4, "class", "header-group");
-				__builder2.OpenElement(5, "h1");
-				__builder2.AddContent(6, L["Msg_Title"]);
-				__builder2.CloseElement();
+				content.OpenElement(3, "div");
+				content.AddAttribute(4, "class", "header-group");
+				content.OpenElement(5, "h1");
+				content.AddContent(6, L["Msg_Title"]);
+				content.CloseElement();
 				if (IsLoading)
 				{
-					__builder2.AddMarkupContent(7, "<span class=\"spinner small\" role=\"status\"></span>");
+					content.AddMarkupContent(7, "<span class=\"spinner small\" role=\"status\"></span>");
 				}
-				__builder2.CloseElement();
+				content.CloseElement();
 			}));
-			__builder.CloseComponent();
-			__builder.AddMarkupContent(8, "\r\n\r\n");
+			builder.CloseComponent();
+			builder.AddMarkupContent(8, "\r\n\r\n");
 
-			__builder.OpenComponent<SectionContent>(9);
-			__builder.AddComponentParameter(10, "SectionName", "top-bar-right");
-			__builder.AddAttribute(11, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) =>
+			builder.OpenComponent<SectionContent>(9);
+			builder.AddComponentParameter(10, "SectionName", "top-bar-right");
+			builder.AddAttribute(11, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((content) =>
 			{
-				__builder2.OpenElement(12, "button");
-				__builder2.AddAttribute(13, "class", "header-button");
-				__builder2.AddAttribute(14, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, (Func<Task>)(async () => await Reload())));
-				__builder2.AddMarkupContent(15, "<i class=\"mdi mdi-reload\"></i>");
-				__builder2.CloseElement();
+				content.OpenElement(12, "button");
+				content.AddAttribute(13, "class", "header-button");
+				content.AddAttribute(14, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, (Func<Task>)(async () => await Reload())));
+				content.AddMarkupContent(15, "<i class=\"mdi mdi-reload\"></i>");
+				content.CloseElement();
 			}));
-			__builder.CloseComponent();
-			__builder.AddMarkupContent(16, "\r\n\r\n");
+			builder.CloseComponent();
+			builder.AddMarkupContent(16, "\r\n\r\n");
 
 			//MAIN________________________________________
-			__builder.OpenElement(17, "div");
-			__builder.AddAttribute(18, "class", "page-container");
+			builder.OpenElement(17, "div");
+			builder.AddAttribute(18, "class", "page-container");
 
 			//SWITCH________________
-			__builder.OpenElement(19, "div");
-			__builder.AddAttribute(20, "class", "block header");
-			__builder.OpenElement(21, "div");
-			__builder.AddAttribute(22, "class", "s1");
-			__builder.AddAttribute(23, "style", "align-self:start;");
-			__builder.OpenElement(24, "h2");
-			__builder.AddContent(25, L["Msg_Type"]);
-			__builder.CloseElement();
-			__builder.AddMarkupContent(26, "\r\n            ");
-			__builder.OpenElement(27, "div");
-			__builder.AddAttribute(28, "class", "tab-menu s2");
-			__builder.AddAttribute(29, "style", "flex-wrap:nowrap;");
-			__builder.OpenElement(30, "button");
-			__builder.AddAttribute(31, "style", "min-width:100px; width:100%;max-width:200px;");
-			__builder.AddAttribute(32, "class", "btn tab-menu-button " + (Tab == "sms" ? "active" : ""));
-			__builder.AddAttribute(33, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, SwitchToSms));
-			__builder.AddMarkupContent(34, "\r\n                    SMS\r\n                ");
-			__builder.CloseElement();
-			__builder.AddMarkupContent(35, "\r\n                ");
-			__builder.OpenElement(36, "button");
-			__builder.AddAttribute(37, "style", "min-width:100px; width:100%; max-width:200px;");
-			__builder.AddAttribute(38, "class", "btn tab-menu-button " + (Tab == "email" ? "active" : ""));
-			__builder.AddAttribute(39, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, SwitchToEmail));
-			__builder.AddContent(40, L["Msg_Emails"]);
-			__builder.CloseElement();
-			__builder.CloseElement();
-			__builder.CloseElement();
-			__builder.AddMarkupContent(41, "\r\n\r\n        ");
+			builder.OpenElement(19, "div");
+			builder.AddAttribute(20, "class", "block header");
+			builder.OpenElement(21, "div");
+			builder.AddAttribute(22, "class", "s1");
+			builder.AddAttribute(23, "style", "align-self:start;");
+			builder.OpenElement(24, "h2");
+			builder.AddContent(25, L["Msg_Type"]);
+			builder.CloseElement();
+			builder.AddMarkupContent(26, "\r\n            ");
+			builder.OpenElement(27, "div");
+			builder.AddAttribute(28, "class", "tab-menu s2");
+			builder.AddAttribute(29, "style", "flex-wrap:nowrap;");
+			builder.OpenElement(30, "button");
+			builder.AddAttribute(31, "style", "min-width:100px; width:100%;max-width:200px;");
+			builder.AddAttribute(32, "class", "btn tab-menu-button " + (Tab == "sms" ? "active" : ""));
+			builder.AddAttribute(33, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, SwitchToSms));
+			builder.AddMarkupContent(34, "\r\n                    SMS\r\n                ");
+			builder.CloseElement();
+			builder.AddMarkupContent(35, "\r\n                ");
+			builder.OpenElement(36, "button");
+			builder.AddAttribute(37, "style", "min-width:100px; width:100%; max-width:200px;");
+			builder.AddAttribute(38, "class", "btn tab-menu-button " + (Tab == "email" ? "active" : ""));
+			builder.AddAttribute(39, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, SwitchToEmail));
+			builder.AddContent(40, L["Msg_Emails"]);
+			builder.CloseElement();
+			builder.CloseElement();
+			builder.CloseElement();
+			builder.AddMarkupContent(41, "\r\n\r\n        ");
 
-			__builder.OpenElement(42, "div");
-			__builder.AddAttribute(43, "class", "message-search-container s1 right");
-			__builder.OpenElement(44, "h2");
-			__builder.AddAttribute(45, "style", "text-align:left;");
-			__builder.AddContent(46, L["Search"]);
-			__builder.CloseElement();
-			__builder.AddMarkupContent(47, "\r\n            ");
-			__builder.OpenComponent<TxSelect<string>>(48);
-			__builder.AddComponentParameter(49, "Style", "margin-bottom:3px;");
-			__builder.AddComponentParameter(50, "Class", "s2");
-			__builder.AddComponentParameter(51, "Options", SearchByOptions);
-			__builder.AddComponentParameter(52, "Value", _searchBy);
-			__builder.AddComponentParameter(53, "ValueChanged", EventCallback.Factory.Create<string>(this, OnSearchByChanged));
-			__builder.CloseComponent();
+			builder.OpenElement(42, "div");
+			builder.AddAttribute(43, "class", "message-search-container s1 right");
+			builder.OpenElement(44, "h2");
+			builder.AddAttribute(45, "style", "text-align:left;");
+			builder.AddContent(46, L["Search"]);
+			builder.CloseElement();
+			builder.AddMarkupContent(47, "\r\n            ");
+			builder.OpenComponent<TxSelect<string>>(48);
+			builder.AddComponentParameter(49, "Style", "margin-bottom:3px;");
+			builder.AddComponentParameter(50, "Class", "s2");
+			builder.AddComponentParameter(51, "Options", SearchByOptions);
+			builder.AddComponentParameter(52, "Value", _searchBy);
+			builder.AddComponentParameter(53, "ValueChanged", EventCallback.Factory.Create<string>(this, OnSearchByChanged));
+			builder.CloseComponent();
 
 			if (_searchBy == "res")
 			{
-				__builder.OpenComponent<TxSearchInput>(54);
-				__builder.AddComponentParameter(55, "InputType", "number");
-				__builder.AddComponentParameter(56, "ShowIcon", false);
-				__builder.AddComponentParameter(57, "ShowSearchButton", true);
-				__builder.AddComponentParameter(58, "AllowEmptySearch", false);
-				__builder.AddComponentParameter(59, "OnCleared", Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, OnSearchCleared));
-				__builder.AddComponentParameter(60, "OnSearch", Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, OnSearch));
-				__builder.AddComponentParameter(61, "Placeholder", L["Msg_ExampleId"]);
-				__builder.AddComponentParameter(62, "Value", _searchReservationIdText);
-				__builder.AddComponentParameter(63, "ValueChanged", EventCallback.Factory.Create<string>(this, __value => _searchReservationIdText = __value));
-				__builder.CloseComponent();
+				builder.OpenComponent<TxSearchInput>(54);
+				builder.AddComponentParameter(55, "InputType", "number");
+				builder.AddComponentParameter(56, "ShowIcon", false);
+				builder.AddComponentParameter(57, "ShowSearchButton", true);
+				builder.AddComponentParameter(58, "AllowEmptySearch", false);
+				builder.AddComponentParameter(59, "OnCleared", Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, OnSearchCleared));
+				builder.AddComponentParameter(60, "OnSearch", Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, OnSearch));
+				builder.AddComponentParameter(61, "Placeholder", L["Msg_ExampleId"]);
+				builder.AddComponentParameter(62, "Value", _searchReservationIdText);
+				builder.AddComponentParameter(63, "ValueChanged", EventCallback.Factory.Create<string>(this, value => _searchReservationIdText = value));
+				builder.CloseComponent();
 			}
 			else
 			{
-				__builder.OpenComponent<TxSearchInput>(64);
-				__builder.AddComponentParameter(65, "InputType", "text");
-				__builder.AddComponentParameter(66, "ShowIcon", false);
-				__builder.AddComponentParameter(67, "ShowSearchButton", true);
-				__builder.AddComponentParameter(68, "AllowEmptySearch", false);
-				__builder.AddComponentParameter(69, "OnCleared", Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, OnSearchCleared));
-				__builder.AddComponentParameter(70, "OnSearch", Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, OnSearch));
-				__builder.AddComponentParameter(71, "Placeholder", L["Msg_ExampleName"]);
-				__builder.AddComponentParameter(72, "Value", _searchContactName);
-				__builder.AddComponentParameter(73, "ValueChanged", EventCallback.Factory.Create<string>(this, __value => _searchContactName = __value));
-				__builder.CloseComponent();
+				builder.OpenComponent<TxSearchInput>(64);
+				builder.AddComponentParameter(65, "InputType", "text");
+				builder.AddComponentParameter(66, "ShowIcon", false);
+				builder.AddComponentParameter(67, "ShowSearchButton", true);
+				builder.AddComponentParameter(68, "AllowEmptySearch", false);
+				builder.AddComponentParameter(69, "OnCleared", Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, OnSearchCleared));
+				builder.AddComponentParameter(70, "OnSearch", Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, OnSearch));
+				builder.AddComponentParameter(71, "Placeholder", L["Msg_ExampleName"]);
+				builder.AddComponentParameter(72, "Value", _searchContactName);
+				builder.AddComponentParameter(73, "ValueChanged", EventCallback.Factory.Create<string>(this, value => _searchContactName = value));
+				builder.CloseComponent();
 			}
 
-			__builder.CloseElement();
-			__builder.CloseElement();
-			__builder.AddMarkupContent(74, "\r\n\r\n    \r\n\r\n    ");
+			builder.CloseElement();
+			builder.CloseElement();
+			builder.AddMarkupContent(74, "\r\n\r\n    \r\n\r\n    ");
 
-			__builder.OpenElement(75, "div");
-			__builder.AddAttribute(76, "class", "block c4");
-			__builder.OpenElement(77, "div");
-			__builder.AddAttribute(78, "class", "table-wrapper s4");
+			builder.OpenElement(75, "div");
+			builder.AddAttribute(76, "class", "block c4");
+			builder.OpenElement(77, "div");
+			builder.AddAttribute(78, "class", "table-wrapper s4");
 			if (Tab == "sms")
 			{
 				if (!SearchMode)
 				{
-					__builder.OpenElement(79, "h2");
-					__builder.AddContent(80, L["Msg_SmsOutbox"]);
-					__builder.CloseElement();
-					__builder.AddContent(81, SmsTable(SmsOutbox));
-					__builder.AddMarkupContent(82, "<div id=\"sms-outbox-sentinel\" style=\"height:1px;\"></div>");
+					builder.OpenElement(79, "h2");
+					builder.AddContent(80, L["Msg_SmsOutbox"]);
+					builder.CloseElement();
+					builder.AddContent(81, SmsTable(SmsOutbox));
+					builder.AddMarkupContent(82, "<div id=\"sms-outbox-sentinel\" style=\"height:1px;\"></div>");
 					if (_loadingSmsOutbox)
 					{
-						__builder.OpenElement(83, "div");
-						__builder.AddAttribute(84, "class", "muted s4");
-						__builder.AddAttribute(85, "style", "text-align:center; padding:8px 0;");
-						__builder.AddContent(86, L["Msg_LoadingMore"]);
-						__builder.CloseElement();
+						builder.OpenElement(83, "div");
+						builder.AddAttribute(84, "class", "muted s4");
+						builder.AddAttribute(85, "style", "text-align:center; padding:8px 0;");
+						builder.AddContent(86, L["Msg_LoadingMore"]);
+						builder.CloseElement();
 					}
-					__builder.OpenElement(87, "h2");
-					__builder.AddContent(88, L["Msg_SmsSent"]);
-					__builder.CloseElement();
-					__builder.AddContent(89, SmsTable(SmsSent));
-					__builder.AddMarkupContent(90, "<div id=\"sms-sent-sentinel\" style=\"height:1px;\"></div>");
+					builder.OpenElement(87, "h2");
+					builder.AddContent(88, L["Msg_SmsSent"]);
+					builder.CloseElement();
+					builder.AddContent(89, SmsTable(SmsSent));
+					builder.AddMarkupContent(90, "<div id=\"sms-sent-sentinel\" style=\"height:1px;\"></div>");
 					if (_loadingSmsSent)
 					{
-						__builder.OpenElement(91, "div");
-						__builder.AddAttribute(92, "class", "muted s4");
-						__builder.AddAttribute(93, "style", "text-align:center; padding:8px 0;");
-						__builder.AddContent(94, L["Msg_LoadingMore"]);
-						__builder.CloseElement();
+						builder.OpenElement(91, "div");
+						builder.AddAttribute(92, "class", "muted s4");
+						builder.AddAttribute(93, "style", "text-align:center; padding:8px 0;");
+						builder.AddContent(94, L["Msg_LoadingMore"]);
+						builder.CloseElement();
 					}
 				}
 				else
 				{
-					__builder.OpenElement(95, "h3");
-					__builder.AddContent(96, L["Msg_SmsSearchResults"]);
-					__builder.CloseElement();
-					__builder.AddContent(97, SmsTable(SmsSearchResults));
+					builder.OpenElement(95, "h3");
+					builder.AddContent(96, L["Msg_SmsSearchResults"]);
+					builder.CloseElement();
+					builder.AddContent(97, SmsTable(SmsSearchResults));
 				}
 			}
 
@@ -224,74 +224,74 @@ namespace ValreFen.Components.Pages
 			{
 				if (!SearchMode)
 				{
-					__builder.OpenElement(98, "h2");
-					__builder.AddContent(99, L["Msg_EmailOutbox"]);
-					__builder.CloseElement();
-					__builder.AddContent(100, EmailTable(EmailOutbox));
-					__builder.AddMarkupContent(101, "<div id=\"email-outbox-sentinel\" style=\"height:1px;\"></div>");
+					builder.OpenElement(98, "h2");
+					builder.AddContent(99, L["Msg_EmailOutbox"]);
+					builder.CloseElement();
+					builder.AddContent(100, EmailTable(EmailOutbox));
+					builder.AddMarkupContent(101, "<div id=\"email-outbox-sentinel\" style=\"height:1px;\"></div>");
 					if (_loadingEmailOutbox)
 					{
-						__builder.OpenElement(102, "div");
-						__builder.AddAttribute(103, "class", "muted s4");
-						__builder.AddAttribute(104, "style", "text-align:center; padding:8px 0;");
-						__builder.AddContent(105, L["Msg_LoadingMore"]);
-						__builder.CloseElement();
+						builder.OpenElement(102, "div");
+						builder.AddAttribute(103, "class", "muted s4");
+						builder.AddAttribute(104, "style", "text-align:center; padding:8px 0;");
+						builder.AddContent(105, L["Msg_LoadingMore"]);
+						builder.CloseElement();
 					}
-					__builder.OpenElement(106, "h2");
-					__builder.AddContent(107, L["Msg_EmailSent"]);
-					__builder.CloseElement();
-					__builder.AddContent(108, EmailTable(EmailSent));
-					__builder.AddMarkupContent(109, "<div id=\"email-sent-sentinel\" style=\"height:1px;\"></div>");
+					builder.OpenElement(106, "h2");
+					builder.AddContent(107, L["Msg_EmailSent"]);
+					builder.CloseElement();
+					builder.AddContent(108, EmailTable(EmailSent));
+					builder.AddMarkupContent(109, "<div id=\"email-sent-sentinel\" style=\"height:1px;\"></div>");
 					if (_loadingEmailSent)
 					{
-						__builder.OpenElement(110, "div");
-						__builder.AddAttribute(111, "class", "muted s4");
-						__builder.AddAttribute(112, "style", "text-align:center; padding:8px 0;");
-						__builder.AddContent(113, L["Msg_LoadingMore"]);
-						__builder.CloseElement();
+						builder.OpenElement(110, "div");
+						builder.AddAttribute(111, "class", "muted s4");
+						builder.AddAttribute(112, "style", "text-align:center; padding:8px 0;");
+						builder.AddContent(113, L["Msg_LoadingMore"]);
+						builder.CloseElement();
 					}
 				}
 				else
 				{
-					__builder.OpenElement(114, "h3");
-					__builder.AddContent(115, L["Msg_EmailSearchResults"]);
-					__builder.CloseElement();
-					__builder.AddContent(116, EmailTable(EmailSearchResults));
+					builder.OpenElement(114, "h3");
+					builder.AddContent(115, L["Msg_EmailSearchResults"]);
+					builder.CloseElement();
+					builder.AddContent(116, EmailTable(EmailSearchResults));
 				}
 			}
-			__builder.CloseElement();
-			__builder.CloseElement();
-			__builder.CloseElement();
-			__builder.AddMarkupContent(117, "\r\n\r\n");
+			builder.CloseElement();
+			builder.CloseElement();
+			builder.CloseElement();
+			builder.AddMarkupContent(117, "\r\n\r\n");
 
 			//MODALS
-			__builder.OpenComponent<SectionContent>(118);
-			__builder.AddComponentParameter(119, "SectionName", "modal-root");
-			__builder.AddAttribute(120, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) =>
+			builder.OpenComponent<SectionContent>(118);
+			builder.AddComponentParameter(119, "SectionName", "modal-root");
+			builder.AddAttribute(120, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((content) =>
 			{
-				__builder2.OpenComponent<ViewSmsMessageModal>(121);
-				__builder2.AddComponentParameter(122, "OnOpenReservationRequested", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<int>(this, ShowReservation));
-				__builder2.AddComponentParameter(123, "OnOpenContactRequested", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>(this, ShowContact));
-				__builder2.AddComponentReferenceCapture(124, __value => smsModal = (ValreFen.Components.Modals.ViewSmsMessageModal)__value);
-				__builder2.CloseComponent();
-				__builder2.AddMarkupContent(125, "\r\n    ");
+				content.OpenComponent<ViewSmsMessageModal>(121);
+				content.AddComponentParameter(122, "OnOpenReservationRequested", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<int>(this, ShowReservation));
+				content.AddComponentParameter(123, "OnOpenContactRequested", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>(this, ShowContact));
+				content.AddComponentReferenceCapture(124, value => smsModal = (ValreFen.Components.Modals.ViewSmsMessageModal)value);
+				content.CloseComponent();
+				content.AddMarkupContent(125, "\r\n    ");
 				
-				__builder2.OpenComponent<ViewEmailMessageModal>(126);
-				__builder2.AddComponentParameter(127, "OnOpenReservationRequested", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<int>(this, ShowReservation));
-				__builder2.AddComponentParameter(128, "OnOpenContactRequested", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>(this, ShowContact));
-				__builder2.AddComponentReferenceCapture(129, __value => emailModal = (ValreFen.Components.Modals.ViewEmailMessageModal)__value);
-				__builder2.CloseComponent();
-				__builder2.AddMarkupContent(130, "\r\n\r\n    ");
-				__builder2.OpenComponent<EditReservationModal>(131);
-				__builder2.AddComponentReferenceCapture(132, __value => editReservationModal = (ValreFen.Components.Modals.EditReservationModal)__value);
-				__builder2.CloseComponent();
-				__builder2.AddMarkupContent(133, "\r\n    ");
+				content.OpenComponent<ViewEmailMessageModal>(126);
+				content.AddComponentParameter(127, "OnOpenReservationRequested", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<int>(this, ShowReservation));
+				content.AddComponentParameter(128, "OnOpenContactRequested", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>(this, ShowContact));
+				content.AddComponentReferenceCapture(129, value => emailModal = (ValreFen.Components.Modals.ViewEmailMessageModal)value);
+				content.CloseComponent();
+				content.AddMarkupContent(130, "\r\n\r\n    ");
+				content.OpenComponent<EditReservationModal>(131);
+				content.AddComponentReferenceCapture(132, value => editReservationModal = (ValreFen.Components.Modals.EditReservationModal)value);
+				content.CloseComponent();
+				content.AddMarkupContent(133, "\r\n    ");
 				
-				__builder2.OpenComponent<EditContactModal>(134);
-				__builder2.AddComponentReferenceCapture(135, __value => editContactModal = (ValreFen.Components.Modals.EditContactModal)__value);
-				__builder2.CloseComponent();
+				content.OpenComponent<EditContactModal>(134);
+				content.AddComponentReferenceCapture(135, value => editContactModal = (ValreFen.Components.Modals.EditContactModal)value);
+				content.CloseComponent();
 			}));
-			__builder.CloseComponent();
+			builder.CloseComponent();
 		}
 
 		protected override void OnInitialized()
@@ -829,85 +829,85 @@ namespace ValreFen.Components.Pages
 		/// Rows with an empty SentTime count as queued and get a delete button. That button reads
 		/// m.MessageId.Value, so a queued SMS is expected to carry an id.
 		/// </summary>
-		private RenderFragment SmsTable(List<ResSmsMessage>? list) => __builder =>
+		private RenderFragment SmsTable(List<ResSmsMessage>? list) => builder =>
 		{
-			__builder.OpenElement(200, "div");
-			__builder.AddAttribute(201, "class", "table-wrapper s4");
-			__builder.AddAttribute(202, "style", "margin-bottom:30px;");
-			__builder.OpenElement(203, "table");
-			__builder.OpenElement(204, "thead");
-			__builder.OpenElement(205, "tr");
-			__builder.OpenElement(206, "th");
-			__builder.AddAttribute(207, "style", "width:150px;");
-			__builder.AddContent(208, L["Msg_Sent"]);
-			__builder.CloseElement();
-			__builder.AddMarkupContent(209, "\r\n                        ");
-			__builder.OpenElement(210, "th");
-			__builder.AddAttribute(211, "style", "width:100px;");
-			__builder.AddContent(212, L["Msg_ResId"]);
-			__builder.CloseElement();
-			__builder.AddMarkupContent(213, "\r\n                        ");
-			__builder.OpenElement(214, "th");
-			__builder.AddAttribute(215, "class", "hide-mobile");
-			__builder.AddAttribute(216, "style", "width:250px;");
-			__builder.AddContent(217, L["Msg_Recipient"]);
-			__builder.CloseElement();
-			__builder.AddMarkupContent(218, "\r\n                        ");
-			__builder.OpenElement(219, "th");
-			__builder.AddAttribute(220, "class", "hide-tablet");
-			__builder.AddAttribute(221, "style", "width:auto;");
-			__builder.AddContent(222, L["Msg_Number"]);
-			__builder.CloseElement();
-			__builder.AddMarkupContent(223, "\r\n                        <th></th>");
-			__builder.CloseElement();
-			__builder.CloseElement();
-			__builder.AddMarkupContent(224, "\r\n                ");
-			__builder.OpenElement(225, "tbody");
+			builder.OpenElement(200, "div");
+			builder.AddAttribute(201, "class", "table-wrapper s4");
+			builder.AddAttribute(202, "style", "margin-bottom:30px;");
+			builder.OpenElement(203, "table");
+			builder.OpenElement(204, "thead");
+			builder.OpenElement(205, "tr");
+			builder.OpenElement(206, "th");
+			builder.AddAttribute(207, "style", "width:150px;");
+			builder.AddContent(208, L["Msg_Sent"]);
+			builder.CloseElement();
+			builder.AddMarkupContent(209, "\r\n                        ");
+			builder.OpenElement(210, "th");
+			builder.AddAttribute(211, "style", "width:100px;");
+			builder.AddContent(212, L["Msg_ResId"]);
+			builder.CloseElement();
+			builder.AddMarkupContent(213, "\r\n                        ");
+			builder.OpenElement(214, "th");
+			builder.AddAttribute(215, "class", "hide-mobile");
+			builder.AddAttribute(216, "style", "width:250px;");
+			builder.AddContent(217, L["Msg_Recipient"]);
+			builder.CloseElement();
+			builder.AddMarkupContent(218, "\r\n                        ");
+			builder.OpenElement(219, "th");
+			builder.AddAttribute(220, "class", "hide-tablet");
+			builder.AddAttribute(221, "style", "width:auto;");
+			builder.AddContent(222, L["Msg_Number"]);
+			builder.CloseElement();
+			builder.AddMarkupContent(223, "\r\n                        <th></th>");
+			builder.CloseElement();
+			builder.CloseElement();
+			builder.AddMarkupContent(224, "\r\n                ");
+			builder.OpenElement(225, "tbody");
 			// IsLoading takes priority over the list contents, so during any load every table
 			// shows the loading row, including tables whose data is already present.
 			if (IsLoading)
 			{
-				__builder.OpenElement(226, "tr");
-				__builder.OpenElement(227, "td");
-				__builder.AddAttribute(228, "colspan", "4");
-				__builder.OpenElement(229, "em");
-				__builder.AddContent(230, L["Loading"]);
-				__builder.AddMarkupContent(231, "…");
-				__builder.CloseElement();
-				__builder.CloseElement();
-				__builder.CloseElement();
+				builder.OpenElement(226, "tr");
+				builder.OpenElement(227, "td");
+				builder.AddAttribute(228, "colspan", "4");
+				builder.OpenElement(229, "em");
+				builder.AddContent(230, L["Loading"]);
+				builder.AddMarkupContent(231, "…");
+				builder.CloseElement();
+				builder.CloseElement();
+				builder.CloseElement();
 			}
 			else if (list is null)
 			{
-				__builder.OpenElement(232, "tr");
-				__builder.OpenElement(233, "td");
-				__builder.AddAttribute(234, "colspan", "4");
-				__builder.OpenElement(235, "em");
-				__builder.AddContent(236, L["Msg_NoMessages"]);
-				__builder.CloseElement();
-				__builder.CloseElement();
-				__builder.CloseElement();
+				builder.OpenElement(232, "tr");
+				builder.OpenElement(233, "td");
+				builder.AddAttribute(234, "colspan", "4");
+				builder.OpenElement(235, "em");
+				builder.AddContent(236, L["Msg_NoMessages"]);
+				builder.CloseElement();
+				builder.CloseElement();
+				builder.CloseElement();
 			}
 			else if (list.Count == 0)
 			{
-				__builder.OpenElement(237, "tr");
-				__builder.OpenElement(238, "td");
-				__builder.AddAttribute(239, "colspan", "4");
-				__builder.OpenElement(240, "em");
-				__builder.AddContent(241, L["Msg_NoMessages"]);
-				__builder.CloseElement();
-				__builder.CloseElement();
-				__builder.CloseElement();
+				builder.OpenElement(237, "tr");
+				builder.OpenElement(238, "td");
+				builder.AddAttribute(239, "colspan", "4");
+				builder.OpenElement(240, "em");
+				builder.AddContent(241, L["Msg_NoMessages"]);
+				builder.CloseElement();
+				builder.CloseElement();
+				builder.CloseElement();
 			}
 			else
 			{
 				foreach (var m in list)
 				{
 					// capture callback for THIS row
-					__builder.OpenElement(242, "tr");
+					builder.OpenElement(242, "tr");
 					// The lambda captures the foreach variable m. Since C# 5, each iteration has
 					// its own m, so each row opens its own message.
-					__builder.AddAttribute(
+					builder.AddAttribute(
 		              243,
 		              "onclick",
 		              Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(
@@ -915,55 +915,55 @@ namespace ValreFen.Components.Pages
 		              (global::System.Func<System.Threading.Tasks.Task>)(() => ShowSmsMessage(m))
 		              )
 		              );
-					__builder.OpenElement(244, "td");
-					__builder.OpenElement(245, "div");
-					__builder.AddAttribute(246, "style", "display:flex; flex-wrap:nowrap; align-items:center; gap:5px;");
-					__builder.OpenComponent<TxMessageStatus>(247);
-					__builder.AddComponentParameter(248, "Status", m.DeliverStatus);
-					__builder.AddComponentParameter(249, "ErrorMessage", m.ErrorMessage);
-					__builder.AddComponentParameter(250, "ShowLabel", false);
-					__builder.CloseComponent();
-					__builder.AddMarkupContent(251, "\r\n                                        ");
-					__builder.OpenElement(252, "label");
-					__builder.AddContent(253, m.SentTime);
-					__builder.CloseElement();
-					__builder.CloseElement();
-					__builder.CloseElement();
-					__builder.AddMarkupContent(254, "\r\n                                ");
-					__builder.OpenElement(255, "td");
-					__builder.AddContent(256, m.ReservationId);
-					__builder.CloseElement();
-					__builder.AddMarkupContent(257, "\r\n\r\n                                ");
-					__builder.OpenElement(258, "td");
-					__builder.AddAttribute(259, "class", "hide-mobile");
-					__builder.AddContent(260, m.ContactName);
-					__builder.CloseElement();
-					__builder.AddMarkupContent(261, "\r\n                                ");
-					__builder.OpenElement(262, "td");
-					__builder.AddAttribute(263, "class", "hide-tablet");
-					__builder.AddContent(264, m.ToNumber);
-					__builder.CloseElement();
-					__builder.AddMarkupContent(265, "\r\n\r\n\r\n                                ");
-					__builder.OpenElement(266, "td");
-					__builder.AddAttribute(267, "class", "td-actions");
+					builder.OpenElement(244, "td");
+					builder.OpenElement(245, "div");
+					builder.AddAttribute(246, "style", "display:flex; flex-wrap:nowrap; align-items:center; gap:5px;");
+					builder.OpenComponent<TxMessageStatus>(247);
+					builder.AddComponentParameter(248, "Status", m.DeliverStatus);
+					builder.AddComponentParameter(249, "ErrorMessage", m.ErrorMessage);
+					builder.AddComponentParameter(250, "ShowLabel", false);
+					builder.CloseComponent();
+					builder.AddMarkupContent(251, "\r\n                                        ");
+					builder.OpenElement(252, "label");
+					builder.AddContent(253, m.SentTime);
+					builder.CloseElement();
+					builder.CloseElement();
+					builder.CloseElement();
+					builder.AddMarkupContent(254, "\r\n                                ");
+					builder.OpenElement(255, "td");
+					builder.AddContent(256, m.ReservationId);
+					builder.CloseElement();
+					builder.AddMarkupContent(257, "\r\n\r\n                                ");
+					builder.OpenElement(258, "td");
+					builder.AddAttribute(259, "class", "hide-mobile");
+					builder.AddContent(260, m.ContactName);
+					builder.CloseElement();
+					builder.AddMarkupContent(261, "\r\n                                ");
+					builder.OpenElement(262, "td");
+					builder.AddAttribute(263, "class", "hide-tablet");
+					builder.AddContent(264, m.ToNumber);
+					builder.CloseElement();
+					builder.AddMarkupContent(265, "\r\n\r\n\r\n                                ");
+					builder.OpenElement(266, "td");
+					builder.AddAttribute(267, "class", "td-actions");
 					if (!string.IsNullOrEmpty(m.ErrorMessage))
 					{
-						__builder.OpenElement(268, "i");
-						__builder.AddAttribute(269, "title", "Error: " + m.ErrorMessage);
-						__builder.AddAttribute(270, "class", "mdi mdi-alert");
-						__builder.AddAttribute(271, "style", "padding:0 5px; color:red;");
-						__builder.CloseElement();
+						builder.OpenElement(268, "i");
+						builder.AddAttribute(269, "title", "Error: " + m.ErrorMessage);
+						builder.AddAttribute(270, "class", "mdi mdi-alert");
+						builder.AddAttribute(271, "style", "padding:0 5px; color:red;");
+						builder.CloseElement();
 					}
 					if (string.IsNullOrEmpty(m.SentTime))
 					{
-						__builder.OpenElement(272, "button");
-						__builder.AddAttribute(273, "class", "btn btn-danger-icon");
+						builder.OpenElement(272, "button");
+						builder.AddAttribute(273, "class", "btn btn-danger-icon");
 						// stopPropagation keeps the delete click from also reaching the row's
 						// onclick handler, which would open the message modal.
-						__builder.AddEventStopPropagationAttribute(274, "onclick", true);
-						__builder.AddAttribute(275, "type", "button");
-						__builder.AddAttribute(276, "title", L["Msg_DeleteFromOutbox"]);
-						__builder.AddAttribute(
+						builder.AddEventStopPropagationAttribute(274, "onclick", true);
+						builder.AddAttribute(275, "type", "button");
+						builder.AddAttribute(276, "title", L["Msg_DeleteFromOutbox"]);
+						builder.AddAttribute(
 						             277,
 						             "onclick",
 						             Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(
@@ -971,87 +971,87 @@ namespace ValreFen.Components.Pages
 						               (global::System.Func<System.Threading.Tasks.Task>)(() => DeleteMessage(m.MessageId.Value))
 						             )
 						           );
-						__builder.AddMarkupContent(278, "<i class=\"mdi mdi-delete-outline\"></i>");
-						__builder.CloseElement();
+						builder.AddMarkupContent(278, "<i class=\"mdi mdi-delete-outline\"></i>");
+						builder.CloseElement();
 					}
-					__builder.CloseElement();
-					__builder.CloseElement();
+					builder.CloseElement();
+					builder.CloseElement();
 				}
 			}
-			__builder.CloseElement();
-			__builder.CloseElement();
-			__builder.CloseElement();
+			builder.CloseElement();
+			builder.CloseElement();
+			builder.CloseElement();
 		};
 
-		private RenderFragment EmailTable(List<ResEmailMessage>? list) => __builder =>
+		private RenderFragment EmailTable(List<ResEmailMessage>? list) => builder =>
 		{
-			__builder.OpenElement(300, "div");
-			__builder.AddAttribute(301, "class", "table-wrapper s4");
-			__builder.AddAttribute(302, "style", "margin-bottom:30px;");
-			__builder.OpenElement(303, "table");
-			__builder.OpenElement(304, "thead");
-			__builder.OpenElement(305, "tr");
-			__builder.OpenElement(306, "th");
-			__builder.AddAttribute(307, "style", "width:150px;");
-			__builder.AddContent(308, L["Msg_Sent"]);
-			__builder.CloseElement();
-			__builder.AddMarkupContent(309, "\r\n                        ");
-			__builder.OpenElement(310, "th");
-			__builder.AddAttribute(311, "style", "width:100px;");
-			__builder.AddContent(312, L["Msg_ResId"]);
-			__builder.CloseElement();
-			__builder.AddMarkupContent(313, "\r\n                        ");
-			__builder.OpenElement(314, "th");
-			__builder.AddAttribute(315, "class", "hide-mobile");
-			__builder.AddAttribute(316, "style", "width:250px;");
-			__builder.AddContent(317, L["Msg_Recipient"]);
-			__builder.CloseElement();
-			__builder.AddMarkupContent(318, "\r\n                        ");
-			__builder.OpenElement(319, "th");
-			__builder.AddAttribute(320, "class", "hide-tablet");
-			__builder.AddAttribute(321, "style", "width:auto;");
-			__builder.AddContent(322, L["Msg_Subject"]);
-			__builder.CloseElement();
-			__builder.AddMarkupContent(323, "\r\n                        <th></th>");
-			__builder.CloseElement();
-			__builder.CloseElement();
-			__builder.AddMarkupContent(324, "\r\n                ");
-			__builder.OpenElement(325, "tbody");
+			builder.OpenElement(300, "div");
+			builder.AddAttribute(301, "class", "table-wrapper s4");
+			builder.AddAttribute(302, "style", "margin-bottom:30px;");
+			builder.OpenElement(303, "table");
+			builder.OpenElement(304, "thead");
+			builder.OpenElement(305, "tr");
+			builder.OpenElement(306, "th");
+			builder.AddAttribute(307, "style", "width:150px;");
+			builder.AddContent(308, L["Msg_Sent"]);
+			builder.CloseElement();
+			builder.AddMarkupContent(309, "\r\n                        ");
+			builder.OpenElement(310, "th");
+			builder.AddAttribute(311, "style", "width:100px;");
+			builder.AddContent(312, L["Msg_ResId"]);
+			builder.CloseElement();
+			builder.AddMarkupContent(313, "\r\n                        ");
+			builder.OpenElement(314, "th");
+			builder.AddAttribute(315, "class", "hide-mobile");
+			builder.AddAttribute(316, "style", "width:250px;");
+			builder.AddContent(317, L["Msg_Recipient"]);
+			builder.CloseElement();
+			builder.AddMarkupContent(318, "\r\n                        ");
+			builder.OpenElement(319, "th");
+			builder.AddAttribute(320, "class", "hide-tablet");
+			builder.AddAttribute(321, "style", "width:auto;");
+			builder.AddContent(322, L["Msg_Subject"]);
+			builder.CloseElement();
+			builder.AddMarkupContent(323, "\r\n                        <th></th>");
+			builder.CloseElement();
+			builder.CloseElement();
+			builder.AddMarkupContent(324, "\r\n                ");
+			builder.OpenElement(325, "tbody");
 			if (IsLoading)
 			{
-				__builder.OpenElement(326, "tr");
-				__builder.OpenElement(327, "td");
-				__builder.AddAttribute(328, "colspan", "5");
-				__builder.OpenElement(329, "em");
-				__builder.AddContent(330, L["Loading"]);
-				__builder.AddMarkupContent(331, "…");
-				__builder.CloseElement();
-				__builder.CloseElement();
-				__builder.CloseElement();
+				builder.OpenElement(326, "tr");
+				builder.OpenElement(327, "td");
+				builder.AddAttribute(328, "colspan", "5");
+				builder.OpenElement(329, "em");
+				builder.AddContent(330, L["Loading"]);
+				builder.AddMarkupContent(331, "…");
+				builder.CloseElement();
+				builder.CloseElement();
+				builder.CloseElement();
 			}
 			else if (list is null)
 			{
 				// In e-mail tables a null list renders an empty muted cell, while a list with no
 				// entries shows the "no messages" text.
-				__builder.AddMarkupContent(332, "<tr><td colspan=\"5\"><span class=\"muted\"></span></td></tr>");
+				builder.AddMarkupContent(332, "<tr><td colspan=\"5\"><span class=\"muted\"></span></td></tr>");
 			}
 			else if (list.Count == 0)
 			{
-				__builder.OpenElement(333, "tr");
-				__builder.OpenElement(334, "td");
-				__builder.AddAttribute(335, "colspan", "5");
-				__builder.OpenElement(336, "em");
-				__builder.AddContent(337, L["Msg_NoMessages"]);
-				__builder.CloseElement();
-				__builder.CloseElement();
-				__builder.CloseElement();
+				builder.OpenElement(333, "tr");
+				builder.OpenElement(334, "td");
+				builder.AddAttribute(335, "colspan", "5");
+				builder.OpenElement(336, "em");
+				builder.AddContent(337, L["Msg_NoMessages"]);
+				builder.CloseElement();
+				builder.CloseElement();
+				builder.CloseElement();
 			}
 			else
 			{
 				foreach (var m in list)
 				{
-					__builder.OpenElement(338, "tr");
-					__builder.AddAttribute(
+					builder.OpenElement(338, "tr");
+					builder.AddAttribute(
 		  339,
 		  "onclick",
 		  Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(
@@ -1059,56 +1059,56 @@ namespace ValreFen.Components.Pages
 		  (global::System.Func<System.Threading.Tasks.Task>)(() => ShowEmailMessage(m))
 		  )
 		  );
-					__builder.OpenElement(340, "td");
-					__builder.OpenElement(341, "div");
-					__builder.AddAttribute(342, "style", "display:flex; flex-wrap:nowrap; align-items:center; gap:5px;");
-					__builder.OpenComponent<TxMessageStatus>(343);
-					__builder.AddComponentParameter(344, "Status", m.DeliverStatus);
-					__builder.AddComponentParameter(345, "ErrorMessage", m.ErrorMessage);
-					__builder.AddComponentParameter(346, "ShowLabel", false);
-					__builder.CloseComponent();
-					__builder.AddMarkupContent(347, "\r\n                                        ");
-					__builder.OpenElement(348, "label");
-					__builder.AddContent(349, m.SentTime);
-					__builder.CloseElement();
-					__builder.CloseElement();
-					__builder.CloseElement();
-					__builder.AddMarkupContent(350, "\r\n                                ");
-					__builder.OpenElement(351, "td");
-					__builder.AddContent(352, m.ReservationId);
-					__builder.CloseElement();
-					__builder.AddMarkupContent(353, "\r\n                                ");
-					__builder.OpenElement(354, "td");
-					__builder.AddAttribute(355, "class", "hide-mobile");
-					__builder.AddAttribute(356, "title", m.RecipientEmail);
-					__builder.AddContent(357, m.ContactName);
-					__builder.CloseElement();
-					__builder.AddMarkupContent(358, "\r\n                                ");
-					__builder.OpenElement(359, "td");
-					__builder.AddAttribute(360, "class", "hide-tablet");
-					__builder.AddAttribute(361, "style", "font-weight:600");
-					__builder.OpenElement(362, "label");
-					__builder.AddContent(363, m.Subject);
-					__builder.CloseElement();
-					__builder.CloseElement();
-					__builder.AddMarkupContent(364, "\r\n                                ");
-					__builder.OpenElement(365, "td");
-					__builder.AddAttribute(366, "class", "td-actions");
+					builder.OpenElement(340, "td");
+					builder.OpenElement(341, "div");
+					builder.AddAttribute(342, "style", "display:flex; flex-wrap:nowrap; align-items:center; gap:5px;");
+					builder.OpenComponent<TxMessageStatus>(343);
+					builder.AddComponentParameter(344, "Status", m.DeliverStatus);
+					builder.AddComponentParameter(345, "ErrorMessage", m.ErrorMessage);
+					builder.AddComponentParameter(346, "ShowLabel", false);
+					builder.CloseComponent();
+					builder.AddMarkupContent(347, "\r\n                                        ");
+					builder.OpenElement(348, "label");
+					builder.AddContent(349, m.SentTime);
+					builder.CloseElement();
+					builder.CloseElement();
+					builder.CloseElement();
+					builder.AddMarkupContent(350, "\r\n                                ");
+					builder.OpenElement(351, "td");
+					builder.AddContent(352, m.ReservationId);
+					builder.CloseElement();
+					builder.AddMarkupContent(353, "\r\n                                ");
+					builder.OpenElement(354, "td");
+					builder.AddAttribute(355, "class", "hide-mobile");
+					builder.AddAttribute(356, "title", m.RecipientEmail);
+					builder.AddContent(357, m.ContactName);
+					builder.CloseElement();
+					builder.AddMarkupContent(358, "\r\n                                ");
+					builder.OpenElement(359, "td");
+					builder.AddAttribute(360, "class", "hide-tablet");
+					builder.AddAttribute(361, "style", "font-weight:600");
+					builder.OpenElement(362, "label");
+					builder.AddContent(363, m.Subject);
+					builder.CloseElement();
+					builder.CloseElement();
+					builder.AddMarkupContent(364, "\r\n                                ");
+					builder.OpenElement(365, "td");
+					builder.AddAttribute(366, "class", "td-actions");
 					if (!string.IsNullOrWhiteSpace(m.ErrorMessage))
 					{
-						__builder.OpenElement(367, "i");
-						__builder.AddAttribute(368, "title", "Error: " + m.ErrorMessage);
-						__builder.AddAttribute(369, "class", "mdi mdi-alert");
-						__builder.AddAttribute(370, "style", "padding:0 5px; color:red;");
-						__builder.CloseElement();
+						builder.OpenElement(367, "i");
+						builder.AddAttribute(368, "title", "Error: " + m.ErrorMessage);
+						builder.AddAttribute(369, "class", "mdi mdi-alert");
+						builder.AddAttribute(370, "style", "padding:0 5px; color:red;");
+						builder.CloseElement();
 					}
-					__builder.CloseElement();
-					__builder.CloseElement();
+					builder.CloseElement();
+					builder.CloseElement();
 				}
 			}
-			__builder.CloseElement();
-			__builder.CloseElement();
-			__builder.CloseElement();
+			builder.CloseElement();
+			builder.CloseElement();
+			builder.CloseElement();
 		};
 
 		private async Task ShowReservation(int reservationId)

@@ -17,32 +17,32 @@ namespace ValreFen.Components.Controls.Admin
         private LoadMonitor IsLoading;
         private AdminSettings? adminSettings;
 
-        protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
+        protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder builder)
         {
-            __builder.OpenElement(0, "div");
-            __builder.AddAttribute(1, "class", "page-container");
-            __builder.OpenElement(2, "div");
-            __builder.AddAttribute(3, "class", "block c2 header");
-            __builder.OpenElement(4, "h2");
-            __builder.AddAttribute(5, "class", "s1");
-            __builder.AddContent(6, L["BasicSettings_Title"]);
+            builder.OpenElement(0, "div");
+            builder.AddAttribute(1, "class", "page-container");
+            builder.OpenElement(2, "div");
+            builder.AddAttribute(3, "class", "block c2 header");
+            builder.OpenElement(4, "h2");
+            builder.AddAttribute(5, "class", "s1");
+            builder.AddContent(6, L["BasicSettings_Title"]);
             // The explicit cast relies on a conversion from LoadMonitor to bool, so IsLoading must
             // be assigned before the first render.
             if ((bool)IsLoading)
             {
-                __builder.AddMarkupContent(7, "<span class=\"spinner small\" role=\"status\"></span>");
+                builder.AddMarkupContent(7, "<span class=\"spinner small\" role=\"status\"></span>");
             }
-            __builder.CloseElement();
-            __builder.AddMarkupContent(8, "\r\n        ");
-            __builder.OpenElement(9, "button");
-            __builder.AddAttribute(10, "class", "btn btn-primary c2");
-            __builder.AddAttribute(11, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, SaveAdminSettings));
+            builder.CloseElement();
+            builder.AddMarkupContent(8, "\r\n        ");
+            builder.OpenElement(9, "button");
+            builder.AddAttribute(10, "class", "btn btn-primary c2");
+            builder.AddAttribute(11, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, SaveAdminSettings));
             // Disabled while loading or saving, which blocks a second save while one is in flight.
-            __builder.AddAttribute(12, "disabled", (bool)IsLoading);
-            __builder.AddContent(13, L["Save"]);
-            __builder.CloseElement();
-            __builder.CloseElement();
-            __builder.CloseElement();
+            builder.AddAttribute(12, "disabled", (bool)IsLoading);
+            builder.AddContent(13, L["Save"]);
+            builder.CloseElement();
+            builder.CloseElement();
+            builder.CloseElement();
         }
 
         protected override void OnInitialized()

@@ -23,15 +23,15 @@ public class AdmEditLockModal : ComponentBase
     [Inject]
     private AppUtils AppUtils { get; set; } = default!;
 
-    protected override void BuildRenderTree(RenderTreeBuilder __builder)
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
-        __builder.OpenComponent<ModalBase<SelectedLockTimes>>(0);
-        __builder.AddComponentParameter(1, "Class", "modal--sm");
-        __builder.AddAttribute(2, "Header", (RenderFragment)(header =>
+        builder.OpenComponent<ModalBase<SelectedLockTimes>>(0);
+        builder.AddComponentParameter(1, "Class", "modal--sm");
+        builder.AddAttribute(2, "Header", (RenderFragment)(header =>
         {
             header.AddContent(3, L["Locks_EditSelectedSlots"]);
         }));
-        __builder.AddAttribute(4, "Body", (RenderFragment)(body =>
+        builder.AddAttribute(4, "Body", (RenderFragment)(body =>
         {
             body.OpenComponent<TxInput<int?>>(5);
             body.AddComponentParameter(6, "Label", (string)L["Locks_LimitIncoming"]);
@@ -53,7 +53,7 @@ public class AdmEditLockModal : ComponentBase
                 EventCallback.Factory.Create<int?>(this, value => ConcurrentValue = value));
             body.CloseComponent();
         }));
-        __builder.AddAttribute(20, "Footer", (RenderFragment)(footer =>
+        builder.AddAttribute(20, "Footer", (RenderFragment)(footer =>
         {
             footer.AddMarkupContent(21, "<div class=\"modal-footer-left\"></div>\r\n        ");
             footer.OpenElement(22, "div");
@@ -74,8 +74,8 @@ public class AdmEditLockModal : ComponentBase
             footer.CloseElement();
         }));
         // Captures the modal instance so ShowAsync and the footer buttons can drive it.
-        __builder.AddComponentReferenceCapture(33, value => MBase = (ModalBase<SelectedLockTimes>)value);
-        __builder.CloseComponent();
+        builder.AddComponentReferenceCapture(33, value => MBase = (ModalBase<SelectedLockTimes>)value);
+        builder.CloseComponent();
     }
 
     /// <summary>

@@ -56,155 +56,155 @@ public class AdmEditOpeningHoursWeekModal : ComponentBase, IAsyncDisposable
     // Currently selected entry for inline editing (click to open/close)
     private ReqAdminReservationTime? _editingEntry;
 
-    protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
+    protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder builder)
     {
         {
-            __builder.OpenComponent<ValreFen.Components.Modals.ModalBase<bool>>(0);
-            __builder.AddComponentParameter(1, "Class", "modal--lg");
+            builder.OpenComponent<ValreFen.Components.Modals.ModalBase<bool>>(0);
+            builder.AddComponentParameter(1, "Class", "modal--lg");
             // A close request goes through ConfirmCloseAsync first, so unsaved changes can be
             // saved or discarded.
-            __builder.AddComponentParameter(2, "OnBeforeCancel", (Func<Task<bool>>)ConfirmCloseAsync);
-            __builder.AddComponentParameter(3, "BodyStyle", "min-height: 300px;");
-            __builder.AddAttribute(4, "Header", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
+            builder.AddComponentParameter(2, "OnBeforeCancel", (Func<Task<bool>>)ConfirmCloseAsync);
+            builder.AddComponentParameter(3, "BodyStyle", "min-height: 300px;");
+            builder.AddAttribute(4, "Header", (Microsoft.AspNetCore.Components.RenderFragment)((header) => {
                 if (isNew)
                 {
-                    __builder2.AddContent(5, L["OpeningHours_New"]);
+                    header.AddContent(5, L["OpeningHours_New"]);
                 }
                 else
                 {
-                    __builder2.AddContent(6, $"{L["OpeningHours_EditWeek"]} - {WeekFromDate:dd.MM.yyyy}");
+                    header.AddContent(6, $"{L["OpeningHours_EditWeek"]} - {WeekFromDate:dd.MM.yyyy}");
                 }
             }
             ));
-            __builder.AddAttribute(7, "Body", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
-                __builder2.OpenElement(8, "div");
-                __builder2.AddAttribute(9, "id", _containerId);
-                __builder2.AddAttribute(10, "class", "oh-timeline-container");
-                __builder2.AddAttribute(11, "b-bkmgi9y6im");
+            builder.AddAttribute(7, "Body", (Microsoft.AspNetCore.Components.RenderFragment)((body) => {
+                body.OpenElement(8, "div");
+                body.AddAttribute(9, "id", _containerId);
+                body.AddAttribute(10, "class", "oh-timeline-container");
+                body.AddAttribute(11, "b-bkmgi9y6im");
                 {
                     if (isNew)
                     {
-                        __builder2.OpenElement(12, "div");
-                        __builder2.AddAttribute(13, "class", "block c4");
-                        __builder2.AddAttribute(14, "b-bkmgi9y6im");
-                        __builder2.OpenElement(15, "div");
-                        __builder2.AddAttribute(16, "class", "form-field s2");
-                        __builder2.AddAttribute(17, "b-bkmgi9y6im");
-                        __builder2.OpenElement(18, "label");
-                        __builder2.AddAttribute(19, "b-bkmgi9y6im");
-                        __builder2.AddContent(20, L["OpeningHours_ValidFrom"]);
-                        __builder2.CloseElement();
-                        __builder2.AddMarkupContent(21, "\r\n                    ");
-                        __builder2.OpenComponent<TxDateInput>(22);
-                        __builder2.AddComponentParameter(23, "SelectedDate", (object)(DateTime?)WeekFromDate);
-                        __builder2.AddComponentParameter(24, "OnDateChanged", (object)EventCallback.Factory.Create<DateTime>(this, (DateTime d) => {
+                        body.OpenElement(12, "div");
+                        body.AddAttribute(13, "class", "block c4");
+                        body.AddAttribute(14, "b-bkmgi9y6im");
+                        body.OpenElement(15, "div");
+                        body.AddAttribute(16, "class", "form-field s2");
+                        body.AddAttribute(17, "b-bkmgi9y6im");
+                        body.OpenElement(18, "label");
+                        body.AddAttribute(19, "b-bkmgi9y6im");
+                        body.AddContent(20, L["OpeningHours_ValidFrom"]);
+                        body.CloseElement();
+                        body.AddMarkupContent(21, "\r\n                    ");
+                        body.OpenComponent<TxDateInput>(22);
+                        body.AddComponentParameter(23, "SelectedDate", (object)(DateTime?)WeekFromDate);
+                        body.AddComponentParameter(24, "OnDateChanged", (object)EventCallback.Factory.Create<DateTime>(this, (DateTime d) => {
                                         WeekFromDate = d;
                                         isDirty = true;
                                     }));
                         // New weeks cannot start in the past.
-                        __builder2.AddComponentParameter(25, "MinDate", (object)(DateTime?)DateTime.Today);
-                        __builder2.CloseComponent();
-                        __builder2.CloseElement();
-                        __builder2.CloseElement();
+                        body.AddComponentParameter(25, "MinDate", (object)(DateTime?)DateTime.Today);
+                        body.CloseComponent();
+                        body.CloseElement();
+                        body.CloseElement();
                         if (AllOpeningHours?.Any() == true)
                         {
-                            __builder2.OpenElement(26, "div");
-                            __builder2.AddAttribute(27, "class", "block c4");
-                            __builder2.AddAttribute(28, "b-bkmgi9y6im");
-                            __builder2.OpenElement(29, "div");
-                            __builder2.AddAttribute(30, "class", "s2");
-                            __builder2.AddAttribute(31, "b-bkmgi9y6im");
-                            __builder2.OpenComponent<TxCheckbox>(32);
-                            __builder2.AddComponentParameter(33, "Label", (object?)L["OpeningHours_CopyFromExisting"]);
-                            __builder2.AddComponentParameter(34, "Value", (object?)showCopy);
-                            __builder2.AddComponentParameter(35, "ValueChanged", (object?)EventCallback.Factory.Create<bool?>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<bool?>(this, __value => showCopy = __value, showCopy)));
-                            __builder2.CloseComponent();
-                            __builder2.CloseElement();
-                            __builder2.CloseElement();
+                            body.OpenElement(26, "div");
+                            body.AddAttribute(27, "class", "block c4");
+                            body.AddAttribute(28, "b-bkmgi9y6im");
+                            body.OpenElement(29, "div");
+                            body.AddAttribute(30, "class", "s2");
+                            body.AddAttribute(31, "b-bkmgi9y6im");
+                            body.OpenComponent<TxCheckbox>(32);
+                            body.AddComponentParameter(33, "Label", (object?)L["OpeningHours_CopyFromExisting"]);
+                            body.AddComponentParameter(34, "Value", (object?)showCopy);
+                            body.AddComponentParameter(35, "ValueChanged", (object?)EventCallback.Factory.Create<bool?>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<bool?>(this, value => showCopy = value, showCopy)));
+                            body.CloseComponent();
+                            body.CloseElement();
+                            body.CloseElement();
                             if (showCopy == true)
                             {
-                                __builder2.OpenElement(36, "div");
-                                __builder2.AddAttribute(37, "class", "block c4");
-                                __builder2.AddAttribute(38, "b-bkmgi9y6im");
-                                __builder2.OpenElement(39, "div");
-                                __builder2.AddAttribute(40, "class", "s1");
-                                __builder2.AddAttribute(41, "b-bkmgi9y6im");
-                                __builder2.OpenComponent<TxCheckbox>(42);
-                                __builder2.AddComponentParameter(43, "Label", (object?)L["OpeningHours_IncludePast"]);
-                                __builder2.AddComponentParameter(44, "Value", (object?)includePast);
-                                __builder2.AddComponentParameter(45, "ValueChanged", (object?)EventCallback.Factory.Create<bool?>(this, OnIncludePastChanged));
-                                __builder2.CloseComponent();
-                                __builder2.CloseElement();
-                                __builder2.AddMarkupContent(46, "\r\n                        ");
-                                __builder2.OpenComponent<TxSelect<string>>(47);
-                                __builder2.AddComponentParameter(48, "Class", (object?)"s2");
-                                __builder2.AddComponentParameter(49, "Options", (object?)TemplateOptions);
-                                __builder2.AddComponentParameter(50, "Value", (object?)selectedTemplate);
-                                __builder2.AddComponentParameter(51, "ValueChanged", (object?)EventCallback.Factory.Create<string>(this, OnTemplateSelected));
-                                __builder2.AddComponentParameter(52, "Placeholder", (object?)L["SelectTemplate"]);
-                                __builder2.CloseComponent();
-                                __builder2.AddMarkupContent(53, "\r\n                        ");
-                                __builder2.OpenElement(54, "button");
-                                __builder2.AddAttribute(55, "class", "btn s1");
-                                __builder2.AddAttribute(56, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, ApplyTemplate));
+                                body.OpenElement(36, "div");
+                                body.AddAttribute(37, "class", "block c4");
+                                body.AddAttribute(38, "b-bkmgi9y6im");
+                                body.OpenElement(39, "div");
+                                body.AddAttribute(40, "class", "s1");
+                                body.AddAttribute(41, "b-bkmgi9y6im");
+                                body.OpenComponent<TxCheckbox>(42);
+                                body.AddComponentParameter(43, "Label", (object?)L["OpeningHours_IncludePast"]);
+                                body.AddComponentParameter(44, "Value", (object?)includePast);
+                                body.AddComponentParameter(45, "ValueChanged", (object?)EventCallback.Factory.Create<bool?>(this, OnIncludePastChanged));
+                                body.CloseComponent();
+                                body.CloseElement();
+                                body.AddMarkupContent(46, "\r\n                        ");
+                                body.OpenComponent<TxSelect<string>>(47);
+                                body.AddComponentParameter(48, "Class", (object?)"s2");
+                                body.AddComponentParameter(49, "Options", (object?)TemplateOptions);
+                                body.AddComponentParameter(50, "Value", (object?)selectedTemplate);
+                                body.AddComponentParameter(51, "ValueChanged", (object?)EventCallback.Factory.Create<string>(this, OnTemplateSelected));
+                                body.AddComponentParameter(52, "Placeholder", (object?)L["SelectTemplate"]);
+                                body.CloseComponent();
+                                body.AddMarkupContent(53, "\r\n                        ");
+                                body.OpenElement(54, "button");
+                                body.AddAttribute(55, "class", "btn s1");
+                                body.AddAttribute(56, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, ApplyTemplate));
                                 // Apply stays disabled until a template is chosen.
-                                __builder2.AddAttribute(57, "disabled", string.IsNullOrEmpty(selectedTemplate));
-                                __builder2.AddAttribute(58, "b-bkmgi9y6im");
-                                __builder2.AddContent(59, L["Apply"]);
-                                __builder2.CloseElement();
-                                __builder2.CloseElement();
+                                body.AddAttribute(57, "disabled", string.IsNullOrEmpty(selectedTemplate));
+                                body.AddAttribute(58, "b-bkmgi9y6im");
+                                body.AddContent(59, L["Apply"]);
+                                body.CloseElement();
+                                body.CloseElement();
                             }
                         }
 
-                        __builder2.AddMarkupContent(60, "<div class=\"divider\" b-bkmgi9y6im></div>");
+                        body.AddMarkupContent(60, "<div class=\"divider\" b-bkmgi9y6im></div>");
                     }
 
-                    __builder2.OpenElement(61, "div");
-                    __builder2.AddAttribute(62, "class", "oh-timeline-header");
-                    __builder2.AddAttribute(63, "b-bkmgi9y6im");
-                    __builder2.AddMarkupContent(64, "<div class=\"oh-timeline-day-label\" b-bkmgi9y6im></div>\r\n            ");
-                    __builder2.OpenElement(65, "div");
-                    __builder2.AddAttribute(66, "class", "oh-timeline-scale");
-                    __builder2.AddAttribute(67, "b-bkmgi9y6im");
+                    body.OpenElement(61, "div");
+                    body.AddAttribute(62, "class", "oh-timeline-header");
+                    body.AddAttribute(63, "b-bkmgi9y6im");
+                    body.AddMarkupContent(64, "<div class=\"oh-timeline-day-label\" b-bkmgi9y6im></div>\r\n            ");
+                    body.OpenElement(65, "div");
+                    body.AddAttribute(66, "class", "oh-timeline-scale");
+                    body.AddAttribute(67, "b-bkmgi9y6im");
                     {
                         foreach (var t in TimelineHours)
                         {
-                            __builder2.OpenElement(68, "span");
-                            __builder2.AddAttribute(69, "class", "oh-timeline-hour");
-                            __builder2.AddAttribute(70, "style", "left: " + GetHourLeftPosition(t) + "%;");
-                            __builder2.AddAttribute(71, "b-bkmgi9y6im");
-                            __builder2.AddContent(72, t);
-                            __builder2.CloseElement();
+                            body.OpenElement(68, "span");
+                            body.AddAttribute(69, "class", "oh-timeline-hour");
+                            body.AddAttribute(70, "style", "left: " + GetHourLeftPosition(t) + "%;");
+                            body.AddAttribute(71, "b-bkmgi9y6im");
+                            body.AddContent(72, t);
+                            body.CloseElement();
                         }
                     }
 
-                    __builder2.CloseElement();
-                    __builder2.AddMarkupContent(73, "\r\n            <div class=\"oh-timeline-actions\" b-bkmgi9y6im></div>");
-                    __builder2.CloseElement();
+                    body.CloseElement();
+                    body.AddMarkupContent(73, "\r\n            <div class=\"oh-timeline-actions\" b-bkmgi9y6im></div>");
+                    body.CloseElement();
                     foreach (var weekday in Weekdays)
                     {
                         // StartTime is a zero-padded string, so ordinal order matches time order,
                         // for example "09:00" before "10:00".
                         var dayEntries = WeekEntries.Where(e => e.Weekday == weekday).OrderBy(e => e.StartTime).ToList();
-                        __builder2.OpenElement(74, "div");
-                        __builder2.AddAttribute(75, "id", "day-" + weekday.ToString());
-                        __builder2.AddAttribute(76, "class", "oh-timeline-row");
-                        __builder2.AddAttribute(77, "b-bkmgi9y6im");
-                        __builder2.OpenElement(78, "div");
-                        __builder2.AddAttribute(79, "class", "oh-timeline-day-label");
-                        __builder2.AddAttribute(80, "b-bkmgi9y6im");
-                        __builder2.AddContent(81, AppUtils.GetWeekdayShort(weekday));
-                        __builder2.CloseElement();
-                        __builder2.AddMarkupContent(82, "\r\n                ");
-                        __builder2.OpenElement(83, "div");
-                        __builder2.AddAttribute(84, "class", "oh-timeline-content");
-                        __builder2.AddAttribute(85, "b-bkmgi9y6im");
-                        __builder2.OpenElement(86, "div");
-                        __builder2.AddAttribute(87, "class", "oh-timeline-bar");
+                        body.OpenElement(74, "div");
+                        body.AddAttribute(75, "id", "day-" + weekday.ToString());
+                        body.AddAttribute(76, "class", "oh-timeline-row");
+                        body.AddAttribute(77, "b-bkmgi9y6im");
+                        body.OpenElement(78, "div");
+                        body.AddAttribute(79, "class", "oh-timeline-day-label");
+                        body.AddAttribute(80, "b-bkmgi9y6im");
+                        body.AddContent(81, AppUtils.GetWeekdayShort(weekday));
+                        body.CloseElement();
+                        body.AddMarkupContent(82, "\r\n                ");
+                        body.OpenElement(83, "div");
+                        body.AddAttribute(84, "class", "oh-timeline-content");
+                        body.AddAttribute(85, "b-bkmgi9y6im");
+                        body.OpenElement(86, "div");
+                        body.AddAttribute(87, "class", "oh-timeline-bar");
                         // A click on an empty part of the bar adds a slot on that day, unless an
                         // entry is open for editing.
-                        __builder2.AddAttribute(88, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, (Microsoft.AspNetCore.Components.Web.MouseEventArgs e) => OnTimelineClick(weekday, e)));
-                        __builder2.AddAttribute(89, "b-bkmgi9y6im");
+                        body.AddAttribute(88, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, (Microsoft.AspNetCore.Components.Web.MouseEventArgs e) => OnTimelineClick(weekday, e)));
+                        body.AddAttribute(89, "b-bkmgi9y6im");
                         {
                             // Entries without both a start and an end have no position, so they
                             // are not drawn.
@@ -216,112 +216,112 @@ public class AdmEditOpeningHoursWeekModal : ComponentBase, IAsyncDisposable
                                 // Selection uses reference equality because entries with equal
                                 // values can exist on different days.
                                 var isSelected = ReferenceEquals(_editingEntry, entry);
-                                __builder2.OpenElement(90, "div");
-                                __builder2.AddAttribute(91, "class", $"oh-timeline-block {(isSelected ? "selected" : "")}");
+                                body.OpenElement(90, "div");
+                                body.AddAttribute(91, "class", $"oh-timeline-block {(isSelected ? "selected" : "")}");
                                 // The JS drag code reads this key and passes it back to the
                                 // JSInvokable handlers.
-                                __builder2.AddAttribute(92, "data-entry-key", key);
-                                __builder2.AddAttribute(93, "style", "left: " + position.Left + "%; width: " + position.Width + "%;");
-                                __builder2.AddAttribute(94, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, () => SelectEntry(entry)));
+                                body.AddAttribute(92, "data-entry-key", key);
+                                body.AddAttribute(93, "style", "left: " + position.Left + "%; width: " + position.Width + "%;");
+                                body.AddAttribute(94, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, () => SelectEntry(entry)));
                                 // Without stopping propagation, a click on a block would also
                                 // reach the bar and add a new entry.
-                                __builder2.AddEventStopPropagationAttribute(95, "onclick", true);
-                                __builder2.AddAttribute(96, "title", FormatEntryTooltip(entry));
-                                __builder2.AddAttribute(97, "b-bkmgi9y6im");
-                                __builder2.AddMarkupContent(98, "<div class=\"oh-resize-handle oh-resize-start\" b-bkmgi9y6im></div>\r\n\r\n                                ");
-                                __builder2.OpenElement(99, "div");
-                                __builder2.AddAttribute(100, "class", "oh-block-content");
-                                __builder2.AddAttribute(101, "b-bkmgi9y6im");
-                                __builder2.OpenElement(102, "span");
-                                __builder2.AddAttribute(103, "class", "oh-block-time");
-                                __builder2.AddAttribute(104, "b-bkmgi9y6im");
-                                __builder2.AddContent(105, entry.StartTime);
-                                __builder2.AddContent(106, " - ");
-                                __builder2.AddContent(107, entry.EndTime);
-                                __builder2.CloseElement();
-                                __builder2.CloseElement();
+                                body.AddEventStopPropagationAttribute(95, "onclick", true);
+                                body.AddAttribute(96, "title", FormatEntryTooltip(entry));
+                                body.AddAttribute(97, "b-bkmgi9y6im");
+                                body.AddMarkupContent(98, "<div class=\"oh-resize-handle oh-resize-start\" b-bkmgi9y6im></div>\r\n\r\n                                ");
+                                body.OpenElement(99, "div");
+                                body.AddAttribute(100, "class", "oh-block-content");
+                                body.AddAttribute(101, "b-bkmgi9y6im");
+                                body.OpenElement(102, "span");
+                                body.AddAttribute(103, "class", "oh-block-time");
+                                body.AddAttribute(104, "b-bkmgi9y6im");
+                                body.AddContent(105, entry.StartTime);
+                                body.AddContent(106, " - ");
+                                body.AddContent(107, entry.EndTime);
+                                body.CloseElement();
+                                body.CloseElement();
                                 if (!string.IsNullOrEmpty(closeWidth) && closeWidth != "0")
                                 {
-                                    __builder2.OpenElement(108, "div");
-                                    __builder2.AddAttribute(109, "class", "oh-close-time");
-                                    __builder2.AddAttribute(110, "style", "width: " + closeWidth + "%;");
-                                    __builder2.AddAttribute(111, "title", L["OpeningHours_CloseTime"] + ": " + entry.CloseTime);
-                                    __builder2.AddAttribute(112, "b-bkmgi9y6im");
-                                    __builder2.CloseElement();
+                                    body.OpenElement(108, "div");
+                                    body.AddAttribute(109, "class", "oh-close-time");
+                                    body.AddAttribute(110, "style", "width: " + closeWidth + "%;");
+                                    body.AddAttribute(111, "title", L["OpeningHours_CloseTime"] + ": " + entry.CloseTime);
+                                    body.AddAttribute(112, "b-bkmgi9y6im");
+                                    body.CloseElement();
                                 }
 
-                                __builder2.AddMarkupContent(113, "<div class=\"oh-resize-handle oh-resize-end\" b-bkmgi9y6im></div>");
-                                __builder2.CloseElement();
+                                body.AddMarkupContent(113, "<div class=\"oh-resize-handle oh-resize-end\" b-bkmgi9y6im></div>");
+                                body.CloseElement();
                             }
                         }
 
-                        __builder2.CloseElement();
-                        __builder2.CloseElement();
-                        __builder2.AddMarkupContent(114, "\r\n                ");
-                        __builder2.OpenElement(115, "div");
-                        __builder2.AddAttribute(116, "class", "oh-timeline-actions");
-                        __builder2.AddAttribute(117, "b-bkmgi9y6im");
-                        __builder2.OpenElement(118, "button");
-                        __builder2.AddAttribute(119, "class", "btn btn-icon btn-sm");
-                        __builder2.AddAttribute(120, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, () => AddEntry(weekday)));
-                        __builder2.AddAttribute(121, "title", L["OpeningHours_NewTimeSlot"]);
-                        __builder2.AddAttribute(122, "b-bkmgi9y6im");
-                        __builder2.AddMarkupContent(123, "<i class=\"mdi mdi-plus\" b-bkmgi9y6im></i>");
-                        __builder2.CloseElement();
-                        __builder2.CloseElement();
-                        __builder2.CloseElement();
+                        body.CloseElement();
+                        body.CloseElement();
+                        body.AddMarkupContent(114, "\r\n                ");
+                        body.OpenElement(115, "div");
+                        body.AddAttribute(116, "class", "oh-timeline-actions");
+                        body.AddAttribute(117, "b-bkmgi9y6im");
+                        body.OpenElement(118, "button");
+                        body.AddAttribute(119, "class", "btn btn-icon btn-sm");
+                        body.AddAttribute(120, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, () => AddEntry(weekday)));
+                        body.AddAttribute(121, "title", L["OpeningHours_NewTimeSlot"]);
+                        body.AddAttribute(122, "b-bkmgi9y6im");
+                        body.AddMarkupContent(123, "<i class=\"mdi mdi-plus\" b-bkmgi9y6im></i>");
+                        body.CloseElement();
+                        body.CloseElement();
+                        body.CloseElement();
                     }
 
-                    __builder2.OpenElement(124, "div");
-                    __builder2.AddAttribute(125, "class", "oh-delete-zone");
+                    body.OpenElement(124, "div");
+                    body.AddAttribute(125, "class", "oh-delete-zone");
                     // This id is derived from the container id so the JS side can find the drop
                     // target for deleting.
-                    __builder2.AddAttribute(126, "id", _containerId + "-delete");
-                    __builder2.AddAttribute(127, "b-bkmgi9y6im");
-                    __builder2.AddMarkupContent(128, "<i class=\"mdi mdi-delete\" b-bkmgi9y6im></i>\r\n            ");
-                    __builder2.OpenElement(129, "span");
-                    __builder2.AddAttribute(130, "b-bkmgi9y6im");
-                    __builder2.AddContent(131, L["Delete"]);
-                    __builder2.CloseElement();
-                    __builder2.CloseElement();
+                    body.AddAttribute(126, "id", _containerId + "-delete");
+                    body.AddAttribute(127, "b-bkmgi9y6im");
+                    body.AddMarkupContent(128, "<i class=\"mdi mdi-delete\" b-bkmgi9y6im></i>\r\n            ");
+                    body.OpenElement(129, "span");
+                    body.AddAttribute(130, "b-bkmgi9y6im");
+                    body.AddContent(131, L["Delete"]);
+                    body.CloseElement();
+                    body.CloseElement();
                 }
 
-                __builder2.CloseElement();
+                body.CloseElement();
             }
             ));
-            __builder.AddAttribute(132, "Footer", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
-                __builder2.AddMarkupContent(133, "<div class=\"modal-footer-left\" b-bkmgi9y6im></div>\r\n        ");
-                __builder2.OpenElement(134, "div");
-                __builder2.AddAttribute(135, "class", "modal-footer-right");
-                __builder2.AddAttribute(136, "b-bkmgi9y6im");
-                __builder2.OpenElement(137, "button");
-                __builder2.AddAttribute(138, "class", "btn");
-                __builder2.AddAttribute(139, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, Cancel));
-                __builder2.AddAttribute(140, "disabled", isSaving);
-                __builder2.AddAttribute(141, "b-bkmgi9y6im");
-                __builder2.AddContent(142, L["Cancel"]);
-                __builder2.CloseElement();
-                __builder2.AddMarkupContent(143, "\r\n            ");
-                __builder2.OpenElement(144, "button");
-                __builder2.AddAttribute(145, "class", "btn btn-primary");
-                __builder2.AddAttribute(146, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, SaveAsync));
-                __builder2.AddAttribute(147, "disabled", isSaving);
-                __builder2.AddAttribute(148, "b-bkmgi9y6im");
+            builder.AddAttribute(132, "Footer", (Microsoft.AspNetCore.Components.RenderFragment)((footer) => {
+                footer.AddMarkupContent(133, "<div class=\"modal-footer-left\" b-bkmgi9y6im></div>\r\n        ");
+                footer.OpenElement(134, "div");
+                footer.AddAttribute(135, "class", "modal-footer-right");
+                footer.AddAttribute(136, "b-bkmgi9y6im");
+                footer.OpenElement(137, "button");
+                footer.AddAttribute(138, "class", "btn");
+                footer.AddAttribute(139, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, Cancel));
+                footer.AddAttribute(140, "disabled", isSaving);
+                footer.AddAttribute(141, "b-bkmgi9y6im");
+                footer.AddContent(142, L["Cancel"]);
+                footer.CloseElement();
+                footer.AddMarkupContent(143, "\r\n            ");
+                footer.OpenElement(144, "button");
+                footer.AddAttribute(145, "class", "btn btn-primary");
+                footer.AddAttribute(146, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, SaveAsync));
+                footer.AddAttribute(147, "disabled", isSaving);
+                footer.AddAttribute(148, "b-bkmgi9y6im");
                 if (isSaving)
                 {
-                    __builder2.AddMarkupContent(149, "<span class=\"spinner small\" b-bkmgi9y6im></span>");
+                    footer.AddMarkupContent(149, "<span class=\"spinner small\" b-bkmgi9y6im></span>");
                 }
 
-                __builder2.AddContent(150, L["Save"]);
-                __builder2.CloseElement();
-                __builder2.CloseElement();
+                footer.AddContent(150, L["Save"]);
+                footer.CloseElement();
+                footer.CloseElement();
             }
             ));
-            __builder.AddComponentReferenceCapture(151, (__value) => {
-                Modal = (ValreFen.Components.Modals.ModalBase<bool>)__value;
+            builder.AddComponentReferenceCapture(151, (value) => {
+                Modal = (ValreFen.Components.Modals.ModalBase<bool>)value;
             }
             );
-            __builder.CloseComponent();
+            builder.CloseComponent();
         }
     }
     protected override async Task OnAfterRenderAsync(bool firstRender)

@@ -19,41 +19,41 @@ namespace ValreFen.Components.Controls.Admin
         /// </summary>
         private string activeTab = "restaurant";
 
-        protected override void BuildRenderTree(RenderTreeBuilder __builder)
+        protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
-            __builder.OpenElement(0, "div");
-            __builder.AddAttribute(1, "class", "page-container");
-            __builder.OpenElement(2, "div");
-            __builder.AddAttribute(3, "class", "sub-tabs");
-            __builder.OpenElement(4, "button");
-            __builder.AddAttribute(5, "class", "sub-tab " + (activeTab == "restaurant" ? "active" : ""));
+            builder.OpenElement(0, "div");
+            builder.AddAttribute(1, "class", "page-container");
+            builder.OpenElement(2, "div");
+            builder.AddAttribute(3, "class", "sub-tabs");
+            builder.OpenElement(4, "button");
+            builder.AddAttribute(5, "class", "sub-tab " + (activeTab == "restaurant" ? "active" : ""));
             // Blazor re-renders after the event callback runs, so assigning the field is enough to
             // switch tabs.
-            __builder.AddAttribute(6, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => activeTab = "restaurant"));
-            __builder.AddMarkupContent(7, "<i class=\"mdi mdi-silverware-fork-knife\"></i>\r\n            ");
-            __builder.AddContent(8, L["Settings_Restaurant"]);
-            __builder.CloseElement();
-            __builder.AddMarkupContent(9, "\r\n        ");
-            __builder.OpenElement(10, "button");
-            __builder.AddAttribute(11, "class", "sub-tab " + (activeTab == "hours" ? "active" : ""));
-            __builder.AddAttribute(12, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => activeTab = "hours"));
-            __builder.AddMarkupContent(13, "<i class=\"mdi mdi-clock-time-four-outline\"></i>\r\n            ");
-            __builder.AddContent(14, L["Settings_OpeningHours"]);
-            __builder.CloseElement();
-            __builder.CloseElement();
+            builder.AddAttribute(6, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => activeTab = "restaurant"));
+            builder.AddMarkupContent(7, "<i class=\"mdi mdi-silverware-fork-knife\"></i>\r\n            ");
+            builder.AddContent(8, L["Settings_Restaurant"]);
+            builder.CloseElement();
+            builder.AddMarkupContent(9, "\r\n        ");
+            builder.OpenElement(10, "button");
+            builder.AddAttribute(11, "class", "sub-tab " + (activeTab == "hours" ? "active" : ""));
+            builder.AddAttribute(12, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => activeTab = "hours"));
+            builder.AddMarkupContent(13, "<i class=\"mdi mdi-clock-time-four-outline\"></i>\r\n            ");
+            builder.AddContent(14, L["Settings_OpeningHours"]);
+            builder.CloseElement();
+            builder.CloseElement();
             // Only the active child is rendered. Switching tabs disposes the other component and
             // recreates it from scratch when its tab is selected again.
             if (activeTab == "restaurant")
             {
-                __builder.OpenComponent<AdmRestaurantDetails>(15);
-                __builder.CloseComponent();
+                builder.OpenComponent<AdmRestaurantDetails>(15);
+                builder.CloseComponent();
             }
             else
             {
-                __builder.OpenComponent<AdmOpeningHours>(16);
-                __builder.CloseComponent();
+                builder.OpenComponent<AdmOpeningHours>(16);
+                builder.CloseComponent();
             }
-            __builder.CloseElement();
+            builder.CloseElement();
         }
     }
 }
