@@ -50,7 +50,7 @@ public class FunctionSheetEditor : ComponentBase
         {
             var missingTypes = FunctionConfig.BlockTypes.Keys.Where(t => Blocks.All(b => b.Type != t)).ToList();
             builder.OpenComponent<TxSelect<string>>(6);
-            builder.AddComponentParameter(7, "Placeholder", missingTypes.Count > 0 ? (string)L["Function_AddBlock"] : (string)L["Function_AllBlocksPresent"]);
+            builder.AddComponentParameter(7, "Placeholder", missingTypes.Count > 0 ? L["Function_AddBlock"] : L["Function_AllBlocksPresent"]);
             builder.AddComponentParameter(8, "PlaceholderIcon", "mdi-plus");
             builder.AddComponentParameter(9, "Disabled", missingTypes.Count == 0);
             builder.AddComponentParameter(10, "Options", (IEnumerable<SelectOption<string>>)missingTypes

@@ -33,7 +33,7 @@ public class TxPlaceholderInsertBox : ComponentBase
     {
         builder.OpenComponent<TxSelect<string>>(0);
         builder.AddComponentParameter(1, "Class", "tx-placeholder-insert");
-        builder.AddComponentParameter(2, "Placeholder", (string)L["InsertVariable"]);
+        builder.AddComponentParameter(2, "Placeholder", L["InsertVariable"]);
         builder.AddComponentParameter(3, "PlaceholderIcon", "mdi-code-braces");
         builder.AddComponentParameter(4, "ShowSearch", true);
         builder.AddComponentParameter(5, "Disabled", Variables.Count == 0);

@@ -76,8 +76,7 @@ namespace ValreFen.Components.Modals
         {
             // Cleared so each opening starts without the previous link.
             connectionString = string.Empty;
-            var res = await MBase.Show();
-            return res;
+            return await MBase.Show();
         }
 
         private async Task<bool> OnBeforeCancel()

@@ -777,14 +777,7 @@ namespace ValreFen.Components.Modals
             {
                 // A flag counts as selected when an entry in Reservation.Flags has an equal
                 // nullable Id. Both ids null counts as a match, while null against 0 does not.
-                bool isSelected = this.Reservation.Flags.Any<ResFlag>((Func<ResFlag, bool>)(f =>
-                {
-                    int? id1 = f.Id;
-                    int? id2 = flag.Id;
-                    if (id1.GetValueOrDefault() == id2.GetValueOrDefault())
-                        return id1.HasValue == id2.HasValue;
-                    return false;
-                }));
+                bool isSelected = this.Reservation.Flags.Any(f => f.Id == flag.Id);
                 builder.OpenElement(380, "div");
                 builder.AddAttribute(381, "class", "flag-chip " + (isSelected ? "selected" : ""));
                 builder.AddAttribute(382, "style", "--flag-color:" + flag.Color);

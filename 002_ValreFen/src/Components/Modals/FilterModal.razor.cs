@@ -377,8 +377,7 @@ public class FilterModal : ComponentBase
 
     public async Task<bool?> Show()
     {
-        bool? result = await MBase?.Show()!;
-        return result;
+        return await MBase?.Show()!;
     }
 
     /// <summary>

@@ -123,7 +123,7 @@ namespace ValreFen.Components.Modals
             builder.OpenElement(100, "div");
             builder.AddAttribute(101, "class", "copy-search-container");
             builder.OpenComponent<TxSearchInput>(102);
-            builder.AddComponentParameter(103, "Placeholder", (string)L["Function_CopySearch"]);
+            builder.AddComponentParameter(103, "Placeholder", L["Function_CopySearch"]);
             builder.AddComponentParameter(104, "AutoFocus", true);
             builder.AddComponentParameter(105, "OnInputChanged", EventCallback.Factory.Create<string>(this, OnCopySearchInputChanged));
             builder.AddComponentParameter(106, "OnSearch", EventCallback.Factory.Create(this, ExecuteCopySearch));
@@ -721,7 +721,7 @@ namespace ValreFen.Components.Modals
                     builder.AddAttribute(601, "class", "block");
                     builder.OpenComponent<TxInput<string>>(602);
                     builder.AddComponentParameter(603, "Class", "s2");
-                    builder.AddComponentParameter(604, "Label", (string)L["Function_EventTitle"]);
+                    builder.AddComponentParameter(604, "Label", L["Function_EventTitle"]);
                     builder.AddComponentParameter(605, "Value", EditingBlock.Title);
                     // The title updates without MarkChanged, unlike the other fields, so editing
                     // only the title does not mark the block as changed here.
@@ -729,7 +729,7 @@ namespace ValreFen.Components.Modals
                     builder.CloseComponent();
                     builder.OpenComponent<TxSelect<string>>(607);
                     builder.AddComponentParameter(608, "Class", "s2");
-                    builder.AddComponentParameter(609, "Label", (string)L["Function_Occasion"]);
+                    builder.AddComponentParameter(609, "Label", L["Function_Occasion"]);
                     builder.AddComponentParameter(610, "Options", EventTypeOptions);
                     builder.AddComponentParameter(611, "ShowEmptyOption", true);
                     builder.AddComponentParameter(612, "Value", EditingBlock.EventType);
@@ -832,7 +832,7 @@ namespace ValreFen.Components.Modals
                     builder.AddAttribute(691, "class", "block");
                     AddDataInput(builder, 692, "s3", L["Function_ColorTheme"], "theme");
                     builder.OpenComponent<TxCheckbox>(693);
-                    builder.AddComponentParameter(694, "Label", (string)L["Function_Flowers"]);
+                    builder.AddComponentParameter(694, "Label", L["Function_Flowers"]);
                     builder.AddComponentParameter(695, "Value", GetBlockBoolLocal("flowers"));
                     builder.AddComponentParameter(696, "ValueChanged", EventCallback.Factory.Create<bool?>(this, val => { SetBlockBoolLocal("flowers", val); MarkChanged(); }));
                     builder.CloseComponent();
@@ -844,7 +844,7 @@ namespace ValreFen.Components.Modals
                     builder.AddAttribute(701, "class", "block");
                     builder.OpenComponent<TxInput<string>>(702);
                     builder.AddComponentParameter(703, "Class", "s4");
-                    builder.AddComponentParameter(704, "Label", (string)L["Title"]);
+                    builder.AddComponentParameter(704, "Label", L["Title"]);
                     builder.AddComponentParameter(705, "Value", EditingBlock.Title);
                     builder.AddComponentParameter(706, "ValueChanged", EventCallback.Factory.Create<string>(this, val => EditingBlock.Title = val));
                     builder.CloseComponent();
@@ -858,13 +858,13 @@ namespace ValreFen.Components.Modals
                     AddDataSelect(builder, 713, "s2", L["Function_PaymentMethod"], PaymentMethodOptions, "paymentMethod");
                     AddDataInput(builder, 714, null, L["Function_Deposit"], "deposit");
                     builder.OpenComponent<TxInput<string>>(715);
-                    builder.AddComponentParameter(716, "Label", (string)L["Function_TotalAmountEuro"]);
+                    builder.AddComponentParameter(716, "Label", L["Function_TotalAmountEuro"]);
                     builder.AddComponentParameter(717, "Value", FunctionBlockHelper.FormatPrice(EditingBlock.TotalAmount));
                     builder.AddComponentParameter(718, "ValueChanged", EventCallback.Factory.Create<string>(this, val => { EditingBlock.TotalAmount = FunctionBlockHelper.ParsePrice(val); MarkChanged(); }));
                     builder.CloseComponent();
                     builder.OpenComponent<TxCheckbox>(719);
                     builder.AddComponentParameter(720, "Class", "s2");
-                    builder.AddComponentParameter(721, "Label", (string)L["Function_Paid"]);
+                    builder.AddComponentParameter(721, "Label", L["Function_Paid"]);
                     builder.AddComponentParameter(722, "Value", EditingBlock.IsPaid);
                     builder.AddComponentParameter(723, "ValueChanged", EventCallback.Factory.Create<bool?>(this, val => { EditingBlock.IsPaid = val; MarkChanged(); }));
                     builder.CloseComponent();

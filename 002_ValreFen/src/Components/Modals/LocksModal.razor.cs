@@ -617,8 +617,7 @@ namespace ValreFen.Components.Modals
             FilterEndDate = FilterStartDate;
             await LoadLocks();
 
-            var result = await MBase.Show();
-            return result;
+            return await MBase.Show();
         }
 
         /// <summary>

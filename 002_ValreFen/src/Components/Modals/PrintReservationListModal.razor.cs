@@ -47,7 +47,7 @@ namespace ValreFen.Components.Modals
                 body.OpenElement(5, "div");
                 body.AddAttribute(6, "class", "block c4");
                 body.OpenComponent<TxSelect<int?>>(7);
-                body.AddComponentParameter(8, "Label", (string)L["Print_SelectProfile"]);
+                body.AddComponentParameter(8, "Label", L["Print_SelectProfile"]);
                 body.AddComponentParameter(9, "Class", "s4");
                 body.AddComponentParameter(10, "Options", (IEnumerable<SelectOption<int?>>)Profiles
                     .Select(p => new SelectOption<int?>(p.Id, p.ProfileName)).ToList());
@@ -55,7 +55,7 @@ namespace ValreFen.Components.Modals
                 body.AddComponentParameter(12, "ValueChanged", EventCallback.Factory.Create<int?>(this, v => SelectedProfileId = v));
                 body.CloseComponent();
                 body.OpenComponent<TxSelect<string>>(13);
-                body.AddComponentParameter(14, "Label", (string)L["Print_Orientation"]);
+                body.AddComponentParameter(14, "Label", L["Print_Orientation"]);
                 body.AddComponentParameter(15, "Class", "s4");
                 body.AddComponentParameter(16, "Options", (IEnumerable<SelectOption<string>>)new List<SelectOption<string>>
                 {
@@ -68,7 +68,7 @@ namespace ValreFen.Components.Modals
                 if (!string.IsNullOrWhiteSpace(NoteText))
                 {
                     body.OpenComponent<TxCheckbox>(19);
-                    body.AddComponentParameter(20, "Label", (string)L["Print_Note"]);
+                    body.AddComponentParameter(20, "Label", L["Print_Note"]);
                     body.AddComponentParameter(21, "Class", "s4");
                     body.AddComponentParameter(22, "Value", IncludeNote);
                     body.AddComponentParameter(23, "ValueChanged", EventCallback.Factory.Create<bool?>(this, v => IncludeNote = v));

@@ -84,7 +84,7 @@ public class Aufsteller : ComponentBase
             header.CloseElement();
             // The header spinner and the body's loading text both read the same monitor, so they
             // show and hide together.
-            if ((bool)IsLoading)
+            if (IsLoading)
                 header.AddMarkupContent(9, "<p class=\"spinner small\" role=\"status\" b-xstflgd4s6></p>");
             header.CloseElement();
         }));
@@ -119,7 +119,7 @@ public class Aufsteller : ComponentBase
         builder.AddAttribute(26, "class", "page-container");
         builder.AddAttribute(27, Scope);
 
-        if ((bool)IsLoading)
+        if (IsLoading)
         {
             builder.OpenElement(28, "p");
             builder.AddAttribute(29, Scope);

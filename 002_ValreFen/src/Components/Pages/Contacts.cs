@@ -79,7 +79,7 @@ public class Contacts : ComponentBase
         builder.AddAttribute(24, "class", "s1 right");
         builder.AddAttribute(25, CssScope);
         builder.OpenComponent<TxSearchInput>(26);
-        builder.AddComponentParameter(27, "Placeholder", (string)L["Contacts_SearchPlaceholder"]);
+        builder.AddComponentParameter(27, "Placeholder", L["Contacts_SearchPlaceholder"]);
         builder.AddComponentParameter(28, "ShowClearButton", true);
         builder.AddComponentParameter(29, "ShowSearchButton", true);
         builder.AddComponentParameter(30, "OnSearch", EventCallback.Factory.Create(this, SearchContacts));

@@ -28,7 +28,7 @@ namespace ValreFen.Components.Controls.Admin
             builder.AddContent(6, L["BasicSettings_Title"]);
             // The explicit cast relies on a conversion from LoadMonitor to bool, so IsLoading must
             // be assigned before the first render.
-            if ((bool)IsLoading)
+            if (IsLoading)
             {
                 builder.AddMarkupContent(7, "<span class=\"spinner small\" role=\"status\"></span>");
             }

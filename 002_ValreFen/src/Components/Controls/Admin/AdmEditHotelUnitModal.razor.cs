@@ -43,7 +43,7 @@ namespace ValreFen.Components.Controls.Admin
                 body.OpenElement(5, "div");
                 body.AddAttribute(6, "class", "block c4");
                 body.OpenComponent<TxInput<string>>(7);
-                body.AddComponentParameter(8, "Label", (string)L["Name"]);
+                body.AddComponentParameter(8, "Label", L["Name"]);
                 body.AddComponentParameter(9, "Class", "s4");
                 body.AddComponentParameter(10, "Id", "unitNameInput");
                 body.AddComponentParameter(11, "Value", Model.UnitName);

@@ -34,7 +34,7 @@ public class AdmEditLockModal : ComponentBase
         builder.AddAttribute(4, "Body", (RenderFragment)(body =>
         {
             body.OpenComponent<TxInput<int?>>(5);
-            body.AddComponentParameter(6, "Label", (string)L["Locks_LimitIncoming"]);
+            body.AddComponentParameter(6, "Label", L["Locks_LimitIncoming"]);
             body.AddComponentParameter(7, "Type", "number");
             body.AddComponentParameter(8, "Step", "1");
             body.AddComponentParameter(9, "Class", "s2");
@@ -44,7 +44,7 @@ public class AdmEditLockModal : ComponentBase
             body.CloseComponent();
             body.AddMarkupContent(12, "\r\n        ");
             body.OpenComponent<TxInput<int?>>(13);
-            body.AddComponentParameter(14, "Label", (string)L["Locks_LimitConcurrent"]);
+            body.AddComponentParameter(14, "Label", L["Locks_LimitConcurrent"]);
             body.AddComponentParameter(15, "Type", "number");
             body.AddComponentParameter(16, "Step", "1");
             body.AddComponentParameter(17, "Class", "s2");

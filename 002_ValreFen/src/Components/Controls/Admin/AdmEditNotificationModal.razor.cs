@@ -154,7 +154,7 @@ public class AdmEditNotificationModal : ComponentBase
         footer.AddAttribute(64, "class", "modal-footer-left");
         footer.OpenComponent<TxTooltipButton>(65);
         footer.AddComponentParameter(66, "Class", "hide-mobile");
-        footer.AddComponentParameter(67, "Text", (string)L["Notifications_VariablesHint"]);
+        footer.AddComponentParameter(67, "Text", L["Notifications_VariablesHint"]);
         footer.CloseComponent();
         footer.OpenComponent<TxPlaceholderInsertBox>(69);
         footer.AddComponentParameter(70, "LanguageId", SelectedLanguage);

@@ -38,7 +38,7 @@ public class AdmEditNotificationTemplateModal : ComponentBase
             header.AddContent(4, Title);
             // The loading flag is read through a bool conversion, so the header spinner follows
             // LoadMonitor's state.
-            if ((bool)IsLoading)
+            if (IsLoading)
                 header.AddMarkupContent(5, "<span class=\"spinner small\" role=\"status\"></span>");
         }));
         builder.AddComponentParameter(6, "Body", (RenderFragment)RenderBody);

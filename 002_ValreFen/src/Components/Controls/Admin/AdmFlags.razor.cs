@@ -38,18 +38,18 @@ namespace ValreFen.Components.Controls.Admin
             builder.AddAttribute(2, CssScope);
             builder.OpenComponent<TxSearchInput>(3);
             builder.AddComponentParameter(4, "ShowIcon", true);
-            builder.AddComponentParameter(5, "Placeholder", (string)L["Flags_Search"]);
+            builder.AddComponentParameter(5, "Placeholder", L["Flags_Search"]);
             builder.AddComponentParameter(6, "ShowClearButton", true);
             builder.AddComponentParameter(7, "Value", nameFilter);
             builder.AddComponentParameter(8, "ValueChanged", EventCallback.Factory.Create<string>(this, (string value) => nameFilter = value));
             builder.CloseComponent();
             builder.OpenComponent<TxAddButton>(10);
-            builder.AddComponentParameter(11, "Text", (string)L["Flags_Add"]);
+            builder.AddComponentParameter(11, "Text", L["Flags_Add"]);
             builder.AddComponentParameter(12, "OnClick", EventCallback.Factory.Create(this, () => ShowFlagModal(null)));
             builder.CloseComponent();
             builder.CloseElement();
 
-            if ((bool)IsLoading)
+            if (IsLoading)
             {
                 builder.AddMarkupContent(13, "<div class=\"page-loading\" b-gcdl9rmp9w><span class=\"spinner\" b-gcdl9rmp9w></span></div>");
             }
@@ -108,8 +108,8 @@ namespace ValreFen.Components.Controls.Admin
                     rowBuilder.OpenElement(49, "button");
                     rowBuilder.AddAttribute(50, "type", "button");
                     rowBuilder.AddAttribute(51, "class", "drag-handle btn btn-nobg btn-ghost");
-                    rowBuilder.AddAttribute(52, "title", (string)L["DragDrop_Title"]);
-                    rowBuilder.AddAttribute(53, "aria-label", (string)L["DragDrop_Row"]);
+                    rowBuilder.AddAttribute(52, "title", L["DragDrop_Title"]);
+                    rowBuilder.AddAttribute(53, "aria-label", L["DragDrop_Row"]);
                     rowBuilder.AddAttribute(54, CssScope);
                     rowBuilder.AddMarkupContent(55, "<i class=\"fa fa-grip-vertical\" b-gcdl9rmp9w></i>");
                     rowBuilder.CloseElement();

@@ -589,7 +589,7 @@ public class AdmLocks : ComponentBase
             builder.AddComponentParameter(14, "OnClick", EventCallback.Factory.Create(this, OpenSpecificLockModal));
             builder.CloseComponent();
         }
-        else if ((bool)IsLoading)
+        else if (IsLoading)
         {
             builder.AddMarkupContent(15, "<span class=\"spinner small\"></span>");
         }

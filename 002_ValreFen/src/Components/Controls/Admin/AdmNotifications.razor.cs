@@ -51,7 +51,7 @@ namespace ValreFen.Components.Controls.Admin
             builder.AddAttribute(6, "class", "page-toolbar");
             builder.AddAttribute(7, "b-h9j4g5dtdt");
             builder.AddMarkupContent(8, "<div b-h9j4g5dtdt></div>");
-            if ((bool)IsLoading)
+            if (IsLoading)
             {
                 builder.AddMarkupContent(9, "<span class=\"spinner small\" b-h9j4g5dtdt></span>");
             }
@@ -59,7 +59,7 @@ namespace ValreFen.Components.Controls.Admin
 
             // The full-page spinner appears only while nothing is listed yet. Later reloads keep
             // the current list visible and show just the small toolbar spinner.
-            if ((bool)IsLoading && AvailableTextTypes.Count == 0)
+            if (IsLoading && AvailableTextTypes.Count == 0)
             {
                 builder.AddMarkupContent(10, "<div class=\"page-loading\" b-h9j4g5dtdt><span class=\"spinner\" b-h9j4g5dtdt></span></div>");
             }

@@ -116,7 +116,7 @@ namespace ValreFen.Components.Controls.Admin
 			if (activeTab == "regular") {
 				builder.OpenComponent<TxAddButton>(60);
 				builder.AddComponentParameter(61, "Id", "tour-oh-new-period");
-				builder.AddComponentParameter(62, "Text", (string)L["OpeningHours_NewPeriod"]);
+				builder.AddComponentParameter(62, "Text", L["OpeningHours_NewPeriod"]);
 				builder.AddComponentParameter(63, "OnClick", EventCallback.Factory.Create(this, ShowNewOpeningHoursWizard));
 				builder.CloseComponent();
 			}
@@ -140,7 +140,7 @@ namespace ValreFen.Components.Controls.Admin
 				else {
 					builder.OpenComponent<TxAddButton>(72);
 					builder.AddComponentParameter(73, "Id", "tour-oh-add-special");
-					builder.AddComponentParameter(74, "Text", (string)L["OpeningHours_AddSpecialDay"]);
+					builder.AddComponentParameter(74, "Text", L["OpeningHours_AddSpecialDay"]);
 					builder.AddComponentParameter(75, "OnClick", EventCallback.Factory.Create(this, () => _isAddingSpecialDay = true));
 					builder.CloseComponent();
 				}
@@ -274,7 +274,7 @@ namespace ValreFen.Components.Controls.Admin
 							// The chosen template only updates _wizardCopyFromDate. Nothing is
 							// created until Create calls CompleteWizard.
 							builder.AddComponentParameter(162, "ValueChanged", EventCallback.Factory.Create<string>(this, (string v) => _wizardCopyFromDate = v));
-							builder.AddComponentParameter(163, "Placeholder", (string)L["SelectTemplate"]);
+							builder.AddComponentParameter(163, "Placeholder", L["SelectTemplate"]);
 							builder.AddComponentParameter(164, "ShowEmptyOption", true);
 							builder.AddComponentParameter(165, "EmptyLabel", "---");
 							builder.CloseComponent();
@@ -614,7 +614,7 @@ namespace ValreFen.Components.Controls.Admin
 										builder.CloseElement();
 										builder.AddMarkupContent(358, "\r\n                                            ");
 										builder.OpenComponent<TxSelect<string>>(359);
-										builder.AddComponentParameter(360, "Label", (string)L["Start"]);
+										builder.AddComponentParameter(360, "Label", L["Start"]);
 										// Start options depend on the entry, so each slot can
 										// offer a different set of start times.
 										builder.AddComponentParameter(361, "Options", StartOptions(entry));
@@ -624,7 +624,7 @@ namespace ValreFen.Components.Controls.Admin
 										builder.CloseComponent();
 										builder.AddMarkupContent(365, "\r\n                                            ");
 										builder.OpenComponent<TxSelect<string>>(366);
-										builder.AddComponentParameter(367, "Label", (string)L["End"]);
+										builder.AddComponentParameter(367, "Label", L["End"]);
 										builder.AddComponentParameter(368, "Options", EndOptions(entry));
 										builder.AddComponentParameter(369, "Value", entry.EndTime);
 										builder.AddComponentParameter(370, "ValueChanged", EventCallback.Factory.Create<string>(this, (string v) => OnEndChanged(entry, v)));
@@ -634,7 +634,7 @@ namespace ValreFen.Components.Controls.Admin
 										// options on. Their values stay on the entry when hidden.
 										if (_showAdvancedOptions) {
 											builder.OpenComponent<TxSelect<string>>(372);
-											builder.AddComponentParameter(373, "Label", (string)L["OpeningHours_CloseTime"]);
+											builder.AddComponentParameter(373, "Label", L["OpeningHours_CloseTime"]);
 											builder.AddComponentParameter(374, "Options", CloseOptions(entry));
 											builder.AddComponentParameter(375, "Value", entry.CloseTime);
 											builder.AddComponentParameter(376, "ValueChanged", EventCallback.Factory.Create<string>(this, (string v) => OnCloseChanged(entry, v)));
@@ -642,7 +642,7 @@ namespace ValreFen.Components.Controls.Admin
 											builder.CloseComponent();
 											builder.AddMarkupContent(378, "\r\n                                                ");
 											builder.OpenComponent<TxSelect<string>>(379);
-											builder.AddComponentParameter(380, "Label", (string)L["OpeningHours_MaxDuration"]);
+											builder.AddComponentParameter(380, "Label", L["OpeningHours_MaxDuration"]);
 											builder.AddComponentParameter(381, "Options", DurationOptions(entry));
 											builder.AddComponentParameter(382, "Value", entry.MaxDuration);
 											builder.AddComponentParameter(383, "ValueChanged", EventCallback.Factory.Create<string>(this, (string v) => OnDurationChanged(entry, v)));
@@ -947,7 +947,7 @@ namespace ValreFen.Components.Controls.Admin
 									builder.CloseElement();
 									builder.AddMarkupContent(575, "\r\n                                        ");
 									builder.OpenComponent<TxSelect<string>>(576);
-									builder.AddComponentParameter(577, "Label", (string)L["Start"]);
+									builder.AddComponentParameter(577, "Label", L["Start"]);
 									builder.AddComponentParameter(578, "Options", SpecialStartOptions(special, entry));
 									builder.AddComponentParameter(579, "Value", entry.StartTime);
 									builder.AddComponentParameter(580, "ValueChanged", EventCallback.Factory.Create<string>(this, (string v) => OnSpecialStartChangedInline(special, entry, v)));
@@ -955,7 +955,7 @@ namespace ValreFen.Components.Controls.Admin
 									builder.CloseComponent();
 									builder.AddMarkupContent(582, "\r\n                                        ");
 									builder.OpenComponent<TxSelect<string>>(583);
-									builder.AddComponentParameter(584, "Label", (string)L["End"]);
+									builder.AddComponentParameter(584, "Label", L["End"]);
 									builder.AddComponentParameter(585, "Options", SpecialEndOptions(special, entry));
 									builder.AddComponentParameter(586, "Value", entry.EndTime);
 									builder.AddComponentParameter(587, "ValueChanged", EventCallback.Factory.Create<string>(this, (string v) => OnSpecialEndChangedInline(special, entry, v)));
@@ -963,7 +963,7 @@ namespace ValreFen.Components.Controls.Admin
 									builder.CloseComponent();
 									if (_showAdvancedOptions) {
 										builder.OpenComponent<TxSelect<string>>(589);
-										builder.AddComponentParameter(590, "Label", (string)L["OpeningHours_CloseTime"]);
+										builder.AddComponentParameter(590, "Label", L["OpeningHours_CloseTime"]);
 										builder.AddComponentParameter(591, "Options", SpecialCloseOptions(entry));
 										builder.AddComponentParameter(592, "Value", entry.CloseTime);
 										builder.AddComponentParameter(593, "ValueChanged", EventCallback.Factory.Create<string>(this, (string v) => OnSpecialCloseChangedInline(special, entry, v)));
@@ -971,7 +971,7 @@ namespace ValreFen.Components.Controls.Admin
 										builder.CloseComponent();
 										builder.AddMarkupContent(595, "\r\n                                            ");
 										builder.OpenComponent<TxSelect<string>>(596);
-										builder.AddComponentParameter(597, "Label", (string)L["OpeningHours_MaxDuration"]);
+										builder.AddComponentParameter(597, "Label", L["OpeningHours_MaxDuration"]);
 										builder.AddComponentParameter(598, "Options", SpecialDurationOptions(entry));
 										builder.AddComponentParameter(599, "Value", entry.MaxDuration);
 										builder.AddComponentParameter(600, "ValueChanged", EventCallback.Factory.Create<string>(this, (string v) => OnSpecialDurationChangedInline(special, entry, v)));

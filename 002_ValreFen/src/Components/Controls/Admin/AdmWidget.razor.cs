@@ -133,7 +133,7 @@ public class AdmWidget : ComponentBase, IDisposable
         builder.AddAttribute(9, Scope);
         builder.AddContent(10, L["Widget_Tooltip"]);
         builder.CloseElement();
-        if ((bool)IsLoading)
+        if (IsLoading)
             builder.AddMarkupContent(11, $"<span class=\"spinner small\" {Scope}></span>");
         builder.CloseElement();
 
