@@ -24,7 +24,7 @@ public class BpBlock : ComponentBase
     /// Reservations from this provider id get the Google icon instead of a text chip, even when no
     /// source text is set.
     /// </summary>
-    private const int GoogleAppProviderId = 99;
+    internal const int GoogleAppProviderId = 99;
 
     [Parameter]
     [EditorRequired]

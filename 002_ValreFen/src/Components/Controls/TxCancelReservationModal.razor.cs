@@ -408,9 +408,9 @@ namespace ValreFen.Components.Controls
             try
             {
                 var resApi = new ReservationsApi();
-                // Type 4 is the notification type this dialog's cancellation template is matched
+                // Cancellation is the notification type this dialog's cancellation template is matched
                 // by.
-                var notificationType = 4;
+                var notificationType = (int)NotificationTypeHelper.Type.Cancellation;
                 
                 // Gastsprache ermitteln (nutzt Anrede, sonst erste verfügbare Sprache)
                 var languageId = await GetLanguageIdFromReservation();

@@ -609,7 +609,7 @@ namespace ValreFen.Components.Modals
                     var preview = await AppUtils.ApiCall(() => resApi.GetTextPreviewAsync(new ReqTextPreview
                     {
                         ReservationId = Reservation.Id,
-                        MessageType = 0, // Email
+                        MessageType = ReqTextPreview.MessageTypeEnum.Item0, // Email
                         Email = true,
                         Language = languageId,
                         Message = templateText.EmailText

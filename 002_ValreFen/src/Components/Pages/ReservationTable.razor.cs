@@ -128,7 +128,7 @@ namespace ValreFen.Components.Pages
                 // 99 fall back to "Google", and other ids show nothing.
                 appProvider = !string.IsNullOrWhiteSpace(r.ReservationSource)
                     ? r.ReservationSource
-                    : (r.AppProviderId == 99 ? "Google" : null);
+                    : (r.AppProviderId == Controls.BpBlock.GoogleAppProviderId ? "Google" : null);
             }
 
             builder.OpenElement(0, "tr");
@@ -322,7 +322,7 @@ namespace ValreFen.Components.Pages
             {
                 // Provider 99 shows an icon instead of a text chip, even when a source text was
                 // set.
-                if (r.AppProviderId == 99)
+                if (r.AppProviderId == Controls.BpBlock.GoogleAppProviderId)
                 {
                     builder.AddMarkupContent(155, $"<i class=\"mdi mdi-google\" {CssScope}></i>");
                 }

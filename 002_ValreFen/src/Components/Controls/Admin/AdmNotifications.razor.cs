@@ -193,7 +193,7 @@ namespace ValreFen.Components.Controls.Admin
 
         private bool IsInvoiceOrPaymentType(int type)
         {
-            return type == 6 || type == 7 || type == 8;
+            return type == (int)NotificationTypeHelper.Type.Invoice || type == (int)NotificationTypeHelper.Type.Payment || type == (int)NotificationTypeHelper.Type.PaymentReminder;
         }
 
         private bool HasChanges
