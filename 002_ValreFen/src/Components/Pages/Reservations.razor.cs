@@ -2128,7 +2128,7 @@ public class Reservations : ComponentBase, IDisposable
         var sendNotification = cancelInfo?.SendNotification ?? false;
         var cancelSeries = cancelInfo?.CancelSeries ?? false;
 
-        // Issue #0018 Phase 2: On new backends, use v1.1.3.6 decline endpoint instead of cancel
+        // On new backends, use v1.1.3.6 decline endpoint instead of cancel
         ResReservationChange change;
         if (AppUtils.ApiSupports(AppUtils.ApiVersion_1_1_3_6))
         {

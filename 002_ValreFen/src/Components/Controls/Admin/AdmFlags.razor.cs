@@ -234,9 +234,8 @@ namespace ValreFen.Components.Controls.Admin
             list.RemoveAt(args.oldIndex);
             list.Insert(args.newIndex, moved);
             // Only the moved flag gets its new Order, set to the position in the full ordered list
-            // of the flag it displaced in the view; the other
-            // flags keep their stored Order, and the server reply in FlagList is what replaces the
-            // local list afterwards.
+            // of the flag it displaced in the view; the other flags keep their stored Order, and
+            // the server reply in FlagList is what replaces the local list afterwards.
             var target = ReorderFlagList[args.newIndex];
             moved.Order = (FlagList ?? new List<ResAdminFlag>()).OrderBy(f => f.Order ?? int.MaxValue).ToList().IndexOf(target);
             StateHasChanged();
