@@ -1,6 +1,6 @@
 // Stand-in for the restaurant's server, the "Basismodul", that the app's REST client ObveVik
 // calls (normally reached through the relay at https://{relay_user}.{relay_host}). It serves
-// every endpoint of the table in 002_ValreFen/src/ObveVik/README.md and the event stream
+// every endpoint of the table in ObveVik/README.md and the event stream
 // GET /events on its own in-memory data, with the app's own ObveVik.Model classes, and starts
 // with one gastronomy and nothing else. Card payments go to a payment provider stand-in that
 // reports every payment unpaid (Store.MarkPaid is for tests); SMS and e-mails wait in the

@@ -20,8 +20,12 @@ public class LocalizationTests
             root = root.Parent!;
 
         var keys = new HashSet<string>();
-        foreach (var file in Directory.EnumerateFiles(root.FullName, "*.*", SearchOption.AllDirectories)
-                     .Where(f => (f.EndsWith(".cs") || f.EndsWith(".razor")) && Regex.IsMatch(f, @"[\\/]00[12]_ValreFen[\\/]")))
+        // The app's files: the root's and its folders', but not those of the stand-ins, the tests and the build.
+        foreach (var file in Directory.EnumerateFiles(root.FullName)
+                     .Concat(root.EnumerateDirectories()
+                         .Where(d => !new[] { "stubs", "tests", "bin", "obj", "node_modules", ".git" }.Contains(d.Name))
+                         .SelectMany(d => Directory.EnumerateFiles(d.FullName, "*.*", SearchOption.AllDirectories)))
+                     .Where(f => f.EndsWith(".cs") || f.EndsWith(".razor")))
         {
             var text = File.ReadAllText(file);
             // L["..."], the designers' GetString("..."), and the keys the function tables and

@@ -9,7 +9,7 @@ namespace ValreFen.Tests;
 public class WebAssetsTests
 {
     static readonly string Root = FindRoot();
-    static readonly string WebRoot = Path.Combine(Root, "001_ValreFen", "src", "wwwroot");
+    static readonly string WebRoot = Path.Combine(Root, "wwwroot");
 
     static string FindRoot()
     {
@@ -23,8 +23,11 @@ public class WebAssetsTests
     public void EveryJsFunctionTheComponentsCallIsDefined()
     {
         var js = File.ReadAllText(Path.Combine(WebRoot, "js", "app.js"));
-        var called = new[] { "001_ValreFen", "002_ValreFen" }
-            .SelectMany(p => Directory.EnumerateFiles(Path.Combine(Root, p, "src"), "*.*", SearchOption.AllDirectories))
+        // The app's files: the root's and its folders', but not those of the stand-ins, the tests and the build.
+        var called = Directory.EnumerateFiles(Root)
+            .Concat(Directory.EnumerateDirectories(Root)
+                .Where(d => !new[] { "stubs", "tests", "bin", "obj", "node_modules", ".git" }.Contains(Path.GetFileName(d)))
+                .SelectMany(d => Directory.EnumerateFiles(d, "*.*", SearchOption.AllDirectories)))
             .Where(f => (f.EndsWith(".cs") || f.EndsWith(".razor")) && !f.Contains("ObveVik"))
             .SelectMany(f => Regex.Matches(File.ReadAllText(f), @"Invoke(?:Void)?Async(?:<[^>]+>)?\(\s*""([A-Za-z_][\w.]*)""").Select(m => m.Groups[1].Value))
             .Where(n => n != "eval" && n != "window.print" && n != "webClearGastronomy"
