@@ -32,7 +32,7 @@ public static class Server
         await app.WaitForShutdownAsync();
     }
 
-    static IResult J(object o) => Results.Content(JsonConvert.SerializeObject(o), "application/json");
+    static IResult Json(object o) => Results.Content(JsonConvert.SerializeObject(o), "application/json");
     static IResult Error(int status, string message, bool requestLogin = false) =>
         Results.Content(JsonConvert.SerializeObject(new { request_login = requestLogin, error_message = message }), "application/json", null, status);
     static async Task<T> Body<T>(HttpContext c) =>
@@ -72,11 +72,11 @@ public static class Server
         if (int.Parse(app.Configuration["gateway-delay"] ?? "3") is > 0 and var delay)
             _ = s.RunGateway(TimeSpan.FromSeconds(delay), app.Lifetime.ApplicationStopping);
 
-        Gastro G(HttpContext c) => (Gastro)c.Items["gastro"];
-        int? User(HttpContext c) => G(c).Tokens.TryGetValue(c.Request.Headers["x-auth-token"].ToString(), out var id) ? id : null;
-        string UserName(HttpContext c) => G(c).Employees.FirstOrDefault(x => x.Id == User(c)) is { } u ? $"{u.Firstname} {u.Lastname}"
+        Gastro GastroOf(HttpContext c) => (Gastro)c.Items["gastro"];
+        int? User(HttpContext c) => GastroOf(c).Tokens.TryGetValue(c.Request.Headers["x-auth-token"].ToString(), out var id) ? id : null;
+        string UserName(HttpContext c) => GastroOf(c).Employees.FirstOrDefault(x => x.Id == User(c)) is { } u ? $"{u.Firstname} {u.Lastname}"
             : c.Request.Path.StartsWithSegments("/widget") ? "Online" : "App";
-        void Raise(HttpContext c, object evt) => s.Raise(G(c).Info.Id, c.Request.Headers["x-client-id"], evt);
+        void Raise(HttpContext c, object evt) => s.Raise(GastroOf(c).Info.Id, c.Request.Headers["x-client-id"], evt);
 
         // Headers: x-api-key always, x-gastro-id after the gastronomy is chosen, x-auth-token for
         // changes once the gastronomy has employees (the app then asks for the employee login);
@@ -117,7 +117,7 @@ public static class Server
         app.MapGet("/events", async (HttpContext c) =>
         {
             c.Response.ContentType = "text/event-stream";
-            var reader = s.Listen(G(c).Info.Id, out var close);
+            var reader = s.Listen(GastroOf(c).Info.Id, out var close);
             try
             {
                 await c.Response.WriteAsync("retry: 3000\n\n");
@@ -138,50 +138,50 @@ public static class Server
         });
 
         // ---- Gastronomies, version, login ----
-        app.MapGet("/gastronomies", () => J(s.Gastros.Values.Select(g => g.Info)));
-        app.MapGet("/version", () => J(new ResVersion { Version = "1.1.3.7" }));
-        app.MapGet("/apipermissions", (HttpContext c) => J(new ResApiPermission { MustLogin = G(c).Employees.Count > 0, ForceUser = false, UserId = User(c) }));
+        app.MapGet("/gastronomies", () => Json(s.Gastros.Values.Select(g => g.Info)));
+        app.MapGet("/version", () => Json(new ResVersion { Version = "1.1.3.7" }));
+        app.MapGet("/apipermissions", (HttpContext c) => Json(new ResApiPermission { MustLogin = GastroOf(c).Employees.Count > 0, ForceUser = false, UserId = User(c) }));
         app.MapPost("/login", async (HttpContext c) =>
         {
-            var g = G(c);
+            var g = GastroOf(c);
             var q = await Body<ReqLogin>(c);
             if (g.Employees.Count == 0)
-                return J(new ResLogin { Success = false, ErrorMessage = "Für diese Gastronomie ist keine Anmeldung eingerichtet." });
+                return Json(new ResLogin { Success = false, ErrorMessage = "Für diese Gastronomie ist keine Anmeldung eingerichtet." });
             if (q.Login == null || !g.Logins.TryGetValue(q.Login, out var id))
-                return J(new ResLogin { Success = false, RequestLogin = true, ErrorMessage = "Anmeldung ungültig." });
+                return Json(new ResLogin { Success = false, RequestLogin = true, ErrorMessage = "Anmeldung ungültig." });
             var token = Convert.ToHexString(RandomNumberGenerator.GetBytes(16));
             g.Tokens[token] = id;
-            return J(new ResLogin { Success = true, Token = token, UserId = id });
+            return Json(new ResLogin { Success = true, Token = token, UserId = id });
         });
 
         // ---- Config ----
-        app.MapGet("/config/employees", (HttpContext c) => J(G(c).Employees));
-        app.MapGet("/config/flags", (HttpContext c) => J(G(c).Flags.Where(f => f.Active != false).OrderBy(f => f.Order).Select(ToFlag)));
-        app.MapGet("/config/gastronomy", (HttpContext c) => J(G(c).Info));
-        app.MapGet("/config/languages", () => J(new[] { "de", "en", "fr", "it" }.Select((l, i) => new ResLanguage { Id = i + 1, Language = l })));
-        app.MapGet("/config/mandatory_fields", (HttpContext c) => J(G(c).MandatoryFields));
+        app.MapGet("/config/employees", (HttpContext c) => Json(GastroOf(c).Employees));
+        app.MapGet("/config/flags", (HttpContext c) => Json(GastroOf(c).Flags.Where(f => f.Active != false).OrderBy(f => f.Order).Select(ToFlag)));
+        app.MapGet("/config/gastronomy", (HttpContext c) => Json(GastroOf(c).Info));
+        app.MapGet("/config/languages", () => Json(new[] { "de", "en", "fr", "it" }.Select((l, i) => new ResLanguage { Id = i + 1, Language = l })));
+        app.MapGet("/config/mandatory_fields", (HttpContext c) => Json(GastroOf(c).MandatoryFields));
         app.MapPost("/config/mandatory_fields/update", async (HttpContext c) =>
         {
             foreach (var f in (await Body<ReqMandatoryFields>(c)).MandatoryFields ?? new())
-                if (G(c).MandatoryFields.FirstOrDefault(x => x.Id == f.Id) is { } m)
+                if (GastroOf(c).MandatoryFields.FirstOrDefault(x => x.Id == f.Id) is { } m)
                     Merge(m, f);
             Raise(c, new EvtSettings());
-            return J(new ResMandatoryFields { Success = true, MandatoryFields = G(c).MandatoryFields });
+            return Json(new ResMandatoryFields { Success = true, MandatoryFields = GastroOf(c).MandatoryFields });
         });
-        app.MapGet("/config/phone_area_codes", (HttpContext c) => J(new ResPhoneAreaCodes
+        app.MapGet("/config/phone_area_codes", (HttpContext c) => Json(new ResPhoneAreaCodes
         {
-            AreaCodes = G(c).AreaCodes.OrderBy(a => a.Order).Select(a => new ResPhoneAreaCode { PhoneAreaCode = a.PhoneAreaCode }).ToList(),
+            AreaCodes = GastroOf(c).AreaCodes.OrderBy(a => a.Order).Select(a => new ResPhoneAreaCode { PhoneAreaCode = a.PhoneAreaCode }).ToList(),
             // Without a chosen default the first code of the list is the default.
-            DefaultAreaCode = G(c).AreaCodes.OrderByDescending(a => a.IsDefault == true).ThenBy(a => a.Order).Select(a => new ResPhoneAreaCode { PhoneAreaCode = a.PhoneAreaCode }).FirstOrDefault(),
+            DefaultAreaCode = GastroOf(c).AreaCodes.OrderByDescending(a => a.IsDefault == true).ThenBy(a => a.Order).Select(a => new ResPhoneAreaCode { PhoneAreaCode = a.PhoneAreaCode }).FirstOrDefault(),
         }));
-        app.MapGet("/config/salutations", () => J(new[] { ("Herr", "de"), ("Frau", "de"), ("Mr.", "en"), ("Mrs.", "en") }
+        app.MapGet("/config/salutations", () => Json(new[] { ("Herr", "de"), ("Frau", "de"), ("Mr.", "en"), ("Mrs.", "en") }
             .Select(x => new ResSalutation { Salutation = x.Item1, LanguageCode = x.Item2 })));
         // The whole day, whatever the opening hours: the app's time lists leave out ShowTo, so 23:59 offers 23:45 last.
         app.MapGet("/config/time_defaults", (HttpContext c) =>
-            J(new ResTimeDefaults { ShowFrom = "00:00", ShowTo = "23:59", StandardDuration = Time(G(c).Settings.DefaultDuration ?? 120) }));
+            Json(new ResTimeDefaults { ShowFrom = "00:00", ShowTo = "23:59", StandardDuration = Time(GastroOf(c).Settings.DefaultDuration ?? 120) }));
 
         // ---- Reservations ----
-        ResReservation Find(HttpContext c, int id) => G(c).Reservations.FirstOrDefault(r => r.Id == id);
+        ResReservation Find(HttpContext c, int id) => GastroOf(c).Reservations.FirstOrDefault(r => r.Id == id);
         ResReservation Apply(Gastro g, ReqReservation q, ResReservation r, bool keepDate = false)
         {
             if (!keepDate) r.Date = q.Date ?? r.Date ?? Today;
@@ -221,7 +221,7 @@ public static class Server
         // Messages go to the outbox, unsent (no sent time, no status) until the gateway stand-in takes them.
         void Send(HttpContext c, ResReservation r, bool? sms, bool? email, string smsText, string emailText, string subject)
         {
-            var g = G(c);
+            var g = GastroOf(c);
             subject = Preview(g, r, subject);
             var name = $"{r.Contact?.FirstName} {r.Contact?.LastName}".Trim();
             var log = new ResLogMessage { LogDatetime = Store.Now(), UserName = UserName(c) };
@@ -243,7 +243,7 @@ public static class Server
         // 2 rejection, 3 reminder, 4 cancellation), its subject too.
         void SendText(HttpContext c, ResReservation r, bool? sms, bool? email, string smsText, string emailText, int type)
         {
-            var t = G(c).Texts.FirstOrDefault(x => x.Type == type);
+            var t = GastroOf(c).Texts.FirstOrDefault(x => x.Type == type);
             Send(c, r, sms, email, smsText ?? t?.SmsText, emailText ?? t?.EmailText, t?.EmailSubject);
         }
         List<ResReservation> Series(Gastro g, ResReservation r) =>
@@ -278,60 +278,60 @@ public static class Server
         }
         IResult Changed(HttpContext c, ResReservation r, string oldDate, string log)
         {
-            G(c).AddLog(r.Id.Value, UserName(c), log);
+            GastroOf(c).AddLog(r.Id.Value, UserName(c), log);
             Raise(c, new EvtReservation { OldDate = oldDate, NewDate = r.Date });
-            return J(new ResReservationChange { Success = true, Id = r.Id, Reservation = r });
+            return Json(new ResReservationChange { Success = true, Id = r.Id, Reservation = r });
         }
         IResult Cancel(HttpContext c, ResReservation r, string reason, string note, bool cancelSeries)
         {
-            foreach (var x in cancelSeries ? Series(G(c), r).Where(x => string.CompareOrdinal(x.Date, r.Date) >= 0) : new[] { r })
+            foreach (var x in cancelSeries ? Series(GastroOf(c), r).Where(x => string.CompareOrdinal(x.Date, r.Date) >= 0) : new[] { r })
             {
                 x.Type = "canceled";
                 x.IsRequest = false;
                 // Cancelled here, so no online cancellation of the guest to be seen.
-                G(c).SeenCancellations.Add(x.Id.Value);
+                GastroOf(c).SeenCancellations.Add(x.Id.Value);
                 if (!string.IsNullOrEmpty(note)) x.Note = string.IsNullOrEmpty(x.Note) ? note : x.Note + "\n" + note;
                 if (x != r) Changed(c, x, x.Date, "Storniert (Serie)");
             }
-            MarkSeries(Series(G(c), r));
+            MarkSeries(Series(GastroOf(c), r));
             return Changed(c, r, r.Date, "Storniert" + (string.IsNullOrEmpty(reason) ? "" : ": " + reason));
         }
 
         app.MapGet("/reservations", (HttpContext c, string date, string date_to, string time_from, string time_to, string type, bool? request, bool? include_walkins) =>
         {
             date ??= Today;
-            var list = G(c).Reservations.Where(r => string.CompareOrdinal(r.Date, date) >= 0 && string.CompareOrdinal(r.Date, date_to ?? date) <= 0
+            var list = GastroOf(c).Reservations.Where(r => string.CompareOrdinal(r.Date, date) >= 0 && string.CompareOrdinal(r.Date, date_to ?? date) <= 0
                 && (time_from == null || string.CompareOrdinal(r.EndTime, time_from) > 0) && (time_to == null || string.CompareOrdinal(r.StartTime, time_to) < 0)
                 && (type == "canceled" ? r.Type == "canceled" : r.Type != "canceled" && (type == null || type == "everything" || r.Type == type))
                 && (request != true || r.IsRequest == true) && (include_walkins == true || r.IsWalkin != true));
-            return J(list.OrderBy(r => r.Date).ThenBy(r => r.StartTime));
+            return Json(list.OrderBy(r => r.Date).ThenBy(r => r.StartTime));
         });
         app.MapGet("/reservations/search", (HttpContext c, string search, bool? include_past) =>
         {
             var words = (search ?? "").ToLowerInvariant().Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            return J(G(c).Reservations.Where(r => (include_past == true || string.CompareOrdinal(r.Date, Today) >= 0) && words.All(w =>
+            return Json(GastroOf(c).Reservations.Where(r => (include_past == true || string.CompareOrdinal(r.Date, Today) >= 0) && words.All(w =>
                     $"{r.Id} {r.Contact?.FirstName} {r.Contact?.LastName} {r.Contact?.CompanyName} {r.Contact?.Email} {r.Contact?.MobileNationalNumber} {r.Note}".ToLowerInvariant().Contains(w)))
                 .OrderBy(r => r.Date).ThenBy(r => r.StartTime));
         });
         app.MapGet("/reservations/functions", (HttpContext c, string from_date, string to_date) =>
-            J(G(c).Reservations.Where(r => r.Type != "canceled" && r.HasFunction == true && string.CompareOrdinal(r.Date, from_date ?? Today) >= 0
+            Json(GastroOf(c).Reservations.Where(r => r.Type != "canceled" && r.HasFunction == true && string.CompareOrdinal(r.Date, from_date ?? Today) >= 0
                     && string.CompareOrdinal(r.Date, to_date ?? from_date ?? Today) <= 0)
                 .Select(r => new ResFunction { ReservationId = r.Id, FunctionBlocks = r.FunctionBlocks })));
         app.MapGet("/reservations/{reservation_id:int}", (HttpContext c, int reservation_id) =>
-            Find(c, reservation_id) is { } r ? J(r) : Error(404, "not_found"));
+            Find(c, reservation_id) is { } r ? Json(r) : Error(404, "not_found"));
         app.MapGet("/reservations/{reservation_id:int}/log", (HttpContext c, int reservation_id) =>
-            J(G(c).Log.TryGetValue(reservation_id, out var l) ? l : new()));
+            Json(GastroOf(c).Log.TryGetValue(reservation_id, out var l) ? l : new()));
         app.MapGet("/reservations/{reservation_id:int}/series", (HttpContext c, int reservation_id, bool? include_past) =>
             Find(c, reservation_id) is { } r
-                ? J(Series(G(c), r).Where(x => x.Type != "canceled" && (include_past == true || string.CompareOrdinal(x.Date, Today) >= 0))) : Error(404, "not_found"));
+                ? Json(Series(GastroOf(c), r).Where(x => x.Type != "canceled" && (include_past == true || string.CompareOrdinal(x.Date, Today) >= 0))) : Error(404, "not_found"));
         app.MapPost("/reservations/create", async (HttpContext c) =>
         {
-            var r = Apply(G(c), await Body<ReqReservation>(c), new ResReservation
+            var r = Apply(GastroOf(c), await Body<ReqReservation>(c), new ResReservation
             {
-                Id = G(c).NextId(), IsOnlineReservation = false, ReservationSource = "app", CreatedAt = Store.Now(),
+                Id = GastroOf(c).NextId(), IsOnlineReservation = false, ReservationSource = "app", CreatedAt = Store.Now(),
             });
             r.StatusGuest = r.IsWalkin == true ? "arrived" : "not_started";
-            G(c).Reservations.Add(r);
+            GastroOf(c).Reservations.Add(r);
             return Changed(c, r, null, "Angelegt");
         });
         app.MapPost("/reservations/{reservation_id:int}/update", async (HttpContext c, int reservation_id, bool? update_series) =>
@@ -339,11 +339,11 @@ public static class Server
             if (Find(c, reservation_id) is not { } r) return Error(404, "not_found");
             var q = await Body<ReqReservation>(c);
             var oldDate = r.Date;
-            Apply(G(c), q, r);
+            Apply(GastroOf(c), q, r);
             if (update_series == true)
-                foreach (var x in Series(G(c), r).Where(x => x != r && x.Type != "canceled" && string.CompareOrdinal(x.Date, r.Date) > 0))
+                foreach (var x in Series(GastroOf(c), r).Where(x => x != r && x.Type != "canceled" && string.CompareOrdinal(x.Date, r.Date) > 0))
                 {
-                    Apply(G(c), q, x, keepDate: true);
+                    Apply(GastroOf(c), q, x, keepDate: true);
                     Changed(c, x, x.Date, "Geändert (Serie)");
                 }
             return Changed(c, r, oldDate, "Geändert");
@@ -396,14 +396,14 @@ public static class Server
         app.MapPost("/reservations/{reservation_id:int}/suggest_tables", async (HttpContext c, int reservation_id) =>
         {
             var q = await Body<ReqSuggestTables>(c);
-            var tables = G(c).Suggest(q.NumPeople ?? 1, q.Date ?? Today, q.StartTime, q.EndTime ?? AddMinutes(q.StartTime, G(c).Settings.DefaultDuration ?? 120), q.RoomPreferenceIds, reservation_id);
-            return J(tables.Count == 0
+            var tables = GastroOf(c).Suggest(q.NumPeople ?? 1, q.Date ?? Today, q.StartTime, q.EndTime ?? AddMinutes(q.StartTime, GastroOf(c).Settings.DefaultDuration ?? 120), q.RoomPreferenceIds, reservation_id);
+            return Json(tables.Count == 0
                 ? new ResReservationChange { Success = false, ErrorMessage = "Kein freier Tisch für diese Personenzahl." }
                 : new ResReservationChange { Success = true, Id = reservation_id, Reservation = new ResReservation { Id = reservation_id, Tables = tables, TablesAlternative = new() } });
         });
         app.MapPost("/reservations/series/create", async (HttpContext c) =>
         {
-            var g = G(c);
+            var g = GastroOf(c);
             var q = await Body<ReqReservationSeries>(c);
             if (g.Reservations.FirstOrDefault(r => r.Id == q.ReservationId) is not { } main) return Error(404, "not_found");
             main.RefMainReservationId ??= main.Id;
@@ -415,11 +415,11 @@ public static class Server
             }
             MarkSeries(Series(g, main));
             Raise(c, new EvtReservationSeries { Dates = result.SeriesDates.Select(d => d.Date).Append(main.Date).ToList() });
-            return J(result);
+            return Json(result);
         });
         app.MapPost("/reservations/series/update", async (HttpContext c) =>
         {
-            var g = G(c);
+            var g = GastroOf(c);
             var q = await Body<ReqReservationSeries>(c);
             if (g.Reservations.FirstOrDefault(r => r.Id == q.ReservationId) is not { } r) return Error(404, "not_found");
             r.RefMainReservationId ??= r.Id;
@@ -434,22 +434,22 @@ public static class Server
                 changed.Add(CopyTo(g, r, date).Date);
             MarkSeries(Series(g, r));
             Raise(c, new EvtReservationSeries { Dates = changed });
-            return J(Ok());
+            return Json(Ok());
         });
         app.MapPost("/text_preview", async (HttpContext c) =>
         {
             var q = await Body<ReqTextPreview>(c);
-            return J(new ResTextPreview { Message = Preview(G(c), G(c).Reservations.FirstOrDefault(r => r.Id == q.ReservationId), q.Message) });
+            return Json(new ResTextPreview { Message = Preview(GastroOf(c), GastroOf(c).Reservations.FirstOrDefault(r => r.Id == q.ReservationId), q.Message) });
         });
         app.MapGet("/table_availibility", (HttpContext c, string start_time, string end_time, string date, int? exclude_reservation_id) =>
-            J(new ResTableAvailibility { TableIdsOccupied = G(c).Occupied(date ?? Today, start_time, end_time, exclude_reservation_id).ToList() }));
+            Json(new ResTableAvailibility { TableIdsOccupied = GastroOf(c).Occupied(date ?? Today, start_time, end_time, exclude_reservation_id).ToList() }));
         app.MapGet("/time_availibility", (HttpContext c, int[] reservation_ids, string date) =>
         {
-            var g = G(c);
+            var g = GastroOf(c);
             date ??= Today;
             var opening = g.OpeningTimes(date);
             var blocks = opening.Count > 0 ? opening.Select(t => (Minutes(t.StartTime), Minutes(string.IsNullOrEmpty(t.CloseTime) ? t.EndTime : t.CloseTime))).ToList() : new() { (0, 24 * 60 - 15) };
-            return J(reservation_ids.Select(id => g.Reservations.FirstOrDefault(r => r.Id == id)).Where(r => r != null).Select(r =>
+            return Json(reservation_ids.Select(id => g.Reservations.FirstOrDefault(r => r.Id == id)).Where(r => r != null).Select(r =>
             {
                 var length = Math.Max(15, Minutes(r.EndTime) - Minutes(r.StartTime));
                 var tables = r.Tables.Concat(r.TablesAlternative).Select(t => t.Id).ToList();
@@ -461,49 +461,49 @@ public static class Server
         });
         app.MapGet("/online_limits", (HttpContext c, string date) =>
         {
-            var g = G(c);
+            var g = GastroOf(c);
             date ??= Today;
             var weekday = ((int)DateTime.ParseExact(date, "yyyy-MM-dd", CultureInfo.InvariantCulture).DayOfWeek + 6) % 7 + 1;
             var times = g.OnlineLock.SpecificDays.FirstOrDefault(d => d.Date == date)?.Times ?? g.OnlineLock.Days.FirstOrDefault(d => d.Weekday == weekday)?.Times ?? new();
-            return J(times.Select(t => new OnlineLimit { StartTime = t.StartTime, EndTime = t.EndTime, MaxPersons = t.ConcurrentValue ?? g.OnlineLock.DefaultConcurrentValue }));
+            return Json(times.Select(t => new OnlineLimit { StartTime = t.StartTime, EndTime = t.EndTime, MaxPersons = t.ConcurrentValue ?? g.OnlineLock.DefaultConcurrentValue }));
         });
-        app.MapGet("/hotel_units", (HttpContext c) => J(G(c).HotelUnits.OrderBy(u => u.Order).Select(u => new ResHotelUnit
+        app.MapGet("/hotel_units", (HttpContext c) => Json(GastroOf(c).HotelUnits.OrderBy(u => u.Order).Select(u => new ResHotelUnit
         {
             UnitName = u.UnitName, HotelRooms = u.HotelRooms.OrderBy(h => h.Order).Select(h => new ResHotelRoom { Id = h.Id, HotelRoomName = h.HotelRoomName }).ToList(),
         })));
-        app.MapGet("/notification_templates", (HttpContext c) => J(G(c).Templates.Select((t, i) => new ResNotificationTemplate
+        app.MapGet("/notification_templates", (HttpContext c) => Json(GastroOf(c).Templates.Select((t, i) => new ResNotificationTemplate
         {
             Id = t.Id, TemplateName = t.TemplateName, Active = t.Active, Order = i,
             TemplateTexts = t.TemplateTexts.Select(x => new ResNotificationText { Language = x.Language, EmailText = x.EmailText, SmsText = x.SmsText }).ToList(),
         })));
-        app.MapGet("/notification_texts", (HttpContext c) => J(G(c).Texts.Select(Map<ResNotificationText>)));
+        app.MapGet("/notification_texts", (HttpContext c) => Json(GastroOf(c).Texts.Select(Map<ResNotificationText>)));
 
         // ---- Rooms and tables ----
-        app.MapGet("/rooms_and_tables", (HttpContext c) => J(new ResRoomList
+        app.MapGet("/rooms_and_tables", (HttpContext c) => Json(new ResRoomList
         {
-            Rooms = G(c).Rooms.Where(r => r.Active != false).OrderBy(r => r.Order).Select(r => new ResRoom
+            Rooms = GastroOf(c).Rooms.Where(r => r.Active != false).OrderBy(r => r.Order).Select(r => new ResRoom
             {
                 Id = r.Id.ToString(), IdSelretor = r.Id, Name = r.Name,
-                Tables = r.Tables.Where(t => t.Active != false).OrderBy(t => t.Order).Select(t => G(c).Table(t.Id.ToString())).ToList(),
+                Tables = r.Tables.Where(t => t.Active != false).OrderBy(t => t.Order).Select(t => GastroOf(c).Table(t.Id.ToString())).ToList(),
             }).ToList(),
         }));
 
         // ---- Notes ----
         app.MapGet("/notes", (HttpContext c, string filter) =>
-            J(G(c).Notes.Values.Where(n => filter != "future" || string.CompareOrdinal(n.Date, Today) >= 0).OrderBy(n => n.Date)));
-        app.MapGet("/notes/{date}", (HttpContext c, string date) => G(c).Notes.TryGetValue(date, out var n) ? J(n) : Error(404, "not_found"));
+            Json(GastroOf(c).Notes.Values.Where(n => filter != "future" || string.CompareOrdinal(n.Date, Today) >= 0).OrderBy(n => n.Date)));
+        app.MapGet("/notes/{date}", (HttpContext c, string date) => GastroOf(c).Notes.TryGetValue(date, out var n) ? Json(n) : Error(404, "not_found"));
         app.MapPost("/notes/{date}/update", async (HttpContext c, string date) =>
         {
             var q = await Body<ReqNote>(c);
-            var note = G(c).Notes[date] = new ResNote { Date = date, Text = q.Text, Splash = q.Splash };
+            var note = GastroOf(c).Notes[date] = new ResNote { Date = date, Text = q.Text, Splash = q.Splash };
             Raise(c, new EvtNote { Date = date });
-            return J(new ResNoteChange { Success = true, Note = note });
+            return Json(new ResNoteChange { Success = true, Note = note });
         });
         app.MapPost("/notes/{date}/delete", (HttpContext c, string date) =>
         {
-            if (!G(c).Notes.Remove(date)) return J(Fail("not_found"));
+            if (!GastroOf(c).Notes.Remove(date)) return Json(Fail("not_found"));
             Raise(c, new EvtNote { Date = date });
-            return J(Ok());
+            return Json(Ok());
         });
 
         // ---- Online locks ----
@@ -514,37 +514,37 @@ public static class Server
             var days = locks.SelectMany(l => new[] { l.Start, l.End }).Where(x => x != null).Select(x => x[..Math.Min(10, x.Length)]).OrderBy(x => x).ToList();
             Raise(c, new EvtOnlineLocks { DateFrom = days.FirstOrDefault(), DateTo = days.LastOrDefault() });
         }
-        app.MapGet("/online_locks", (HttpContext c, string from_date, string to_date) => J(G(c).Locks.Where(l => InRange(l.Start, from_date, to_date)).OrderBy(l => l.Start)));
+        app.MapGet("/online_locks", (HttpContext c, string from_date, string to_date) => Json(GastroOf(c).Locks.Where(l => InRange(l.Start, from_date, to_date)).OrderBy(l => l.Start)));
         app.MapPost("/online_locks/create", async (HttpContext c) =>
         {
             var added = (await Body<ReqOnlinelocks>(c)).Locks?.Select(q => Map<ResOnlinelock>(q)).ToList() ?? new();
             foreach (var l in added)
             {
-                l.Id = G(c).NextId();
+                l.Id = GastroOf(c).NextId();
                 l.Transferedtoonline = false;
                 l.UpdateDate = Store.Now();
                 l.UpdateFrom = User(c);
-                G(c).Locks.Add(l);
+                GastroOf(c).Locks.Add(l);
             }
             LocksChanged(c, added);
-            return J(added.Select(_ => Ok()));
+            return Json(added.Select(_ => Ok()));
         });
         app.MapPost("/online_locks/{lock_id:int}/update", async (HttpContext c, int lock_id) =>
         {
-            if (G(c).Locks.FirstOrDefault(l => l.Id == lock_id) is not { } l) return J(Fail("not_found"));
+            if (GastroOf(c).Locks.FirstOrDefault(l => l.Id == lock_id) is not { } l) return Json(Fail("not_found"));
             var before = Map<ResOnlinelock>(l);
             Merge(l, await Body<ReqOnlinelock>(c));
             l.UpdateDate = Store.Now();
             l.UpdateFrom = User(c);
             LocksChanged(c, new[] { before, l });
-            return J(Ok());
+            return Json(Ok());
         });
         app.MapPost("/online_locks/{lock_id:int}/delete", (HttpContext c, int lock_id) =>
         {
-            if (G(c).Locks.FirstOrDefault(l => l.Id == lock_id) is not { } l) return J(Fail("not_found"));
-            G(c).Locks.Remove(l);
+            if (GastroOf(c).Locks.FirstOrDefault(l => l.Id == lock_id) is not { } l) return Json(Fail("not_found"));
+            GastroOf(c).Locks.Remove(l);
             LocksChanged(c, new[] { l });
-            return J(Ok());
+            return Json(Ok());
         });
 
         // ---- Contacts ----
@@ -554,29 +554,29 @@ public static class Server
             // The app takes a contact id for a GUID (ContactFields loads its counts only then).
             contact.Id = Guid.NewGuid().ToString();
             contact.Editable = true;
-            G(c).Contacts.Add(contact);
+            GastroOf(c).Contacts.Add(contact);
             return contact;
         }
         IResult ContactSaved(HttpContext c, ResContact contact)
         {
-            foreach (var r in G(c).Reservations.Where(r => r.ContactId == contact.Id))
+            foreach (var r in GastroOf(c).Reservations.Where(r => r.ContactId == contact.Id))
                 r.Contact = contact;
-            return J(new ResContactChange { Success = true, Contact = contact });
+            return Json(new ResContactChange { Success = true, Contact = contact });
         }
         app.MapGet("/contacts/search", (HttpContext c, string search) =>
         {
             var words = (search ?? "").ToLowerInvariant().Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            return J(G(c).Contacts.Where(x => words.All(w => $"{x.FirstName} {x.LastName} {x.CompanyName} {x.Email} {x.MobileAreaCode}{x.MobileNationalNumber}".ToLowerInvariant().Contains(w)))
+            return Json(GastroOf(c).Contacts.Where(x => words.All(w => $"{x.FirstName} {x.LastName} {x.CompanyName} {x.Email} {x.MobileAreaCode}{x.MobileNationalNumber}".ToLowerInvariant().Contains(w)))
                 .OrderBy(x => x.LastName).ThenBy(x => x.FirstName));
         });
-        app.MapGet("/contacts/{contact_id}", (HttpContext c, string contact_id) => G(c).Contacts.FirstOrDefault(x => x.Id == contact_id) is { } x ? J(x) : Error(404, "not_found"));
+        app.MapGet("/contacts/{contact_id}", (HttpContext c, string contact_id) => GastroOf(c).Contacts.FirstOrDefault(x => x.Id == contact_id) is { } x ? Json(x) : Error(404, "not_found"));
         app.MapGet("/contacts/{contact_id}/reservation_ids", (HttpContext c, string contact_id) =>
-            J(G(c).Reservations.Where(r => r.ContactId == contact_id).OrderBy(r => r.Date).Select(r => r.Id)));
+            Json(GastroOf(c).Reservations.Where(r => r.ContactId == contact_id).OrderBy(r => r.Date).Select(r => r.Id)));
         app.MapGet("/contacts/{contact_id}/reservation_count", (HttpContext c, string contact_id) =>
         {
-            var list = G(c).Reservations.Where(r => r.ContactId == contact_id).ToList();
+            var list = GastroOf(c).Reservations.Where(r => r.ContactId == contact_id).ToList();
             var live = list.Where(r => r.Type != "canceled").ToList();
-            return J(new ResReservationCount
+            return Json(new ResReservationCount
             {
                 ReservationsTotal = live.Count, ReservationsPast = live.Count(r => string.CompareOrdinal(r.Date, Today) < 0),
                 ReservationsFuture = live.Count(r => string.CompareOrdinal(r.Date, Today) >= 0), ReservationsCanceled = list.Count - live.Count,
@@ -589,7 +589,7 @@ public static class Server
         });
         app.MapPost("/contacts/{contact_id}/update", async (HttpContext c, string contact_id) =>
         {
-            if (G(c).Contacts.FirstOrDefault(x => x.Id == contact_id) is not { } contact) return J(new ResContactChange { Success = false, ErrorMessage = "not_found" });
+            if (GastroOf(c).Contacts.FirstOrDefault(x => x.Id == contact_id) is not { } contact) return Json(new ResContactChange { Success = false, ErrorMessage = "not_found" });
             Merge(contact, await Body<ReqContact>(c));
             return ContactSaved(c, contact);
         });
@@ -597,7 +597,7 @@ public static class Server
         // the stored contact with the same e-mail or mobile number, or else the same name, brought up to date.
         ResContact NewOrSame(HttpContext c, ReqContact q, bool? saveToNew)
         {
-            var same = saveToNew == true ? null : G(c).Contacts.FirstOrDefault(x =>
+            var same = saveToNew == true ? null : GastroOf(c).Contacts.FirstOrDefault(x =>
                 (!string.IsNullOrEmpty(q.Email) && x.Email == q.Email) || (!string.IsNullOrEmpty(q.MobileNationalNumber) && x.MobileNationalNumber == q.MobileNationalNumber)
                 || (x.FirstName == q.FirstName && x.LastName == q.LastName));
             if (same == null) return NewContact(c, q);
@@ -609,53 +609,53 @@ public static class Server
             var q = await Body<ReqContact>(c);
             // Without name, phone and e-mail it is a walk-in's contact: not stored, no id, not editable.
             if (new[] { q.FirstName, q.LastName, q.CompanyName, q.Email, q.MobileNationalNumber, q.Phone }.All(string.IsNullOrWhiteSpace))
-                return J(new ResContactChange { Success = true, Contact = new ResContact { Editable = false, MobileAreaCode = q.MobileAreaCode } });
+                return Json(new ResContactChange { Success = true, Contact = new ResContact { Editable = false, MobileAreaCode = q.MobileAreaCode } });
             return ContactSaved(c, NewOrSame(c, q, save_to_new_contact));
         });
 
         // ---- Messages (outbox: not yet sent by the gateway stand-in; pages count from 1) ----
         app.MapGet("/messages/emails", (HttpContext c, int? page_size, int? page_index, bool? is_outbox) =>
         {
-            var list = G(c).Emails.Where(m => (m.SentTime == null) == (is_outbox != false)).OrderByDescending(m => m.SentTime).ToList();
+            var list = GastroOf(c).Emails.Where(m => (m.SentTime == null) == (is_outbox != false)).OrderByDescending(m => m.SentTime).ToList();
             var size = Math.Max(1, page_size ?? 50);
-            return J(new ResEmailMessages { Messages = list.Skip((Math.Max(1, page_index ?? 1) - 1) * size).Take(size).ToList(), PageCount = (list.Count + size - 1) / size });
+            return Json(new ResEmailMessages { Messages = list.Skip((Math.Max(1, page_index ?? 1) - 1) * size).Take(size).ToList(), PageCount = (list.Count + size - 1) / size });
         });
         app.MapGet("/messages/sms", (HttpContext c, int? page_size, int? page_index, bool? is_outbox) =>
         {
-            var list = G(c).Sms.Where(m => (m.SentTime == null) == (is_outbox != false)).OrderByDescending(m => m.SentTime).ToList();
+            var list = GastroOf(c).Sms.Where(m => (m.SentTime == null) == (is_outbox != false)).OrderByDescending(m => m.SentTime).ToList();
             var size = Math.Max(1, page_size ?? 50);
-            return J(new ResSmsMessages { Messages = list.Skip((Math.Max(1, page_index ?? 1) - 1) * size).Take(size).ToList(), PageCount = (list.Count + size - 1) / size });
+            return Json(new ResSmsMessages { Messages = list.Skip((Math.Max(1, page_index ?? 1) - 1) * size).Take(size).ToList(), PageCount = (list.Count + size - 1) / size });
         });
         app.MapGet("/messages/emails/search", (HttpContext c, int? reservation_id, string contact) =>
-            J(G(c).Emails.Where(m => (reservation_id == null || m.ReservationId == reservation_id) && (contact == null || m.ContactId == contact))));
+            Json(GastroOf(c).Emails.Where(m => (reservation_id == null || m.ReservationId == reservation_id) && (contact == null || m.ContactId == contact))));
         app.MapGet("/messages/sms/search", (HttpContext c, int? reservation_id, string contact) =>
-            J(G(c).Sms.Where(m => (reservation_id == null || m.ReservationId == reservation_id) && (contact == null || m.ContactId == contact))));
+            Json(GastroOf(c).Sms.Where(m => (reservation_id == null || m.ReservationId == reservation_id) && (contact == null || m.ContactId == contact))));
         app.MapGet("/messages/sms/{message_id:int}/deliver_status", (HttpContext c, int message_id) =>
-            G(c).Sms.FirstOrDefault(m => m.MessageId == message_id) is { } m
-                ? J(new ResSmsDeliverStatus { DeliverStatus = m.DeliverStatus, DeliveredTime = m.DeliveredTime, ErrorMessage = m.ErrorMessage }) : Error(404, "not_found"));
+            GastroOf(c).Sms.FirstOrDefault(m => m.MessageId == message_id) is { } m
+                ? Json(new ResSmsDeliverStatus { DeliverStatus = m.DeliverStatus, DeliveredTime = m.DeliveredTime, ErrorMessage = m.ErrorMessage }) : Error(404, "not_found"));
         app.MapPost("/messages/{message_id:int}/delete", (HttpContext c, int message_id) =>
-            J(G(c).Emails.RemoveAll(m => m.MessageId == message_id) + G(c).Sms.RemoveAll(m => m.MessageId == message_id) > 0 ? Ok() : Fail("not_found")));
+            Json(GastroOf(c).Emails.RemoveAll(m => m.MessageId == message_id) + GastroOf(c).Sms.RemoveAll(m => m.MessageId == message_id) > 0 ? Ok() : Fail("not_found")));
         app.MapPost("/messages/send_mail", async (HttpContext c) =>
         {
             var q = await Body<ReqSendMail>(c);
-            if (string.IsNullOrEmpty(q.RecipientEmail)) return J(Fail("recipient_missing"));
-            var contact = G(c).Contacts.FirstOrDefault(x => string.Equals(x.Email, q.RecipientEmail, StringComparison.OrdinalIgnoreCase));
-            G(c).Emails.Add(new ResEmailMessage
+            if (string.IsNullOrEmpty(q.RecipientEmail)) return Json(Fail("recipient_missing"));
+            var contact = GastroOf(c).Contacts.FirstOrDefault(x => string.Equals(x.Email, q.RecipientEmail, StringComparison.OrdinalIgnoreCase));
+            GastroOf(c).Emails.Add(new ResEmailMessage
             {
-                MessageId = G(c).NextId(), ContactId = contact?.Id, ContactName = contact == null ? null : $"{contact.FirstName} {contact.LastName}".Trim(),
+                MessageId = GastroOf(c).NextId(), ContactId = contact?.Id, ContactName = contact == null ? null : $"{contact.FirstName} {contact.LastName}".Trim(),
                 RecipientEmail = q.RecipientEmail, Subject = q.Subject, MessageText = q.Text,
             });
-            return J(Ok());
+            return Json(Ok());
         });
 
         // ---- Payments (the card provider is a stand-in that answers unpaid) ----
         ResPayment Payment(HttpContext c, int id, bool withLog)
         {
-            if (!G(c).Payments.TryGetValue(id, out var p)) return null;
+            if (!GastroOf(c).Payments.TryGetValue(id, out var p)) return null;
             if (p.PaymentStatus == "requested" && s.ProviderPaid(id))
                 p.PaymentStatus = "authorised";
             var result = Map<ResPayment>(p);
-            result.Reservation = G(c).Reservations.FirstOrDefault(r => r.Id == id);
+            result.Reservation = GastroOf(c).Reservations.FirstOrDefault(r => r.Id == id);
             if (result.Reservation != null)
                 result.Reservation.PaymentDeposited = p.PaymentStatus is "authorised" or "captured";
             if (!withLog) result.Logs = null;
@@ -667,49 +667,49 @@ public static class Server
             p.LastActionTime = Store.Now();
             p.LastActionUserId = User(c);
             p.Logs.Add(new ResPaymentLog { Time = p.LastActionTime, UserId = User(c), Message = message });
-            G(c).AddLog(p.ReservationId.Value, UserName(c), message);
-            Raise(c, new EvtReservation { OldDate = G(c).Reservations.FirstOrDefault(r => r.Id == p.ReservationId)?.Date, NewDate = G(c).Reservations.FirstOrDefault(r => r.Id == p.ReservationId)?.Date });
+            GastroOf(c).AddLog(p.ReservationId.Value, UserName(c), message);
+            Raise(c, new EvtReservation { OldDate = GastroOf(c).Reservations.FirstOrDefault(r => r.Id == p.ReservationId)?.Date, NewDate = GastroOf(c).Reservations.FirstOrDefault(r => r.Id == p.ReservationId)?.Date });
         }
         app.MapGet("/payments", (HttpContext c, string from_date, string to_date) =>
-            J(G(c).Payments.Keys.Select(id => Payment(c, id, false)).Where(p => p.Reservation != null
+            Json(GastroOf(c).Payments.Keys.Select(id => Payment(c, id, false)).Where(p => p.Reservation != null
                 && (from_date == null || string.CompareOrdinal(p.Reservation.Date, from_date) >= 0) && (to_date == null || string.CompareOrdinal(p.Reservation.Date, to_date) <= 0))));
         app.MapGet("/payments/{reservation_id:int}", (HttpContext c, int reservation_id, bool? include_log, bool? refresh) =>
-            Payment(c, reservation_id, include_log == true) is { } p ? J(p) : Error(404, "not_found"));
+            Payment(c, reservation_id, include_log == true) is { } p ? Json(p) : Error(404, "not_found"));
         app.MapPost("/payments/{reservation_id:int}/capture", (HttpContext c, int reservation_id) =>
         {
             if (Payment(c, reservation_id, false) == null) return Error(404, "not_found");
-            var p = G(c).Payments[reservation_id];
+            var p = GastroOf(c).Payments[reservation_id];
             if (p.PaymentStatus != "authorised")
-                return J(new ResPaymentCapture { Success = false, ErrorMessage = "Der Zahlungsanbieter meldet keine Zahlung." });
+                return Json(new ResPaymentCapture { Success = false, ErrorMessage = "Der Zahlungsanbieter meldet keine Zahlung." });
             PaymentAction(c, p, "captured", $"Eingezogen: {p.Amount} {p.Currency}");
-            return J(new ResPaymentCapture { Success = true, CapturedAmount = p.Amount, Message = "Eingezogen" });
+            return Json(new ResPaymentCapture { Success = true, CapturedAmount = p.Amount, Message = "Eingezogen" });
         });
         app.MapPost("/payments/{reservation_id:int}/refund", (HttpContext c, int reservation_id) =>
         {
             if (Payment(c, reservation_id, false) == null) return Error(404, "not_found");
-            var p = G(c).Payments[reservation_id];
-            if (p.PaymentStatus is not ("captured" or "authorised")) return J(Fail("Der Zahlungsanbieter meldet keine Zahlung."));
+            var p = GastroOf(c).Payments[reservation_id];
+            if (p.PaymentStatus is not ("captured" or "authorised")) return Json(Fail("Der Zahlungsanbieter meldet keine Zahlung."));
             PaymentAction(c, p, p.PaymentStatus == "captured" ? "refunded" : "released", "Erstattet");
-            return J(Ok());
+            return Json(Ok());
         });
         app.MapPost("/payments/{reservation_id:int}/send_invoice", (HttpContext c, int reservation_id) =>
         {
             if (Payment(c, reservation_id, false) == null) return Error(404, "not_found");
-            var p = G(c).Payments[reservation_id];
-            if (p.PaymentStatus != "requested") return J(Fail("Die Anzahlung ist bereits geleistet."));
-            var r = G(c).Reservations.First(x => x.Id == reservation_id);
+            var p = GastroOf(c).Payments[reservation_id];
+            if (p.PaymentStatus != "requested") return Json(Fail("Die Anzahlung ist bereits geleistet."));
+            var r = GastroOf(c).Reservations.First(x => x.Id == reservation_id);
             Send(c, r, false, true, null, $"Bitte leisten Sie die Anzahlung von {p.Amount} {p.Currency} für Ihre Reservierung am {r.Date}.", "Anzahlung");
             PaymentAction(c, p, "requested", "Zahlungsaufforderung gesendet");
-            return J(Ok());
+            return Json(Ok());
         });
 
         // ---- Statistics (computed from the stored reservations) ----
-        List<ResReservation> Live(HttpContext c, string date) => G(c).Reservations.Where(r => r.Date == date && r.Type != "canceled").ToList();
+        List<ResReservation> Live(HttpContext c, string date) => GastroOf(c).Reservations.Where(r => r.Date == date && r.Type != "canceled").ToList();
         app.MapGet("/statistics/guestdata", (HttpContext c, string from_date, string to_date) =>
         {
             var from = DateTime.ParseExact(from_date ?? Today, "yyyy-MM-dd", CultureInfo.InvariantCulture);
             var to = DateTime.ParseExact(to_date ?? from_date ?? Today, "yyyy-MM-dd", CultureInfo.InvariantCulture);
-            return J(new ResStatisticsGuestdata
+            return Json(new ResStatisticsGuestdata
             {
                 Items = Enumerable.Range(0, Math.Max(0, (to - from).Days + 1)).Select(i => from.AddDays(i).ToString("yyyy-MM-dd")).Select(d =>
                 {
@@ -723,18 +723,18 @@ public static class Server
                 }).ToList(),
             });
         });
-        IEnumerable<ResReservation> OnlineCanceled(HttpContext c) => G(c).Reservations.Where(r => r.Type == "canceled" && r.IsOnlineReservation == true
-            && !G(c).SeenCancellations.Contains(r.Id ?? 0) && string.CompareOrdinal(r.Date, Today) >= 0);
-        IEnumerable<ResReservation> OnlineUnconfirmed(HttpContext c) => G(c).Reservations.Where(r => r.Type != "canceled" && r.IsOnlineReservation == true
+        IEnumerable<ResReservation> OnlineCanceled(HttpContext c) => GastroOf(c).Reservations.Where(r => r.Type == "canceled" && r.IsOnlineReservation == true
+            && !GastroOf(c).SeenCancellations.Contains(r.Id ?? 0) && string.CompareOrdinal(r.Date, Today) >= 0);
+        IEnumerable<ResReservation> OnlineUnconfirmed(HttpContext c) => GastroOf(c).Reservations.Where(r => r.Type != "canceled" && r.IsOnlineReservation == true
             && r.IsRequest == true && string.CompareOrdinal(r.Date, Today) >= 0);
-        app.MapGet("/statistics/online_cancellation_count", (HttpContext c) => J(OnlineCanceled(c).Count()));
-        app.MapGet("/statistics/unconfirmed_online_count", (HttpContext c) => J(OnlineUnconfirmed(c).Count()));
-        app.MapGet("/reservations/online/canceled", (HttpContext c) => J(OnlineCanceled(c)));
-        app.MapGet("/reservations/online/unconfirmed", (HttpContext c) => J(OnlineUnconfirmed(c)));
+        app.MapGet("/statistics/online_cancellation_count", (HttpContext c) => Json(OnlineCanceled(c).Count()));
+        app.MapGet("/statistics/unconfirmed_online_count", (HttpContext c) => Json(OnlineUnconfirmed(c).Count()));
+        app.MapGet("/reservations/online/canceled", (HttpContext c) => Json(OnlineCanceled(c)));
+        app.MapGet("/reservations/online/unconfirmed", (HttpContext c) => Json(OnlineUnconfirmed(c)));
         app.MapPost("/reservations/{id:int}/online_cancellation_seen", (HttpContext c, int id) =>
         {
-            G(c).SeenCancellations.Add(id);
-            return J(Ok());
+            GastroOf(c).SeenCancellations.Add(id);
+            return Json(Ok());
         });
         // The online widget: a guest's booking (date, start_time, num_people, note and the contact's
         // fields in one object) is an online request unless the settings confirm it by themselves
@@ -742,7 +742,7 @@ public static class Server
         // where that is chosen); with automatic assignment it gets the tables the suggestion finds.
         app.MapPost("/widget/booking", async (HttpContext c) =>
         {
-            var (g, json) = (G(c), await new StreamReader(c.Request.Body).ReadToEndAsync());
+            var (g, json) = (GastroOf(c), await new StreamReader(c.Request.Body).ReadToEndAsync());
             var (q, guest, set) = (JsonConvert.DeserializeObject<ReqReservation>(json), JsonConvert.DeserializeObject<ReqContact>(json), g.Settings);
             var noted = !string.IsNullOrWhiteSpace(q.Note);
             guest.Note = null; // the note is the booking's
@@ -763,7 +763,7 @@ public static class Server
             if (Find(c, reservation_id) is not { } r) return Error(404, "not_found");
             var request = r.IsRequest == true;
             var result = Cancel(c, r, "vom Gast online", null, false);
-            G(c).SeenCancellations.Remove(r.Id.Value); // the guest's cancellation waits to be seen in the app
+            GastroOf(c).SeenCancellations.Remove(r.Id.Value); // the guest's cancellation waits to be seen in the app
             Raise(c, new EvtOnlineCancellation());
             if (request) Raise(c, new EvtOnlineReservation()); // one request fewer
             return result;
@@ -778,15 +778,15 @@ public static class Server
         app.MapGet("/statistics/room_utilization", (HttpContext c, string date) =>
         {
             var day = Live(c, date ?? Today);
-            return J(new ResStatisticsRoomUtilization
+            return Json(new ResStatisticsRoomUtilization
             {
-                Items = G(c).TimesOfDay.Select(t =>
+                Items = GastroOf(c).TimesOfDay.Select(t =>
                 {
                     var during = day.Where(r => string.CompareOrdinal(r.StartTime, t.EndTime) < 0 && string.CompareOrdinal(t.StartTime, r.EndTime) < 0).ToList();
                     return new ResStatisticsRoomUtilizationItem
                     {
                         TimeOfDay = t.Name, NumPeople = during.Sum(r => r.NumPeople ?? 0),
-                        Rooms = G(c).Rooms.Select(room => new ResStatisticsRoomUtilizationRooms
+                        Rooms = GastroOf(c).Rooms.Select(room => new ResStatisticsRoomUtilizationRooms
                         {
                             RoomIdSelretor = room.Id, RoomName = room.Name,
                             NumPeople = during.Where(r => r.Tables.Any(x => room.Tables.Any(rt => rt.Id == x.IdSelretor))).Sum(r => r.NumPeople ?? 0),
@@ -799,8 +799,8 @@ public static class Server
         {
             var now = DateTime.Now.ToString("HH:mm");
             var seated = Live(c, Today).Where(r => r.StatusGuest == "arrived" || (r.StatusGuest != "done" && string.CompareOrdinal(r.StartTime, now) <= 0 && string.CompareOrdinal(now, r.EndTime) < 0)).ToList();
-            var tables = G(c).Tables.Where(t => t.Active != false).ToList();
-            return J(new ResStatisticsSummary
+            var tables = GastroOf(c).Tables.Where(t => t.Active != false).ToList();
+            return Json(new ResStatisticsSummary
             {
                 SeatsOccupied = seated.Sum(r => r.NumPeople ?? 0), SeatsTotal = tables.Sum(t => t.MaxCapacity ?? 0),
                 TablesOccupied = seated.SelectMany(r => r.Tables).Select(t => t.Id).Distinct().Count(), TablesTotal = tables.Count,
@@ -808,18 +808,18 @@ public static class Server
         });
 
         // ---- Table signs (the devices switched on at start, --signs) ----
-        app.MapGet("/table_reservation_signs", (HttpContext c) => J(G(c).Signs));
+        app.MapGet("/table_reservation_signs", (HttpContext c) => Json(GastroOf(c).Signs));
         app.MapPost("/table_reservation_signs/assign", async (HttpContext c) =>
         {
             var q = await Body<ReqAssignTableReservatonSign>(c);
-            if (G(c).Signs.FirstOrDefault(x => x.AufstellerId == q.AufstellerUuid) is not { } sign) return J(Fail("not_found"));
-            var table = G(c).Table(q.TableId);
+            if (GastroOf(c).Signs.FirstOrDefault(x => x.AufstellerId == q.AufstellerUuid) is not { } sign) return Json(Fail("not_found"));
+            var table = GastroOf(c).Table(q.TableId);
             sign.TableIdSelretor = table?.IdSelretor;
             sign.TableName = table?.Name;
-            return J(Ok());
+            return Json(Ok());
         });
 
-        MapAdmin(app, s, G, User, Raise);
+        MapAdmin(app, s, GastroOf, User, Raise);
         return app;
     }
 
@@ -840,36 +840,36 @@ public static class Server
         Variables.Aggregate(text ?? "", (t, v) => t.Replace(v.name, v.value(g, r) ?? ""));
 
     // ---- /admin: the settings screens ----
-    static void MapAdmin(WebApplication app, Store s, Func<HttpContext, Gastro> G, Func<HttpContext, int?> User, Action<HttpContext, object> Raise)
+    static void MapAdmin(WebApplication app, Store s, Func<HttpContext, Gastro> GastroOf, Func<HttpContext, int?> User, Action<HttpContext, object> Raise)
     {
         // create / {id}/update / {id}/delete of a list whose entries carry an int Id.
         void Crud<TReq, TRes>(string one, Func<Gastro, List<TRes>> list, Func<HttpContext, TRes, object> result, Func<object> evt, Action<Gastro, TRes> saved = null, bool delete = true)
         {
-            TRes Get(HttpContext c, int id) => list(G(c)).FirstOrDefault(e => ((dynamic)e).Id == id);
+            TRes Get(HttpContext c, int id) => list(GastroOf(c)).FirstOrDefault(e => ((dynamic)e).Id == id);
             app.MapPost($"/admin/{one}/create", async (HttpContext c) =>
             {
                 var x = Map<TRes>(await Body<TReq>(c));
-                ((dynamic)x).Id = G(c).NextId();
-                list(G(c)).Add(x);
-                saved?.Invoke(G(c), x);
+                ((dynamic)x).Id = GastroOf(c).NextId();
+                list(GastroOf(c)).Add(x);
+                saved?.Invoke(GastroOf(c), x);
                 Raise(c, evt());
-                return J(result(c, x));
+                return Json(result(c, x));
             });
             app.MapPost($"/admin/{one}/{{id:int}}/update", async (HttpContext c, int id) =>
             {
-                if (Get(c, id) is not { } x) return J(Fail("not_found"));
+                if (Get(c, id) is not { } x) return Json(Fail("not_found"));
                 Merge(x, await Body<TReq>(c));
-                saved?.Invoke(G(c), x);
+                saved?.Invoke(GastroOf(c), x);
                 Raise(c, evt());
-                return J(result(c, x));
+                return Json(result(c, x));
             });
             if (delete)
                 app.MapPost($"/admin/{one}/{{id:int}}/delete", (HttpContext c, int id) =>
                 {
-                    if (Get(c, id) is not { } x) return J(Fail("not_found"));
-                    list(G(c)).Remove(x);
+                    if (Get(c, id) is not { } x) return Json(Fail("not_found"));
+                    list(GastroOf(c)).Remove(x);
                     Raise(c, evt());
-                    return J(Ok());
+                    return Json(Ok());
                 });
         }
         // The saved entry goes to its order in its list and the others close up behind it.
@@ -914,45 +914,45 @@ public static class Server
         }
 
         // ---- Gastronomy, settings, communication, widget, place cards ----
-        app.MapGet("/admin/gastronomy", (HttpContext c) => J(G(c).Admin));
+        app.MapGet("/admin/gastronomy", (HttpContext c) => Json(GastroOf(c).Admin));
         app.MapPost("/admin/gastronomy/update", async (HttpContext c) =>
         {
-            var g = G(c);
+            var g = GastroOf(c);
             Merge(g.Admin, await Body<ResAdminGastronomy>(c));
             (g.Info.Name, g.Info.Email, g.Info.Phone, g.Info.Country) = (g.Admin.Name, g.Admin.Email, g.Admin.Phone, g.Admin.Country);
             Raise(c, new EvtSettings());
-            return J(new ResAdminGastronomyChange { Success = true });
+            return Json(new ResAdminGastronomyChange { Success = true });
         });
-        app.MapGet("/admin/settings", (HttpContext c) => J(G(c).Settings));
+        app.MapGet("/admin/settings", (HttpContext c) => Json(GastroOf(c).Settings));
         app.MapPost("/admin/settings/update", async (HttpContext c) =>
         {
-            Merge(G(c).Settings, await Body<ReqAdminSettings>(c));
+            Merge(GastroOf(c).Settings, await Body<ReqAdminSettings>(c));
             Raise(c, new EvtSettings());
-            return J(G(c).Settings);
+            return Json(GastroOf(c).Settings);
         });
-        app.MapGet("/admin/communication_settings", (HttpContext c) => J(G(c).Communication));
+        app.MapGet("/admin/communication_settings", (HttpContext c) => Json(GastroOf(c).Communication));
         app.MapPost("/admin/communication_settings/update", async (HttpContext c) =>
         {
             // The SMS api key is for the SMS gateway, which is not rebuilt: it is not kept.
-            Merge(G(c).Communication, Map<AdminCommunicationSettings>(await Body<ReqAdminCommunicationSettings>(c)));
+            Merge(GastroOf(c).Communication, Map<AdminCommunicationSettings>(await Body<ReqAdminCommunicationSettings>(c)));
             Raise(c, new EvtSettings());
-            return J(G(c).Communication);
+            return Json(GastroOf(c).Communication);
         });
         ResAdminWidgetSettings Widget(HttpContext c, int language) =>
-            new() { Language = language, Settings = G(c).Widget.TryGetValue(language, out var w) ? w : G(c).Widget[language] = new AdminWidgetSettings() };
-        app.MapGet("/admin/widget_settings", (HttpContext c, int? language) => J(Widget(c, language ?? 1)));
+            new() { Language = language, Settings = GastroOf(c).Widget.TryGetValue(language, out var w) ? w : GastroOf(c).Widget[language] = new AdminWidgetSettings() };
+        app.MapGet("/admin/widget_settings", (HttpContext c, int? language) => Json(Widget(c, language ?? 1)));
         app.MapPost("/admin/widget_settings/update", async (HttpContext c, int? language) =>
         {
             var w = Widget(c, language ?? 1);
             Merge(w.Settings, await Body<ReqAdminWidgetSettings>(c));
             Raise(c, new EvtSettings());
-            return J(w);
+            return Json(w);
         });
-        app.MapGet("/admin/place_card_print_settings", (HttpContext c) => J(G(c).PlaceCard));
+        app.MapGet("/admin/place_card_print_settings", (HttpContext c) => Json(GastroOf(c).PlaceCard));
         app.MapPost("/admin/place_card_print_settings/update", async (HttpContext c) =>
         {
-            Merge(G(c).PlaceCard, await Body<ReqPlaceCardPrintSettings>(c));
-            return J(G(c).PlaceCard);
+            Merge(GastroOf(c).PlaceCard, await Body<ReqPlaceCardPrintSettings>(c));
+            return Json(GastroOf(c).PlaceCard);
         });
 
         // ---- Employees (a new one gets a sign-in key, shown to the admin) ----
@@ -960,21 +960,21 @@ public static class Server
             (g, x) => { x.ApiKey ??= Convert.ToHexString(RandomNumberGenerator.GetBytes(4)); g.SyncEmployees(); }, delete: false);
         app.MapPost("/admin/employee/{id:int}/delete", (HttpContext c, int id) =>
         {
-            if (G(c).AdminEmployees.RemoveAll(e => e.Id == id) == 0) return J(Fail("not_found"));
-            G(c).SyncEmployees();
+            if (GastroOf(c).AdminEmployees.RemoveAll(e => e.Id == id) == 0) return Json(Fail("not_found"));
+            GastroOf(c).SyncEmployees();
             Raise(c, new EvtEmployees());
-            return J(Ok());
+            return Json(Ok());
         });
-        app.MapGet("/admin/employees", (HttpContext c) => J(G(c).AdminEmployees));
+        app.MapGet("/admin/employees", (HttpContext c) => Json(GastroOf(c).AdminEmployees));
 
         // ---- Flags ----
-        Crud<ReqAdminFlag, ResAdminFlag>("flag", g => g.Flags, (c, _) => new ResAdminFlagChange { Success = true, Flags = G(c).Flags.OrderBy(f => f.Order).ToList() },
+        Crud<ReqAdminFlag, ResAdminFlag>("flag", g => g.Flags, (c, _) => new ResAdminFlagChange { Success = true, Flags = GastroOf(c).Flags.OrderBy(f => f.Order).ToList() },
             () => new EvtFlags(), (g, x) => { Place(g.Flags, x); Refresh(g); }, delete: false);
-        app.MapGet("/admin/flags", (HttpContext c) => J(G(c).Flags.OrderBy(f => f.Order)));
+        app.MapGet("/admin/flags", (HttpContext c) => Json(GastroOf(c).Flags.OrderBy(f => f.Order)));
         app.MapPost("/admin/flag/{id:int}/delete", (HttpContext c, int id, bool? dry) =>
         {
-            var g = G(c);
-            if (g.Flags.FirstOrDefault(f => f.Id == id) is not { } flag) return J(Fail("not_found"));
+            var g = GastroOf(c);
+            if (g.Flags.FirstOrDefault(f => f.Id == id) is not { } flag) return Json(Fail("not_found"));
             var affected = Affected(g, null, r => r.Flags.Any(f => f.Id == id));
             if (dry != true)
             {
@@ -982,17 +982,17 @@ public static class Server
                 Refresh(g);
                 Raise(c, new EvtFlags());
             }
-            return J(new ResAdminFlagChange { Success = true, Flags = g.Flags.OrderBy(f => f.Order).ToList(), AffectedReservations = affected });
+            return Json(new ResAdminFlagChange { Success = true, Flags = g.Flags.OrderBy(f => f.Order).ToList(), AffectedReservations = affected });
         });
 
         // ---- Rooms, tables, combinations ----
         Crud<ReqAdminRoom, ResAdminRoom>("room", g => g.Rooms, (c, x) => new ResAdminRoomChange { Success = true, Room = x }, () => new EvtRoomsAndTables(),
             (g, x) => { x.Tables ??= new(); x.TableCombinations ??= new(); Place(g.Rooms, x); }, delete: false);
-        app.MapGet("/admin/rooms", (HttpContext c) => J(G(c).Rooms.OrderBy(r => r.Order)));
+        app.MapGet("/admin/rooms", (HttpContext c) => Json(GastroOf(c).Rooms.OrderBy(r => r.Order)));
         app.MapPost("/admin/room/{id:int}/delete", (HttpContext c, int id, bool? only_check) =>
         {
-            var g = G(c);
-            if (g.Rooms.FirstOrDefault(r => r.Id == id) is not { } room) return J(Fail("not_found"));
+            var g = GastroOf(c);
+            if (g.Rooms.FirstOrDefault(r => r.Id == id) is not { } room) return Json(Fail("not_found"));
             var tables = room.Tables.Select(t => Affected(g, t.Id, r => UsesTable(r, t.Id))).ToList();
             var info = new ResAdminRoomDeleteInfo
             {
@@ -1005,7 +1005,7 @@ public static class Server
                 g.Rooms.Remove(room);
                 Raise(c, new EvtRoomsAndTables());
             }
-            return J(new ResAdminRoomDeleteChange { Success = true, Changes = info });
+            return Json(new ResAdminRoomDeleteChange { Success = true, Changes = info });
         });
         void PlaceTable(Gastro g, ResAdminTable t)
         {
@@ -1016,24 +1016,24 @@ public static class Server
         app.MapPost("/admin/table/create", async (HttpContext c) =>
         {
             var t = Map<ResAdminTable>(await Body<ReqAdminTable>(c));
-            if (G(c).Rooms.All(r => r.Id != t.RoomId)) return J(Fail("room_not_found"));
-            t.Id = G(c).NextId();
-            PlaceTable(G(c), t);
+            if (GastroOf(c).Rooms.All(r => r.Id != t.RoomId)) return Json(Fail("room_not_found"));
+            t.Id = GastroOf(c).NextId();
+            PlaceTable(GastroOf(c), t);
             Raise(c, new EvtRoomsAndTables());
-            return J(Ok());
+            return Json(Ok());
         });
         app.MapPost("/admin/table/{id:int}/update", async (HttpContext c, int id) =>
         {
-            if (TableById(G(c), id) is not { } t) return J(Fail("not_found"));
+            if (TableById(GastroOf(c), id) is not { } t) return Json(Fail("not_found"));
             Merge(t, await Body<ReqAdminTable>(c));
-            PlaceTable(G(c), t);
+            PlaceTable(GastroOf(c), t);
             Raise(c, new EvtRoomsAndTables());
-            return J(Ok());
+            return Json(Ok());
         });
         app.MapPost("/admin/table/{id:int}/delete", (HttpContext c, int id, bool? dry) =>
         {
-            var g = G(c);
-            if (TableById(g, id) is not { } t) return J(Fail("not_found"));
+            var g = GastroOf(c);
+            if (TableById(g, id) is not { } t) return Json(Fail("not_found"));
             var change = new ResAdminTableDeleteChange
             {
                 Success = true, AffectedCombinations = g.Rooms.Sum(r => r.TableCombinations.Count(k => k.Tables.Any(x => x.Id == id))),
@@ -1044,7 +1044,7 @@ public static class Server
                 DropTable(g, t);
                 Raise(c, new EvtRoomsAndTables());
             }
-            return J(change);
+            return Json(change);
         });
         ResAdminTableCombination Combination(Gastro g, int id) => g.Rooms.SelectMany(r => r.TableCombinations).FirstOrDefault(k => k.Id == id);
         void SetCombination(Gastro g, ResAdminTableCombination k, ReqAdminTableCombination q)
@@ -1056,32 +1056,32 @@ public static class Server
         }
         app.MapPost("/admin/table_combination/create", async (HttpContext c) =>
         {
-            var k = new ResAdminTableCombination { Id = G(c).NextId(), Tables = new() };
-            SetCombination(G(c), k, await Body<ReqAdminTableCombination>(c));
+            var k = new ResAdminTableCombination { Id = GastroOf(c).NextId(), Tables = new() };
+            SetCombination(GastroOf(c), k, await Body<ReqAdminTableCombination>(c));
             Raise(c, new EvtRoomsAndTables());
-            return J(Ok());
+            return Json(Ok());
         });
         app.MapPost("/admin/table_combination/{id:int}/update", async (HttpContext c, int id) =>
         {
-            if (Combination(G(c), id) is not { } k) return J(Fail("not_found"));
-            SetCombination(G(c), k, await Body<ReqAdminTableCombination>(c));
+            if (Combination(GastroOf(c), id) is not { } k) return Json(Fail("not_found"));
+            SetCombination(GastroOf(c), k, await Body<ReqAdminTableCombination>(c));
             Raise(c, new EvtRoomsAndTables());
-            return J(Ok());
+            return Json(Ok());
         });
         app.MapPost("/admin/table_combination/{id:int}/delete", (HttpContext c, int id) =>
         {
-            if (Combination(G(c), id) is not { } k) return J(Fail("not_found"));
-            foreach (var room in G(c).Rooms) room.TableCombinations.Remove(k);
+            if (Combination(GastroOf(c), id) is not { } k) return Json(Fail("not_found"));
+            foreach (var room in GastroOf(c).Rooms) room.TableCombinations.Remove(k);
             Raise(c, new EvtRoomsAndTables());
-            return J(Ok());
+            return Json(Ok());
         });
         // Tables of the cash register (--register-tables); a table links one by its external_table_id.
-        app.MapGet("/admin/external_tables", (HttpContext c) => J(G(c).ExternalTables));
+        app.MapGet("/admin/external_tables", (HttpContext c) => Json(GastroOf(c).ExternalTables));
 
         // ---- Hotel units and rooms ----
         Crud<ReqAdminHotelUnit, ResAdminHotelUnit>("hotel_unit", g => g.HotelUnits, (c, x) => new ResAdminHotelUnitChange { Success = true, HotelUnit = x },
             () => new EvtSettings(), (g, x) => { x.HotelRooms ??= new(); Place(g.HotelUnits, x); });
-        app.MapGet("/admin/hotel_units", (HttpContext c) => J(G(c).HotelUnits.OrderBy(u => u.Order)));
+        app.MapGet("/admin/hotel_units", (HttpContext c) => Json(GastroOf(c).HotelUnits.OrderBy(u => u.Order)));
         ResAdminHotelRoom HotelRoom(Gastro g, int id) => g.HotelUnits.SelectMany(u => u.HotelRooms).FirstOrDefault(h => h.Id == id);
         void PlaceHotelRoom(Gastro g, ResAdminHotelRoom h)
         {
@@ -1091,54 +1091,54 @@ public static class Server
         app.MapPost("/admin/hotel_room/create", async (HttpContext c) =>
         {
             var h = Map<ResAdminHotelRoom>(await Body<ReqAdminHotelRoom>(c));
-            if (G(c).HotelUnits.All(u => u.Id != h.UnitId)) return J(new ResAdminHotelRoomChange { Success = false, ErrorMessage = "unit_not_found" });
-            h.Id = G(c).NextId();
-            PlaceHotelRoom(G(c), h);
+            if (GastroOf(c).HotelUnits.All(u => u.Id != h.UnitId)) return Json(new ResAdminHotelRoomChange { Success = false, ErrorMessage = "unit_not_found" });
+            h.Id = GastroOf(c).NextId();
+            PlaceHotelRoom(GastroOf(c), h);
             Raise(c, new EvtSettings());
-            return J(new ResAdminHotelRoomChange { Success = true, HotelRoom = h });
+            return Json(new ResAdminHotelRoomChange { Success = true, HotelRoom = h });
         });
         app.MapPost("/admin/hotel_room/{id:int}/update", async (HttpContext c, int id) =>
         {
-            if (HotelRoom(G(c), id) is not { } h) return J(new ResAdminHotelRoomChange { Success = false, ErrorMessage = "not_found" });
+            if (HotelRoom(GastroOf(c), id) is not { } h) return Json(new ResAdminHotelRoomChange { Success = false, ErrorMessage = "not_found" });
             Merge(h, await Body<ReqAdminHotelRoom>(c));
-            PlaceHotelRoom(G(c), h);
+            PlaceHotelRoom(GastroOf(c), h);
             Raise(c, new EvtSettings());
-            return J(new ResAdminHotelRoomChange { Success = true, HotelRoom = h });
+            return Json(new ResAdminHotelRoomChange { Success = true, HotelRoom = h });
         });
         app.MapPost("/admin/hotel_room/{id:int}/delete", (HttpContext c, int id) =>
         {
-            if (HotelRoom(G(c), id) is not { } h) return J(Fail("not_found"));
-            foreach (var u in G(c).HotelUnits) u.HotelRooms.Remove(h);
+            if (HotelRoom(GastroOf(c), id) is not { } h) return Json(Fail("not_found"));
+            foreach (var u in GastroOf(c).HotelUnits) u.HotelRooms.Remove(h);
             Raise(c, new EvtSettings());
-            return J(Ok());
+            return Json(Ok());
         });
 
         // ---- List print profiles ----
         Crud<ReqAdminListPrintProfile, ResAdminListPrintProfile>("list_print_profile", g => g.PrintProfiles,
             (c, x) => new ResAdminListPrintProfileChange { Success = true, PrintProfile = x }, () => new EvtSettings(), (g, x) => Place(g.PrintProfiles, x));
-        app.MapGet("/admin/list_print_profiles", (HttpContext c) => J(G(c).PrintProfiles.OrderBy(p => p.Order)));
-        app.MapGet("/admin/list_print_columns", () => J(new[] { "start_time", "end_time", "duration", "date", "name", "salutation_name", "firstname", "lastname", "company", "pax", "tables", "rooms",
+        app.MapGet("/admin/list_print_profiles", (HttpContext c) => Json(GastroOf(c).PrintProfiles.OrderBy(p => p.Order)));
+        app.MapGet("/admin/list_print_columns", () => Json(new[] { "start_time", "end_time", "duration", "date", "name", "salutation_name", "firstname", "lastname", "company", "pax", "tables", "rooms",
             "preferred_room", "mobil", "email", "comment", "comment_flags", "flags", "contact_note", "hotel_room_nr", "status", "reservation_id", "created_date" }
             .Select((n, i) => new ResAdminListPrintColumn { Id = i + 1, PrintColumnName = n })));
 
         // ---- Notification templates and texts, text variables, preview ----
         Crud<ReqAdminNotificationTemplate, ResAdminNotificationTemplate>("notification_template", g => g.Templates,
             (c, x) => new ResAdminNotificationTemplateChange { Success = true }, () => new EvtSettings(), (g, x) => x.TemplateTexts ??= new());
-        app.MapGet("/admin/notification_templates", (HttpContext c) => J(G(c).Templates));
-        app.MapGet("/admin/notification_texts", (HttpContext c, int? language) => J(G(c).Texts.Where(t => language == null || t.Language == language)));
+        app.MapGet("/admin/notification_templates", (HttpContext c) => Json(GastroOf(c).Templates));
+        app.MapGet("/admin/notification_texts", (HttpContext c, int? language) => Json(GastroOf(c).Texts.Where(t => language == null || t.Language == language)));
         app.MapPost("/admin/notification_text/update", async (HttpContext c) =>
         {
             var q = await Body<ReqAdminNotificationText>(c);
-            G(c).Texts.RemoveAll(t => t.Type == q.Type && t.Language == q.Language);
-            G(c).Texts.Add(Map<ResAdminNotificationText>(q));
+            GastroOf(c).Texts.RemoveAll(t => t.Type == q.Type && t.Language == q.Language);
+            GastroOf(c).Texts.Add(Map<ResAdminNotificationText>(q));
             Raise(c, new EvtSettings());
-            return J(Ok());
+            return Json(Ok());
         });
-        app.MapGet("/admin/text_variables", (int? language) => J(Variables.Select(v => new ResAdminTextVariable { Name = v.name, Description = v.description })));
+        app.MapGet("/admin/text_variables", (int? language) => Json(Variables.Select(v => new ResAdminTextVariable { Name = v.name, Description = v.description })));
         app.MapPost("/admin/text_preview", async (HttpContext c) =>
         {
             var q = await Body<ReqAdminTextPreview>(c);
-            return J(new ResTextPreview { Message = Preview(G(c), G(c).Reservations.FirstOrDefault(r => r.Id == q.IdReservation), q.Message) });
+            return Json(new ResTextPreview { Message = Preview(GastroOf(c), GastroOf(c).Reservations.FirstOrDefault(r => r.Id == q.IdReservation), q.Message) });
         });
 
         // ---- Phone area codes ----
@@ -1149,15 +1149,15 @@ public static class Server
             foreach (var a in g.AreaCodes) a.IsDefault = a.Order == 0;
         }
         Crud<ReqAdminPhoneAreaCode, ResAdminPhoneAreaCode>("phone_area_code", g => g.AreaCodes, (c, x) => Ok(), () => new EvtPhoneAreaCodes(), OneDefault);
-        app.MapGet("/admin/phone_area_codes", (HttpContext c) => J(G(c).AreaCodes.OrderBy(a => a.Order)));
+        app.MapGet("/admin/phone_area_codes", (HttpContext c) => Json(GastroOf(c).AreaCodes.OrderBy(a => a.Order)));
         app.MapPost("/admin/default_phone_area_code/update", async (HttpContext c) =>
         {
             var code = (await Body<ReqDefaultPhoneAreaCode>(c)).PhoneAreaCode;
-            if (G(c).AreaCodes.FirstOrDefault(a => a.PhoneAreaCode == code) is not { } x) return J(Fail("not_found"));
+            if (GastroOf(c).AreaCodes.FirstOrDefault(a => a.PhoneAreaCode == code) is not { } x) return Json(Fail("not_found"));
             x.Order = 0;
-            OneDefault(G(c), x);
+            OneDefault(GastroOf(c), x);
             Raise(c, new EvtPhoneAreaCodes());
-            return J(Ok());
+            return Json(Ok());
         });
 
         // ---- Opening hours: general periods (valid from a date on) and special days ----
@@ -1170,14 +1170,14 @@ public static class Server
         }
         app.MapGet("/admin/general_reservation_times", (HttpContext c, bool? include_past) =>
         {
-            var current = G(c).GeneralTimes.Where(p => string.CompareOrdinal(p.FromDate, Today) <= 0).MaxBy(p => p.FromDate);
-            return J(G(c).GeneralTimes.Where(p => include_past == true || p == current || string.CompareOrdinal(p.FromDate, Today) > 0).OrderBy(p => p.FromDate));
+            var current = GastroOf(c).GeneralTimes.Where(p => string.CompareOrdinal(p.FromDate, Today) <= 0).MaxBy(p => p.FromDate);
+            return Json(GastroOf(c).GeneralTimes.Where(p => include_past == true || p == current || string.CompareOrdinal(p.FromDate, Today) > 0).OrderBy(p => p.FromDate));
         });
         // From start_date on (without one: the hours in force today); with an end date the hours
         // in force before come back the day after.
         app.MapPost("/admin/general_reservation_time", async (HttpContext c) =>
         {
-            var g = G(c);
+            var g = GastroOf(c);
             var q = await Body<ReqAdminGeneralReservationTimeChanges>(c);
             q.StartDate ??= g.GeneralTimes.Where(p => string.CompareOrdinal(p.FromDate, Today) <= 0).MaxBy(p => p.FromDate)?.FromDate ?? Today;
             if (q.EndDate != null)
@@ -1189,19 +1189,19 @@ public static class Server
             }
             SetPeriod(g, q.StartDate, Times(g, q.Entries));
             Raise(c, new EvtSettings());
-            return J(new ResAdminGeneralReservationTimeChange { Success = true });
+            return Json(new ResAdminGeneralReservationTimeChange { Success = true });
         });
         app.MapPost("/admin/general_reservation_times/{from_date}/update", async (HttpContext c, string from_date) =>
         {
-            SetPeriod(G(c), from_date, Times(G(c), (await Body<ReqAdminGeneralReservationTime>(c)).Times));
+            SetPeriod(GastroOf(c), from_date, Times(GastroOf(c), (await Body<ReqAdminGeneralReservationTime>(c)).Times));
             Raise(c, new EvtSettings());
-            return J(Ok());
+            return Json(Ok());
         });
         app.MapPost("/admin/general_reservation_times/{from_date}/delete", (HttpContext c, string from_date) =>
         {
-            if (G(c).GeneralTimes.RemoveAll(p => p.FromDate == from_date) == 0) return J(Fail("not_found"));
+            if (GastroOf(c).GeneralTimes.RemoveAll(p => p.FromDate == from_date) == 0) return Json(Fail("not_found"));
             Raise(c, new EvtSettings());
-            return J(Ok());
+            return Json(Ok());
         });
         void SetSpecial(Gastro g, string date, IEnumerable<ReqAdminReservationTime> entries)
         {
@@ -1209,64 +1209,64 @@ public static class Server
             g.SpecialTimes.Add(new ResAdminSpecialReservationTime { Date = date, Times = Times(g, entries) });
         }
         app.MapGet("/admin/special_reservation_times", (HttpContext c, bool? include_past) =>
-            J(G(c).SpecialTimes.Where(d => include_past == true || string.CompareOrdinal(d.Date, Today) >= 0).OrderBy(d => d.Date)));
+            Json(GastroOf(c).SpecialTimes.Where(d => include_past == true || string.CompareOrdinal(d.Date, Today) >= 0).OrderBy(d => d.Date)));
         async Task<IResult> SpecialChange(HttpContext c)
         {
             var q = await Body<ReqAdminSpecialReservationTimeChanges>(c);
-            if (q.Date == null) return J(new ResAdminSpecialReservationTimeChange { Success = false, ErrorMessage = "date_missing" });
-            SetSpecial(G(c), q.Date, q.Entries);
+            if (q.Date == null) return Json(new ResAdminSpecialReservationTimeChange { Success = false, ErrorMessage = "date_missing" });
+            SetSpecial(GastroOf(c), q.Date, q.Entries);
             Raise(c, new EvtSettings());
-            return J(new ResAdminSpecialReservationTimeChange { Success = true });
+            return Json(new ResAdminSpecialReservationTimeChange { Success = true });
         }
         app.MapPut("/admin/special_reservation_time_change", (Func<HttpContext, Task<IResult>>)SpecialChange);
         app.MapPost("/admin/special_reservation_time_change/special", (Func<HttpContext, Task<IResult>>)SpecialChange);
         app.MapPost("/admin/special_reservation_times/{date}/update", async (HttpContext c, string date) =>
         {
-            SetSpecial(G(c), date, (await Body<ReqAdminSpecialReservationTimes>(c)).Times);
+            SetSpecial(GastroOf(c), date, (await Body<ReqAdminSpecialReservationTimes>(c)).Times);
             Raise(c, new EvtSettings());
-            return J(Ok());
+            return Json(Ok());
         });
         app.MapPost("/admin/special_reservation_times/{date}/delete", (HttpContext c, string date) =>
         {
-            if (G(c).SpecialTimes.RemoveAll(d => d.Date == date) == 0) return J(Fail("not_found"));
+            if (GastroOf(c).SpecialTimes.RemoveAll(d => d.Date == date) == 0) return Json(Fail("not_found"));
             Raise(c, new EvtSettings());
-            return J(Ok());
+            return Json(Ok());
         });
 
         // ---- Times of day ----
-        app.MapGet("/admin/times_of_day", (HttpContext c) => J(G(c).TimesOfDay));
+        app.MapGet("/admin/times_of_day", (HttpContext c) => Json(GastroOf(c).TimesOfDay));
         app.MapPost("/admin/time_of_day/{id:int}/update", async (HttpContext c, int id) =>
         {
-            if (G(c).TimesOfDay.FirstOrDefault(t => t.Id == id) is not { } t) return J(Fail("not_found"));
+            if (GastroOf(c).TimesOfDay.FirstOrDefault(t => t.Id == id) is not { } t) return Json(Fail("not_found"));
             Merge(t, await Body<ReqAdminTimeOfDay>(c));
             Raise(c, new EvtSettings());
-            return J(Ok());
+            return Json(Ok());
         });
 
         // ---- Online limits (week days and specific days) ----
-        app.MapGet("/admin/online_lock", (HttpContext c) => J(G(c).OnlineLock));
+        app.MapGet("/admin/online_lock", (HttpContext c) => Json(GastroOf(c).OnlineLock));
         app.MapPost("/admin/online_lock_days/update", async (HttpContext c) =>
         {
             var q = await Body<ReqAdminOnlineLockDays>(c);
-            var l = G(c).OnlineLock;
+            var l = GastroOf(c).OnlineLock;
             (l.Days, l.DefaultConcurrentValue, l.DefaultIncomingValue) = (q.Days ?? new(), q.DefaultConcurrentValue, q.DefaultIncomingValue);
             Raise(c, new EvtOnlineLimit());
-            return J(Ok());
+            return Json(Ok());
         });
         app.MapPost("/admin/online_lock_day/update", async (HttpContext c) =>
         {
             var day = (await Body<ReqAdminOnlineLockDay>(c)).Day;
-            if (day?.Date == null) return J(Fail("date_missing"));
-            G(c).OnlineLock.SpecificDays.RemoveAll(d => d.Date == day.Date);
-            G(c).OnlineLock.SpecificDays.Add(day);
+            if (day?.Date == null) return Json(Fail("date_missing"));
+            GastroOf(c).OnlineLock.SpecificDays.RemoveAll(d => d.Date == day.Date);
+            GastroOf(c).OnlineLock.SpecificDays.Add(day);
             Raise(c, new EvtOnlineLimit());
-            return J(Ok());
+            return Json(Ok());
         });
         app.MapPost("/admin/online_lock_day/{date}/delete", (HttpContext c, string date) =>
         {
-            if (G(c).OnlineLock.SpecificDays.RemoveAll(d => d.Date == date) == 0) return J(Fail("not_found"));
+            if (GastroOf(c).OnlineLock.SpecificDays.RemoveAll(d => d.Date == date) == 0) return Json(Fail("not_found"));
             Raise(c, new EvtOnlineLimit());
-            return J(Ok());
+            return Json(Ok());
         });
     }
 }
