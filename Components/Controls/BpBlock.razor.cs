@@ -53,7 +53,7 @@ public class BpBlock : ComponentBase
     /// colour, so three coloured flags give 18px; this must count the same flags that the dot loop
     /// below draws.
     /// </summary>
-    private string TransformStr  => $"transform: translate({Block.LeftPx.ToString("F1", CultureInfo.InvariantCulture)}px, {Block.TopPx.ToString("F1", CultureInfo.InvariantCulture)}px); width: {Block.WidthPx.ToString("F1", CultureInfo.InvariantCulture)}px; height: {(IsWaitingList ? (RowHeightPx - 2).ToString() : RowHeightPx.ToString())}px; --c-start:{Block.ColStart}; --c-end:{Block.ColEnd};{(IsWaitingList ? $" --row:{Block.Track};" : "")} --flags-w: {(Block.Res.Flags!=null  ? Block.Res.Flags.Count(f => !string.IsNullOrWhiteSpace(f.Color)) * 6 : 0)}px;";
+    private string BlockStyle  => $"transform: translate({Block.LeftPx.ToString("F1", CultureInfo.InvariantCulture)}px, {Block.TopPx.ToString("F1", CultureInfo.InvariantCulture)}px); width: {Block.WidthPx.ToString("F1", CultureInfo.InvariantCulture)}px; height: {(IsWaitingList ? (RowHeightPx - 2).ToString() : RowHeightPx.ToString())}px; --c-start:{Block.ColStart}; --c-end:{Block.ColEnd};{(IsWaitingList ? $" --row:{Block.Track};" : "")} --flags-w: {(Block.Res.Flags!=null  ? Block.Res.Flags.Count(f => !string.IsNullOrWhiteSpace(f.Color)) * 6 : 0)}px;";
 
     [Inject]
     private LocalizationService L { get; set; } = default!;
@@ -70,7 +70,7 @@ public class BpBlock : ComponentBase
         builder.OpenElement(0, "div");
         builder.AddAttribute(108, "id", Id);
         builder.AddAttribute(1, "class", "bp-block " + Css + " " + altClass + " " + altOfClass);
-        builder.AddAttribute(2, "style", TransformStr);
+        builder.AddAttribute(2, "style", BlockStyle);
         builder.AddAttribute(3, "data-tooltip", Block.Title);
         builder.AddAttribute(4, "data-res-id", Block.ResId);
         builder.AddAttribute(5, "data-res-group", Block.GroupKey);
