@@ -15,17 +15,8 @@ public class LocalizationTests
     [Fact]
     public void EveryKeyTheCodeNamesHasATextInBothLanguages()
     {
-        var root = new DirectoryInfo(AppContext.BaseDirectory);
-        while (!File.Exists(Path.Combine(root.FullName, "ValreFen.csproj")))
-            root = root.Parent!;
-
         var keys = new HashSet<string>();
-        // The app's files: the root's and its folders', but not those of the stand-ins, the tests and the build.
-        foreach (var file in Directory.EnumerateFiles(root.FullName)
-                     .Concat(root.EnumerateDirectories()
-                         .Where(d => !new[] { "stubs", "tests", "bin", "obj", "node_modules", ".git" }.Contains(d.Name))
-                         .SelectMany(d => Directory.EnumerateFiles(d.FullName, "*.*", SearchOption.AllDirectories)))
-                     .Where(f => f.EndsWith(".cs") || f.EndsWith(".razor")))
+        foreach (var file in WebAssetsTests.AppCodeFiles())
         {
             var text = File.ReadAllText(file);
             // L["..."], the designers' GetString("..."), and the keys the function tables and

@@ -8,8 +8,15 @@ namespace ValreFen.Tests;
 /// </summary>
 public class WebAssetsTests
 {
-    static readonly string Root = FindRoot();
+    internal static readonly string Root = FindRoot();
     static readonly string WebRoot = Path.Combine(Root, "wwwroot");
+
+    /// <summary>The app's code files: the root's and its folders', but not those of the stand-ins, the tests and the build.</summary>
+    internal static IEnumerable<string> AppCodeFiles() => Directory.EnumerateFiles(Root)
+        .Concat(Directory.EnumerateDirectories(Root)
+            .Where(d => !new[] { "stubs", "tests", "bin", "obj", "node_modules", ".git" }.Contains(Path.GetFileName(d)))
+            .SelectMany(d => Directory.EnumerateFiles(d, "*.*", SearchOption.AllDirectories)))
+        .Where(f => f.EndsWith(".cs") || f.EndsWith(".razor"));
 
     static string FindRoot()
     {
@@ -23,12 +30,8 @@ public class WebAssetsTests
     public void EveryJsFunctionTheComponentsCallIsDefined()
     {
         var js = File.ReadAllText(Path.Combine(WebRoot, "js", "app.js"));
-        // The app's files: the root's and its folders', but not those of the stand-ins, the tests and the build.
-        var called = Directory.EnumerateFiles(Root)
-            .Concat(Directory.EnumerateDirectories(Root)
-                .Where(d => !new[] { "stubs", "tests", "bin", "obj", "node_modules", ".git" }.Contains(Path.GetFileName(d)))
-                .SelectMany(d => Directory.EnumerateFiles(d, "*.*", SearchOption.AllDirectories)))
-            .Where(f => (f.EndsWith(".cs") || f.EndsWith(".razor")) && !f.Contains("ObveVik"))
+        var called = AppCodeFiles()
+            .Where(f => !f.Contains("ObveVik"))
             .SelectMany(f => Regex.Matches(File.ReadAllText(f), @"Invoke(?:Void)?Async(?:<[^>]+>)?\(\s*""([A-Za-z_][\w.]*)""").Select(m => m.Groups[1].Value))
             .Where(n => n != "eval" && n != "window.print" && n != "webClearGastronomy"
                         && !Regex.IsMatch(n, @"^(console|localStorage|navigator)\."))
