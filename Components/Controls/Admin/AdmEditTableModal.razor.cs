@@ -380,8 +380,8 @@ public class AdmEditTableModal : ComponentBase
                 await OnSaved.InvokeAsync();
             }
 
-            // Fetches the rooms again after saving so later reads, such as the used-external-table
-            // set, see the new state. The result is discarded.
+            // Fetches the rooms again after saving so later reads of the cached room list see the
+            // new state. The result is discarded.
             _ = await AppUtils.GetRoomsAsync();
         }
         else
