@@ -30,8 +30,6 @@ public class AdmEditLockWeekModal : ComponentBase
 
     private List<string> AvailableTimes = new List<string>();
 
-    private ResAdminOnlineLockTime? CurrentSlot;
-
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
         builder.OpenComponent<ModalBase<List<ResAdminOnlineLockDays>>>(0);
@@ -239,10 +237,9 @@ public class AdmEditLockWeekModal : ComponentBase
     
     List<SelectOption<string>> StartOptions(ResAdminOnlineLockDays day, ResAdminOnlineLockTime slot)
     {
-        CurrentSlot = slot;
         var options = OpeningHoursTimeValidator
             .GetStartTimes(AvailableTimes)
-            .Where(t => IsStartFree(day.Weekday.GetValueOrDefault(1), t))
+            .Where(t => IsStartFree(day.Weekday.GetValueOrDefault(1), t, slot))
             .Select(t => new SelectOption<string>(t, t))
             .ToList();
     
@@ -254,11 +251,10 @@ public class AdmEditLockWeekModal : ComponentBase
         // No start chosen means no end options.
         if (string.IsNullOrEmpty(slot.StartTime))
             return new();
-        CurrentSlot = slot;
     
         var options = OpeningHoursTimeValidator
             .GetEndTimes(slot.StartTime, AvailableTimes)
-            .Where(t => IsEndFree(day.Weekday.GetValueOrDefault(1), t))
+            .Where(t => IsEndFree(day.Weekday.GetValueOrDefault(1), t, slot))
             .Select(t => new SelectOption<string>(t, t))
             .ToList();
     
@@ -271,14 +267,14 @@ public class AdmEditLockWeekModal : ComponentBase
     /// 09:00 are hidden and 10:00 stays selectable. A candidate that does not parse is treated as
     /// taken.
     /// </summary>
-    bool IsStartFree(int wd, string c)
+    bool IsStartFree(int wd, string c, ResAdminOnlineLockTime slot)
     {
         if (TimeSpan.TryParse(c, out var ts))
         {
             return !Days
                 .Where(d => d.Weekday == wd)
                 .First().Times
-                .Where(t => !ReferenceEquals(t, CurrentSlot))
+                .Where(t => !ReferenceEquals(t, slot))
                 .Where(t => TimeSpan.TryParse(t.StartTime, out _) &&
                             TimeSpan.TryParse(t.EndTime, out _))
                 .Any(t => ts >= TimeSpan.Parse(t.StartTime!) && ts < TimeSpan.Parse(t.EndTime!));
@@ -291,14 +287,14 @@ public class AdmEditLockWeekModal : ComponentBase
     /// Example: slots 08:00–10:00 and 12:00–14:00, editing the first. The next start after 08:00
     /// is 12:00, so 10:00 &lt;= 12:00 passes and 13:00 fails.
     /// </summary>
-    bool IsEndFree(int wd, string c)
+    bool IsEndFree(int wd, string c, ResAdminOnlineLockTime slot)
     {
         var parsed = TimeSpan.TryParse(c, out var b);
         if (!parsed) return false;
     
         var day = Days.First(d => d.Weekday == wd);
         // The edited row's start is the reference point for the later starts.
-        var ownStart = CurrentSlot?.StartTime;
+        var ownStart = slot?.StartTime;
         var hasOwnStart = TimeSpan.TryParse(ownStart ?? "", out var st);
     
         var nextStart = day.Times
