@@ -178,7 +178,6 @@ public partial class AdmOpeningHours : ComponentBase, IAsyncDisposable
             }
             else if (result == TxDialog.Option.NO && activeTab == "regular")
             {
-                await DisposeTimelineJs();
                 LoadEditableEntries();
             }
         }
