@@ -507,8 +507,7 @@ public partial class EditReservationModal : ComponentBase
                             };
                         }
 
-                        // A failure in the series update only shows a toast. The method continues
-                        // to the result check below.
+                        // A failure in the series update shows a toast and ends the save with false.
                         await SaveData(new HashSet<string>(seriesDates), resSeriesUpdate);
                         await AppUtils.ShowToast(L["Info"], L["Res_SeriesHintUpdated"],
                             AppUtils.ToastType.Info);
@@ -517,6 +516,7 @@ public partial class EditReservationModal : ComponentBase
                     {
                         await AppUtils.ShowToast(L["Error"], $"{L["Series"]}: {ex.Message}",
                             AppUtils.ToastType.Info);
+                        return false;
                     }
                 }
                 else if (Reservation.Id != null && seriesReservations.Count == 0)

@@ -308,6 +308,8 @@ namespace ValreFen.Components.Modals
                 catch (Exception ex)
                 {
                     await AppUtils.ShowToast(L["Error"], $"{L["Res_SeriesCreateError"]}: {ex.Message}", AppUtils.ToastType.Info);
+                    isSaving = false;
+                    return false;
                 }
             }
 
