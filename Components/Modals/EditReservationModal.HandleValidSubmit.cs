@@ -143,9 +143,10 @@ public partial class EditReservationModal : ComponentBase
                 }
             }
 
-            // The edited date is the first entry, and it goes through the same weekday filter as
-            // the generated dates.
-            var dates = new List<string> { Reservation.Date ?? "" };
+            // The edited date is the first entry, written as the generated dates are, so the set
+            // below keeps its day once; it goes through the same weekday filter.
+            var editedDate = AppUtils.ParseTxDate(Reservation.Date);
+            var dates = new List<string> { editedDate.HasValue ? $"{editedDate.Value:yyyy-MM-dd}T{editedDate.Value.TimeOfDay}.000Z" : Reservation.Date ?? "" };
 
             if (Reservation.IsPartOfSeries == true)
             {
@@ -214,7 +215,7 @@ public partial class EditReservationModal : ComponentBase
                         Id = null,
                         Date = date,
                         Email = "",
-                        Title = Reservation.Title.Replace("[", "").Replace("]", ""),
+                        Title = (Reservation.Title ?? "").Replace("[", "").Replace("]", ""),
                         Table = Reservation.Table,
                         Seats = Reservation.Seats,
                         Name = Reservation.Name,
@@ -276,15 +277,14 @@ public partial class EditReservationModal : ComponentBase
                 resSeries.seriesEndDate = AppUtils.ParseTxDate(seriesEndDate);
                 resSeries.CyclusWeekDays = SeriesPatternControl.monthPattern;
 
-                // The set drops dates whose strings are exactly equal. The same day written in two
-                // formats stays twice.
+                // The set drops dates whose strings are exactly equal.
                 await SaveData(new HashSet<string>(dates), resSeries);
             }
             else
             {
-                // This path requires a stored Id. A null answer aborts the save before anything is
-                // written.
-                resNew = await AppUtils.ApiCall(() => reservationApi.GetReservationAsync(Reservation!.Id!.Value));
+                // A new booking has no stored copy to fetch. For a stored one, a null answer aborts
+                // the save before anything is written.
+                resNew = Reservation.Id == null ? new ResReservation() : await AppUtils.ApiCall(() => reservationApi.GetReservationAsync(Reservation.Id.Value));
 
                 if (resNew == null)
                 {
