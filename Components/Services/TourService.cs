@@ -137,10 +137,10 @@ public class TourService
     /// </summary>
     public async Task OnTourClosedAsync()
     {
-        await HandleTourEndAsync(fromModal: false);
+        await HandleTourEndAsync(fromModal: false, completed: false);
     }
     
-    private async Task HandleTourEndAsync(bool fromModal)
+    private async Task HandleTourEndAsync(bool fromModal, bool completed = true)
     {
         // Ending twice is harmless, because the second call finds no active tour and returns.
         if (_activeTour == null || _activeContext == null) return;
@@ -154,16 +154,29 @@ public class TourService
         _tourComponent?.Close();
 
         // OnComplete aufrufen
-        if (context.OnComplete != null)
+        if (completed && context.OnComplete != null)
         {
             await context.OnComplete();
         }
 
         // AfterComplete aufrufen
-        if (tour.AfterComplete != null)
+        if (completed && tour.AfterComplete != null)
         {
             await tour.AfterComplete(context);
         }
+
+        // OnClose und AfterClose aufrufen
+        if (!completed && context.OnClose != null)
+        {
+            await context.OnClose();
+        }
+        if (!completed && tour.AfterClose != null)
+        {
+            await tour.AfterClose(context);
+        }
+
+        // OnModalClosed aufrufen, bei Ende und bei Abbruch
+        context.OnModalClosed?.Invoke();
 
         // URL-Parameter entfernen falls vorhanden
         CleanupUrl();
