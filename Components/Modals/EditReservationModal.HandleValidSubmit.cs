@@ -146,7 +146,12 @@ public partial class EditReservationModal : ComponentBase
             // The edited date is the first entry, written as the generated dates are, so the set
             // below keeps its day once; it goes through the same weekday filter.
             var editedDate = AppUtils.ParseTxDate(Reservation.Date);
-            var dates = new List<string> { editedDate.HasValue ? $"{editedDate.Value:yyyy-MM-dd}T{editedDate.Value.TimeOfDay}.000Z" : Reservation.Date ?? "" };
+            var dates = new List<string>
+            {
+                editedDate.HasValue
+                    ? $"{editedDate.Value:yyyy-MM-dd}T{editedDate.Value.TimeOfDay}.000Z"
+                    : Reservation.Date ?? ""
+            };
 
             if (Reservation.IsPartOfSeries == true)
             {
@@ -284,7 +289,9 @@ public partial class EditReservationModal : ComponentBase
             {
                 // A new booking has no stored copy to fetch. For a stored one, a null answer aborts
                 // the save before anything is written.
-                resNew = Reservation.Id == null ? new ResReservation() : await AppUtils.ApiCall(() => reservationApi.GetReservationAsync(Reservation.Id.Value));
+                resNew = Reservation.Id == null
+                    ? new ResReservation()
+                    : await AppUtils.ApiCall(() => reservationApi.GetReservationAsync(Reservation.Id.Value));
 
                 if (resNew == null)
                 {
