@@ -94,7 +94,7 @@ public class ReservationEditorTests : AppTestContext
         var (editor, shown) = await Open((await Saved(day)).Loaded);
 
         editor.WaitForAssertion(() => editor.Find($"button.tab-menu-button[title='{L["Res_Series"]}']").Click());
-        // The range ends a week later; the calendar then offers its days (a holiday's title adds its name).
+        // The range ends a week later; the calendar then offers its days.
         editor.WaitForElement("#tab-series .daterange-container > button");
         await editor.InvokeAsync(() => editor.Find("#tab-series .daterange-container > button").ClickAsync(new()));
         if (next.Month != day.Month) editor.WaitForAssertion(() => editor.FindAll(".datepicker-header button").Single(b => b.InnerHtml.Contains("fa-arrow-right")).Click());
@@ -102,6 +102,7 @@ public class ReservationEditorTests : AppTestContext
         editor.WaitForAssertion(() => Assert.Single(EndDay()));
         await editor.InvokeAsync(() => EndDay().Single().ClickAsync(new()));
         await editor.InvokeAsync(() => editor.FindAll("button.btn-primary").Single(b => b.InnerHtml.Contains("fa-check")).ClickAsync(new()));
+        // A holiday's title adds its name after the date.
         editor.WaitForAssertion(() => editor.Find($"#tab-series .day-btn[title^='{next:dd.MM.yyyy}']").Click());
         await editor.InvokeAsync(() => editor.Find("#reservation-form").SubmitAsync());
 
